@@ -1,0 +1,52 @@
+using System;
+using com.quavanex.catjdialog;
+using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsyenv;
+
+namespace com.quavanex.catjsystem.catjsyadmin
+{
+    public class CATEnvironmentRepository : CATOptionRepository
+    {
+        private CATEnvironment _manager;
+        public CATEnvironmentRepository(String iEnv)
+        {
+            try
+            {
+                _manager = new CATEnvironment(iEnv);
+            }
+            catch (CATEnvException aException)
+            {
+                ((java.lang.Throwable)aException).printStackTrace();
+            }
+        }
+        public override void flush(CATSession iSession, bool isAdmin)
+        {
+            try
+            {
+                _manager.save();
+            }
+            catch (CATEnvException aException)
+            {
+                ((java.lang.Throwable)aException).printStackTrace();
+            }
+        }
+        public override void cancel(CATSession iSession, bool isAdmin) { }
+        public override int getVariablesLength() => _manager.getVariables().Length;
+        /// <summary>
+        /// The caller's default is ignored; a missing variable always comes back as an empty
+        /// string.
+        /// </summary>
+        public override String getValue(String iKey, String value) => _manager.getValue(iKey, "");
+        public override void setValue(String iKey, String iValue)
+        {
+            (this).sendNotification(getValueChangedNotification());
+            _manager.setValue(iKey, iValue);
+        }
+        public override String[] getVariables() => _manager.getVariables();
+        public override void delVariable(String ikey)
+        {
+            (this).sendNotification(getValueChangedNotification());
+            _manager.delVariable(ikey);
+        }
+    }
+}

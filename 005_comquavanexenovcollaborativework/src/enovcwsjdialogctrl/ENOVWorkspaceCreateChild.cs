@@ -1,0 +1,242 @@
+namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
+{
+	using com.quavanex.catjdialog;
+	using com.quavanex.catjsystem;
+	using com.quavanex.catjsystem.catjsyadmin;
+	using com.quavanex.enovfederationaccess.enovfedeutils;
+	using com.quavanex.PPRNBJdialog;
+	using com.quavanex.PPRNBbase.uid;
+	using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
+	using com.quavanex.enovcollaborativeworkspace.enovcwsutils;
+	using System;
+
+	/// <summary>
+	/// Dialog that creates a child workspace under WID_FATHER, mails its members and refreshes the
+	/// parent in the workspace list and tree.
+	/// </summary>
+	public class ENOVWorkspaceCreateChild : CATUserDialog
+	{
+		private static ENOVWorkspaceNotification _updateWsNotification;
+
+		private static CATTrace _trace;
+
+		private bool debug;
+
+		public CATDialogFrame _DialogFrame;
+
+		public CATACLEditor _ACLEditor;
+
+		public CATFrame _Frame;
+
+		public CATDialog Dialog;
+
+		public CATTextField _TextField1;
+
+		private String subjectInTextField;
+
+		private CATACL _acl;
+
+		private java.io.OutputStream oStream;
+
+		/// <summary>
+		/// Never assigned in the shown code, so it stays null unless set elsewhere before submit.
+		/// </summary>
+		private String WID_FATHER;
+
+		private ENOVMap WSProperties;
+
+		private java.util.Vector email;
+
+		private bool historyCheck;
+
+		private bool alreadySubmit;
+
+		private CATSecurityToken _readAccess;
+
+		private CATSecurityToken _writeAccess;
+
+		/// <summary>
+		/// Receives the value returned by the creation call.
+		/// </summary>
+		private String WSID;
+
+		private String Title;
+
+		public static ENOVWorkspaceNotification getWSNotification()
+		{
+			return _updateWsNotification;
+		}
+
+		public ENOVWorkspaceCreateChild()
+		{
+			debug = false;
+			Dialog = null;
+			subjectInTextField = "";
+			_acl = null;
+			oStream = null;
+			WSProperties = new ENOVMap();
+			email = new java.util.Vector();
+			historyCheck = false;
+			alreadySubmit = false;
+			_readAccess = CATSecurityToken.@get("Read Access");
+			_writeAccess = CATSecurityToken.@get("Write Access");
+			WSID = null;
+			Title = "";
+		}
+
+		public ENOVWorkspaceCreateChild(CATDialog iParent, String iName)
+			: base(iParent, iName, "ENOVWorkspaceCreateChild")
+		{
+			debug = false;
+			Dialog = null;
+			subjectInTextField = "";
+			_acl = null;
+			oStream = null;
+			WSProperties = new ENOVMap();
+			email = new java.util.Vector();
+			historyCheck = false;
+			alreadySubmit = false;
+			_readAccess = CATSecurityToken.@get("Read Access");
+			_writeAccess = CATSecurityToken.@get("Write Access");
+			WSID = null;
+			Title = "";
+		}
+
+		public override void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
+		{
+			CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
+			documentManager.unstack();
+		}
+
+		/// <summary>
+		/// Same double-submit guard as the create dialog: reset only when the title is empty.
+		/// </summary>
+		public override void onSubmit(CATDialog iDialog, CATNotification iNotification, Object iData)
+		{
+			if (!alreadySubmit)
+			{
+				if (_trace.isActivated())
+				{
+					_trace.println("ds le on submit");
+				}
+				alreadySubmit = true;
+				subjectInTextField = _TextField1.getText();
+				CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
+				if (!subjectInTextField.Equals(""))
+				{
+					_acl = _ACLEditor.getACL();
+					String iOwnerID = "" + _Frame.getSession().getUserID();
+					try
+					{
+						if (_trace.isActivated())
+						{
+							_trace.println("Ds onSave");
+						}
+						oStream = new java.io.PipedOutputStream();
+						java.io.PipedInputStream pipeInput = new java.io.PipedInputStream((java.io.PipedOutputStream)oStream);
+						// Here the pipe is flushed and closed after the creation call, unlike the
+						// create dialog which closes it before.
+						_acl.stream(oStream);
+
+						String iWId = GUIDGenerator.generate();
+
+						// A new GUID makes each child's portal UID unique.
+						PortalUID wsPortalUid = PortalUID.getPortalUID("Workspace", "default", "Workspace#Workspace_ID#" + iWId, "Workspace");
+						WSID = LORDELORAccessFactory.getAccess().CreateWSChildWithWID(subjectInTextField, iOwnerID, _acl, WID_FATHER, wsPortalUid.ToString(), "1");
+
+						oStream.flush();
+						oStream.close();
+						pipeInput.close();
+						mailLaunch(iDialog);
+					}
+					catch (java.io.IOException e)
+					{
+						_trace.printStackTrace(e);
+					}
+					// Runs even after an IOException, so the parent is refreshed whether or not
+					// creation finished.
+					PortalUID FatherWorkspaceUID = PortalUIDServices.convertToUID(WID_FATHER);
+					java.util.Vector vector = new java.util.Vector();
+					// Title is always the empty string here; the payload is that string then the
+					// parent UID as text.
+					vector.addElement(Title);
+					vector.addElement(FatherWorkspaceUID.ToString());
+					CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(vector));
+					// The list notification goes out before the tree notification.
+					CATHookup.getHookup(iDialog.getSession()).sendNotification(new LORDELORTreeNotification(FatherWorkspaceUID, 1));
+					if (_trace.isActivated())
+					{
+						_trace.println("apres hookup");
+					}
+					documentManager.unstack();
+				}
+				else
+				{
+					alreadySubmit = false;
+					documentManager.MessageBox(_Frame.getNLS("TitleMessageBox", ""), _Frame.getNLS("DetailMessageBox", ""), 1);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Sends one mail per ACL entry; addresses and messages are paired by position.
+		/// </summary>
+		public override void mailLaunch(CATDialog iDialog)
+		{
+			java.util.Vector vector = new java.util.Vector();
+			java.util.Vector vector2 = new java.util.Vector();
+			java.util.Enumeration enumeration = _acl.getEntries();
+
+			while (enumeration.hasMoreElements())
+			{
+				CATACL.Entry entry = (CATACL.Entry)enumeration.nextElement();
+				vector2.addElement(entry._st.getName());
+
+				String userName = entry._sid;
+
+				String mailOfUsers = _Frame.getSession().getPO().getUserFromID(userName).getMail();
+
+				// The email field is never cleared, so repeated calls add duplicate addresses.
+				email.addElement(mailOfUsers);
+			}
+			String nLS = _Frame.getNLS("msg1", "");
+			String nLS2 = _Frame.getNLS("msg2", "");
+			String nLS3 = _Frame.getNLS("msg22", "");
+			String nLS4 = _Frame.getNLS("msg23", "");
+			String nLS5 = _Frame.getNLS("msg24", "");
+			String str = nLS + subjectInTextField + nLS2 + "" + _Frame.getSession().getUserID() + nLS3 + " ";
+			String str2 = nLS4 + CATServletManager.getURI(iDialog.getSession(), "portal") + nLS5;
+			for (int i = 0; i < vector2.size(); i++)
+			{
+				vector.addElement(str + vector2.elementAt(i) + str2);
+			}
+			String nLS6 = _Frame.getNLS("msg3", "");
+			String message = nLS6 + subjectInTextField;
+			if (_trace.isActivated())
+			{
+				_trace.println("vector msgmail=" + vector);
+			}
+			if (_trace.isActivated())
+			{
+				_trace.println("vector email@=" + email);
+			}
+			if (_trace.isActivated())
+			{
+				_trace.println("right: " + vector2);
+			}
+			try
+			{
+				ENOVMailLauncher eNOVMailLauncher = new ENOVMailLauncher(email, vector, message, iDialog.getSession());
+				eNOVMailLauncher.sendmail();
+			}
+			catch (java.io.IOException e)
+			{
+				_trace.printStackTrace(e);
+			}
+		}
+
+		public override void onACLModified(CATDialog iDialog, CATNotification iNotification, Object iData)
+		{
+		}
+	}
+}

@@ -1,0 +1,46 @@
+namespace com.quavanex.catjwsinfra.catjwsitype
+{
+    /// <summary>
+    /// Holds one double that the callee sets and the caller reads back. The value is 0.0 until set.
+    /// </summary>
+    [com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjwsinfra/catjwsitype/Holder;")]
+    public class DoubleHolder : com.quavanex.catjwsinfra.catjwsitype.Holder
+    {
+        public DoubleHolder()
+        {
+        } //-- DoubleHolder()
+
+        public DoubleHolder(double iValue)
+        {
+            this.value = iValue;
+        } //-- DoubleHolder(double)
+
+        public virtual void setValue(double iValue)
+        {
+            value = iValue;
+        } //-- void setValue(double)
+
+        public virtual double getValue()
+        {
+            return value;
+        } //-- double getValue()
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4227076)]
+        public virtual object MemberwiseClone()
+        {
+            // Runs the runtime's clone check before the field-by-field copy, so a clone fails the
+            // same way as in Java.
+            com.ms.vjsharp.lang.ObjectImpl.clone(this); // Called to enforce VJ# Object.clone restrictions.
+            return base.MemberwiseClone();
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString()
+        {
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        }
+
+        public double value;
+    } //-- com.quavanex.catjwsinfra.catjwsitype.DoubleHolder
+}

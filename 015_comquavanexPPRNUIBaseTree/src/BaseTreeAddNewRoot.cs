@@ -1,0 +1,52 @@
+using com.quavanex.catjdialog;
+using com.quavanex.PPRNUIBaseTree.notification;
+using com.quavanex.PPRNBbase.uid;
+
+namespace com.quavanex.PPRNUIBaseTree
+{
+    public class BaseTreeAddNewRoot : CATUserDialog {
+        //  Members variables
+        public CATLabel _checkLabel;
+        public CATTextField _pathvalue;
+        public CATTextField _namevalue;
+
+        public BaseTreeAddNewRoot(CATDialog iParent , string iName)
+            : base(iParent,
+                iName,
+                "BaseTreeAddNewRootCmd") {
+        }
+
+        public BaseTreeAddNewRoot() {
+        }
+
+        public override void onCheckPathButton(CATDialog iDialog,
+             CATNotification iNotification,
+             object iData) {
+        }
+
+        public override void onAddButton(CATDialog iDialog,
+             CATNotification iNotification,
+             object iData) {
+            CATHookup uiHookup=CATHookup.getHookup(iDialog.getSession());
+            BaseTreeNotification bNotification=new BaseTreeNotification();
+            // The typed path becomes the location of a RemoteFile UID, and the typed name becomes
+            // its Nickname parameter, which is used as the bookmark label.
+            PortalUID rootUri=PortalUID.getPortalUID("RemoteFile","default",_pathvalue.getText(),"DEFAULTTREEROOT");
+            rootUri.addParameter("Nickname",_namevalue.getText());
+            bNotification.setRootURI(rootUri);
+            // creation de la racine
+            bNotification.setNotificationType(1);
+            uiHookup.sendNotification(bNotification);
+            //on réalise le unstack
+            CATDocumentManager manager =CATDocumentManager.getDocumentManager(iDialog);
+            // The dialog is unstacked after sending, so the dialog closes once the notification is
+            // out.
+            manager.unstack();
+        }
+
+        public override void onCancelButton(CATDialog iDialog,
+             CATNotification iNotification,
+             object iData) {
+        }
+    }
+}

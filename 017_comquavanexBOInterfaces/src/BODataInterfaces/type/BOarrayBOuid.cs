@@ -1,0 +1,82 @@
+using com.ms.vjsharp.cor;
+
+namespace com.quavanex.BOInterfaces.BODataInterfaces.type
+{
+	/// <summary>
+	/// Growable list of uids backed by a Vector.
+	/// </summary>
+	[JavaInterfaces("1;com/quavanex/BOInterfaces/BODataInterfaces/type/BOBaseType;")]
+	public class BOarrayBOuid : BOBaseType
+	{
+		[JavaFlags(4)]
+		public java.util.Vector list;
+		
+		public BOarrayBOuid(BOuid[] elements)
+		{
+			// A null array leaves the list null; only addAll recreates it.
+			list = null;
+			if (elements != null)
+			{
+				// Starts with room for exactly the given elements.
+				list = new java.util.Vector(elements.Length);
+				for (int i = 0; i < elements.Length; i++)
+					list.addElement(elements[i]);
+			}
+		}
+		
+		public BOarrayBOuid()
+		{
+			list = null;
+			// Starts with room for one element; the Vector grows on demand.
+			list = new java.util.Vector(1);
+		}
+		
+		public virtual int size()
+		{
+			return list.size();
+		}
+		
+		public virtual BOuid get(int i)
+		{
+			// Index out of range throws the Vector's bounds exception.
+			return (BOuid)list.elementAt(i);
+		}
+		
+		public virtual void  add(BOuid o)
+		{
+			list.addElement(o);
+		}
+		
+		public virtual void  addAll(BOuid[] o)
+		{
+			if (o != null)
+			{
+				// Restores a list left null by the array constructor.
+				if (list == null)
+					list = new java.util.Vector(o.Length);
+				for (int i = 0; i < o.Length; i++)
+					list.addElement(o[i]);
+			}
+		}
+		
+		public virtual System.String getXMLDescription()
+		{
+			// Reports BOObject as the type, the same text as the BOObject list.
+			return "<BOarray Type=\"BOObject\"></BOarray>";
+		}
+		
+		[JavaFlags(4227076)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual System.Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+		
+		[JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+	}
+}

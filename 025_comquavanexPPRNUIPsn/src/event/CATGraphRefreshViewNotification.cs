@@ -1,0 +1,37 @@
+using com.quavanex.catjdialog;
+using System;
+
+namespace com.quavanex.PPRNUIPsn.@event
+{ 
+	/// <summary>
+	/// All instances are equal by runtime type; getKey returns null because _key is never assigned.
+	/// </summary>
+	public class CATGraphRefreshViewNotification : CATNotification
+	{
+		private String _key;
+
+		public CATGraphRefreshViewNotification() : base("Refresh VIew Notification")
+		{
+		}
+
+		public override bool Equals(Object iObject)
+		{
+			return iObject.GetType() == this.GetType()? true: false;
+		}
+
+		public override int GetHashCode()
+		{
+		    return this.GetType().GetHashCode();
+		}
+
+		public override String getKey()
+		{
+			return _key;
+		}
+
+		public override Object MemberwiseClone()
+		{
+			return base.MemberwiseClone();
+		}
+	}
+}
