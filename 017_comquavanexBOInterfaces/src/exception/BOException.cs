@@ -39,7 +39,7 @@ namespace com.quavanex.BOInterfaces.exception
 		/// <summary>
 		/// Returns zero unless a code was passed at construction.
 		/// </summary>
-		public override int getErrorCode()
+		public virtual int getErrorCode()
 		{
 			return errorcode;
 		}
