@@ -1,7 +1,6 @@
 using System;
 using java.io;
 using com.ms.vjsharp.cor;
-using com.quavanex.catjsystem.catjsyprofiler;
 
 namespace com.quavanex.catjsystem.catjsyodt
 {

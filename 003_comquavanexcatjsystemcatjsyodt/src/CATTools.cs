@@ -5,7 +5,6 @@ using java.io;
 using java.net;
 
 using com.ms.vjsharp.cor;
-using com.quavanex.catjsystem.catjsyprofiler;
 
 namespace com.quavanex.catjsystem.catjsyodt
 {

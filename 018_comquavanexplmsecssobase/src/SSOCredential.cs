@@ -3,7 +3,6 @@ namespace com.quavanex.plmsecssobase
 	using System;
 	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
-	using System.Runtime.InteropServices.Expando;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
 

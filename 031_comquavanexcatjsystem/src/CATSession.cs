@@ -1,0 +1,107 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem.catjsyenv;
+
+namespace com.quavanex.catjsystem
+{
+	/// <summary>
+	/// The session of one user: its environment, its message catalog and its properties. The
+	/// current session is the session of the process: the user running the program, with the
+	/// default environment.
+	/// </summary>
+	public class CATSession
+	{
+		private static CATSession _processSession;
+
+		private System.String _userID;
+		private CATEnvironment _env;
+		private CATMessageCatalog _catalog;
+		/// <summary>
+		/// Properties live as long as the session; volatile ones are the per-request values
+		/// (cookies, tokens) kept apart from them.
+		/// </summary>
+		private java.util.Hashtable _properties = new java.util.Hashtable();
+		private java.util.Hashtable _volatileProperties = new java.util.Hashtable();
+
+		public CATSession(System.String iUserID, CATEnvironment iEnv)
+		{
+			_userID = iUserID;
+			_env = (iEnv != null) ? iEnv : new CATEnvironment();
+		}
+
+		public static CATSession getCurrentSession()
+		{
+			lock (typeof(CATSession))
+			{
+				if (_processSession == null)
+					_processSession = new CATSession(System.Environment.UserName, new CATEnvironment());
+				return _processSession;
+			}
+		}
+
+		public virtual CATEnvironment getEnv()
+		{
+			return _env;
+		}
+
+		public virtual System.String getUserID()
+		{
+			return _userID;
+		}
+
+		public virtual CATMessageCatalog getMessageCatalog()
+		{
+			lock (this)
+			{
+				if (_catalog == null)
+					_catalog = new CATMessageCatalog(_env);
+				return _catalog;
+			}
+		}
+
+		public virtual System.Object getProperty(System.String iName)
+		{
+			return _properties.get(iName);
+		}
+
+		/// <summary>
+		/// A null value removes the property.
+		/// </summary>
+		public virtual void setProperty(System.String iName, System.Object iValue)
+		{
+			if (iValue == null)
+				_properties.remove(iName);
+			else
+				_properties.put(iName, iValue);
+		}
+
+		public virtual void removeProperty(System.String iName)
+		{
+			_properties.remove(iName);
+		}
+
+		public virtual System.Object getVolatileProperty(System.String iName)
+		{
+			return _volatileProperties.get(iName);
+		}
+
+		public virtual void setVolatileProperty(System.String iName, System.Object iValue)
+		{
+			if (iValue == null)
+				_volatileProperties.remove(iName);
+			else
+				_volatileProperties.put(iName, iValue);
+		}
+
+		public virtual object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+	}
+}

@@ -1,0 +1,210 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem.catjsyenv;
+using com.quavanex.catjsystem.catjsysetting;
+
+namespace com.quavanex.catjsystem
+{
+	/// <summary>
+	/// Setting repositories, each a plain properties file &lt;repository&gt;.CATSettings. The
+	/// administrator's files are in resources/settings under CATInstallPath; a user's files are in
+	/// CATUserSettingPath (a folder, relative to the administrator's one unless absolute; "user"
+	/// when unset). A user reads his own value, else the administrator's one, and the
+	/// administrator's value when the administrator locked it. Values are written with the set
+	/// methods and kept on disk by saveRepo.
+	/// </summary>
+	public class CATSetting
+	{
+		public const System.String SETTING_FOLDER = "resources/settings";
+		public const System.String SETTING_EXTENSION = ".CATSettings";
+		private const System.String LOCK_SUFFIX = ".lock";
+
+		private CATEnvironment _env;
+		private bool _administrator;
+		/// <summary>
+		/// Per repository, the values of this setting's own file, and the administrator's values
+		/// (the same table for an administrator).
+		/// </summary>
+		private java.util.Hashtable _own = new java.util.Hashtable();
+		private java.util.Hashtable _admin = new java.util.Hashtable();
+
+		public CATSetting(CATEnvironment iEnv, bool iAdministrator)
+		{
+			_env = iEnv;
+			_administrator = iAdministrator;
+		}
+
+		private java.io.File getAdminFolder()
+		{
+			System.String installPath = _env.getValue("CATInstallPath", ".");
+			int i = installPath.IndexOf(';');
+			if (i >= 0)
+				installPath = installPath.Substring(0, i);
+			return new java.io.File(installPath, SETTING_FOLDER);
+		}
+
+		private java.io.File getOwnFolder()
+		{
+			if (_administrator)
+				return getAdminFolder();
+			java.io.File folder = new java.io.File(_env.getValue("CATUserSettingPath", "user"));
+			return folder.isAbsolute() ? folder : new java.io.File(getAdminFolder(), folder.getPath());
+		}
+
+		private java.util.Properties load(java.io.File iFolder, System.String iRepo)
+		{
+			java.util.Properties values = new java.util.Properties();
+			java.io.File file = new java.io.File(iFolder, iRepo + SETTING_EXTENSION);
+			if (!file.exists())
+				return values;
+			try
+			{
+				java.io.InputStream input = new java.io.FileInputStream(file);
+				try
+				{
+					values.load(input);
+				}
+				finally
+				{
+					input.close();
+				}
+			}
+			catch (java.io.IOException e)
+			{
+				throw new CATSettingException(e, iRepo, "CATSetting", e.getMessage());
+			}
+			return values;
+		}
+
+		private java.util.Properties getOwn(System.String iRepo)
+		{
+			lock (this)
+			{
+				java.util.Properties values = (java.util.Properties) _own.get(iRepo);
+				if (values == null)
+				{
+					values = load(getOwnFolder(), iRepo);
+					_own.put(iRepo, values);
+					_admin.put(iRepo, _administrator ? values : load(getAdminFolder(), iRepo));
+				}
+				return values;
+			}
+		}
+
+		private System.String getValue(System.String iRepo, System.String iName)
+		{
+			java.util.Properties own = getOwn(iRepo);
+			java.util.Properties admin = (java.util.Properties) _admin.get(iRepo);
+			if (admin.getProperty(iName + LOCK_SUFFIX) != null)
+				return admin.getProperty(iName);
+			System.String value = own.getProperty(iName);
+			return (value != null) ? value : admin.getProperty(iName);
+		}
+
+		/// <summary>
+		/// Sets a value (String, Integer, Boolean...) in memory. An administrator locks it with
+		/// a non-zero iLock; a user can't change a locked value.
+		/// </summary>
+		public virtual void setAttribute(System.String iRepo, System.String iName, System.Object iValue, int iLock)
+		{
+			java.util.Properties own = getOwn(iRepo);
+			if (!_administrator && ((java.util.Properties) _admin.get(iRepo)).getProperty(iName + LOCK_SUFFIX) != null)
+				throw new CATSettingException(iRepo, "CATSetting", iName + " is locked");
+			if (iValue == null)
+				own.remove(iName);
+			else
+				own.put(iName, (iValue is bool) ? ((bool) iValue ? "true" : "false") : iValue.ToString());
+			if (_administrator)
+			{
+				if (iLock != 0)
+					own.put(iName + LOCK_SUFFIX, "1");
+				else
+					own.remove(iName + LOCK_SUFFIX);
+			}
+		}
+
+		/// <summary>
+		/// Writes the repository's values of this setting to its file.
+		/// </summary>
+		public virtual void saveRepo(System.String iRepo)
+		{
+			java.util.Properties own = getOwn(iRepo);
+			java.io.File folder = getOwnFolder();
+			try
+			{
+				folder.mkdirs();
+				java.io.OutputStream output = new java.io.FileOutputStream(new java.io.File(folder, iRepo + SETTING_EXTENSION));
+				try
+				{
+					own.store(output, iRepo);
+				}
+				finally
+				{
+					output.close();
+				}
+			}
+			catch (java.io.IOException e)
+			{
+				throw new CATSettingException(e, iRepo, "CATSetting", e.getMessage());
+			}
+		}
+
+		public virtual System.String getString(System.String iRepo, System.String iName, System.String iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			return (value != null) ? value : iDefault;
+		}
+
+		public virtual int getInt(System.String iRepo, System.String iName, int iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			if (value == null)
+				return iDefault;
+			try
+			{
+				return java.lang.Integer.parseInt(value.Trim());
+			}
+			catch (java.lang.NumberFormatException e)
+			{
+				throw new CATSettingException(e, iRepo, "CATSetting", iName + " is not an integer: " + value);
+			}
+		}
+
+		public virtual bool getBoolean(System.String iRepo, System.String iName, bool iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			return (value != null) ? value.Trim().Equals("true", StringComparison.OrdinalIgnoreCase) : iDefault;
+		}
+
+		public virtual void setString(System.String iRepo, System.String iName, System.String iValue, sbyte iLock)
+		{
+			setAttribute(iRepo, iName, iValue, iLock);
+		}
+
+		public virtual void setInt(System.String iRepo, System.String iName, int iValue)
+		{
+			setAttribute(iRepo, iName, new java.lang.Integer(iValue), 0);
+		}
+
+		public virtual void setInt(System.String iRepo, System.String iName, int iValue, sbyte iLock)
+		{
+			setAttribute(iRepo, iName, new java.lang.Integer(iValue), iLock);
+		}
+
+		public virtual void setBoolean(System.String iRepo, System.String iName, bool iValue, sbyte iLock)
+		{
+			setAttribute(iRepo, iName, iValue, iLock);
+		}
+
+		public virtual object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+	}
+}
