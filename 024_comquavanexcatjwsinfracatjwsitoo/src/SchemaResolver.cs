@@ -26,7 +26,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 		[JavaFlags(0)]
 		public System.Uri _baseUri;
 		[JavaFlags(24)]
-		public static readonly com.quavanex.catjsystem.CATTrace _trace;
+		public static readonly com.quavanex.catjsystem.CATTrace _trace = com.quavanex.catjsystem.CATTrace.getTrace("CATJWSDLMsImpl_Trace");
 		
 		public SchemaResolver(System.Uri baseUri)
 		{
@@ -48,9 +48,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 			else if (StringImpl.equals(baseUri.Scheme, "file"))
 			{
                 // AbsolutePath gives a forward-slash path, and getFileInConcatenation compares
-                // paths with backslashes, so the slashes are swapped before the call.
+                // paths with the platform's separator, so the slashes are swapped before the call.
                 string localpath = new System.Uri(baseUri, relativeUri).AbsolutePath;
-                ret = new System.Uri(getFileInConcatenation(localpath.Replace('/', '\\')));
+                ret = new System.Uri(getFileInConcatenation(localpath.Replace('/', System.IO.Path.DirectorySeparatorChar)));
 			}
 			else
 				ret = new System.Uri(baseUri, relativeUri);
@@ -93,7 +93,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 						// Only the first install entry decides the suffix. For example, with
 						// "C:\a\inst" the suffix is "inst", and "D:\x\inst\s\f.xsd" yields
 						// "s\f.xsd".
-						int it_indexOf = StringImpl.lastIndexOf(first, "\\");
+						int it_indexOf = StringImpl.lastIndexOf(first, System.IO.Path.DirectorySeparatorChar.ToString());
 						if (it_indexOf >= 0)
 						{
 							string suffixdir = StringImpl.substring(first, it_indexOf + 1);
@@ -112,7 +112,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 					// wins.
 					for (int i = 0, size = installPaths.size(); i < size; i++)
 					{
-						string fullpath = ((string)installPaths.get(i)) + "\\" + installpath;
+						string fullpath = ((string)installPaths.get(i)) + System.IO.Path.DirectorySeparatorChar + installpath;
 						if (System.IO.File.Exists(fullpath))
 						{
 							pathReturn = fullpath;
@@ -128,7 +128,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 		
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227076)]
-		public override System.Object MemberwiseClone()
+		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
 			return base.MemberwiseClone();

@@ -12,6 +12,7 @@ using com.quavanex.catjwsinfra.catjwsitools.model;
 using com.quavanex.catjwsinfra.catjwsitools.frontend;
 using System.Resources;
 using java.util;
+using ArrayList = java.util.ArrayList;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
     public partial class WSDLFrontend : FrontendBase {
@@ -294,7 +295,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
 
         // ctor
         static WSDLFrontend() {
-            WSDLFrontend._trace = CATSystemServices.generateTrace("CATJWSDLMsImpl_Trace", "com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend");
+            WSDLFrontend._trace = CATTrace.getTrace("CATJWSDLMsImpl_Trace");
         }
     }
 }

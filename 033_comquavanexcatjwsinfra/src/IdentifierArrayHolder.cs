@@ -1,0 +1,22 @@
+namespace com.quavanex.catjwsinfra
+{
+    [com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjwsinfra/catjwsitype/Holder;")]
+    public class IdentifierArrayHolder : com.quavanex.catjwsinfra.catjwsitype.Holder
+    {
+        public IdentifierArrayHolder()
+        {
+        }
+
+        public virtual void setValue(Identifier[] iValue)
+        {
+            value = iValue;
+        }
+
+        public virtual Identifier[] getValue()
+        {
+            return value;
+        }
+
+        public Identifier[] value;
+    }
+}
