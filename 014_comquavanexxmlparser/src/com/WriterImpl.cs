@@ -168,6 +168,100 @@ namespace com
                          */
                         private const System.String ERR_INVALID_CHARACTER_ENTITY = "Invalid character entity.";
                         /**
+                         * Creates a writer on the specified output source.
+                         * @param outputSource The destination of the encoded output
+                         * @param options The output options, keyed by the Factory.OPT_*
+                         * names, or null for the defaults: no indentation, the system line
+                         * separator, attributes in the order written, UTF-8 output with no
+                         * encoding in the declaration.
+                         * @throws ConfigurationException Thrown when an option has an invalid
+                         * value.
+                         */
+                        public WriterImpl(IOutputSource outputSource, java.util.Map options)
+                        {
+                            _outputSource = outputSource;
+                            int indentationCount = 0;
+                            System.String indentationChar = " ";
+                            _lineSeparator = java.lang.System.getProperty("line.separator");
+                            _sortAttributes = false;
+                            _encoding = null;
+                            if (options != null)
+                            {
+                                System.String value = _option(options, Factory.OPT_CATINDENTATION);
+                                if (value != null)
+                                {
+                                    try
+                                    {
+                                        indentationCount = java.lang.Integer.parseInt(value);
+                                    }
+                                    catch (java.lang.NumberFormatException e)
+                                    {
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_CATINDENTATION, e);
+                                    }
+                                    if (indentationCount < 0)
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_CATINDENTATION);
+                                }
+                                value = _option(options, Factory.OPT_INDENTATIONCHAR);
+                                if (value != null)
+                                {
+                                    // Anything but one whitespace character would add text to the
+                                    // document.
+                                    if (vjslib.lang.StringImpl.length(value) != 1 || !_isWhiteSpace(value))
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_INDENTATIONCHAR);
+                                    indentationChar = value;
+                                }
+                                value = _option(options, Factory.OPT_LINESEPARATOR);
+                                if (value != null)
+                                {
+                                    if (!value.Equals("\n") && !value.Equals("\r\n") && !value.Equals("\r"))
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_LINESEPARATOR);
+                                    _lineSeparator = value;
+                                }
+                                value = _option(options, Factory.OPT_SORTATTRIBUTES);
+                                if (value != null)
+                                {
+                                    if (!vjslib.lang.StringImpl.equalsIgnoreCase(value, "true") && !vjslib.lang.StringImpl.equalsIgnoreCase(value, "false"))
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_SORTATTRIBUTES);
+                                    _sortAttributes = vjslib.lang.StringImpl.equalsIgnoreCase(value, "true");
+                                }
+                                value = _option(options, Factory.OPT_ENCODING);
+                                if (value != null && vjslib.lang.StringImpl.length(value) > 0)
+                                {
+                                    try
+                                    {
+                                        vjslib.lang.StringImpl.getBytes("", value);
+                                    }
+                                    catch (java.io.UnsupportedEncodingException e)
+                                    {
+                                        throw new ConfigurationException(ERR_INVALID_VALUE + Factory.OPT_ENCODING, e);
+                                    }
+                                    _encoding = value;
+                                }
+                            }
+                            java.lang.StringBuffer indentation = new java.lang.StringBuffer();
+                            for (int i = 0; i < indentationCount; i++)
+                            {
+                                indentation.append(indentationChar);
+                            }
+                            _indentation = indentation.ToString();
+                            _stack = new java.util.Stack();
+                            // A sorted set writes the attributes in the order of their qualified
+                            // names; the plain set keeps the order they were written in.
+                            _attributes = _sortAttributes ? (java.util.Set)new java.util.TreeSet() : new java.util.HashSet();
+                            _state = CAN_WRITE_DECLARATION;
+                        }
+
+                        /**
+                         * Gets an option as text.
+                         * @return The option's text, or null when it is not set
+                         */
+                        private static System.String _option(java.util.Map options, System.String name)
+                        {
+                            System.Object value = options.get(name);
+                            return (value == null) ? null : vjslib.lang.StringImpl.valueOf(value);
+                        }
+
+                        /**
                          * Writes the XML declaration with the version 1.0 and the
                          * stored encoding.
                          * @param standalone The value of the standalone property

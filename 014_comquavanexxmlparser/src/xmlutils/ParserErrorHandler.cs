@@ -14,7 +14,7 @@ using Double = java.lang.Double;
 using Class = java.lang.Class;
 using Exception = java.lang.Exception;
 using Boolean = java.lang.Boolean;
-using String = java.lang.String;
+using String = System.String;
 
 
 namespace com.quavanex.xmlparser.xmlutils

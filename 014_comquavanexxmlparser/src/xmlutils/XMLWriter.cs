@@ -15,6 +15,16 @@ namespace com.quavanex.xmlparser.xmlutils
     private string lineSeparator;
     
 		/// <summary>
+		/// Prints to outStream in the default encoding; lineSeparator ends the lines that print
+		/// breaks.
+		/// </summary>
+		public XMLWriter(java.io.OutputStream outStream, string lineSeparator)
+		{
+			this.outStream = new java.io.PrintWriter(outStream);
+			this.lineSeparator = lineSeparator;
+		}
+    
+		/// <summary>
 		/// Closes the stream after one tree, so each instance can print only once.
 		/// </summary>
 		public virtual void  print(Node node)

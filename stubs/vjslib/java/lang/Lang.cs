@@ -52,6 +52,13 @@ namespace java.lang
                     try { t = Sys.Reflection.Assembly.Load(r).GetType(clr); } catch (Sys.Exception) { t = null; }
                     if (t != null) return t;
                 }
+            // A class in an assembly referenced but not loaded yet (the entry assembly is a test host, say).
+            foreach (var asm in Sys.AppDomain.CurrentDomain.GetAssemblies())
+                foreach (var r in asm.GetReferencedAssemblies())
+                {
+                    try { t = Sys.Reflection.Assembly.Load(r).GetType(clr); } catch (Sys.Exception) { t = null; }
+                    if (t != null) return t;
+                }
             return null;
         }
 
