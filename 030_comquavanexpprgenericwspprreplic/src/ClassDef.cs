@@ -20,7 +20,7 @@ namespace com.quavanex.pprgenericws.pprreplica
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjsystem/binarystream/Streamable;")]
 	public class ClassDef : Streamable
 	{
-		private static CATIMonitor mon;
+		private static CATIMonitor mon = CATMonitorManager.getMonitor("PPRReplica");
 		
 		private System.String _name;
 		private System.String _superName;

@@ -14,9 +14,9 @@ namespace com.quavanex.pprgenericws.pprreplica
 
 	public sealed class ClassType
 	{
-		private static ClassType[] _types;
-		public static readonly ClassType Class;
-		public static readonly ClassType Extension;
+		private static ClassType[] _types = { new ClassType("Class"), new ClassType("Extension") };
+		public static readonly ClassType Class = _types[0];
+		public static readonly ClassType Extension = _types[1];
 		
 		private System.String type;
 		

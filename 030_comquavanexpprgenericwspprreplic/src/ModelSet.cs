@@ -48,6 +48,11 @@ namespace com.quavanex.pprgenericws.pprreplica
             return null;
         }
 
+        public virtual Model getItem(int index)
+        {
+            return (Model) _models.elementAt(index);
+        }
+
         /// <summary>
         /// A name that is already present is ignored without error, unlike append(). The model is
         /// added to the list before verify() runs, because verify() looks itself up by name and
@@ -235,7 +240,7 @@ namespace com.quavanex.pprgenericws.pprreplica
         }
 
 
-        private static CATIMonitor mon;
+        private static CATIMonitor mon = CATMonitorManager.getMonitor("PPRReplica");
         private java.util.Vector _models;
         private Replica _replica;
     }

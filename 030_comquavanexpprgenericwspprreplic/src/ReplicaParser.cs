@@ -32,7 +32,7 @@ namespace com.quavanex.pprgenericws.pprreplica
         private static java.util.Hashtable _cacheXsd;
         public abstract override System.String getName();
         public abstract override void setName(System.String name);
-        public abstract override com.quavanex.pprgenericws.pprreplica.ModelSet getModels();
+        public abstract com.quavanex.pprgenericws.pprreplica.ModelSet getModels();
         public abstract override System.String getSchemaLocation();
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyxmlparser/ParserException;")]
         public override void startDocument()

@@ -17,5 +17,9 @@ namespace com.quavanex.catjsystem.catjsymonitor
 		void traceText(System.String iText);
 
 		void traceException(System.String iText, System.Exception iException);
+
+		void traceEntry(System.String iText, System.Object[] iArgs);
+
+		void traceExit(System.String iText, System.Object iResult);
 	}
 }

@@ -59,6 +59,19 @@ namespace com.quavanex.catjsystem.catjsymonitor
 				_trace.println(iText);
 				_trace.printStackTrace(iException);
 			}
+
+			public virtual void traceEntry(System.String iText, System.Object[] iArgs)
+			{
+				java.lang.StringBuffer text = new java.lang.StringBuffer("> ").append(iText);
+				for (int i = 0; iArgs != null && i < iArgs.Length; i++)
+					text.append(i == 0 ? " (" : ", ").append(iArgs[i]).append(i == iArgs.Length - 1 ? ")" : "");
+				_trace.println(text.ToString());
+			}
+
+			public virtual void traceExit(System.String iText, System.Object iResult)
+			{
+				_trace.println("< " + iText + (iResult != null ? " = " + iResult : ""));
+			}
 		}
 	}
 }
