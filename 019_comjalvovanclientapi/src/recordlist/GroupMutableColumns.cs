@@ -6,7 +6,7 @@ using System;
  * This class supports "group" contol structure for mutable columns, given by the parent parameter.
  * Changing a group mutable column or removing it should affect the parent mutable column object.
  */
-public class GroupMutableColumns : AbstractMutableColumns,
+public partial class GroupMutableColumns : AbstractMutableColumns,
   IMutableColumns, com.jalvovan.client.api.recordlist.events.ColumnsChangeListener
 {
 

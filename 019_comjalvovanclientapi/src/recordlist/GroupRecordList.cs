@@ -88,7 +88,7 @@ namespace com.jalvovan.client.api.recordlist
 		}
 
 
-		public override Object MemberwiseClone()
+		public virtual Object MemberwiseClone()
 		{
 			// Clones the columns so the new list can change its columns without touching this one.
 			// The records are still shared through the same source.

@@ -27,6 +27,10 @@ public interface IMutableColumns : System.ICloneable, java.lang.Comparable {
   /// </summary>
   void enableMutableColumnsEvents(bool enable);
   IMutableColumn get(int index);
+  /// <summary>
+  /// Gives the read-only view of these columns.
+  /// </summary>
+  IColumns getColumns();
   int[] getCloumnIndices(string[] displayNames);
   int indexOf(string columnName);
 

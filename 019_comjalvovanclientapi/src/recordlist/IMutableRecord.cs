@@ -24,6 +24,10 @@ public interface IMutableRecord : System.ICloneable, java.lang.Comparable {
   void enableMutableRecordEvents(bool enable);
   IMutableColumns getColumns();
   /// <summary>
+  /// Gives the read-only view of this record.
+  /// </summary>
+  IRecord getRecord();
+  /// <summary>
   /// Values are addressed by column position; the typed accessors read the same cell as the given
   /// primitive type.
   /// </summary>

@@ -248,17 +248,18 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual void removeColumn(int index)
 		{
 			// @replaced / @here
-			IMutableColumn removedColumn = (IMutableColumn) columns.remove(index);
+			IMutableColumn removedColumn = (IMutableColumn) columns.get(index);
 
 			// notify about column removing
 			// @ here
 			ColumnsChangeEvent e = new ColumnsChangeEvent(this, removedColumn);
-			// The column is already taken out of the list before the veto is asked, so a veto here
-			// throws with the column already gone.
+			// The veto is asked before the column is taken out of the list, so a vetoed remove
+			// leaves the list unchanged.
 			if (enableEventsMode && !fireBeforeRemove(e))
 			{
 				throw new VetoException("Failed to remove column.");
 			}
+			columns.remove(index);
 
 			if (removedColumn != null)
 			{

@@ -209,8 +209,9 @@ namespace com.jalvovan.client.api.recordlist
 
 	    public override int GetHashCode()
 		{
-			// The hash follows the values list, which holds this record in slot 0.
-			return values.GetHashCode();
+			// The hash follows the values list by identity: the list holds this record in slot 0,
+			// so hashing its contents would come back here.
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(values);
 		}
 
 		/// <exception cref="MutableRecordException"> is wrapped reason and no error message</exception>

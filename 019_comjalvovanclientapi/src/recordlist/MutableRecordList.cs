@@ -196,6 +196,7 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual void add(IMutableRecord record)
 			{
+				java.util.List values = ((AbstractMutableRecord) record).values;
 				java.util.ListIterator itor = siRecords.listIterator();
 				// Inserts before the first record that sorts after the new one, which keeps the
 				// list sorted.
@@ -204,16 +205,16 @@ namespace com.jalvovan.client.api.recordlist
 					// *@*VJR004 genCastAllocations
 					int idx = itor.nextIndex();
 					IMutableRecord r = owner.getRecordFromValues((java.util.List) itor.next());
-					if (compare(r, record) > 0)
+					if (compare(siRecords.get(idx), values) > 0)
 					{
 
 						// *@*VJR106 IGNORED [syntactical error]
-						siRecords.listIterator(idx).add(record);
+						siRecords.listIterator(idx).add(values);
 						return ;
 					}
 				}
 
-				itor.add(record);
+				itor.add(values);
 				java.lang.System.@out.println("\n\n!@#== SortedIterator" + record + "\n\n");
 			}
 
@@ -249,7 +250,8 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual object getLastReturned()
 			{
-				return siRecords.get(0);
+				// An empty list has no first element.
+				return (siRecords.size() < 1) ? null : siRecords.get(0);
 			}
 
 			[JavaFlags(4227076)]
@@ -281,7 +283,7 @@ namespace com.jalvovan.client.api.recordlist
 				this.owner = owner;
 				this.siRecords = null;
 
-                this.condition = null;
+                this.condition = condition;
 				// A null condition builds no copy; listIterator then walks the owner's records
 				// directly.
 				if (condition != null)
@@ -307,17 +309,18 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual void add(IMutableRecord record)
 			{
-				// A newly added record joins the filtered list only if it meets the condition.
-				if (condition.evaluate(record.getRecord()))
+				// A newly added record joins the filtered list only if it meets the condition; with
+				// no condition the list is the owner's own, which already holds it.
+				if (condition != null && condition.evaluate(record.getRecord()))
 				{
-					siRecords.add(record);
+					siRecords.add(((AbstractMutableRecord) record).values);
 					java.lang.System.@out.println("\n\n!@#== FilteredIterator" + record + "\n\n");
 				}
 			}
 
 			public virtual java.util.List getList()
 			{
-				return siRecords;
+				return (condition == null) ? owner.records : siRecords;
 			}
 
 			public virtual java.util.ListIterator listIterator()
@@ -336,13 +339,13 @@ namespace com.jalvovan.client.api.recordlist
 			public virtual object getLastReturned()
 			{
                 // With no match the last returned element is null.
-                if (siRecords.size() < 1)
+                if (getList().size() < 1)
 				{
 					return null;
 				}
 				else
 				{
-					return siRecords.get(0);
+					return getList().get(0);
 				}
 			}
 
@@ -462,6 +465,7 @@ namespace com.jalvovan.client.api.recordlist
 			java.util.Iterator itor = getFilteredIterator(null, true);
 			while (itor.hasNext())
 			{
+				itor.next();
 				itor.remove();
 			}
 		}
@@ -529,7 +533,7 @@ namespace com.jalvovan.client.api.recordlist
 			// Only synchronized iterators are told about later additions.
 			if (synchronize)
 			{
-				synchronizedIterators.add(filteredIterator.getList());
+				synchronizedIterators.add(filteredIterator);
 			}
 
 			// @replaced / @here  | *@*VJR201 Replaced
@@ -592,7 +596,7 @@ namespace com.jalvovan.client.api.recordlist
 			MutableRecordList.SortIterator sortIterator = new MutableRecordList.SortIterator(this, comparator);
 			if (synchronize)
 			{
-				synchronizedIterators.add(sortIterator.getList());
+				synchronizedIterators.add(sortIterator);
 			}
 
             // @replaced / @here  | *@*VJR201 Replaced

@@ -74,7 +74,7 @@ namespace com.jalvovan.client.api.recordlist
 			parent.addRecordListValueChangeListener(this);
 			parent.addRecordListChangeListener(this);
 		}
-		public override System.Object MemberwiseClone()
+		public virtual System.Object MemberwiseClone()
 		{
 			// Cloning copies the underlying mutable list and wraps the copy in a new view, which
 			// registers itself as listener on that copy rather than sharing this view's parent.

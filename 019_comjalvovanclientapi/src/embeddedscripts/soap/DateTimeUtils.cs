@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 
 namespace com.jalvovan.client.api.embeddedscripts.soap
 {
@@ -17,7 +16,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		public const String ISO8601_UTC_BEHIND_PATTERN = "-HH:mm";
 		public const String ISO8601_UTC_AHEAD_PATTERN = "+HH:mm";
 		public const String ISO8601_UTC_ZERO_PATTERN = "'Z'";
-		public static readonly String ISO8601_TIMESTAMP_PATTERN;
+		public static readonly String ISO8601_TIMESTAMP_PATTERN = ISO8601_DATE_PATTERN + "'T'" + ISO8601_TIME_PATTERN;
 
 		/// <summary>
 		/// One formatter is shared by all static methods. applyPattern followed by format or parse

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 
 using com.quavanex.xmlparser.xmlutils;
 

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 using com.quavanex.catjsystem.catjsymonitor;
 using org.w3c.dom;
 
@@ -30,8 +29,6 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		public virtual System.Object invoke(java.net.URL serverURL, System.String serverObjectName, System.String methodName, System.String methodNameNSURI, java.util.Hashtable @params)
 		{
 			SOAPCall call = this;
-			// _trace must be assigned before invoke is called, since isTracing is called on it
-			// unconditionally.
 			if ((_trace.isTracing(1)))
 				_trace.traceText("serverURL = " + serverURL + "\nserverObjectName = " + serverObjectName + "\nmethodName = " + methodName + "\nmethodNameNSURI = " + methodNameNSURI + "\nparams = " + @params);
 			

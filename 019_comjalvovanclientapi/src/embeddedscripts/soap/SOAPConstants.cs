@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 
 namespace com.jalvovan.client.api.embeddedscripts.soap
 {
@@ -19,20 +18,18 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		public const System.String NS_PRE_XMLNS = "xmlns";
 		public const System.String NS_PRE_SOAP = "SOAP";
 		/// <summary>
-		/// The static readonly fields are not initialised in this class, so they stay null unless
-		/// set elsewhere.
+		/// The static readonly fields are built from the constants before them.
 		/// </summary>
-		public static readonly System.String NS_PRE_SOAP_ENV;
-		public static readonly System.String NS_PRE_SOAP_ENC;
+		public static readonly System.String NS_PRE_SOAP_ENV = NS_PRE_SOAP + "-ENV";
+		public static readonly System.String NS_PRE_SOAP_ENC = NS_PRE_SOAP + "-ENC";
 		public const System.String NS_PRE_SCHEMA_XSI = "xsi";
 		public const System.String NS_PRE_SCHEMA_XSD = "xsd";
 		public const System.String NS_PRE_SOF = "sof";
 		public const System.String NS_PRE_SMLETS = "STES";
 		/// <summary>
-		/// FileUploader searches replies by this tag name. If it is null, that lookup has nothing
-		/// valid to match.
+		/// FileUploader searches replies by this tag name.
 		/// </summary>
-		public static readonly System.String SOAP_FAULT;
+		public static readonly System.String SOAP_FAULT = NS_PRE_SOAP_ENV + ":" + ELEM_FAULT;
 		public const System.String NS_URI_XMLNS = "http://www.w3.org/2000/xmlns/";
 		public const System.String NS_URI_SOAP_ENV = "http://schemas.xmlsoap.org/soap/envelope/";
 		public const System.String NS_URI_SOAP_ENC = "http://schemas.xmlsoap.org/soap/encoding/";
@@ -65,19 +62,19 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		public const System.String ATTR_REF = "href";
 		public const System.String ATTR_ID = "id";
 		public const System.String ATTRVAL_TRUE = "true";
-		public static readonly System.String FAULT_CODE_VERSION_MISMATCH;
-		public static readonly System.String FAULT_CODE_MUST_UNDERSTAND;
-		public static readonly System.String FAULT_CODE_CLIENT;
-		public static readonly System.String FAULT_CODE_SERVER;
-		public static readonly System.String FAULT_CODE_PROTOCOL;
-		public static readonly System.String ERR_MSG_VERSION_MISMATCH;
+		public static readonly System.String FAULT_CODE_VERSION_MISMATCH = NS_PRE_SOAP_ENV + ":VersionMismatch";
+		public static readonly System.String FAULT_CODE_MUST_UNDERSTAND = NS_PRE_SOAP_ENV + ":MustUnderstand";
+		public static readonly System.String FAULT_CODE_CLIENT = NS_PRE_SOAP_ENV + ":Client";
+		public static readonly System.String FAULT_CODE_SERVER = NS_PRE_SOAP_ENV + ":Server";
+		public static readonly System.String FAULT_CODE_PROTOCOL = NS_PRE_SOAP_ENV + ":Protocol";
+		public static readonly System.String ERR_MSG_VERSION_MISMATCH = FAULT_CODE_VERSION_MISMATCH + ": Envelope element must be associated with the '" + NS_URI_SOAP_ENV + "' namespace.";
 		/// <summary>
 		/// URL path fragments are meant to be appended to a server base address.
 		/// </summary>
 		public const System.String URL_VERSION_1_0 = "/1.0/Default.asp";
 		public const System.String URL_JALVOVAN_API = "/jalvovan/api";
-		public static readonly System.String URL_EMBEDDEDSCRIPTS;
-		public static readonly System.String URL_UPLOAD;
+		public static readonly System.String URL_EMBEDDEDSCRIPTS = URL_JALVOVAN_API + "/embeddedscripts" + URL_VERSION_1_0;
+		public static readonly System.String URL_UPLOAD = URL_JALVOVAN_API + "/upload" + URL_VERSION_1_0;
 
 	    public virtual object MemberwiseClone() {
 			return base.MemberwiseClone();

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 
 
 namespace com.jalvovan.client.api.embeddedscripts.soap

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 
 
 using org.w3c.dom;
@@ -15,11 +14,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 	/// (for example, 200 for OK); otherwise, it describes a SOAP fault description.
 	/// 
 	/// </summary>
-	public class SOAPResponse
+	public partial class SOAPResponse
 	{
 		/// <summary>
-		/// Starts with no fault and no value. Nothing in this class sets the value, so getValue
-		/// returns null unless it is filled elsewhere.
+		/// Starts with no fault and no value; unmarshall reads them from the payload.
 		/// </summary>
 		private bool fault;
 		private SOAPFault sfault;

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.microsoft.rjvm;
 using com.quavanex.catjsystem.catjsyhttp;
 using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.xmlparser.xmlutils;
@@ -12,7 +11,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 	/// Carries one SOAP request string out and holds the response text. The request is written with
 	/// a single println.
 	/// </summary>
-	public class ServerConnector:com.quavanex.catjsystem.catjsyhttp.ISerializable, com.quavanex.catjsystem.catjsyhttp.IDeserializable
+	public partial class ServerConnector:com.quavanex.catjsystem.catjsyhttp.ISerializable, com.quavanex.catjsystem.catjsyhttp.IDeserializable
 	{
 		public ServerConnector()
 		{
@@ -33,8 +32,6 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			// println appends a line separator after the request body.
 			printStream.println(_requestContent);
 			printStream.flush();
-			// _trace is never assigned here, so tracing requires it to be set before serialize
-			// runs.
 			if ((_trace.isTracing(1)))
 			{
 				_trace.traceText("----------------------------------------------------------------");

@@ -111,6 +111,7 @@ namespace java.lang
     {
         private readonly short value;
         public Short(short value) { this.value = value; }
+        public Short(string s) { value = parseShort(s); }
         public static short parseShort(string s)
         {
             int v = Integer.parseInt(s);
@@ -131,6 +132,7 @@ namespace java.lang
     {
         private readonly sbyte value;
         public Byte(sbyte value) { this.value = value; }
+        public Byte(string s) { value = parseByte(s); }
         public static sbyte parseByte(string s)
         {
             int v = Integer.parseInt(s);
@@ -201,6 +203,7 @@ namespace java.lang
         private readonly float value;
         public Float(float value) { this.value = value; }
         public Float(double value) { this.value = (float)value; }
+        public Float(string s) { value = parseFloat(s); }
         public static float parseFloat(string s) => (float)Double.parseDouble(s);
         public static Float valueOf(string s) => new Float(parseFloat(s));
         public override int intValue() => (int)value;

@@ -249,6 +249,7 @@ namespace java.lang
 
         private static void check(int i, int max) { if (i < 0 || i > max) throw new StringIndexOutOfBoundsException(i); }
         public override string ToString() => sb.ToString();
+        public string toString() => sb.ToString();
     }
 
     internal static class StringImplHelper

@@ -155,6 +155,8 @@ namespace java.util
         public virtual void ensureCapacity(int n) { if (items.Capacity < n) items.Capacity = n; }
         public virtual void trimToSize() => items.TrimExcess();
         public virtual object clone() { var c = (ArrayList)base.MemberwiseClone(); c.items = new G.List<object>(items); c.modCount = 0; return c; }
+        /// <summary>clone() as the J# compiler names it for callers.</summary>
+        public new object MemberwiseClone() => clone();
     }
 
     public class Vector : ArrayList

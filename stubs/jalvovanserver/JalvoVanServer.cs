@@ -1,0 +1,121 @@
+// Stand-in of the JalvoVan PDM server, which can't be had: an HTTP server on 127.0.0.1 that answers
+// the SOAP calls of part 019's embedded-scripts client (object "SmartESEngine": CreateContext,
+// Execute, ReleaseContext) and its multipart file upload. Start: JalvoVanServer <port> [folder].
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace JalvoVan.Server
+{
+    public sealed class JalvoVanServer : IDisposable
+    {
+        public const string EmbeddedScriptsPath = "/jalvovan/api/embeddedscripts/1.0/Default.asp";
+        public const string UploadPath = "/jalvovan/api/upload/1.0/Default.asp";
+
+        private readonly HttpListener listener = new HttpListener();
+        private readonly Thread thread;
+        private readonly ScriptEngine scripts;
+        private readonly UploadStore uploads;
+
+        public int Port { get; }
+        /// <summary>The base URL a client is given; the endpoints lie under it.</summary>
+        public string BaseUrl => "http://127.0.0.1:" + Port;
+
+        /// <summary>Listens on 127.0.0.1:port (0: a free port); uploaded files go to folder (null: a new temp folder).</summary>
+        public JalvoVanServer(int port, string folder = null)
+        {
+            Port = port != 0 ? port : FreePort();
+            folder ??= Path.Combine(Path.GetTempPath(), "jalvovanserver-" + Port + "-" + Environment.ProcessId);
+            uploads = new UploadStore(folder);
+            scripts = new ScriptEngine(uploads);
+            listener.Prefixes.Add(BaseUrl + "/");
+            listener.Start();
+            thread = new Thread(Serve) { IsBackground = true, Name = "JalvoVanServer" };
+            thread.Start();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (HttpListenerException) { return; }
+                catch (ObjectDisposedException) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            try
+            {
+                var request = context.Request;
+                byte[] body;
+                using (var buffer = new MemoryStream())
+                {
+                    request.InputStream.CopyTo(buffer);
+                    body = buffer.ToArray();
+                }
+                string path = request.Url.AbsolutePath;
+                SoapAnswer answer;
+                if (request.HttpMethod != "POST")
+                    answer = SoapAnswer.Fault(405, SoapMessages.FaultClient, "Only POST is served here.");
+                else if (path.Equals(EmbeddedScriptsPath, StringComparison.OrdinalIgnoreCase))
+                    answer = scripts.Call(request.Headers["SOAPAction"], body);
+                else if (path.Equals(UploadPath, StringComparison.OrdinalIgnoreCase))
+                    answer = uploads.Upload(request.ContentType, body);
+                else
+                    answer = SoapAnswer.Fault(404, SoapMessages.FaultClient, "No service at " + path + ".");
+                Send(context.Response, answer);
+            }
+            catch (Exception e)
+            {
+                try { Send(context.Response, SoapAnswer.Fault(500, SoapMessages.FaultServer, e.Message)); } catch (Exception) { }
+            }
+        }
+
+        private static void Send(HttpListenerResponse response, SoapAnswer answer)
+        {
+            byte[] bytes = new System.Text.UTF8Encoding(false).GetBytes(answer.Xml);
+            response.StatusCode = answer.Status;
+            response.ContentType = "text/xml; charset=utf-8";
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.OutputStream.Close();
+        }
+
+        public void Dispose()
+        {
+            if (listener.IsListening) listener.Stop();
+            listener.Close();
+        }
+
+        /// <summary>JalvoVanServer &lt;port&gt; [folder for uploaded files]: serves until Ctrl+C or the process is ended.</summary>
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1 || !int.TryParse(args[0], out int port) || port < 0)
+            {
+                Console.Error.WriteLine("usage: JalvoVanServer <port> [folder for uploaded files]");
+                return 2;
+            }
+            using var server = new JalvoVanServer(port, args.Length > 1 ? args[1] : null);
+            Console.WriteLine("JalvoVan stand-in server listening on " + server.BaseUrl
+                + " (embedded scripts: " + server.BaseUrl + EmbeddedScriptsPath + ", upload: " + server.BaseUrl + UploadPath + ")");
+            var stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
+            return 0;
+        }
+    }
+}

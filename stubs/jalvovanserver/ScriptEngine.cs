@@ -1,0 +1,131 @@
+// Stand-in of the JalvoVan PDM server: the "SmartESEngine" object of the embedded scripts service.
+// CreateContext opens a context for a connection string, Execute runs a script in a context's own
+// JavaScript engine (Jint) with the call's parameters as variables, ReleaseContext closes it.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace JalvoVan.Server
+{
+    public sealed class ScriptEngine
+    {
+        public const string ObjectName = "SmartESEngine";
+
+        private sealed class Context
+        {
+            public readonly Dictionary<string, string> Connection;
+            public readonly Jint.Engine Engine;
+            public Context(Dictionary<string, string> connection, Jint.Engine engine) { Connection = connection; Engine = engine; }
+        }
+
+        private readonly ConcurrentDictionary<string, Context> contexts = new ConcurrentDictionary<string, Context>();
+        private readonly UploadStore uploads;
+        private int lastContext;
+
+        public ScriptEngine(UploadStore uploads) { this.uploads = uploads; }
+
+        /// <summary>Answers one SOAP call; a failure is answered as a SOAP fault with status 500.</summary>
+        public SoapAnswer Call(string soapAction, byte[] body)
+        {
+            try
+            {
+                SoapCall call = SoapMessages.Read(body);
+                string action = (soapAction ?? "").Trim('"', ' ');
+                if (action.Length > 0 && !action.StartsWith(ObjectName + "#", StringComparison.Ordinal)
+                    && !action.StartsWith(SoapMessages.NsEmbeddedScripts, StringComparison.Ordinal))
+                    throw new SoapFaultException(SoapMessages.FaultClient, "Unknown object '" + action + "'; this service serves " + ObjectName + ".");
+                if (call.Namespace != SoapMessages.NsEmbeddedScripts)
+                    throw new SoapFaultException(SoapMessages.FaultClient, "Unknown namespace '" + call.Namespace + "' of " + call.Method + ".");
+                object result = call.Method switch
+                {
+                    "CreateContext" => CreateContext(Text(call, "ConnectionString")),
+                    "Execute" => Execute(Find(call), Text(call, "ScriptLanguage"), Text(call, "Script"), call.Params.GetValueOrDefault("Params")),
+                    "ReleaseContext" => ReleaseContext(Text(call, "ContextHandle")),
+                    _ => throw new SoapFaultException(SoapMessages.FaultClient, ObjectName + " has no method " + call.Method + "."),
+                };
+                return new SoapAnswer(200, SoapMessages.Response(call.Method, result));
+            }
+            catch (SoapFaultException e)
+            {
+                return SoapAnswer.Fault(500, e.Code, e.Message, e.Detail);
+            }
+        }
+
+        private static string Text(SoapCall call, string name)
+        {
+            if (!call.Params.TryGetValue(name, out object value) || value == null)
+                throw new SoapFaultException(SoapMessages.FaultClient, call.Method + " needs the parameter " + name + ".");
+            return value.ToString();
+        }
+
+        /// <summary>"Protocol=JalvoVan;Username=u;UserPassword=p;DatabaseName=d": the protocol and a user name are needed.</summary>
+        private string CreateContext(string connectionString)
+        {
+            var connection = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string part in connectionString.Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                int eq = part.IndexOf('=');
+                if (eq <= 0)
+                    throw new SoapFaultException(SoapMessages.FaultClient, "Malformed connection string part '" + part + "'.");
+                connection[part.Substring(0, eq).Trim()] = part.Substring(eq + 1);
+            }
+            if (!"JalvoVan".Equals(connection.GetValueOrDefault("Protocol"), StringComparison.OrdinalIgnoreCase))
+                throw new SoapFaultException(SoapMessages.FaultClient, "The connection string names no JalvoVan protocol.");
+            if (string.IsNullOrEmpty(connection.GetValueOrDefault("Username")))
+                throw new SoapFaultException(SoapMessages.FaultClient, "The connection string names no user.");
+
+            var engine = new Jint.Engine(options => Jint.ConstraintsOptionsExtensions.TimeoutInterval(options, TimeSpan.FromSeconds(30)));
+            var session = new Dictionary<string, object>();
+            foreach (var entry in connection)
+                if (!entry.Key.Equals("UserPassword", StringComparison.OrdinalIgnoreCase))
+                    session[entry.Key] = entry.Value;
+            engine.SetValue("session", session);
+            engine.SetValue("readFile", new Func<string, string>(id => uploads.ReadText(id)));
+            string handle = "JVCTX-" + Interlocked.Increment(ref lastContext) + "-" + connection["Username"];
+            contexts[handle] = new Context(connection, engine);
+            return handle;
+        }
+
+        private Context Find(SoapCall call)
+        {
+            string handle = Text(call, "ContextHandle");
+            if (!contexts.TryGetValue(handle, out Context context))
+                throw new SoapFaultException(SoapMessages.FaultClient, "Unknown context handle '" + handle + "'.");
+            return context;
+        }
+
+        /// <summary>Runs the script; each parameter is a variable of its name; the value of the last statement is the result.</summary>
+        private object Execute(Context context, string language, string script, object parameters)
+        {
+            string lang = language.Trim().ToLowerInvariant();
+            if (lang != "javascript" && lang != "jscript" && lang != "ecmascript" && lang != "js")
+                throw new SoapFaultException(SoapMessages.FaultClient, "Unsupported script language '" + language + "'.");
+            lock (context)
+            {
+                if (parameters is List<KeyValuePair<string, object>> list)
+                    foreach (var p in list)
+                        context.Engine.SetValue(p.Key, p.Value is FileReference f ? f.Id : p.Value);
+                try
+                {
+                    return context.Engine.Evaluate(script).ToObject();
+                }
+                catch (Jint.Runtime.JavaScriptException e)
+                {
+                    throw new SoapFaultException(SoapMessages.FaultServer, e.Message, "line " + e.Location.Start.Line + ", column " + e.Location.Start.Column);
+                }
+                catch (Exception e) when (e is Jint.JintException || e.GetType().Name.Contains("ParseError"))
+                {
+                    throw new SoapFaultException(SoapMessages.FaultServer, e.Message);
+                }
+            }
+        }
+
+        private bool ReleaseContext(string handle)
+        {
+            if (!contexts.TryRemove(handle, out _))
+                throw new SoapFaultException(SoapMessages.FaultClient, "Unknown context handle '" + handle + "'.");
+            return true;
+        }
+    }
+}
