@@ -55,6 +55,9 @@ namespace java.net
         public virtual void setDoInput(bool b) => doInput = b;
         public virtual void setDoOutput(bool b) => doOutput = b;
         public virtual void setUseCaches(bool b) { }
+        private static bool defaultUseCaches = true;
+        public virtual bool getDefaultUseCaches() => defaultUseCaches;
+        public virtual void setDefaultUseCaches(bool b) => defaultUseCaches = b;
         public abstract void setRequestProperty(string key, string value);
         public abstract java.io.InputStream getInputStream();
         public abstract java.io.OutputStream getOutputStream();
@@ -117,6 +120,7 @@ namespace java.net
             return null;
         }
         public virtual string getContentType() => getHeaderField("Content-Type");
+        public virtual int getContentLength() { connect(); return (int)(response.Content.Headers.ContentLength ?? -1); }
         public override java.io.InputStream getInputStream()
         {
             connect();
