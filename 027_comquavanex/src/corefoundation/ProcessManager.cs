@@ -11,7 +11,7 @@ namespace com.quavanex.corefoundation
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static java.lang.Class c;
+		private static java.lang.Class c = java.lang.Class.FromType(typeof(ProcessManager));
 		
 		private System.String package_class;
 		

@@ -10,7 +10,7 @@ namespace com.quavanex.corefoundation
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static java.lang.Class d;
+		private static java.lang.Class d = java.lang.Class.FromType(typeof(ProcessRegister));
 		
 		private bool BPTrace;
 		

@@ -26,7 +26,7 @@ namespace com.quavanex.corefoundation.BODataInterfaces
 			wrappedException = e;
 		}
 		
-		public override java.lang.Exception getWrappedException()
+		public java.lang.Exception getWrappedException()
 		{
 			return wrappedException;
 		}

@@ -38,7 +38,7 @@ namespace com.quavanex.corefoundation.BODataInterfaces
 			this.errorcode = errorcode;
 		}
 		
-		public override int getErrorCode()
+		public int getErrorCode()
 		{
 			return errorcode;
 		}

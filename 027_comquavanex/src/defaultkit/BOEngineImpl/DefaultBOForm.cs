@@ -10,7 +10,6 @@ using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyxmlapp;
 using com.quavanex.corefoundation;
 using com.quavanex.corefoundation.BODataInterfaces;
-using com.quavanex.defaultkit.BOEngineImpl.context;
 using com.quavanex.defaultkit.BOEngineImpl.type;
 using com.quavanex.defaultkit.BOEngineImpl;
 
@@ -91,7 +90,16 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		{
 			parameters = null;
 		}
-		public override bool isInterfaceSupported(System.String package_interface)
+
+		/// <summary>
+		/// The form is its own renderer.
+		/// </summary>
+		public virtual BORenderer getRenderer()
+		{
+			return this;
+		}
+
+		public bool isInterfaceSupported(System.String package_interface)
 		{
 			if (package_interface != null && package_interface.Equals("com.quavanex.BOInterfaces.BODataInterfaces.BOCheckFormItf"))
 				return true;
@@ -101,19 +109,19 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 
 		//BOCheckFormItf
 		// button pressed as Next
-		public override bool onNext()
+		public bool onNext()
 		{
 			return true;
 		}
 
 		// button pressed as Cancel
-		public override bool onCancel()
+		public bool onCancel()
 		{
 			return true;
 		}
 
 		// button pressed as Previous
-		public override bool onPrevious()
+		public bool onPrevious()
 		{
 			return true;
 		}
@@ -168,7 +176,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to obtain list of all Attributes of this (instance or activity)
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override BOuid[] getListOfAttributes()// throws BOException
+		public BOuid[] getListOfAttributes()// throws BOException
 		{
 			return null;
 		}
@@ -177,7 +185,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the name of the attribute identified by uuid
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.String getAttributeName(BOuid uuid)// throws BOException
+		public System.String getAttributeName(BOuid uuid)// throws BOException
 		{
 			return "";
 		}
@@ -186,7 +194,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get alias of attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.String getAttributeAlias(BOuid uuid)// throws BOException
+		public System.String getAttributeAlias(BOuid uuid)// throws BOException
 		{
 			return "";
 		}
@@ -195,7 +203,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the type of data of attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.String getAttributeDataType(BOuid uuid)// throws BOException
+		public System.String getAttributeDataType(BOuid uuid)// throws BOException
 		{
 			return "";
 		}
@@ -204,7 +212,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the possible range of attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.Object[] getAttributeRange(BOuid uuid)// throws BOException
+		public System.Object[] getAttributeRange(BOuid uuid)// throws BOException
 		{
 			return null;
 		}
@@ -213,7 +221,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the max index of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override int getAttributeMaxIndex(BOuid uuid)// throws BOException
+		public int getAttributeMaxIndex(BOuid uuid)// throws BOException
 		{
 			return 0;
 		}
@@ -222,7 +230,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the read write status of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override int getAttributeRW(BOuid uuid)// throws BOException
+		public int getAttributeRW(BOuid uuid)// throws BOException
 		{
 			return 0;
 		}
@@ -231,7 +239,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the mandatory of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override bool getAttributeMandatory(BOuid uuid)// throws BOException
+		public bool getAttributeMandatory(BOuid uuid)// throws BOException
 		{
 			return false;
 		}
@@ -240,7 +248,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the validity condition of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.String getValidityCondition(BOuid uuid)// throws BOException
+		public System.String getValidityCondition(BOuid uuid)// throws BOException
 		{
 			return "";
 		}
@@ -249,7 +257,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the authorized values of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.Object[] getAttributeAuthorizedValues(BOuid uuid)// throws BOException
+		public System.Object[] getAttributeAuthorizedValues(BOuid uuid)// throws BOException
 		{
 			return null;
 		}
@@ -258,7 +266,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// method to get the help values of the attribute with uuid identifier
 		/// </wiki>
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override System.Object[] getAttributeHelpValues(BOuid uuid)// throws BOException
+		public System.Object[] getAttributeHelpValues(BOuid uuid)// throws BOException
 		{
 			return null;
 		}
@@ -283,7 +291,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// - BParameterizedValue.REPRESENTATION_TYPE_IMPLICITE
 		/// </wiki>
 		/// 
-		public override System.String getRepresentation()
+		public System.String getRepresentation()
 		{
 			// A type of 1 gives HTML and 2 gives the XML process description. Any other value,
 			// including -1 for an unknown rendererType, leaves the empty string.
@@ -358,7 +366,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		}
 
 		[JavaFlags(4)]
-		public override bool isExtendedRendererClass()
+		public bool isExtendedRendererClass()
 		{
 			CATXMLNode represNode = _prototype.getFirstChild();
 			System.String theClass = getAttributeValue(represNode, "rendererType");
@@ -368,7 +376,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			return "JAVA".Equals(theClass.ToUpper());
 		}
 
-		public override System.String getXSLRenderer()
+		public System.String getXSLRenderer()
 		{
 			// An XSL file name is only given for XSL rendering. For HTML or unknown types the
 			// result is null, even when rendererFile is set.
@@ -379,7 +387,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			return file;
 		}
 
-		public override int getType()
+		public int getType()
 		{
 			CATXMLNode represNode = _prototype.getFirstChild();
 			
@@ -399,7 +407,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		}
 
 		[JavaFlags(4)]
-		public override System.String getHTMLRepresentation()
+		public System.String getHTMLRepresentation()
 		{
 			CATXMLNode represNode = _prototype.getFirstChild();
 			System.String htmlFile = getAttributeValue(represNode, "rendererFile");
@@ -446,7 +454,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			return "";
 		}
 
-		public override System.String getXMLDescription()
+		public System.String getXMLDescription()
 		{
 			java.lang.StringBuffer xmlString = new java.lang.StringBuffer("");
 			CATXMLNode theNode = _prototype.getFirstChild();
@@ -459,7 +467,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		}
 
 		[JavaFlags(4)]
-		public override java.lang.StringBuffer convertNodeToString(CATXMLNode _nodeXML,java.lang.StringBuffer _xmlString)
+		public java.lang.StringBuffer convertNodeToString(CATXMLNode _nodeXML,java.lang.StringBuffer _xmlString)
 		{
 			Enumeration child = ((CATXmlDefaultNode) _nodeXML).getChildren();
 			CATXMLNode currentChildNode = null;
@@ -630,12 +638,12 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			return null;
 		}
 		
-		public override bool isRepTypeSupported(System.String type)
+		public bool isRepTypeSupported(System.String type)
 		{
 			return false;
 		}
 
-		public override object getRepresentation(System.String type, object frame)
+		public object getRepresentation(System.String type, object frame)
 		{
 			// No representation type is supported; the frame passed in is handed back unchanged.
 			return frame;

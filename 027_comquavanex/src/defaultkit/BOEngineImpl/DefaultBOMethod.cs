@@ -28,7 +28,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         /// for an errorcode under it whose code equals code, and returns that errorcode's action
         /// child; null when any level is absent.
         /// </summary>
-        public override CATXMLNode getActionOnException(String _name, String code)
+        public CATXMLNode getActionOnException(String _name, String code)
 		{
             CATXMLNode result = null;
             CATXMLNode catexceptions = getChildNode(_prototype.getFirstChild(), "Exceptions");
@@ -63,13 +63,13 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		}
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override BOForm getInputMask()
+		public BOForm getInputMask()
 		{
             return null;
 		}
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-		public override BOForm getResultMask()
+		public BOForm getResultMask()
 		{
             return null;
 		} 

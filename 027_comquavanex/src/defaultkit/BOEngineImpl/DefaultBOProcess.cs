@@ -57,7 +57,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             previousStep = null;
         }
 
-        public override void putDataInEnv(string _name, object value)
+        public void putDataInEnv(string _name, object value)
         {
             // The table is created on first write. getValue returns null until then.
             if (runtimeEnv == null)
@@ -65,7 +65,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             runtimeEnv.put(_name, value);
         }
 
-        public override object getValue(string _name)
+        public object getValue(string _name)
         {
             if (runtimeEnv == null)
                 return null;
@@ -85,7 +85,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOUserExeContext getUserExeContext()
+        public BOUserExeContext getUserExeContext()
         {
             if (_context == null)
                 throw new BOException("User execute context is null");
@@ -111,7 +111,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(20)]
-        public sealed override DefaultBOProcess initInstance(BOUserExeContext ctx, DefaultBOProcess _instance)
+        public DefaultBOProcess initInstance(BOUserExeContext ctx, DefaultBOProcess _instance)
         {
             // Errors are printed and the result is null, so callers must check for null.
             try
@@ -140,7 +140,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOResult start(Hashtable inputs)
+        public BOResult start(Hashtable inputs)
         {
             // Each start gets a new stack with this process at the bottom, so earlier
             // sub-processes are discarded.
@@ -153,7 +153,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override void putInContext(string _uid, Hashtable inputs)
+        public void putInContext(string _uid, Hashtable inputs)
         {
             if (_instanceInProcess == null)
                 return;
@@ -188,7 +188,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override void initFirstStepWithInputs(BOObject b_object, Hashtable inputs)
+        public void initFirstStepWithInputs(BOObject b_object, Hashtable inputs)
         {
             if (inputs != null)
             {
@@ -211,7 +211,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override void updateOutputAttributes(CATXMLNode definition, BOObject _output)
+        public void updateOutputAttributes(CATXMLNode definition, BOObject _output)
         {
             CATXMLNode[] elements = getElements(definition, "outelementmap");
             if (elements != null)
@@ -238,7 +238,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override bool convertFromMapping(CATXMLNode definition, DefaultBOObject p_task)
+        public bool convertFromMapping(CATXMLNode definition, DefaultBOObject p_task)
         {
             try
             {
@@ -314,7 +314,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOResult gotoPreviousStep(BOuid _uid, Hashtable inputs)
+        public BOResult gotoPreviousStep(BOuid _uid, Hashtable inputs)
         {
             // Re-running always targets the innermost process on the stack, because only it holds
             // the instances of the steps now in progress.
@@ -351,25 +351,26 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOResult back()
+        public BOResult back()
         {
             /* not for the moment */
             return null;
         }
 
-        public override bool isBackSupported()
+        public bool isBackSupported()
         {
             /* not for the moment */
             return false;
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOResult run(Hashtable inputs)
+        public BOResult run(Hashtable inputs)
         {
-            BOResult result = runForward(inputs);
+            // The first run starts the process.
+            BOResult result = stack_process == null ? start(inputs) : runForward(inputs);
             // Keeps stepping until a step asks for user input (its outputs are a BOForm), a step
-            // fails with status -11, or no result comes back.
-            while (result != null && result.getStatus() != -11 && !(result.getOutputs() is BOForm))
+            // fails with status -11, the process ends (2), or no result comes back.
+            while (result != null && result.getStatus() != -11 && result.getStatus() != 2 && !(result.getOutputs() is BOForm))
             {
                 result = runForward(inputs);
             }
@@ -377,7 +378,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override BOResult runForward(Hashtable inputs)
+        public BOResult runForward(Hashtable inputs)
         {
             BOResult result = null;
             BOObject _proc = null;
@@ -416,7 +417,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override string[] decodeExpressionKey(string key)
+        public string[] decodeExpressionKey(string key)
         {
             java.lang.System.@out.println("decodeExpressionKey [" + key + "]");
             StringTokenizer st = new StringTokenizer(key, ".");
@@ -432,7 +433,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override bool setValues(BOObject i_object, CATXMLNode _next, Hashtable inputs)
+        public bool setValues(BOObject i_object, CATXMLNode _next, Hashtable inputs)
         {
             bool _ok = true;
             if (_instanceInProcess == null)
@@ -520,20 +521,20 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         }
 
         [JavaFlags(4)]
-        public override CATXMLNode getCurrentStep()
+        public CATXMLNode getCurrentStep()
         {
             return _step;
         }
 
         [JavaFlags(4)]
-        public override void setCurrentStep(CATXMLNode _current)
+        public void setCurrentStep(CATXMLNode _current)
         {
             _step = _current;
         }
 
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
         [JavaFlags(4)]
-        public override CATXMLNode getNextStep()
+        public CATXMLNode getNextStep()
         {
             if (_prototype == null)
                 return null;
@@ -557,7 +558,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                     CATXMLNode n = (CATXMLNode)e.nextElement();
                     if (n == next)
                     {
-                        next = (CATXMLNode)e.nextElement();
+                        next = e.hasMoreElements() ? (CATXMLNode)e.nextElement() : null;
                         break;
                     }
                 }
@@ -581,7 +582,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		/// Looks ahead the same way as getNextStep but leaves the current step unchanged. On a
 		/// BOProcess node it still sets _father.
 		/// </summary>
-		public override bool isLastStep ()
+		public bool isLastStep ()
 		{
 			CATXMLNode current = getCurrentStep();
             
@@ -598,7 +599,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                 while (e.hasMoreElements()) {
                     CATXMLNode n = (CATXMLNode)e.nextElement();
                     if (n == current) {
-                        current = (CATXMLNode)e.nextElement();
+                        current = e.hasMoreElements() ? (CATXMLNode)e.nextElement() : null;
                         break;
                     }
                 }
@@ -626,7 +627,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
         /// <exception cref="com.quavanex.BOInterfaces.exception.BOException">If problem in clean up operation
         /// </exception>
         [JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
-        public override void abort()
+        public void abort()
         {
             // Local state is cleared first; the context abort then removes the objects linked to
             // it.

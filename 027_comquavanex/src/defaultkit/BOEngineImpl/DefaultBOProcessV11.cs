@@ -76,7 +76,7 @@ DefaultBOObject, BOProcess
  * @return BOObject
  * @exception BOException
  */
- public sealed override DefaultBOProcessV11 initInstance(BOUserExeContext ctx,DefaultBOProcessV11 _instance)
+ public DefaultBOProcessV11 initInstance(BOUserExeContext ctx,DefaultBOProcessV11 _instance)
  {
   showTrace("#DefaultBOProcessV11#     [STEP ProcessV11 initInstance] on "+getBOuid().getAsString()+" with "+_instance.getBOuid().getAsString());
   try
@@ -110,7 +110,7 @@ DefaultBOObject, BOProcess
  * @return BOResult
  * @exception BOException
  */
- public override BOResult start(Hashtable inputs)
+ public BOResult start(Hashtable inputs)
  {
   // Each start resets the sub-process stack with this process at the bottom, so runForward only
   // runs its own steps while this is the top entry.
@@ -165,7 +165,7 @@ DefaultBOObject, BOProcess
    throw new BOException("Reference is null");
  }
 
- public override void updateOutputAttributes(CATXMLNode definition,BOObject _output)
+ public void updateOutputAttributes(CATXMLNode definition,BOObject _output)
  {
   // Each outelementmap copies one attribute of the step's output object to a context key or to the
   // user's basket.
@@ -221,7 +221,7 @@ DefaultBOObject, BOProcess
  * @return BOResult
  * @exception BOException
  */
- public override BOResult gotoPreviousStep(BOuid _uid,Hashtable inputs)
+ public BOResult gotoPreviousStep(BOuid _uid,Hashtable inputs)
  {
   showTrace("#DefaultBOProcessV11#     [STEP ProcessV11 gotoPreviousStep] on uid="+getBOuid().getAsString());
   // Going back is handled by the innermost running sub-process, whose forms are the ones recorded.
@@ -265,7 +265,7 @@ DefaultBOObject, BOProcess
  * BackOffice pseudo back
  *
  */
- public override BOResult back()
+ public BOResult back()
  {
   BOResult _r=null;
   if(formList!=null)
@@ -298,7 +298,7 @@ DefaultBOObject, BOProcess
 * BackOffice pseudo back supported
 * @return true if the process supports back else false.
  */
- public override bool isBackSupported()
+ public bool isBackSupported()
  {
   if(BPTrace)showTrace("#DefaultBOProcessV11# formList="+formList);
   // Back is reported only with two or more forms, because with one form it would only show the
@@ -316,7 +316,7 @@ DefaultBOObject, BOProcess
  * @return BOResult
  * @exception BOException
  */
- public override BOResult run(Hashtable inputs)
+ public BOResult run(Hashtable inputs)
  {
   showTrace("#DefaultBOProcessV11#     [STEP ProcessV11 run] on uid="+getBOuid().getAsString()+" name="+getBOName().getName());
   BOResult _r=null;
@@ -331,11 +331,13 @@ DefaultBOObject, BOProcess
    _r=runForward(inputs);
    showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]="+_r.getStatus());
   }
+  if(_r!=null && _r.getStatus()==2)
+   saveOutputValues();
   showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 run done]");
   return _r;
  }
 
- public override BOResult runForward(Hashtable inputs)
+ public BOResult runForward(Hashtable inputs)
  {
   BOResult _r=null;
   BOObject _father=null;
@@ -551,7 +553,7 @@ DefaultBOObject, BOProcess
  * @exception BOException
  *
  */
- public override string[] decodeExpressionKey(string key)
+ public string[] decodeExpressionKey(string key)
  {
   showTrace("#DefaultBOProcessV11#     decodeExpressionKey ["+key+"]");
   // Tokens are trimmed and the first one is dropped. Example: "a.b.c.d.e" gives ["b/c", "d.e"]; at
@@ -645,7 +647,7 @@ DefaultBOObject, BOProcess
  * @exception BOException
  *
  */
- public override bool setValues(BOObject i_object,CATXMLNode xml_desc_step,Hashtable inputs)
+ public bool setValues(BOObject i_object,CATXMLNode xml_desc_step,Hashtable inputs)
  {
   if(_instanceInProcess==null)
    _instanceInProcess=new Hashtable();
@@ -810,17 +812,17 @@ DefaultBOObject, BOProcess
 // ***********************************************
 // GENERIC METHODS
 // ***********************************************
- public override CATXMLNode getCurrentStep()
+ public CATXMLNode getCurrentStep()
  {
   return _step;
  }
 
- public override void setCurrentStep(CATXMLNode _current)
+ public void setCurrentStep(CATXMLNode _current)
  {
   _step=_current;
  }
 
- public override CATXMLNode getPreviousStep()
+ public CATXMLNode getPreviousStep()
  {
   CATXMLNode _s=getCurrentStep();
   if(((CATXmlDefaultNode)_s).getTag().Equals("BPScript"))
@@ -834,7 +836,7 @@ DefaultBOObject, BOProcess
   return _s;
  }
 
- public override CATXMLNode getNextStep()
+ public CATXMLNode getNextStep()
  {
   CATXMLNode _s=getCurrentStep();
   showTrace("#DefaultBOProcessV11#     getNextStep start="+_s);
@@ -878,7 +880,7 @@ DefaultBOObject, BOProcess
   return _s;
  }
 
- public override bool isLastStep()
+ public bool isLastStep()
  {
   CATXMLNode _s=getCurrentStep();
   if(_s==null)
@@ -915,7 +917,7 @@ DefaultBOObject, BOProcess
  /* The process must destroy all allocated */
  /* context objects.                       */
  /******************************************/
- public override void abort()
+ public void abort()
  {
   showTrace("#DefaultBOProcessV11#     [STEP ProcessV11 abort]");
   // Aborting clears the registered instances, the runtime table, the user context, the sub-process
@@ -949,7 +951,7 @@ DefaultBOObject, BOProcess
  /* Outputs returned  */
  /*********************/
  private Hashtable _outputsdatas=null;
- public override Hashtable getOutputValues()
+ public Hashtable getOutputValues()
  {
   return _outputsdatas;
  }
@@ -986,7 +988,7 @@ DefaultBOObject, BOProcess
  // ******************
  // User context
  // ******************
- public override BOUserExeContext getUserExeContext()
+ public BOUserExeContext getUserExeContext()
  {
   if(_context==null)
    throw new BOException("User execute context is null");

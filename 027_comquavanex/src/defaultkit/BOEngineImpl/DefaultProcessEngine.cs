@@ -70,7 +70,7 @@ public class DefaultProcessEngine: BOProcessEngine {
 
 
 
-    public BOResult run(BOuid process, Hashtable inputs)	 /* throws BOException*/ {
+    public BOResult run(BOuid process, java.util.Hashtable inputs)	 /* throws BOException*/ {
 	BOProcess proc = getProcess(process);
 
 	BOResult result = proc.run(inputs);

@@ -149,13 +149,13 @@ public partial class DefaultProcessObjectFactory: BOSource {
             // The description path is built from the uid; for example uid "P1" is read from
             // "Tasks/P1.xml".
             StringBOuid hfs_uid = new StringBOuid(null, "Tasks/"+_uid+".xml");
-            Stream localstream;
+            java.io.InputStream localstream;
 
 		localstream = ProcessManager.getProcessManager().getBOInputStreamAccess().getInputStream(hfs_uid);
 
             // A missing stream is reported as "Process <uid> not found".
             if (localstream != null) {
-             	BufferedStream BOInputStream = new BufferedStream(localstream);
+             	BufferedStream BOInputStream = new BufferedStream(localstream.ToStream());
 		try {
 			// Descriptions are always decoded as UTF-8.
 			StreamReader InputStream = new StreamReader(BOInputStream, System.Text.Encoding.UTF8);	

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using java.util;
 using com.quavanex.BOInterfaces.BODataInterfaces;
 using com.quavanex.BOInterfaces.BODataInterfaces.context;
 using com.quavanex.BOInterfaces.BODataInterfaces.type;
@@ -25,6 +25,10 @@ public class ConstantExpression: Expression {
 
     public override double value(Hashtable pgm) /*throws BOEvaluateExpressionError */ {
         return v;
+    }
+
+    public override int getValueType(Hashtable pgm) {
+        return T_DOUBLE;
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using java.util;
 using com.quavanex.BOInterfaces.exception;
 using com.quavanex.BOInterfaces.filter;
 
@@ -66,7 +66,7 @@ public class Expression: BOFilter {
     /// <summary>
     /// Constant children are skipped. The caller's list is filled and then returned.
     /// </summary>
-    public virtual ArrayList getVariableExpression(ArrayList _variables) {
+    public virtual Vector getVariableExpression(Vector _variables) {
         if (!(arg1 is ConstantExpression) && !(arg1 is StringConstantExpression) && arg1!=null)
             arg1.getVariableExpression(_variables);
 

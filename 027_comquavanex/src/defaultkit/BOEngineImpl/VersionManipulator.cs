@@ -1,0 +1,36 @@
+using System;
+
+namespace com.quavanex.defaultkit.BOEngineImpl
+{
+	/// <summary>
+	/// Reads a grammar version "level.sublevel" such as "1.1"; a missing or unreadable part
+	/// gives -1.
+	/// </summary>
+	public class VersionManipulator
+	{
+		public VersionManipulator()
+		{
+		}
+
+		public static int getLevel(String version)
+		{
+			return getPart(version, 0);
+		}
+
+		public static int getSubLevel(String version)
+		{
+			return getPart(version, 1);
+		}
+
+		private static int getPart(String version, int index)
+		{
+			if (version == null)
+				return -1;
+			String[] parts = version.Trim().Split('.');
+			int value;
+			if (index < parts.Length && int.TryParse(parts[index], out value))
+				return value;
+			return -1;
+		}
+	}
+}
