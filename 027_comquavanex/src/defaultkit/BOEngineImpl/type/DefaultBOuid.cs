@@ -8,7 +8,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl.type
 	/// </summary>
 	public class DefaultBOuid : BOuid
 	{
-		private String bo_uid;
+		protected String bo_uid;
 
 		public DefaultBOuid()
 		{
