@@ -59,7 +59,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 			_repo = fact2.getSSORepository();
 			if (_repo != null && _repo is SSOIServerRepository)
 			{
-				_serverName = getHostInformation();
+				_serverName = SecuritySSOClientLogProvider.getHostInformation();
 
 				try
 				{
