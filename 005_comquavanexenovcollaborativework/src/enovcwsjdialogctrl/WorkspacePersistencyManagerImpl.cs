@@ -26,10 +26,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	using CATCallbackSource	= com.quavanex.catjdialog.CATCallbackSource;
 	using CATHookup			= com.quavanex.catjdialog.CATHookup;
 	
-	using IdentifierArrayHolder	= com.quavanex.pprgenericws.IdentifierArrayHolder;
+	using IdentifierArrayHolder	= com.quavanex.catjwsinfra.IdentifierArrayHolder;
 	using IPPRGenericServices2 = com.quavanex.pprgenericws.IPPRGenericServices2;
-	using Identifier = com.quavanex.pprgenericws.Identifier;
-	using Status = com.quavanex.pprgenericws.Status;
+	using Identifier = com.quavanex.catjwsinfra.Identifier;
+	using Status = com.quavanex.catjwsinfra.Status;
 	
 	using WSRegisterManager	= com.quavanex.PPRNBregistry.services.register.WSRegisterManager;
 	using BookmarkSecurityService = com.quavanex.enovcollaborativeworkspace.@internal.BookmarkSecurityService;
