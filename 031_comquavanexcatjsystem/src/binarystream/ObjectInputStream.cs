@@ -139,35 +139,27 @@ namespace com.quavanex.catjsystem.binarystream
         [JavaThrownExceptions("1;java/io/IOException;")]
         public virtual int readInt()
         {
-            try
-            {
-                return _in.ReadInt32();
-            }
-            catch (System.Exception e) when (e is IOException || e is InvalidDataException)
-            {
-                throw new java.io.IOException("invalid binary stream: " + e.Message);
-            }
+            return guard(_in.ReadInt32);
         }
 
         [JavaThrownExceptions("1;java/io/IOException;")]
         public virtual sbyte readByte()
         {
-            try
-            {
-                return _in.ReadSByte();
-            }
-            catch (System.Exception e) when (e is IOException || e is InvalidDataException)
-            {
-                throw new java.io.IOException("invalid binary stream: " + e.Message);
-            }
+            return guard(_in.ReadSByte);
         }
 
         [JavaThrownExceptions("1;java/io/IOException;")]
         public virtual bool readBoolean()
         {
+            return guard(_in.ReadBoolean);
+        }
+
+        /// <summary>A failing read of the underlying stream is the damaged stream's IOException.</summary>
+        private static T guard<T>(System.Func<T> read)
+        {
             try
             {
-                return _in.ReadBoolean();
+                return read();
             }
             catch (System.Exception e) when (e is IOException || e is InvalidDataException)
             {
