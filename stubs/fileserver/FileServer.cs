@@ -55,16 +55,25 @@ namespace Files.Server
         public int Port { get; }
         public string BaseUrl => "http://127.0.0.1:" + Port;
 
-        /// <summary>Listens on 127.0.0.1:port, serving folder to the users of usersFile.</summary>
+        /// <summary>Listens on 127.0.0.1:port (0: a free port), serving folder to the users of usersFile.</summary>
         public FileServer(int port, string folder, string usersFile)
         {
-            Port = port;
+            Port = port != 0 ? port : FreePort();
             this.folder = Path.GetFullPath(folder);
             this.usersFile = Path.GetFullPath(usersFile);
             listener.Prefixes.Add(BaseUrl + "/");
             listener.Start();
             thread = new Thread(Serve) { IsBackground = true, Name = "FileServer" };
             thread.Start();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         private void Serve()
