@@ -6,12 +6,14 @@ namespace com.quavanex.catjsystem
 {
 	/// <summary>
 	/// The session of one user: its environment, its message catalog and its properties. The
-	/// current session is the session of the process: the user running the program, with the
-	/// default environment.
+	/// current session is that of the browser whose request the thread serves, else the session
+	/// of the process: the user running the program, with the default environment.
 	/// </summary>
 	public class CATSession
 	{
 		private static CATSession _processSession;
+		[System.ThreadStatic]
+		private static CATSession _threadSession;
 
 		private System.String _userID;
 		private CATEnvironment _env;
@@ -29,14 +31,27 @@ namespace com.quavanex.catjsystem
 			_env = (iEnv != null) ? iEnv : new CATEnvironment();
 		}
 
+		/// <summary>
+		/// The session of the request this thread serves, else the session of the process.
+		/// </summary>
 		public static CATSession getCurrentSession()
 		{
+			if (_threadSession != null)
+				return _threadSession;
 			lock (typeof(CATSession))
 			{
 				if (_processSession == null)
 					_processSession = new CATSession(System.Environment.UserName, new CATEnvironment());
 				return _processSession;
 			}
+		}
+
+		/// <summary>
+		/// Binds the session to this thread while it serves a request; null unbinds it.
+		/// </summary>
+		public static void setCurrentSession(CATSession iSession)
+		{
+			_threadSession = iSession;
 		}
 
 		public virtual CATEnvironment getEnv()

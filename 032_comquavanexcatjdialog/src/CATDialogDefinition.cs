@@ -1,0 +1,144 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem;
+
+namespace com.quavanex.catjdialog
+{
+	/// <summary>
+	/// Builds a document from its definition, resources/dialog/&lt;Name&gt;.XMLDlg. The root element
+	/// may name the controller class (controller="full.Class.Name"); each child element is a widget
+	/// whose tag is its type (CAT&lt;Tag&gt; of this package, or the class named by class="..."), whose
+	/// name fills the controller's field of that name, and whose on&lt;Event&gt;="method" attributes
+	/// name the controller's callbacks. Nested elements are the widget's children.
+	/// </summary>
+	public class CATDialogDefinition
+	{
+		public const System.String FOLDER = "resources/dialog";
+		public const System.String EXTENSION = ".XMLDlg";
+
+		public static CATXMLNode read(CATSession iSession, System.String iName)
+		{
+			java.io.File file = CATUtilities.searchFile(iSession.getEnv().getValue("CATInstallPath", null), FOLDER + "/" + iName + EXTENSION);
+			if (file == null)
+				throw new CATError("CATJDialog", "No dialog definition " + iName + EXTENSION);
+			return CATXMLNode.createNode(file);
+		}
+
+		/// <summary>
+		/// Creates the document of that name in the window: its own dialog class when the controller
+		/// is a dialog, else a CATUserDialog beside a controller object.
+		/// </summary>
+		public static CATDialog create(CATDocumentManager iWindow, System.String iName)
+		{
+			CATXMLNode root = read(iWindow.getSession(), iName);
+			System.String controllerClass = root.getAttr("controller", null);
+			System.Object controller = (controllerClass != null) ? newInstance(controllerClass) : null;
+			CATDialog document = (controller is CATDialog) ? (CATDialog) controller : new CATUserDialog();
+			document.setName(iName);
+			iWindow.addChild(document);
+			build(document, iName, root, (controller != null) ? controller : document);
+			return document;
+		}
+
+		/// <summary>
+		/// The controller of a dialog built in place: the dialog itself, unless the definition
+		/// names a class the dialog is not.
+		/// </summary>
+		public static System.Object controllerFor(CATDialog iDialog, CATXMLNode iRoot)
+		{
+			System.String controllerClass = iRoot.getAttr("controller", null);
+			if (controllerClass == null || java.lang.Class.findType(controllerClass).IsInstanceOfType(iDialog))
+				return iDialog;
+			return newInstance(controllerClass);
+		}
+
+		/// <summary>
+		/// Fills the dialog from the definition: widgets, controller fields, callbacks.
+		/// </summary>
+		public static void build(CATDialog iDialog, System.String iName, CATXMLNode iRoot, System.Object iController)
+		{
+			iDialog._catalog = iName;
+			if (iDialog is CATUserDialog)
+				((CATUserDialog) iDialog)._controller = iController;
+			iDialog._definition = iRoot;
+			System.String title = iRoot.getAttr("title", null);
+			if (title != null)
+				iDialog.setTitle(iDialog.getNLS("Title", title));
+			wire(iDialog, iRoot, iController);
+			buildChildren(iDialog, iRoot, iController);
+		}
+
+		private static void buildChildren(CATDialog iParent, CATXMLNode iNode, System.Object iController)
+		{
+			for (java.util.Enumeration e = iNode.getChildren(); e.hasMoreElements(); )
+			{
+				System.Object child = e.nextElement();
+				if (!(child is CATXMLNode))
+					continue;
+				CATXMLNode node = (CATXMLNode) child;
+				System.String name = node.getAttr("name", node.getTag());
+				System.String cls = node.getAttr("class", "com.quavanex.catjdialog.CAT" + node.getTag());
+				CATDialog widget = (CATDialog) newInstance(cls);
+				widget.setName(name);
+				iParent.addChild(widget);
+				widget._definition = node;
+				System.String title = node.getAttr("title", null);
+				widget.setTitle(widget.getNLS("Title", title != null ? title : ""));
+				fillField(iController, name, widget);
+				System.String dialog = node.getAttr("dialog", null);
+				if (dialog != null)
+					build(widget, dialog, read(widget.getSession(), dialog), widget);
+				wire(widget, node, iController);
+				buildChildren(widget, node, iController);
+			}
+		}
+
+		/// <summary>
+		/// Adds the callbacks the element names: on&lt;Event&gt;="method" of the controller.
+		/// </summary>
+		private static void wire(CATDialog iWidget, CATXMLNode iNode, System.Object iController)
+		{
+			for (java.util.Enumeration e = iNode.getAttributeNames(); e.hasMoreElements(); )
+			{
+				System.String attr = (System.String) e.nextElement();
+				if (attr.Length > 2 && attr.StartsWith("on", StringComparison.Ordinal) && System.Char.IsUpper(attr[2]))
+					iWidget.addCallback(newNotification(attr.Substring(2)), iController, iNode.getAttr(attr, null), null);
+			}
+		}
+
+		/// <summary>
+		/// The notification a widget sends for that event.
+		/// </summary>
+		public static CATNotification newNotification(System.String iEvent)
+		{
+			if (iEvent.Equals("CellAction"))
+				return new CATCellActionNotification(null);
+			if (iEvent.Equals("Menu") || iEvent.Equals("Toolbar"))
+				return new CATMenuNotification(iEvent);
+			if (iEvent.Equals("Expand"))
+				return new CATTreeExpandNotification(null);
+			return new CATNotification(iEvent);
+		}
+
+		private static void fillField(System.Object iController, System.String iName, CATDialog iWidget)
+		{
+			for (System.Type type = iController.GetType(); type != null; type = type.BaseType)
+			{
+				System.Reflection.FieldInfo field = type.GetField(iName, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+				if (field != null && field.FieldType.IsInstanceOfType(iWidget))
+				{
+					field.SetValue(iController, iWidget);
+					return;
+				}
+			}
+		}
+
+		public static System.Object newInstance(System.String iClass)
+		{
+			System.Type type = java.lang.Class.findType(iClass);
+			if (type == null)
+				throw new CATError("CATJDialog", "No class " + iClass);
+			return System.Activator.CreateInstance(type, true);
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem;
+
+namespace com.quavanex.catjdialog.catjdghtml
+{
+	/// <summary>
+	/// The "html" servlet: the page of a command window of the session ("window" parameter, the
+	/// main window by default). GET /html/&lt;Name&gt; opens that document in the window (with the
+	/// "document" parameter as its text) unless it is the one shown; a post gives the page's
+	/// values and action back to the widgets first.
+	/// </summary>
+	public class CATHTMLServlet : CATServlet
+	{
+		public override void request(System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+		{
+			CATSessionManager manager = CATSessionManager.getSessionManager(iSession);
+			System.String name = iRequest.getParameter("window");
+			CATDocumentManager window = (name != null) ? manager.getCommandWindow(name) : manager.getMainWindow();
+			if (window == null)
+			{
+				iRequest.sendError(404);
+				return;
+			}
+			CATHTMLRenderer renderer = CATHTMLRenderer.getRenderer(window);
+			try
+			{
+				System.String document = (iPathInfo != null) ? iPathInfo.Trim('/') : "";
+				CATDialog current = window.getCurrentDocument();
+				if (document.Length > 0 && (current == null || !current.getName().Equals(document)))
+					window.activate(document, iRequest.getParameter("document"));
+				if ("POST".Equals(iRequest.getMethod()))
+					renderer.post(iRequest, (java.util.Hashtable) iSession.getVolatileProperty("HTTP.Files"));
+			}
+			catch (System.Exception e)
+			{
+				java.lang.Throwable error = (e is java.lang.Throwable) ? (java.lang.Throwable) e : new java.lang.Throwable(e.GetType().Name + ": " + e.Message);
+				CATTrace.getTrace("CATJDialog").printStackTrace(e);
+				window.errorBox(error, "Error", 2);
+			}
+			iRequest.setContentType("text/html; charset=utf-8");
+			java.io.PrintWriter writer = iRequest.getWriter();
+			writer.print(renderer.renderPage());
+			writer.flush();
+		}
+	}
+}
