@@ -35,19 +35,19 @@ namespace com.quavanex.PPRNBSDMViewer.widget
 		}
 		
 		
-		public override void  setStyleSheets(System.String[] iStyleSheet)
+		public virtual void  setStyleSheets(System.String[] iStyleSheet)
 		{
 			_styleSheets = iStyleSheet;
 		}
 		
-		public override System.String[] getStyleSheets()
+		public virtual System.String[] getStyleSheets()
 		{
 			return _styleSheets;
 		}
 		
 		
 		// Permet de changer de modele de document
-		public override void  setSDMDocumentModel(SDMViewerModel iModel)
+		public virtual void  setSDMDocumentModel(SDMViewerModel iModel)
 		{
 			// The callback is detached from the old model before replacing it, so a model swapped
 			// out no longer drives refreshes of this viewer; without this step each old model
@@ -59,7 +59,7 @@ namespace com.quavanex.PPRNBSDMViewer.widget
 				((SDMViewerModelBase) _model).addCallback(new CATSDMRefreshModelNotification(), this, "_internalOnModelRefreshed", null);
 		}
 		
-		public override SDMViewerModel getSDMDocumentModel()
+		public virtual SDMViewerModel getSDMDocumentModel()
 		{
 			return _model;
 		}
@@ -68,11 +68,11 @@ namespace com.quavanex.PPRNBSDMViewer.widget
 		/// Bridges a model refresh to a view refresh: the model's notification is turned into the
 		/// graph notification that the HTML renderer listens for.
 		/// </summary>
-		public override void  _internalOnModelRefreshed(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public virtual void  _internalOnModelRefreshed(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			sendNotification(_refreshGraph);
 		}
-		public override CATSDMRefreshGraphNotification getSDMRefreshGraphPrivateNotification()
+		public virtual CATSDMRefreshGraphNotification getSDMRefreshGraphPrivateNotification()
 		{
 			return _refreshGraph;
 		}
@@ -105,9 +105,18 @@ namespace com.quavanex.PPRNBSDMViewer.widget.xml
 			
 			CATSDMViewer aSDM = (CATSDMViewer) iDialog;
 			
-			// Action to do
+			// Action to do: the answer carries the document's properties and the model's document.
 			System.String aType = iMessage.getAttr("Type", "");
 			java.lang.System.@out.println("CATSDMViewer_xml process notification type=" + aType);
+			iRenderer.getResponse().addChild(getSDMProperties(aSDM));
+			SDMViewerModel aModel = aSDM.getSDMDocumentModel();
+			sbyte[] aDocument = (aModel != null) ? aModel.getDocumentStream(aSDM.getSession()) : null;
+			if (aDocument != null)
+			{
+				CATXMLNode aDocumentNode = new CATXMLNode("Document");
+				aDocumentNode.setContent(System.Text.Encoding.UTF8.GetString((byte[]) (System.Array) aDocument));
+				iRenderer.getResponse().addChild(aDocumentNode);
+			}
 		}
 		
 		
@@ -299,7 +308,7 @@ namespace com.quavanex.PPRNBSDMViewer.model
 		/// <summary>
 		/// The base model holds no document content and returns null.
 		/// </summary>
-		public override sbyte[] getDocumentStream(CATSession iSession)
+		public virtual sbyte[] getDocumentStream(CATSession iSession)
 		{
 			return null;
 		}
@@ -308,7 +317,7 @@ namespace com.quavanex.PPRNBSDMViewer.model
 		/// <summary>
 		/// Notifies listeners such as the viewer, which passes the change on as a graph refresh.
 		/// </summary>
-		public override void  refreshContent()
+		public virtual void  refreshContent()
 		{
 			CATSDMRefreshModelNotification notif = new CATSDMRefreshModelNotification();
 			sendNotification(notif);
@@ -318,7 +327,7 @@ namespace com.quavanex.PPRNBSDMViewer.model
 		/// The base model has no document to load, so the viewer shows the logo rather than the
 		/// applet.
 		/// </summary>
-		public override bool needToLoadDocument()
+		public virtual bool needToLoadDocument()
 		{
 			return false;
 		}
