@@ -1,6 +1,7 @@
 // Stand-in of the JalvoVan PDM server, which can't be had: an HTTP server on 127.0.0.1 that answers
 // the SOAP calls of part 019's embedded-scripts client (object "SmartESEngine": CreateContext,
-// Execute, ReleaseContext) and its multipart file upload. Start: JalvoVanServer <port> [folder].
+// Execute, ReleaseContext) over the data of a JSON file (PdmData.cs), its multipart file upload and
+// the download of the files scripts put out. Start: JalvoVanServer <port> [folder] [data file].
 using System;
 using System.IO;
 using System.Net;
@@ -17,18 +18,23 @@ namespace JalvoVan.Server
         private readonly Thread thread;
         private readonly ScriptEngine scripts;
         private readonly UploadStore uploads;
+        private readonly Downloads downloads;
 
         public int Port { get; }
         /// <summary>The base URL a client is given; the endpoints lie under it.</summary>
         public string BaseUrl => "http://127.0.0.1:" + Port;
 
-        /// <summary>Listens on 127.0.0.1:port (0: a free port); uploaded files go to folder (null: a new temp folder).</summary>
-        public JalvoVanServer(int port, string folder = null)
+        /// <summary>
+        /// Listens on 127.0.0.1:port (0: a free port); uploaded files go to folder (null: a new temp folder), files for
+        /// download to its "download" folder; scripts see the classes and objects of the data file (null: none).
+        /// </summary>
+        public JalvoVanServer(int port, string folder = null, string dataFile = null)
         {
             Port = port != 0 ? port : FreePort();
             folder ??= Path.Combine(Path.GetTempPath(), "jalvovanserver-" + Port + "-" + Environment.ProcessId);
             uploads = new UploadStore(folder);
-            scripts = new ScriptEngine(uploads);
+            downloads = new Downloads(Path.Combine(folder, "download"), BaseUrl);
+            scripts = new ScriptEngine(uploads, PdmData.Load(dataFile), downloads);
             listener.Prefixes.Add(BaseUrl + "/");
             listener.Start();
             thread = new Thread(Serve) { IsBackground = true, Name = "JalvoVanServer" };
@@ -69,6 +75,11 @@ namespace JalvoVan.Server
                 }
                 string path = request.Url.AbsolutePath;
                 SoapAnswer answer;
+                if (request.HttpMethod == "GET" && path.StartsWith(Downloads.UrlPath, StringComparison.Ordinal))
+                {
+                    Download(context.Response, Uri.UnescapeDataString(path.Substring(Downloads.UrlPath.Length)));
+                    return;
+                }
                 if (request.HttpMethod != "POST")
                     answer = SoapAnswer.Fault(405, SoapMessages.FaultClient, "Only POST is served here.");
                 else if (path.Equals(EmbeddedScriptsPath, StringComparison.OrdinalIgnoreCase))
@@ -83,6 +94,20 @@ namespace JalvoVan.Server
             {
                 try { Send(context.Response, SoapAnswer.Fault(500, SoapMessages.FaultServer, e.Message)); } catch (Exception) { }
             }
+        }
+
+        /// <summary>A file put in a download location: "&lt;location&gt;/&lt;file name&gt;".</summary>
+        private void Download(HttpListenerResponse response, string name)
+        {
+            string root = Path.GetFullPath(downloads.Folder) + Path.DirectorySeparatorChar;
+            string file = Path.GetFullPath(Path.Combine(root, name));
+            byte[] bytes = file.StartsWith(root, StringComparison.Ordinal) && File.Exists(file) ? File.ReadAllBytes(file) : null;
+            response.StatusCode = bytes == null ? 404 : 200;
+            response.ContentType = "application/octet-stream";
+            bytes ??= System.Text.Encoding.UTF8.GetBytes("No file " + name + " to download.");
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.OutputStream.Close();
         }
 
         private static void Send(HttpListenerResponse response, SoapAnswer answer)
@@ -101,15 +126,15 @@ namespace JalvoVan.Server
             listener.Close();
         }
 
-        /// <summary>JalvoVanServer &lt;port&gt; [folder for uploaded files]: serves until Ctrl+C or the process is ended.</summary>
+        /// <summary>JalvoVanServer &lt;port&gt; [folder for uploaded files] [data file]: serves until Ctrl+C or the process is ended.</summary>
         public static int Main(string[] args)
         {
             if (args.Length < 1 || !int.TryParse(args[0], out int port) || port < 0)
             {
-                Console.Error.WriteLine("usage: JalvoVanServer <port> [folder for uploaded files]");
+                Console.Error.WriteLine("usage: JalvoVanServer <port> [folder for uploaded files] [data file (JSON)]");
                 return 2;
             }
-            using var server = new JalvoVanServer(port, args.Length > 1 ? args[1] : null);
+            using var server = new JalvoVanServer(port, args.Length > 1 ? args[1] : null, args.Length > 2 ? args[2] : null);
             Console.WriteLine("JalvoVan stand-in server listening on " + server.BaseUrl
                 + " (embedded scripts: " + server.BaseUrl + EmbeddedScriptsPath + ", upload: " + server.BaseUrl + UploadPath + ")");
             var stop = new ManualResetEvent(false);

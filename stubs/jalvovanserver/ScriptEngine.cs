@@ -1,9 +1,11 @@
 // Stand-in of the JalvoVan PDM server: the "SmartESEngine" object of the embedded scripts service.
 // CreateContext opens a context for a connection string, Execute runs a script in a context's own
-// JavaScript engine (Jint) with the call's parameters as variables, ReleaseContext closes it.
+// JavaScript engine (Jint) with the call's parameters as variables and the server's Context object
+// (PdmSession.cs), ReleaseContext closes it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace JalvoVan.Server
@@ -16,14 +18,17 @@ namespace JalvoVan.Server
         {
             public readonly Dictionary<string, string> Connection;
             public readonly Jint.Engine Engine;
-            public Context(Dictionary<string, string> connection, Jint.Engine engine) { Connection = connection; Engine = engine; }
+            public readonly SmSession Session;
+            public Context(Dictionary<string, string> connection, Jint.Engine engine, SmSession session) { Connection = connection; Engine = engine; Session = session; }
         }
 
         private readonly ConcurrentDictionary<string, Context> contexts = new ConcurrentDictionary<string, Context>();
         private readonly UploadStore uploads;
+        private readonly PdmData data;
+        private readonly Downloads downloads;
         private int lastContext;
 
-        public ScriptEngine(UploadStore uploads) { this.uploads = uploads; }
+        public ScriptEngine(UploadStore uploads, PdmData data, Downloads downloads) { this.uploads = uploads; this.data = data; this.downloads = downloads; }
 
         /// <summary>Answers one SOAP call; a failure is answered as a SOAP fault with status 500.</summary>
         public SoapAnswer Call(string soapAction, byte[] body)
@@ -75,7 +80,7 @@ namespace JalvoVan.Server
             if (string.IsNullOrEmpty(connection.GetValueOrDefault("Username")))
                 throw new SoapFaultException(SoapMessages.FaultClient, "The connection string names no user.");
 
-            var engine = new Jint.Engine(options => Jint.ConstraintsOptionsExtensions.TimeoutInterval(options, TimeSpan.FromSeconds(30)));
+            var engine = new Jint.Engine(options => Jint.OptionsExtensions.CatchClrExceptions(Jint.ConstraintsOptionsExtensions.TimeoutInterval(options, TimeSpan.FromSeconds(30))));
             var session = new Dictionary<string, object>();
             foreach (var entry in connection)
                 if (!entry.Key.Equals("UserPassword", StringComparison.OrdinalIgnoreCase))
@@ -83,7 +88,7 @@ namespace JalvoVan.Server
             engine.SetValue("session", session);
             engine.SetValue("readFile", new Func<string, string>(id => uploads.ReadText(id)));
             string handle = "JVCTX-" + Interlocked.Increment(ref lastContext) + "-" + connection["Username"];
-            contexts[handle] = new Context(connection, engine);
+            contexts[handle] = new Context(connection, engine, new SmSession(data, downloads));
             return handle;
         }
 
@@ -95,7 +100,10 @@ namespace JalvoVan.Server
             return context;
         }
 
-        /// <summary>Runs the script; each parameter is a variable of its name; the value of the last statement is the result.</summary>
+        /// <summary>
+        /// Runs the script; each parameter is a variable of its name, Context the server's object; the result is what
+        /// the script set as Context.Result, else the value of its last statement.
+        /// </summary>
         private object Execute(Context context, string language, string script, object parameters)
         {
             string lang = language.Trim().ToLowerInvariant();
@@ -108,7 +116,10 @@ namespace JalvoVan.Server
                         context.Engine.SetValue(p.Key, p.Value is FileReference f ? f.Id : p.Value);
                 try
                 {
-                    return context.Engine.Evaluate(script).ToObject();
+                    var scriptContext = new ScriptContext(context.Session);
+                    context.Engine.SetValue("Context", scriptContext);
+                    object last = context.Engine.Evaluate(PropertyAssignments(script)).ToObject();
+                    return scriptContext.HasResult ? scriptContext.Result : last;
                 }
                 catch (Jint.Runtime.JavaScriptException e)
                 {
@@ -119,6 +130,23 @@ namespace JalvoVan.Server
                     throw new SoapFaultException(SoapMessages.FaultServer, e.Message);
                 }
             }
+        }
+
+        private static readonly Regex ValueAssignment = new Regex(@"\.Value\(([^()]*)\)\s*=(?!=)");
+
+        /// <summary>
+        /// JScript lets a script assign to a property with arguments ("list.Value('Name', record) = v;"), which
+        /// JavaScript does not: each such assignment becomes the call "list.SetValue('Name', record, v);".
+        /// </summary>
+        private static string PropertyAssignments(string script)
+        {
+            for (Match m = ValueAssignment.Match(script); m.Success; m = ValueAssignment.Match(script, m.Index + 1))
+            {
+                int end = script.IndexOfAny(new[] { ';', '\n' }, m.Index + m.Length);
+                if (end < 0) end = script.Length;
+                script = script.Substring(0, m.Index) + ".SetValue(" + m.Groups[1].Value + ", " + script.Substring(m.Index + m.Length, end - m.Index - m.Length).Trim() + ")" + script.Substring(end);
+            }
+            return script;
         }
 
         private bool ReleaseContext(string handle)

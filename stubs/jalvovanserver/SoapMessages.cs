@@ -184,6 +184,10 @@ namespace JalvoVan.Server
                 case DateTime t:
                     Typed(w, "xsd:dateTime", t.ToLocalTime().ToString(DateTimeFormat, CultureInfo.InvariantCulture));
                     break;
+                case SmRecordList list:
+                    w.WriteAttributeString("xsi", "type", NsXsi, "sof:recordlist");
+                    list.Write(w);
+                    break;
                 case IDictionary<string, object> map:
                     w.WriteAttributeString("xsi", "type", NsXsi, "ixf:xml");
                     foreach (var entry in map) WriteValue(w, XmlConvert.EncodeLocalName(entry.Key), entry.Value);
