@@ -111,7 +111,6 @@ namespace JalvoVan.Server
         public SmList(IEnumerable<object> items) { this.items = items.ToList(); }
         public int Count => items.Count;
         public object Item(int i) => i >= 0 && i < items.Count ? items[i] : throw new ArgumentOutOfRangeException(nameof(i), "No item " + i + " in a list of " + items.Count + ".");
-        internal IEnumerable<object> Items => items;
 
         /// <summary>The deepest class that holds every object of the list (0 for none).</summary>
         public int ClassId
