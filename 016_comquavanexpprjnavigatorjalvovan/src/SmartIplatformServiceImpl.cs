@@ -25,6 +25,12 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 	public class SmartIplatformServiceImpl : IPPRGenericServices2
 	{
 		private static CATIMonitor _trace;
+
+		static SmartIplatformServiceImpl()
+		{
+			_trace = CATJSYMonitorFactory.getMonitor("LORDELORStsmartletsLight");
+		}
+
 		public virtual String getAdapterID()
 		{
 			// This identifier selects the adapter settings loaded in getUserInformation.
@@ -117,6 +123,271 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 			}
 
 			return new Status("getUserInformation OK");
+		}
+
+		/**
+		 * Opens a context on the JalvoVan server (ServerURL) for the user, on the database of the selected
+		 * environment (a Databases instance of getUserInformation), else the first of the Databases setting;
+		 * the context handle is the session token.
+		 */
+		public virtual Status sessionLogin(UserNamePassword iUserIdentity, Replica iSelectedEnvironment, SessionTokenHolder oSessionId) //throws CATServiceException
+		{
+			LORDELORSettingAdapter settingAdapter = getSettingAdapter(getAdapterID());
+			Object database = null;
+			if (iSelectedEnvironment != null && iSelectedEnvironment.getClasses().getCount() > 0 && iSelectedEnvironment.getClasses().getItem(0).getInstances().getCount() > 0)
+				database = LORDELORReplicaServices.getInstanceValue(iSelectedEnvironment.getClasses().getItem(0).getInstances().getItem(0), "DatabaseName");
+			if (database == null)
+			{
+				Vector databases = getDabataseList(settingAdapter);
+				if (databases.size() == 0)
+					throw new CATServiceException(205);
+				database = databases.firstElement();
+			}
+
+			com.jalvovan.client.api.embeddedscripts.JalvoVanConnectionString connectionString = new com.jalvovan.client.api.embeddedscripts.JalvoVanConnectionString();
+			connectionString.setUserName(iUserIdentity.getUserName());
+			connectionString.setUserPassword(iUserIdentity.getUserPassword());
+			connectionString.setDatabaseName((String)database);
+			try
+			{
+				com.jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new com.jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(settingAdapter));
+				oSessionId.setValue(new SessionToken(connection.createContext(connectionString.ToString())));
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("sessionLogin", e, null);
+			}
+			return new Status("sessionLogin OK");
+		}
+
+		public virtual Status sessionLogout(SessionToken iSessionId) //throws CATServiceException
+		{
+			try
+			{
+				getConnection(iSessionId).releaseContext();
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("sessionLogout", e, null);
+			}
+			return new Status("sessionLogout OK");
+		}
+
+		/**
+		 * The packages are the super classes of the server.
+		 */
+		public virtual Status getPackagesDefinition(SessionToken iSessionId, PackageDefinitionArrayHolder oPackages) //throws CATServiceException
+		{
+			InstanceSet records = getRecords("getPackagesDefinition", iSessionId, SmartIplatformUtils.getScriptGetPackagesDefinition());
+			PackageDefinition[] packages = new PackageDefinition[records.getCount()];
+			for (int i = 0; i < packages.Length; i++)
+			{
+				String name = (String)LORDELORReplicaServices.getInstanceValue(records.getItem(i), "ClassName");
+				packages[i] = new PackageDefinition();
+				packages[i].setAlias((String)LORDELORReplicaServices.getInstanceValue(records.getItem(i), "ClassExtName"));
+				packages[i].setIdentifier(new PackageIdentifier(name, com.ms.vjsharp.lang.StringImpl.getBytes(name)));
+			}
+			oPackages.setValue(packages);
+			return new Status("getPackagesDefinition OK");
+		}
+
+		/**
+		 * The classes of the packages: each package (a super class) when it has several leaf classes, and its
+		 * leaf classes; a class identifier holds the class name and its package's name.
+		 */
+		public virtual Status getClassesShortDefinition(SessionToken iSessionId, PackageIdentifier[] iPackages, ClassIdentifierArrayHolder oTypes) //throws CATServiceException
+		{
+			Vector classes = new Vector();
+			for (int i = 0; iPackages != null && i < iPackages.Length; i++)
+			{
+				InstanceSet records = getRecords("getClassesShortDefinition", iSessionId, SmartIplatformUtils.getScriptGetClassesShortDefinition(iPackages[i].getName()));
+				for (int j = 0; j < records.getCount(); j++)
+					classes.addElement(new ClassIdentifier((String)LORDELORReplicaServices.getInstanceValue(records.getItem(j), "ClassName"), com.ms.vjsharp.lang.StringImpl.getBytes(iPackages[i].getName())));
+			}
+			ClassIdentifier[] types = new ClassIdentifier[classes.size()];
+			classes.copyInto(types);
+			oTypes.setValue(types);
+			return new Status("getClassesShortDefinition OK");
+		}
+
+		/**
+		 * The attributes of a class for the mask of the mode clause; the class of the replica is named by the
+		 * package (the environment) and the class.
+		 */
+		public virtual Status getAttributesDefinition(SessionToken iSessionId, ClassIdentifier iType, ClassIdentifier[] iExtensions, ModeClause iModeClause, ReplicaHolder oAttributes) //throws CATServiceException
+		{
+			String mask = (iModeClause != null) ? iModeClause.getClause() : null;
+			String environment = (iType.getpkID() != null) ? com.ms.vjsharp.lang.StringImpl.createString(iType.getpkID()) : null;
+			Replica replica = toReplica("getAttributesDefinition", executeScript("getAttributesDefinition", iSessionId, SmartIplatformUtils.getScriptGetAttributesDefinition(iType.getName(), mask, SmartIplatformUtils.QUERY_USER_MODE_BOTH)));
+			buildReplicaForAttrDef(getAdapterID(), environment, iType.getName(), mask, SmartIplatformUtils.QUERY_USER_MODE_BOTH, replica);
+			oAttributes.setValue(replica);
+			return new Status("getAttributesDefinition OK");
+		}
+
+		public virtual Status queryObjectsCount(SessionToken iSessionId, SelectExpression iSelectExpression, IntHolder oResultsCount) //throws CATServiceException
+		{
+			String script = null;
+			try
+			{
+				LORDELORCriteria criteria = LORDELORCriteria.readCriteria(new java.io.StringReader(iSelectExpression.getValue()));
+				script = SmartIplatformUtils.getScriptQueryObjects(criteria, SmartIplatformUtils.ST_DEFAULT_MAX_QUERY_RESULT, getLastRevisionMode(getSettingAdapter(getAdapterID())), SmartIplatformUtils.QUERY_USER_MODE_BOTH, 0, -1, true);
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("queryObjectsCount", e, script);
+			}
+			String count = (String)executeScript("queryObjectsCount", iSessionId, script);
+			oResultsCount.setValue(java.lang.Integer.parseInt(count.Substring("Count:".Length)));
+			return new Status("queryObjectsCount OK");
+		}
+
+		/**
+		 * The objects of the criteria from StartRange to EndRange (-1: all), at most ST_DEFAULT_MAX_QUERY_RESULT,
+		 * only their last revisions in LastRevisionMode.
+		 */
+		public virtual Status queryObjects(SessionToken iSessionId, SelectExpression iSelectExpression, int StartRange, int EndRange, ReplicaHolder oResults) //throws CATServiceException
+		{
+			LORDELORCriteria criteria = null;
+			String script = null;
+			try
+			{
+				criteria = LORDELORCriteria.readCriteria(new java.io.StringReader(iSelectExpression.getValue()));
+				script = SmartIplatformUtils.getScriptQueryObjects(criteria, SmartIplatformUtils.ST_DEFAULT_MAX_QUERY_RESULT, getLastRevisionMode(getSettingAdapter(getAdapterID())), SmartIplatformUtils.QUERY_USER_MODE_BOTH, StartRange, EndRange, false);
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("queryObjects", e, script);
+			}
+			Replica replica = toReplica("queryObjects Result", executeScript("queryObjects", iSessionId, script));
+			buildReplica(getAdapterID(), criteria.getEnvironment(), criteria.getTypeName(), replica);
+			oResults.setValue(replica);
+			return new Status("queryObjects OK");
+		}
+
+		/**
+		 * The objects the relation leads to: "def#..." the children, "parent#..." the parents, "rev#..." the
+		 * revisions, "&lt;link class id&gt;#&lt;class id&gt;#..." the objects of that class linked by that link class.
+		 */
+		public virtual Status expandObject(SessionToken iSessionId, Identifier iStartObjectIdentifier, String iRelationName, DirEnum iDirection, SelectExpression iSelectExpression, int iNumberOfLevels, ReplicaHolder oResults) //throws CATServiceException
+		{
+			PortalUID uid = PortalUID.getPortalUID(com.ms.vjsharp.lang.StringImpl.createString(iStartObjectIdentifier.getIdentifier()));
+			String script = null;
+			try
+			{
+				script = SmartIplatformUtils.getScriptExpandObject(uid, iRelationName, getLastRevisionMode(getSettingAdapter(getAdapterID())));
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("expandObject", e, script);
+			}
+			Replica replica = toReplica("expandObject Result", executeScript("expandObject", iSessionId, script));
+			buildReplica(getAdapterID(), uid.getEnvironment(), uid.getType(), replica);
+			oResults.setValue(replica);
+			return new Status("expandObject OK");
+		}
+
+		public virtual Status getObject(SessionToken iSessionId, Identifier iObjectIdentifier, SelectClause iSelectClause, ReplicaHolder oResults) //throws CATServiceException
+		{
+			PortalUID uid = PortalUID.getPortalUID(com.ms.vjsharp.lang.StringImpl.createString(iObjectIdentifier.getIdentifier()));
+			String script = null;
+			try
+			{
+				script = SmartIplatformUtils.getScriptGetObject(uid, getMaskFromSelectExpression(iSelectClause));
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("getObject", e, script);
+			}
+			Replica replica = toReplica("getObject Result", executeScript("getObject", iSessionId, script));
+			buildReplica(getAdapterID(), uid.getEnvironment(), uid.getType(), replica);
+			oResults.setValue(replica);
+			return new Status("getObject OK");
+		}
+
+		/**
+		 * The server puts the document's file out for download; its URL is given on the ServerURL.
+		 */
+		public virtual Status getDocumentURL(SessionToken iSessionId, Identifier iObjectIdentifier, StringHolder oDocumentURL) //throws CATServiceException
+		{
+			PortalUID uid = PortalUID.getPortalUID(com.ms.vjsharp.lang.StringImpl.createString(iObjectIdentifier.getIdentifier()));
+			String script = null;
+			try
+			{
+				script = SmartIplatformUtils.getScriptGetDocumentURL(uid);
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException("getDocumentURL", e, script);
+			}
+			String url = (String)executeScript("getDocumentURL", iSessionId, script);
+			oDocumentURL.setValue(SmartIplatformUtils.getDocumentURL(getServerURL(getSettingAdapter(getAdapterID())), url.Substring("URL:".Length)));
+			return new Status("getDocumentURL OK");
+		}
+
+		/**
+		 * The JalvoVan context of the session (its token is the context handle).
+		 */
+		private com.jalvovan.client.api.embeddedscripts.soap.ConnectionModel getConnection(SessionToken iSessionId) //throws java.lang.Exception
+		{
+			com.jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new com.jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(getSettingAdapter(getAdapterID())));
+			connection.setContextID(iSessionId.getSessionId());
+			return connection;
+		}
+
+		/**
+		 * Runs the script in the session's context; a fault, or an answer "Error:...", is the service's error.
+		 */
+		private Object executeScript(String methodName, SessionToken iSessionId, String script) //throws CATServiceException
+		{
+			Object result = null;
+			try
+			{
+				result = getConnection(iSessionId).execute(SmartIplatformUtils.ST_SCRIPT_LANGUAGE, script, null);
+			}
+			catch (java.lang.Exception e)
+			{
+				return handleException(methodName, e, script);
+			}
+			if (result is String && ((String)result).StartsWith("Error:"))
+				return handleException(methodName, new java.lang.Exception(((String)result).Substring("Error:".Length)), script);
+			return result;
+		}
+
+		/**
+		 * The records of the record list a script answers.
+		 */
+		private InstanceSet getRecords(String methodName, SessionToken iSessionId, String script) //throws CATServiceException
+		{
+			return toReplica(methodName, executeScript(methodName, iSessionId, script)).getClasses().getItem(0).getInstances();
+		}
+
+		/**
+		 * A record list (the replica the client reads it as) as the service's replica: a class a model, an
+		 * attribute a column, an instance a record.
+		 */
+		private static Replica toReplica(String iName, Object iRecordList)
+		{
+			com.quavanex.pprgenericws.pprreplica.Replica recordList = (com.quavanex.pprgenericws.pprreplica.Replica)iRecordList;
+			Replica replica = new Replica(iName);
+			for (int i = 0; i < recordList.getModels().getCount(); i++)
+			{
+				com.quavanex.pprgenericws.pprreplica.Model model = recordList.getModels().getItem(i);
+				com.quavanex.pprgenericws.pprreplica.AttributeDefList columns = model.getClassDef().getAttributes();
+				ClassDef cd = replica.createClassDef(model.getClassDef().getClassName());
+				for (int j = 0; j < columns.getCount(); j++)
+				{
+					com.quavanex.pprgenericws.pprreplica.AttributeType type = columns.getItem(j).getAttributeType();
+					cd.getAttributes().add(new AttributeDef(columns.getItem(j).getAttributeName(),
+						(type == com.quavanex.pprgenericws.pprreplica.AttributeType.Integer) ? AttributeType.Integer : (type == com.quavanex.pprgenericws.pprreplica.AttributeType.Date) ? AttributeType.Date : AttributeType.String));
+				}
+				for (int k = 0; k < model.getInstances().getCount(); k++)
+				{
+					Instance instance = cd.createInstance();
+					for (int j = 0; j < columns.getCount(); j++)
+						instance.setValue(j, model.getInstances().getItem(k).getValue(j));
+				}
+			}
+			return replica;
 		}
 
 		public virtual Status createObject(SessionToken arg0, Replica arg1, IdentifierHolder arg2) //throws CATServiceException

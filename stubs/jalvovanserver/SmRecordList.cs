@@ -63,7 +63,10 @@ namespace JalvoVan.Server
             _ => "xs:string",
         };
 
-        /// <summary>&lt;RecordList&gt;: the replica's schema (a class Record, a column an element), then a &lt;Record&gt; a record.</summary>
+        /// <summary>
+        /// &lt;RecordList&gt;: the replica's schema (a class Record, a column an element), then a &lt;Record&gt; a record;
+        /// a text cell without a value is empty, as the server's record lists have it.
+        /// </summary>
         public void Write(XmlWriter w)
         {
             const string xs = "http://www.w3.org/2001/XMLSchema";
@@ -104,7 +107,7 @@ namespace JalvoVan.Server
             {
                 w.WriteStartElement("Record");
                 foreach (var (name, type) in columns)
-                    if (record.GetValueOrDefault(name) is object value)
+                    if ((record.GetValueOrDefault(name) ?? (XsdType(type) == "xs:string" ? "" : null)) is object value)
                         w.WriteElementString(XmlConvert.EncodeLocalName(name), value switch
                         {
                             bool b => b ? "true" : "false",
