@@ -5,9 +5,21 @@ namespace com.quavanex.catjdialog.theme;
 /// same as the colour factory.
 /// </summary>
 public class CATFontFactory {
-    public static java.lang.Class fontClass;
+    public static java.lang.Class fontClass = java.lang.Class.FromType(typeof(CATSkiaFont));
     private static java.lang.reflect.Constructor cstr;
     private static bool bLoad;
+
+    /// <summary>
+    /// A font of the font class, made by its (face, style, size) constructor; style holds the
+    /// CATIFont bits.
+    /// </summary>
+    public static CATIFont getFont(string face, int style, int size) {
+        if (!bLoad) {
+            cstr = fontClass.getConstructor(new java.lang.Class[] { java.lang.Class.FromType(typeof(string)), java.lang.Integer.TYPE, java.lang.Integer.TYPE });
+            bLoad = true;
+        }
+        return (CATIFont)cstr.newInstance(new object[] { face, new java.lang.Integer(style), new java.lang.Integer(size) });
+    }
     public CATFontFactory() {}
 
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -3,6 +3,24 @@ namespace com.quavanex.catjdialog.theme;
 [com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjdialog/theme/CATIImageFilter;")]
 [com.ms.vjsharp.cor.JavaFlags(32)]
 public class CATHighlightFilter : CATIImageFilter {
+public CATHighlightFilter(CATTheme iTheme, CATTheme.ThFilter filter) {
+ // The filter's colour is looked up by name in the theme.
+ CATIColor color = iTheme.getColor (filter._color);
+ _c = new int[] { color.getRed (), color.getGreen (), color.getBlue () };
+}
+
+/// <summary>
+/// Gives the pixel the hue and saturation of the filter's colour; its lightness and alpha stay.
+/// </summary>
+public virtual int filterRGB(int x, int y, int rgb) {
+ CATHighlightFilter.HSLColor hsl = ConvertRGBtoHSL (new CATHighlightFilter.RGBColor (this, (rgb >> 16) & 0xff, (rgb >> 8) & 0xff, rgb & 0xff));
+ CATHighlightFilter.HSLColor c = ConvertRGBtoHSL (new CATHighlightFilter.RGBColor (this, _c[0], _c[1], _c[2]));
+ hsl._h = c._h;
+ hsl._s = c._s;
+ CATIColor r = ConvertHSLtoRGB (hsl);
+ return (rgb & unchecked((int)0xff000000)) | (r.getRed () << 16) | (r.getGreen () << 8) | r.getBlue ();
+}
+
 /// <summary>
 /// Returns hue, saturation and lightness, each in 0..1. Pure red (255,0,0) gives l=0.5, s=1, and
 /// hue (5+1)/6 = 1, which the reverse conversion treats as 0.
@@ -196,7 +214,7 @@ private CATIColor ConvertHSLtoRGB (CATHighlightFilter.HSLColor iHSL) {
         }
     }
     /// <summary>
-    /// The shown methods do not read this field.
+    /// The filter's colour: red, green, blue.
     /// </summary>
     private int[] _c;
 }

@@ -28,6 +28,18 @@ public class CATMaskFilter : CATIImageFilter {
     private int _g;
     private int _b;
 
+    /// <summary>
+    /// Light pixels are the background: above the first threshold they vanish, above the second
+    /// they are half seen. The others take the mask colour, or keep their own when none was given.
+    /// </summary>
+    public virtual int filterRGB(int x, int y, int rgb) {
+        int l = (((rgb >> 16) & 0xff) + ((rgb >> 8) & 0xff) + (rgb & 0xff)) / 3;
+        if (l > _threshold1) return rgb & 0x00ffffff;
+        int a = (l > _threshold2) ? ((rgb >> 24) & 0xff) / 2 : (rgb >> 24) & 0xff;
+        if (_r < 0) return (a << 24) | (rgb & 0x00ffffff);
+        return (a << 24) | (_r << 16) | (_g << 8) | _b;
+    }
+
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
     [com.ms.vjsharp.cor.JavaFlags(4227076)]
     public virtual object MemberwiseClone() {

@@ -361,7 +361,7 @@ namespace com.quavanex.catjdialog.theme
             /// prefix and getClazz strips it again.
             /// </summary>
             public const System.String PREFIX = "com.quavanex.catjdialog.theme.";
-            public static readonly java.lang.Class[] _cstArgs;
+            public static readonly java.lang.Class[] _cstArgs = { java.lang.Class.FromType(typeof(CATTheme)), java.lang.Class.FromType(typeof(ThFilter)) };
 
             public java.lang.reflect.Constructor _constructor;
             public System.String _color;
@@ -465,7 +465,7 @@ namespace com.quavanex.catjdialog.theme
             /// Includes the "CATSkin" stem, so a Class value of "Default" names CATSkinDefault.
             /// </summary>
             public const System.String PREFIX = "com.quavanex.catjdialog.theme.CATSkin";
-            public static readonly java.lang.Class[] _cstArgs;
+            public static readonly java.lang.Class[] _cstArgs = { java.lang.Class.FromType(typeof(CATTheme)), java.lang.Class.FromType(typeof(ThSkin)) };
 
             public int _margin_left;
             public int _margin_top;

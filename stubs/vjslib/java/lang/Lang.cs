@@ -177,9 +177,11 @@ namespace java.lang
         public static int max(int a, int b) => Sys.Math.Max(a, b);
         public static long max(long a, long b) => Sys.Math.Max(a, b);
         public static double max(double a, double b) => Sys.Math.Max(a, b);
+        public static float max(float a, float b) => Sys.Math.Max(a, b);
         public static int min(int a, int b) => Sys.Math.Min(a, b);
         public static long min(long a, long b) => Sys.Math.Min(a, b);
         public static double min(double a, double b) => Sys.Math.Min(a, b);
+        public static float min(float a, float b) => Sys.Math.Min(a, b);
         public static int abs(int a) => a < 0 ? -a : a;
         public static double abs(double a) => Sys.Math.Abs(a);
         public static double pow(double a, double b) => Sys.Math.Pow(a, b);

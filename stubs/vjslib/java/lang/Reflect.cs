@@ -65,6 +65,7 @@ namespace java.lang.reflect
         private readonly Sys.Reflection.ConstructorInfo c;
         internal Constructor(Sys.Reflection.ConstructorInfo c) { this.c = c; }
         public java.lang.Class[] getParameterTypes() => Sys.Array.ConvertAll(c.GetParameters(), p => java.lang.Class.FromType(p.ParameterType));
+        public java.lang.Class getDeclaringClass() => java.lang.Class.FromType(c.DeclaringType);
 
         public object newInstance(object[] args)
         {
