@@ -5,8 +5,6 @@ using java.util;
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjsystem.catjsypo;
-using com.quavanex.catjsystem.catjsyobject;
-using com.quavanex.catjsystem.catjsytransaction;
 
 namespace com.quavanex.catjsystem.catjsyadmin
 {
@@ -34,9 +32,9 @@ public class CATACLEditor: CATUserDialog
    private   CATMenuModel _menutable;
    private	CATSecurityToken[]	_tokens;
    
-   private static CATNotification   _modified = null;
+   private static CATNotification   _modified = new CATNotification("ACLModified");
    
-   private static String[]	_commands2;
+   private static String[]	_commands2 = new String[] { "Remove" };
 
    public CATACLEditor() 
    {
@@ -48,7 +46,7 @@ public class CATACLEditor: CATUserDialog
         vector = new Vector();
    }
    
-   public override void setACL(CATACL iAcl)
+   public void setACL(CATACL iAcl)
    {
       _acl = iAcl;
       // _model is only created in onCreate, so setACL must not be called before the dialog is
@@ -56,12 +54,12 @@ public class CATACLEditor: CATUserDialog
       _model.refreshContent();
    }
 
-   public override CATACL getACL()
+   public CATACL getACL()
    {
       return _acl;
    }
    
-   public override void setTokens(CATSecurityToken[] iTokens)
+   public void setTokens(CATSecurityToken[] iTokens)
    {
    	_tokens = iTokens;
   	
@@ -77,12 +75,12 @@ public class CATACLEditor: CATUserDialog
    	}
    }
    
-   public override CATSecurityToken[] getTokens()
+   public CATSecurityToken[] getTokens()
    {
    	return _tokens;
    }
 
-    public override CATNotification getModifiedNotification()
+    public CATNotification getModifiedNotification()
     {
 		return _modified;
     }
@@ -113,14 +111,14 @@ public class CATACLEditor: CATUserDialog
        _list.setToolbar(_menutable);
    }
    
-   public override void onAdd(CATDialog iDialog, CATNotification iNotif, Object iData)
+   public void onAdd(CATDialog iDialog, CATNotification iNotif, Object iData)
    {
       // Nothing is added for an empty identity field.
       if (_sid.getText() != null && _sid.getText().Length > 0)
          _model.add(_sid.getText(), _st.getSelection());
    }
    
-   public override void onCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
+   public void onCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
    {
       CATMenuNotification o = (CATMenuNotification) iNotification;
 
@@ -450,7 +448,7 @@ public class CATACLEditor: CATUserDialog
        /// Adding an identity replaces its existing privilege: any entry with the same ID is removed
        /// first, so one identity has at most one entry.
        /// </summary>
-       public override void add(String iLogin, String iToken)
+       public void add(String iLogin, String iToken)
        {
            CATSecurityID o = editor._po.getUserFromLogin(iLogin);
            if (o != null)
@@ -508,7 +506,7 @@ public class CATACLEditor: CATUserDialog
             }
         }
 
-        public override void remove(String iKey)
+        public void remove(String iKey)
         {
             // The key must contain both parts; nothing is removed when the ID or privilege does
             // not resolve.

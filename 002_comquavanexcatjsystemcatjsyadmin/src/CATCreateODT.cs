@@ -49,12 +49,12 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			initPage();
 		}
 
-		public override void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			((CATDocumentManager) CATDocumentManager.getDocumentManager(_Wizard)).unstack();
 		}
 
-		public override void onNext(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onNext(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			// The page must be moved before initPage runs, because initPage fills whichever page
 			// is now current.
@@ -62,7 +62,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			initPage();
 		}
 
-		public override void onPrevious(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onPrevious(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			movePage(false);
 		}
@@ -238,7 +238,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 				_DatabaseDriver.setSelection(name);
 		}
 
-		public override void onAddPO(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onAddPO(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 		}
 
@@ -246,7 +246,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 		/// Clicking a key toggles it in _environment. The order of the clicks becomes the order of
 		/// the -DODTEnv list written into the script.
 		/// </summary>
-		public override void onSelectEnv(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onSelectEnv(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			string key = ((CATCellActionNotification) iNotification).getSelection()._key;
 			if (_environment.contains(key))
@@ -322,9 +322,8 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			((java.io.OutputStreamWriter)script).close();
 			CATPO po = documentmanager.getSession().getPO();
 			documentmanager.getSession().getEnv();
-			// A backslash is used here instead of File.separator. iPO is passed even when the PO
-			// page was skipped.
-			po.switchODTMode(poDir + "\\" + iPO + ".xml", documentmanager.getSession().getEnv());
+			// iPO is passed even when the PO page was skipped.
+			po.switchODTMode(poDir + java.io.File.separator + iPO + ".xml", documentmanager.getSession().getEnv());
 			CATSessionManager sessionmanager = CATSessionManager.getSessionManager(((CATDialog) _Wizard).getSession());
 			// The new command window is created before this dialog is unstacked. The record
 			// support is then set on the manager that was unstacked, and "portal" documents get

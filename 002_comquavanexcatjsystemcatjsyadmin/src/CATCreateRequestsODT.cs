@@ -10,7 +10,7 @@ using com.quavanex.catjsystem.catjsyodt;
 
 namespace com.quavanex.catjsystem.catjsyadmin
 {
-public class CATCreateRequestsODT  : CATUserDialog
+public partial class CATCreateRequestsODT  : CATUserDialog
 {
 	/** Building components. */
 	public CATTextField _Workspace;
@@ -91,13 +91,13 @@ public class CATCreateRequestsODT  : CATUserDialog
 	/** 
 	 * Manage command onPrevious
 	 */
-	public override void onPrevious(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onPrevious(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		_Wizard.movePrevious();
 		checkPageAvailability (false);
 	}
 
-	public override void fillDBCombobox(String name)
+	public void fillDBCombobox(String name)
 	{
 		File workingDir = new File(new File(_Workspace.getText()), _FrameworkList.getSelection());
 		File functionTestingDir = new File(workingDir, "FunctionTests");
@@ -123,7 +123,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 			_ComboBox2.setSelection(name);
 	}
 
-	public override void fillPOCombobox()
+	public void fillPOCombobox()
 	{
 		File workingDir = new File(new File(_Workspace.getText()), _FrameworkList.getSelection());
 		File functionTestingDir = new File(workingDir, "FunctionTests");
@@ -139,7 +139,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 		_POComboBox.setItems(names.elements());
 	}
 
-	public override void fillFinish()
+	public void fillFinish()
 	{
 		// Appends to the current title, so calling this twice repeats the test name.
 		_Label1.setTitle(_Label1.getTitle() + _ODTName.getText());
@@ -160,7 +160,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 	/** 
 	 * Manage command onAddPO
 	 */
-	public override void onAddPO(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onAddPO(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 	}
 
@@ -178,7 +178,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 	/** 
 	 * Manage command onSelectEnv
 	 */
-	public override void onSelectEnv(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onSelectEnv(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		// Clicking a row toggles that variable's membership in the selected environment list.
 		CATCellActionNotification notif = (CATCellActionNotification) iNotification;
@@ -259,7 +259,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 		CATEnvironment env = dmgr.getSession().getEnv();
 		// Switches the PO to the chosen file before the control window opens, so recorded requests
 		// use it.
-		po.switchODTMode(poDir + "\\" + iPO + ".xml", dmgr.getSession().getEnv());
+		po.switchODTMode(poDir + File.separator + iPO + ".xml", dmgr.getSession().getEnv());
 
 		CATSessionManager smgr = CATSessionManager.getSessionManager(_Wizard.getSession());
 		CATDocumentManager dmgr2 = smgr.newCommandWindow (null, true);
@@ -277,7 +277,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 	/** 
 	 * Manage command onCancel
 	 */
-	public override void onCancel(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onCancel(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATDocumentManager dmgr = CATDocumentManager.getDocumentManager(_Wizard);
 		dmgr.unstack ();
@@ -303,7 +303,7 @@ public class CATCreateRequestsODT  : CATUserDialog
 
 		public virtual bool record(String iServlet, String iPathInfo, CATServletRequest iRequest)
 		{
-			if ((iServlet == "html") && (_controlFrameName == iRequest.getParameter("JdgFrame")))
+			if ((iServlet == "html") && (_controlFrameName == iRequest.getParameter("window")))
 				return false;
 			if (_avoidServlets != null)
 			{

@@ -20,7 +20,7 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 	/** Variables. */
 	private String _EnvName;
 	private CATMenuModel _menu;
-	private static String[] _commands;
+	private static String[] _commands = new String[] { "Edit", "Delete" };
 
 	public CATEnvironmentContent()
 	 : base()
@@ -31,7 +31,7 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 	/// Keeps one repository per environment name in the option panel, creating it on first use so
 	/// edits survive between calls.
 	/// </summary>
-	public override CATEnvironmentRepository getEnvRep(String iName)
+	public CATEnvironmentRepository getEnvRep(String iName)
 	{
 		CATEnvironmentRepository rep = (CATEnvironmentRepository) _Option.getOptionRepository("Environment_" + iName);
 		if (rep == null)
@@ -81,31 +81,31 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 		return rep.getVariablesLength();
 	}
 
-	public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		_menu = new CATSimpleMenuModel(iDialog, _commands);
 		_Content.setToolbar(_menu);
 	}
 
-	public override void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATDocumentManager.getDocumentManager(iDialog).unstack();
 	}
 
-	public override void onOK(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onOK(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATEnvironmentRepository rep = getEnvRep(_EnvName);
 		// OK and Save both write the repository out for the session.
 		rep.flush(iDialog.getSession(), true);
 	}
 
-	public override void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATEnvironmentRepository rep = getEnvRep(_EnvName);
 		rep.flush(iDialog.getSession(), true);
 	}
 
-	public override void onSet(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onSet(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		// An empty name is ignored; a new value for an existing name replaces it.
 		if (_Name.getText() != "")
@@ -117,7 +117,7 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 			refreshContent();
 		}
 	}
-	public override void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATEnvironmentRepository rep = getEnvRep(_EnvName);
 		rep.delVariable(_Name.getText());
@@ -127,7 +127,7 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 		refreshContent();
 	}
 
-	public override void onCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
 		CATMenuNotification notification = (CATMenuNotification) iNotification;
 		String key = "";
@@ -154,10 +154,13 @@ public class CATEnvironmentContent : CATKeyTableModel, CATKeyTableModelCtxMenuEx
 		}
 	}
 
-	public override void onDocumentChanged(CATDialog iDialog, CATNotification iNotification, Object iData)
+	public void onDocumentChanged(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
-		// Rebinds the table and toolbar to the new document's environment whenever it changes.
-		_EnvName = _Content.getSession().getEnv().getName();
+		// Rebinds the table and toolbar to the new document's environment whenever it changes: the
+		// environment the document names, else the session's one.
+		_EnvName = CATDocumentManager.getDocument(iDialog);
+		if (_EnvName == null)
+			_EnvName = _Content.getSession().getEnv().getName();
 		_Content.setKeyModel(this);
 		_menu = new CATSimpleMenuModel(iDialog, _commands);
 		_Content.setToolbar(_menu);

@@ -8,7 +8,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
         public CATTable _Content;
         public CATEnvironmentList() : base() { }
         public CATEnvironmentList(CATDialog iParent, String iName) : base(iParent, iName, "CATJadEnvList") { }
-        public override void onCellSelect(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onCellSelect(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             // The selected row's key is the environment name, so it is what the editor is stacked
             // with.
@@ -29,6 +29,13 @@ namespace com.quavanex.catjsystem.catjsyadmin
             public override String getCell(String iKey, int iColumn) => iKey;
             public override int getColumnCount() => 1;
             public override String getColumnTitle(int iColumn) => (_owner._Content).getNLS("Column.Name", "Name");
+            /// <summary>
+            /// The keys are the names of the environments kept under the install path.
+            /// </summary>
+            private String[] _names;
+            public override void start(com.quavanex.catjsystem.CATSession iSession) => _names = com.quavanex.catjsystem.CATUtilities.searchFileNames(iSession.getEnv().getValue("CATInstallPath", null), com.quavanex.catjsystem.catjsyenv.CATEnvironment.ENV_FOLDER, com.quavanex.catjsystem.catjsyenv.CATEnvironment.ENV_EXTENSION);
+            public override int getKeyCount() => _names.Length;
+            public override void getKeys(int iFirst, String[] oKeys) => Array.Copy(_names, iFirst, oKeys, 0, oKeys.Length);
         }
     }
 }

@@ -30,20 +30,20 @@ namespace com.quavanex.catjsystem.catjsyadmin
                 ((java.lang.Throwable)aException).printStackTrace();
             }
         }
-        public override void cancel(CATSession iSession, bool isAdmin) { }
-        public override int getVariablesLength() => _manager.getVariables().Length;
+        public void cancel(CATSession iSession, bool isAdmin) { }
+        public int getVariablesLength() => _manager.getVariables().Length;
         /// <summary>
         /// The caller's default is ignored; a missing variable always comes back as an empty
         /// string.
         /// </summary>
-        public override String getValue(String iKey, String value) => _manager.getValue(iKey, "");
-        public override void setValue(String iKey, String iValue)
+        public String getValue(String iKey, String value) => _manager.getValue(iKey, "");
+        public void setValue(String iKey, String iValue)
         {
             (this).sendNotification(getValueChangedNotification());
             _manager.setValue(iKey, iValue);
         }
-        public override String[] getVariables() => _manager.getVariables();
-        public override void delVariable(String ikey)
+        public String[] getVariables() => _manager.getVariables();
+        public void delVariable(String ikey)
         {
             (this).sendNotification(getValueChangedNotification());
             _manager.delVariable(ikey);

@@ -17,13 +17,13 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     private CATJadOptions.RepositoryManager _catOptionHash;
     private java.util.Hashtable _listIDBefore;
     private java.util.Hashtable _listIDAfter;
-    private static CATNotification _beforesubmit;
-    private static CATNotification _aftersubmit;
+    private static CATNotification _beforesubmit = new CATNotification("BeforeSubmit");
+    private static CATNotification _aftersubmit = new CATNotification("AfterSubmit");
     /// <summary>
     /// Rebuilds the per-session state so that repositories, change lists and the pending-settings
     /// wrapper start empty; called on create and again after a save or discard in top-level mode.
     /// </summary>
-    public override void resetSettings(CATEnvironment iEnv, bool iAdmin)
+    public void resetSettings(CATEnvironment iEnv, bool iAdmin)
     {
       this._catOptionHash = new CATJadOptions.RepositoryManager(this);
       this._listIDBefore = new java.util.Hashtable();
@@ -38,7 +38,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       return (CATCommandDescriptionServer) CATServerManager.getServer(this._categoryTree.getSession().getEnv(), "CATJdgCmdDesc");
     }
 
-    public override void onCategorySelected(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onCategorySelected(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       CATJadOptions catJadOptions = this;
       string selectedKey = this._categoryTree.getSelectedKey();
@@ -119,7 +119,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       return childCount <= 1;
     }
 
-    public override void onApply(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onApply(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       // The open panel is told to flush its edits first so its values reach the repositories
       // before they are written.
@@ -142,7 +142,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       this.sendNotification(CATJadOptions._aftersubmit);
     }
 
-    public override void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       CATJadOptions catJadOptions = this;
       catJadOptions.cleanCurOption();
@@ -161,7 +161,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         CATDocumentManager.getDocumentManager(iDialog).unstack();
     }
 
-    public override void onOk(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onOk(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       CATJadOptions catJadOptions = this;
       this.sendNotification(CATJadOptions._beforesubmit);
@@ -201,7 +201,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       ((CATDialog) this._optionsFrame).setVisibility(false);
     }
 
-    public override void onValueChanged(CATDialog iDialog, CATNotification iNotif, object iData)
+    public void onValueChanged(CATDialog iDialog, CATNotification iNotif, object iData)
     {
       this._jadOptions.setOKEnable(true);
       this._jadOptions.setAPPLYEnable(true);
@@ -335,7 +335,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         throw new CATSettingException(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName(), "CATJAdministration", "You're not allowed to reset setting repository by yourself in Options Management");
       }
 
-      public override void saveAll()
+      public void saveAll()
       {
         this._owner._jadOptions.setOKEnable(false);
         this._owner._jadOptions.setAPPLYEnable(false);
@@ -346,7 +346,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
           base.saveRepo((string) this._touchedRepoList.elementAt(index));
       }
 
-      public override void resetAll()
+      public void resetAll()
       {
         this._owner._jadOptions.setOKEnable(false);
         this._owner._jadOptions.setAPPLYEnable(false);

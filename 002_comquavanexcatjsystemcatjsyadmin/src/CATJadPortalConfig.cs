@@ -19,7 +19,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     public CATTextField _txtFAppPort;
     public CATTextField _txtFAppURLRoot;
     public CATTextField _txtFAppHostname;
-    private static CATTrace _trace;
+    private static CATTrace _trace = CATTrace.getTrace("CATJadPortalConfig");
 
     public CATJadPortalConfig(CATDialog iParent, string iName) : base(iParent, iName, "PortalConfig")
     {
@@ -39,7 +39,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       this._modWkp = new CATJadWorkplaceList();
     }
 
-    public override void selectCell(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void selectCell(CATDialog iDialog, CATNotification iNotification, object iData)
     {
     }
 
@@ -92,7 +92,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       }
     }
 
-    public override void onClose(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onClose(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       CATDocumentManager.getDocumentManager(iDialog).unstack();
     }
@@ -115,7 +115,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       this.eAppConfig = eapp;
     }
 
-    public override void onDeployActivated(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void onDeployActivated(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       bool AbortJob = true;
       string text1 = this._txtFWPSServer.getText();
@@ -173,7 +173,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       documentManager.activate("CATJadWkpGenResult", hexString);
     }
 
-    public override void initParameters(CATDialog iDialog, CATNotification iNotification, object iData)
+    public void initParameters(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       CATJadPortalConfig catJadPortalConfig = this;
       this.WPSConfig = new CATConfigWPSServer();

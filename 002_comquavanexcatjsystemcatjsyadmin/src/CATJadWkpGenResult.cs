@@ -1,5 +1,4 @@
 using System;
-using com.ms.vj;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -22,7 +21,7 @@ public class CATJadWkpGenResult : CATUserDialog {
     /// Closing goes through the document manager that owns this dialog, not through the dialog
     /// itself.
     /// </summary>
-    public override void clickDone(CATDialog iDialog, CATNotification iNotification, Object iData) {
+    public void clickDone(CATDialog iDialog, CATNotification iNotification, Object iData) {
         CATDocumentManager aa;
         aa = CATDocumentManager.getDocumentManager(iDialog);
         aa.unstack();
@@ -31,7 +30,7 @@ public class CATJadWkpGenResult : CATUserDialog {
     /// A null from decoding shows a fixed placeholder, so the field is never left holding stale
     /// text.
     /// </summary>
-    public override void displayResults(CATDialog iDialog, CATNotification iNotification, Object iData) {
+    public void displayResults(CATDialog iDialog, CATNotification iNotification, Object iData) {
         String aa;
         aa = CATDocumentManager.getDocument(iDialog);
         aa = CATUtilities.decodeFromHexString(aa);

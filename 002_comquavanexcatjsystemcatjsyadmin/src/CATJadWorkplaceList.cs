@@ -1,5 +1,4 @@
 using System;
-using com.ms.vj;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -15,7 +14,7 @@ public class CATJadWorkplaceList : CATKeyTableModel {
     private String[] ObjList;
     private int NbCols;
     private String[] TitleList;
-    public static String prefKey;
+    public static String prefKey = "W";
 
     /// <summary>
     /// Fills the caller's array in place; a null array is ignored. Each key is prefKey followed by
@@ -54,7 +53,7 @@ public class CATJadWorkplaceList : CATKeyTableModel {
         ind = Integer.parseInt(key);
         return this.ObjList[iColumn + ind * this.NbCols];
     }
-    public override void setColumnTitles(String[] lsttit) {
+    public void setColumnTitles(String[] lsttit) {
         this.TitleList = lsttit;
     }
     public override int getRowCount() {
@@ -65,7 +64,7 @@ public class CATJadWorkplaceList : CATKeyTableModel {
     /// The values are copied, so later changes to the caller's array do not reach the table. A null
     /// list keeps the previous cells but still replaces the column count.
     /// </summary>
-    public override void setColumnValues(String[] objl, int nbcol) {
+    public void setColumnValues(String[] objl, int nbcol) {
         this.NbCols = nbcol;
         if (objl != null) {
             int len;

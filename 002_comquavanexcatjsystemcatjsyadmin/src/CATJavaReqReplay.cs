@@ -1,5 +1,4 @@
 using System;
-using com.ms.vj;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -11,10 +10,10 @@ using com.quavanex.catjsystem.catjsyodt;
 
 namespace com.quavanex.catjsystem.catjsyadmin {
 [JavaInterfaces("1;com/quavanex/catjsystem/catjsyodt/CATIOdt;")]
-public abstract class CATJavaReqReplay : CATIOdt {
+public abstract partial class CATJavaReqReplay : CATIOdt {
     private CATIOdtSupport _support;
     private int _returnCode;
-    private static int RC_WIDGET_NOT_FOUND;
+    private static int RC_WIDGET_NOT_FOUND = 1;
     private CATServletManager _servletMgr;
     private CATBrowserProperties _browserPpty;
 
@@ -232,7 +231,7 @@ public abstract class CATJavaReqReplay : CATIOdt {
         public ReplayException(int iCode, String iMessage) : base(iMessage) {
 			this._code = iCode;
         }
-        public override int getCode() {
+        public int getCode() {
             return this._code;
         }
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -1,5 +1,4 @@
 using System;
-using com.ms.vj;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -14,7 +13,8 @@ public class CATJdgQuickbarSetup : CATUserDialog {
     public CATWizard _Wizard;
     public CATTable _EnvTable;
 
-    public CATJdgQuickbarSetup(CATDialog iParent, String iName) {
+    public CATJdgQuickbarSetup(CATDialog iParent, String iName)
+        : base(iParent, iName, "CATJdgQuickbarSetup") {
 		this._environment = new java.util.Vector();
     }
     public CATJdgQuickbarSetup() {
@@ -22,13 +22,13 @@ public class CATJdgQuickbarSetup : CATUserDialog {
     }
     public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData) {
     }
-    public override void onCancel(CATDialog iDialog, CATNotification iNotification, Object iData) {
+    public void onCancel(CATDialog iDialog, CATNotification iNotification, Object iData) {
         CATDocumentManager.getDocumentManager((CATDialog)(this._Wizard)).unstack();
     }
-    public override void onNext(CATDialog iDialog, CATNotification iNotification, Object iData) {
+    public void onNext(CATDialog iDialog, CATNotification iNotification, Object iData) {
         this.movePage(true);
     }
-    public override void onPrevious(CATDialog iDialog, CATNotification iNotification, Object iData) {
+    public void onPrevious(CATDialog iDialog, CATNotification iNotification, Object iData) {
         this.movePage(false);
     }
     /// <summary>

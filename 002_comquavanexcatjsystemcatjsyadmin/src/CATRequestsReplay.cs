@@ -5,7 +5,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
   /// methods prefixed SCRIPT_ are the entry points a test script calls.
   /// </summary>
   [com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjsystem/catjsyodt/CATIOdt;")]
-  public class CATRequestsReplay : com.quavanex.catjsystem.catjsyodt.CATIOdt {
+  public partial class CATRequestsReplay : com.quavanex.catjsystem.catjsyodt.CATIOdt {
     private com.quavanex.catjsystem.catjsyodt.CATIOdtSupport _support;
 
     private int _returnCode;
@@ -88,7 +88,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     /// </summary>
     [com.ms.vjsharp.cor.InnerAttribute]
     [com.ms.vjsharp.cor.JavaFlags(33)]
-    public class RequestsTable {
+    public partial class RequestsTable {
       private CATMessageCatalog.CATNlsProperties _ppty;
       private CATRequestsReplay _replay;
 
@@ -289,10 +289,11 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       }
 
       /// <summary>
-      /// Every replayed request reports GET, even when an input stream is supplied.
+      /// A replayed request that carries a content type (a posted form) reports POST, any other
+      /// GET.
       /// </summary>
       public virtual string getMethod() {
-        return "GET";
+        return (_headers.get("Content-Type") != null) ? "POST" : "GET";
       }
 
       [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/IllegalStateException;")]
@@ -328,7 +329,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _code = iCode;
       }
 
-      public override int getCode() {
+      public int getCode() {
         return _code;
       }
 

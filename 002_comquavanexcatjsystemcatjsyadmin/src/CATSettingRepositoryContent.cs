@@ -4,7 +4,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
   /// Table model and event handler for one settings repository screen; columns are 0 name, 1 type,
   /// 2 lock checkbox, 3 value, with rows keyed by index strings.
   /// </summary>
-  public class CATSettingRepositoryContent : com.quavanex.catjdialog.CATKeyTableModel {
+  public partial class CATSettingRepositoryContent : com.quavanex.catjdialog.CATKeyTableModel {
     private CATSetting _manager;
     private string _envName;
     private string _userName;
@@ -16,7 +16,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     private string[] _values;
     private int[] _types;
     private int[] _locks;
-    private static string [] _attributeNames;
+    private static string [] _attributeNames = new string[] { "unknown type", "string", "integer", "float", "double", "short", "boolean", "long", "xml" };
 
     public com.quavanex.catjdialog.CATTable _Content;
     public com.quavanex.catjdialog.CATFrame _Frame;
@@ -31,7 +31,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       _manager = null;
     }
 
-    public override void onDocumentChanged(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onDocumentChanged(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       string document;
       document = com.quavanex.catjdialog.CATDocumentManager.getDocument((com.quavanex.catjdialog.CATDialog) _Frame);
       // The document is read as "env/user/repository", e.g. "prod/joe/Web" gives env "prod", user
@@ -150,7 +150,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       return 0;
     }
 
-    public override void onCellSelect(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onCellSelect(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       com.quavanex.catjdialog.CATTable table;
       com.quavanex.catjdialog.CATCellSelection selection;
       string typeName;
@@ -208,15 +208,15 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       _Content.getKeyModel().refreshContent();
     }
 
-    public override void onClose(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onClose(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       com.quavanex.catjdialog.CATDocumentManager.getDocumentManager((com.quavanex.catjdialog.CATDialog) _Frame).unstack();
     }
 
-    public override void onRefresh(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onRefresh(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       update();
     }
 
-    public override void onSave(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onSave(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       try {
         _manager.saveRepo(_repositoryName);
       }
@@ -226,7 +226,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       update();
     }
 
-    public override void onReset(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onReset(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       try {
         _manager.resetRepo(_repositoryName);
       }
@@ -236,7 +236,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       update();
     }
 
-    public override void onDelete(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
+    public void onDelete(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       try {
         // Deletes the entry named in the Name field, not the selected row; the fields are cleared
         // even when the delete fails.

@@ -218,6 +218,21 @@ namespace com.quavanex.catjsystem
 		}
 
 		/// <summary>
+		/// The answer written so far.
+		/// </summary>
+		public virtual sbyte[] getBytes()
+		{
+			if (_writer != null)
+				_writer.flush();
+			return _output.toByteArray();
+		}
+
+		public virtual int getStatus()
+		{
+			return _status;
+		}
+
+		/// <summary>
 		/// Sends the answer; an error without a body gets its status line as text.
 		/// </summary>
 		public virtual void send()

@@ -21,6 +21,7 @@ namespace com.quavanex.catjsystem
 		private java.util.Hashtable _servlets = new java.util.Hashtable();
 		private java.util.Hashtable _sessions = new java.util.Hashtable();
 		private System.Net.HttpListener _listener;
+		private static java.util.Vector _listeners = new java.util.Vector();
 
 		public CATServletManager(int iPort)
 		{
@@ -125,6 +126,62 @@ namespace com.quavanex.catjsystem
 			}
 		}
 
+		/// <summary>
+		/// Tells the listener of every request served from now on.
+		/// </summary>
+		public static void addRequestListener(CATRequestListener iListener)
+		{
+			lock (_listeners)
+			{
+				if (!_listeners.contains(iListener))
+					_listeners.addElement(iListener);
+			}
+		}
+
+		public static void removeRequestListener(CATRequestListener iListener)
+		{
+			lock (_listeners)
+			{
+				_listeners.removeElement(iListener);
+			}
+		}
+
+		/// <summary>
+		/// Serves one request of the session with the servlet of that name, the session being the
+		/// thread's current one meanwhile, and tells the request listeners; a request given in
+		/// the process (a replay) is served the same way as one from a browser.
+		/// </summary>
+		public virtual void service(System.String iServlet, System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+		{
+			CATServlet servlet = getServlet(iServlet);
+			if (servlet == null)
+			{
+				iRequest.sendError(404);
+				return;
+			}
+			lock (iSession)
+			{
+				CATSession.setCurrentSession(iSession);
+				try
+				{
+					iSession.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
+					servlet.request(iPathInfo, iSession, iRequest);
+					CATRequestListener[] listeners;
+					lock (_listeners)
+					{
+						listeners = new CATRequestListener[_listeners.size()];
+						_listeners.copyInto(listeners);
+					}
+					for (int i = 0; i < listeners.Length; i++)
+						listeners[i].requestServed(iServlet, iPathInfo, iSession, iRequest);
+				}
+				finally
+				{
+					CATSession.setCurrentSession(null);
+				}
+			}
+		}
+
 		private CATSession getSession(System.Net.HttpListenerContext iContext)
 		{
 			System.Net.Cookie cookie = iContext.Request.Cookies[COOKIE];
@@ -152,26 +209,13 @@ namespace com.quavanex.catjsystem
 				int slash = path.IndexOf('/', 1);
 				System.String name = System.Uri.UnescapeDataString((slash > 0) ? path.Substring(1, slash - 1) : path.Substring(1));
 				System.String pathInfo = (slash > 0) ? System.Uri.UnescapeDataString(path.Substring(slash)) : "";
-				CATServlet servlet = getServlet(name);
 				CATSession session = getSession(iContext);
 				request = new CATHttpServletRequest(iContext);
-				if (servlet == null)
-					request.sendError(404);
-				else
-					lock (session)
-					{
-						CATSession.setCurrentSession(session);
-						try
-						{
-							session.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
-							session.setVolatileProperty("HTTP.Files", request.getFiles());
-							servlet.request(pathInfo, session, request);
-						}
-						finally
-						{
-							CATSession.setCurrentSession(null);
-						}
-					}
+				lock (session)
+				{
+					session.setVolatileProperty("HTTP.Files", request.getFiles());
+					service(name, pathInfo, session, request);
+				}
 			}
 			catch (System.Exception e)
 			{

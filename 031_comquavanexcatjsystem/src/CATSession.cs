@@ -18,6 +18,7 @@ namespace com.quavanex.catjsystem
 		private System.String _userID;
 		private CATEnvironment _env;
 		private CATMessageCatalog _catalog;
+		private com.quavanex.catjsystem.catjsypo.CATPO _po;
 		/// <summary>
 		/// Properties live as long as the session; volatile ones are the per-request values
 		/// (cookies, tokens) kept apart from them.
@@ -71,6 +72,19 @@ namespace com.quavanex.catjsystem
 				if (_catalog == null)
 					_catalog = new CATMessageCatalog(_env);
 				return _catalog;
+			}
+		}
+
+		/// <summary>
+		/// The people and organization of the session's environment, read once.
+		/// </summary>
+		public virtual com.quavanex.catjsystem.catjsypo.CATPO getPO()
+		{
+			lock (this)
+			{
+				if (_po == null)
+					_po = new com.quavanex.catjsystem.catjsypo.CATPO(_env);
+				return _po;
 			}
 		}
 

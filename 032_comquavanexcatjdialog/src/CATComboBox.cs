@@ -36,6 +36,13 @@ namespace com.quavanex.catjdialog
 					addItem(iItems[i]);
 		}
 
+		public virtual void setItems(java.util.Enumeration iItems)
+		{
+			setItems((System.String[]) null);
+			while (iItems != null && iItems.hasMoreElements())
+				addItem((System.String) iItems.nextElement());
+		}
+
 		public virtual void setItemList(System.String[] iItems)
 		{
 			setItems(iItems);

@@ -9,7 +9,8 @@ namespace com.quavanex.catjdialog
 	/// may name the controller class (controller="full.Class.Name"); each child element is a widget
 	/// whose tag is its type (CAT&lt;Tag&gt; of this package, or the class named by class="..."), whose
 	/// name fills the controller's field of that name, and whose on&lt;Event&gt;="method" attributes
-	/// name the controller's callbacks. Nested elements are the widget's children.
+	/// name the controller's callbacks. Nested elements are the widget's children. A combo box's
+	/// items="a,b,c" gives its items.
 	/// </summary>
 	public class CATDialogDefinition
 	{
@@ -85,6 +86,9 @@ namespace com.quavanex.catjdialog
 				System.String title = node.getAttr("title", null);
 				widget.setTitle(widget.getNLS("Title", title != null ? title : ""));
 				fillField(iController, name, widget);
+				System.String items = node.getAttr("items", null);
+				if (items != null && widget is CATComboBox)
+					((CATComboBox) widget).setItems(items.Split(','));
 				System.String dialog = node.getAttr("dialog", null);
 				if (dialog != null)
 					build(widget, dialog, read(widget.getSession(), dialog), widget);

@@ -7,7 +7,8 @@ namespace com.quavanex.catjdialog
 	/// <summary>
 	/// A command window of the session: a stack of documents, each built from its definition, of
 	/// which the top one is shown. A document is opened with a text (its "document"), which
-	/// getDocument gives back to the dialogs it holds.
+	/// getDocument gives back to the dialogs it holds. A document opened sends "DocumentChanged"
+	/// once it is created (on&lt;DocumentChanged&gt; of its definition's root).
 	/// </summary>
 	public class CATDocumentManager : CATDialog
 	{
@@ -77,6 +78,7 @@ namespace com.quavanex.catjdialog
 				throw;
 			}
 			CATUserDialog.create(document, iDocument);
+			document.sendNotification(new CATNotification("DocumentChanged"));
 		}
 
 		public virtual void unstack()

@@ -18,6 +18,10 @@ namespace com.quavanex.catjdialog
 		private Sort _lastSort;
 		private CATMenuModel _toolbar;
 		private CATMenuNotification _toolbarNotification = new CATMenuNotification("Toolbar");
+		/// <summary>
+		/// Keys selected before the table has a key model: selected once it has one.
+		/// </summary>
+		private System.String[] _pendingKeys;
 
 		public CATTable()
 		{
@@ -32,6 +36,12 @@ namespace com.quavanex.catjdialog
 			_model = iModel;
 			_selectedRows.removeAllElements();
 			_selection = null;
+			if (_pendingKeys != null && getKeyModel() != null)
+			{
+				System.String[] keys = _pendingKeys;
+				_pendingKeys = null;
+				setSelectedKeys(keys);
+			}
 		}
 
 		public virtual CATTableModel getModel()
@@ -102,6 +112,7 @@ namespace com.quavanex.catjdialog
 		{
 			_selectedRows.removeAllElements();
 			CATKeyTableModel model = getKeyModel();
+			_pendingKeys = (model == null) ? iKeys : null;
 			if (iKeys == null || model == null)
 				return;
 			java.util.Vector keys = new java.util.Vector();
@@ -110,6 +121,12 @@ namespace com.quavanex.catjdialog
 			for (int row = 0; row < model.getKeyCount(); row++)
 				if (keys.contains(model.getKey(row)))
 					_selectedRows.addElement(new java.lang.Integer(row));
+		}
+
+		public virtual bool isKeySelected(System.String iKey)
+		{
+			System.String[] keys = getSelectedKeys();
+			return keys != null && System.Array.IndexOf(keys, iKey) >= 0;
 		}
 
 		public virtual bool isRowSelected(int iRow)

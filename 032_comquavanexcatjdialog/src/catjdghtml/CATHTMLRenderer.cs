@@ -85,16 +85,24 @@ namespace com.quavanex.catjdialog.catjdghtml
 		public virtual void post(CATServletRequest iRequest, java.util.Hashtable iFiles)
 		{
 			_browser = iRequest.getBrowserProperties();
+			post(iRequest.getParameters(), iFiles);
+		}
+
+		/// <summary>
+		/// The same for the parameters of a post given in the process (a replay).
+		/// </summary>
+		public virtual void post(java.util.Hashtable iParameters, java.util.Hashtable iFiles)
+		{
 			CATSession session = _window.getSession();
 			CATNotificationList notifications = new CATNotificationList();
-			for (java.util.Enumeration e = iRequest.getParameterNames(); e.hasMoreElements(); )
+			for (java.util.Enumeration e = iParameters.keys(); e.hasMoreElements(); )
 			{
 				System.String name = (System.String) e.nextElement();
 				if (!name.StartsWith("/", StringComparison.Ordinal))
 					continue;
 				CATDialog dialog = CATDialog.findDialog(session, name);
 				if (dialog != null && dialog.isDisplayed() && dialog.getEnable())
-					dialog.setPostedValue(iRequest.getParameter(name), notifications);
+					dialog.setPostedValue((System.String) iParameters.get(name), notifications);
 			}
 			if (iFiles != null)
 				for (java.util.Enumeration e = iFiles.keys(); e.hasMoreElements(); )
@@ -105,7 +113,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 					if (upload != null && upload.isDisplayed())
 						upload.upload((System.String) file[0], (sbyte[]) file[1], notifications);
 				}
-			System.String action = iRequest.getParameter("_action");
+			System.String action = (System.String) iParameters.get("_action");
 			int bar = (action != null) ? action.IndexOf('|') : -1;
 			if (bar > 0)
 			{
@@ -113,7 +121,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				if (dialog != null && dialog.isDisplayed() && dialog.getEnable())
 					dialog.postAction(action.Substring(bar + 1), notifications);
 			}
-			System.String message = iRequest.getParameter("_msg");
+			System.String message = (System.String) iParameters.get("_msg");
 			if (message != null)
 			{
 				System.String[] parts = message.Split(new char[] { '|' }, 3);

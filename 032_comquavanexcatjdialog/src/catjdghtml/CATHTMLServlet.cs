@@ -8,7 +8,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 	/// The "html" servlet: the page of a command window of the session ("window" parameter, the
 	/// main window by default). GET /html/&lt;Name&gt; opens that document in the window (with the
 	/// "document" parameter as its text) unless it is the one shown; a post gives the page's
-	/// values and action back to the widgets first.
+	/// values and action back to the widgets first. A window that records (CATRecord, its record
+	/// support) records what opens and what is posted.
 	/// </summary>
 	public class CATHTMLServlet : CATServlet
 	{
@@ -27,10 +28,19 @@ namespace com.quavanex.catjdialog.catjdghtml
 			{
 				System.String document = (iPathInfo != null) ? iPathInfo.Trim('/') : "";
 				CATDialog current = window.getCurrentDocument();
+				CATRecord record = window._internalGetRecordSupport() as CATRecord;
 				if (document.Length > 0 && (current == null || !current.getName().Equals(document)))
+				{
+					if (record != null)
+						record.recordOpen(window.getName(), document, iRequest.getParameter("document"));
 					window.activate(document, iRequest.getParameter("document"));
+				}
 				if ("POST".Equals(iRequest.getMethod()))
+				{
+					if (record != null)
+						record.recordPost(window.getName(), iRequest.getParameters());
 					renderer.post(iRequest, (java.util.Hashtable) iSession.getVolatileProperty("HTTP.Files"));
+				}
 			}
 			catch (System.Exception e)
 			{

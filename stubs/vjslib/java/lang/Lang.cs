@@ -219,6 +219,7 @@ namespace java.lang
         public StringBuffer insert(int offset, int i) => insert(offset, i.ToString());
 
         public int length() => sb.Length;
+        public void getChars(int srcBegin, int srcEnd, char[] dst, int dstBegin) { check(srcEnd, sb.Length); sb.CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin); }
         public char charAt(int i) { check(i, sb.Length - 1); return sb[i]; }
         public void setCharAt(int i, char c) { check(i, sb.Length - 1); sb[i] = c; }
         public void setLength(int n) { if (n < 0) throw new StringIndexOutOfBoundsException(n); sb.Length = n; }

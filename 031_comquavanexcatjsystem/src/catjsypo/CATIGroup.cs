@@ -1,0 +1,14 @@
+using System;
+using com.ms.vjsharp.cor;
+
+namespace com.quavanex.catjsystem.catjsypo
+{
+	/// <summary>
+	/// A group of users of the PO.
+	/// </summary>
+	[JavaInterface]
+	public interface CATIGroup : CATSecurityID
+	{
+		bool isMember(CATIUser iUser);
+	}
+}
