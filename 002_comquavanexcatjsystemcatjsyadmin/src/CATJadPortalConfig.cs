@@ -50,8 +50,9 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       string enableIFrame = iDialog.getSession().getEnv().getValue("CATEnableIFrame", "0");
       if (enableIFrame.Trim().Equals("0"))
       {
-        CATDocumentManager.getDocumentManager(iDialog).unstack();
-        CATDocumentManager.getDocumentManager(iDialog).MessageBox("Command disabled", "IFrame mode is desactivated", 2);
+        CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
+        documentManager.unstack();
+        documentManager.MessageBox("Command disabled", "IFrame mode is desactivated", 2);
       }
       else
       {

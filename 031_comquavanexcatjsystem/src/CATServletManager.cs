@@ -148,7 +148,7 @@ namespace com.quavanex.catjsystem
 
 		/// <summary>
 		/// Serves one request of the session with the servlet of that name, the session being the
-		/// thread's current one meanwhile, and tells the request listeners; a request given in
+		/// thread's current one meanwhile, and tells the listeners there were when it came; a request given in
 		/// the process (a replay) is served the same way as one from a browser.
 		/// </summary>
 		public virtual void service(System.String iServlet, System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
@@ -165,13 +165,13 @@ namespace com.quavanex.catjsystem
 				try
 				{
 					iSession.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
-					servlet.request(iPathInfo, iSession, iRequest);
 					CATRequestListener[] listeners;
 					lock (_listeners)
 					{
 						listeners = new CATRequestListener[_listeners.size()];
 						_listeners.copyInto(listeners);
 					}
+					servlet.request(iPathInfo, iSession, iRequest);
 					for (int i = 0; i < listeners.Length; i++)
 						listeners[i].requestServed(iServlet, iPathInfo, iSession, iRequest);
 				}

@@ -86,7 +86,7 @@ namespace com.quavanex.catjdialog
 					continue;
 				line.Append(line.Length > 0 ? "&" : "").Append(encode(name)).Append('=').Append(encode(value));
 			}
-			write("post\t" + encode(iWindow) + "\t" + encode(line.ToString()));
+			write("post\t" + encode(iWindow) + "\t" + line.ToString());
 		}
 
 		private static System.String alias(Extern iExtern, System.String iText)

@@ -69,7 +69,7 @@ namespace com.quavanex.catjdialog
 						else if (fields[0].Equals("post"))
 						{
 							java.util.Hashtable parameters = new java.util.Hashtable();
-							foreach (System.String pair in CATRecord.decode(fields[2]).Split('&'))
+							foreach (System.String pair in fields[2].Split('&'))
 							{
 								int equal = pair.IndexOf('=');
 								if (equal <= 0)
