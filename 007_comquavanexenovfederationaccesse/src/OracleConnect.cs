@@ -10,7 +10,7 @@ using com.quavanex.enovfederationaccess.enovfedeutils;
 namespace com.quavanex.enovfederationaccess.enovfdasoap
 {
     [JavaInterfaces(new string[] { "1;com/quavanex/enovfederationaccess/enovfdasoap/IFavoritesPersistency;" })]
-    public class OracleConnect : GenericConnect, IFavoritesPersistency
+    public partial class OracleConnect : GenericConnect, IFavoritesPersistency
     {
         // Logical field name to column name, read by getArgs; an unmapped name yields null.
         private static java.util.Hashtable Equivalence;

@@ -16,7 +16,7 @@ namespace com.ms.vjsharp.cor
     }
 
     [Sys.AttributeUsage(Sys.AttributeTargets.All, AllowMultiple = true)]
-    public sealed class JavaInterfacesAttribute : Sys.Attribute { public JavaInterfacesAttribute(string interfaces) { } }
+    public sealed class JavaInterfacesAttribute : Sys.Attribute { public JavaInterfacesAttribute(string interfaces) { } public JavaInterfacesAttribute(string[] interfaces) { } }
 
     [Sys.AttributeUsage(Sys.AttributeTargets.All, AllowMultiple = true)]
     public sealed class JavaInterfaceAttribute : Sys.Attribute { public JavaInterfaceAttribute() { } }
