@@ -111,7 +111,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             string c = new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Sys#").append(catalogName).ToString()).append("#Folder.").ToString()).append(name).ToString();
             if ((object)a == null) {
                 _trace.println("Generation contenu network");
-                string d = com.quavanex.PPRNBbase.guid.GUIDGenerator.generate();
+                string d = com.quavanex.enovcollaborativeworkspace.enovcwsutils.GUIDGenerator.generate();
                 com.quavanex.PPRNBbase.uid.PortalUID e = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("Workspace", "default", new java.lang.StringBuffer().append("Workspace#Workspace_ID#").append(d).ToString(), b);
                 // With no category, the folder falls back to the admindefault root, which is 7.
                 int f = FolderClassificationUtils.getInstance(iSession).declareCategory((object)category == null ? "admindefault" : category);
@@ -150,7 +150,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             com.quavanex.catjsystem.CATACL e = new com.quavanex.catjsystem.CATACL();
             // Every folder gets a new GUID-based workspace id, so running this twice makes
             // duplicate folders.
-            string f = com.quavanex.PPRNBbase.guid.GUIDGenerator.generate();
+            string f = com.quavanex.enovcollaborativeworkspace.enovcwsutils.GUIDGenerator.generate();
             com.quavanex.PPRNBbase.uid.PortalUID g = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("Workspace", "default", new java.lang.StringBuffer().append("Workspace#Workspace_ID#").append(f).ToString(), a);
             LORDELORAccessFactory.getAccess(iSession).CreateWSChildWithWID(b, userId, e, parentWSId, g.ToString(), new java.lang.StringBuffer().append("").append(c).ToString());
             return g.ToString();
