@@ -5,96 +5,99 @@ using com.quavanex.catjsystem.catjsypo;
 namespace com.quavanex.catjsystem
 {
 	/// <summary>
-	/// An access control list: entries granting a privilege (a security token) to an identity of
-	/// the PO, known by its ID. An identity may hold several privileges, each once.
+	/// An access control list: entries each giving one security token to one user or group id.
+	/// Its stream form, kept in databases, is UTF-8 text, one "id;token name" line an entry.
 	/// </summary>
 	public partial class CATACL
 	{
 		private java.util.Vector _entries = new java.util.Vector();
 
+		public class Entry
+		{
+			public System.String _sid;
+			public CATSecurityToken _st;
+
+			public Entry(System.String iSid, CATSecurityToken iSt)
+			{
+				_sid = iSid;
+				_st = iSt;
+			}
+		}
+
 		public CATACL()
 		{
 		}
 
+		/// <summary>
+		/// Gives the token to the id; an entry already there is not added twice.
+		/// </summary>
 		public virtual void add(CATSecurityID iID, CATSecurityToken iToken)
 		{
-			lock (_entries)
-			{
-				if (find(iID, iToken) < 0)
-					_entries.addElement(new Entry(iID.getID(), iToken));
-			}
-		}
-
-		public virtual void remove(CATSecurityID iID, CATSecurityToken iToken)
-		{
-			lock (_entries)
-			{
-				int index = find(iID, iToken);
-				if (index >= 0)
-					_entries.removeElementAt(index);
-			}
+			if (!isAuthorized(iID, iToken))
+				_entries.addElement(new Entry(iID.getID(), iToken));
 		}
 
 		/// <summary>
-		/// The entries (CATACL.Entry) in the order they were added.
+		/// True when an entry gives the token to this id.
 		/// </summary>
-		public virtual java.util.Enumeration getEntries()
-		{
-			lock (_entries)
-			{
-				return ((java.util.Vector) _entries.clone()).elements();
-			}
-		}
-
 		public virtual bool isAuthorized(CATSecurityID iID, CATSecurityToken iToken)
 		{
-			return iID != null && iToken != null && find(iID, iToken) >= 0;
-		}
-
-		private int find(CATSecurityID iID, CATSecurityToken iToken)
-		{
+			if (iID == null)
+				return false;
 			for (int i = 0; i < _entries.size(); i++)
 			{
 				Entry entry = (Entry) _entries.elementAt(i);
 				if (entry._sid.Equals(iID.getID()) && entry._st == iToken)
-					return i;
+					return true;
 			}
-			return -1;
+			return false;
 		}
 
+		[JavaThrownExceptions("1;java/io/IOException;")]
+		public virtual void stream(java.io.OutputStream iOutput)
+		{
+			java.lang.StringBuffer text = new java.lang.StringBuffer();
+			for (int i = 0; i < _entries.size(); i++)
+			{
+				Entry entry = (Entry) _entries.elementAt(i);
+				text.append(entry._sid).append(';').append(entry._st.getName()).append('\n');
+			}
+			iOutput.write(com.ms.vjsharp.lang.StringImpl.getBytes(text.ToString(), "UTF-8"));
+		}
+
+		/// <summary>
+		/// Replaces the entries by those of the stream.
+		/// </summary>
+		[JavaThrownExceptions("1;java/io/IOException;")]
+		public virtual void unstream(java.io.InputStream iInput)
+		{
+			java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
+			sbyte[] buffer = new sbyte[4096];
+			int n;
+			while ((n = iInput.read(buffer)) > 0)
+				bytes.write(buffer, 0, n);
+			_entries.removeAllElements();
+			java.util.StringTokenizer lines = new java.util.StringTokenizer(bytes.toString("UTF-8"), "\n");
+			while (lines.hasMoreTokens())
+			{
+				System.String line = lines.nextToken();
+				int separator = line.IndexOf(';');
+				if (separator > 0)
+					_entries.addElement(new Entry(line.Substring(0, separator), CATSecurityToken.get(line.Substring(separator + 1))));
+			}
+		}
+
+		[JavaFlags(4227076)]
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
-		/// <summary>
-		/// "sid=token;sid=token".
-		/// </summary>
+		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.Text.StringBuilder text = new System.Text.StringBuilder();
-			for (java.util.Enumeration e = getEntries(); e.hasMoreElements(); )
-			{
-				Entry entry = (Entry) e.nextElement();
-				text.Append(text.Length > 0 ? ";" : "").Append(entry._sid).Append('=').Append(entry._st.getName());
-			}
-			return text.ToString();
-		}
-
-		/// <summary>
-		/// A privilege of an identity: the identity's ID and the token.
-		/// </summary>
-		public class Entry
-		{
-			public System.String _sid;
-			public CATSecurityToken _st;
-
-			public Entry(System.String iSid, CATSecurityToken iToken)
-			{
-				_sid = iSid;
-				_st = iToken;
-			}
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -9,6 +9,7 @@ namespace com.quavanex.catjsystem.catjsypo
 	[JavaInterface]
 	public interface CATIGroup : CATSecurityID
 	{
+		System.String getName();
 		bool isMember(CATIUser iUser);
 	}
 }

@@ -1,15 +1,12 @@
-using System;
 using com.ms.vjsharp.cor;
 
 namespace com.quavanex.catjsystem.catjsypo
 {
 	/// <summary>
-	/// A user of the PO: its ID, login, full name and mail address.
+	/// A user of the people organisation: a security id, so ACLs name and authorise users.
 	/// </summary>
 	[JavaInterface]
 	public partial interface CATIUser : CATSecurityID
 	{
-		System.String getLogin();
-		System.String getMail();
 	}
 }
