@@ -23,7 +23,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
         public CATCheckBox _DefaultStatsActivity;
         private MenuModel _menu;
         private Vector _thematics;
-        public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATEventLogAdmin aThis = this;
             // The connection settings come as a positional array: URL, user, password, driver.
@@ -67,21 +67,21 @@ namespace com.quavanex.catjsystem.catjsyadmin
             _Start.setEnable(!aIsActive);
             _Stop.setEnable(aIsActive);
         }
-        public override void onStart(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onStart(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATEventLogAdmin aThis = this;
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.setActive(true);
             aThis.updateButtons();
         }
-        public override void onStop(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onStop(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATEventLogAdmin aThis = this;
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.setActive(false);
             aThis.updateButtons();
         }
-        public override void onSetDriver(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onSetDriver(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             // With an empty URL nothing is sent, and the current driver settings stay as they
             // were.
@@ -108,7 +108,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.setConnectionDriver(aTab);
         }
-        public override void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.save();
@@ -117,7 +117,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
         /// A click flips the current check state of that cell. The row number becomes the key, in
         /// the same form getKeys produces.
         /// </summary>
-        public override void onCellAction(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public void onCellAction(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             Boolean aval = true;
             int aCol = ((CATCellActionNotification)iNotification).getSelection()._column;
@@ -125,12 +125,12 @@ namespace com.quavanex.catjsystem.catjsyadmin
             String aKey = Integer.toString(aRow);
             (this).setState(aKey, aCol, (this).getState(aKey, aCol) ^ aval);
         }
-        public override void onCellMenu(CATDialog iDialog, CATNotification iNotification, Object iData) { }
-        public override void onDfltThemActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsGlobalActivity(_DefaultThemActivity.getState());
-        public override void onDfltErrorActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(1, _DefaultErrorActivity.getState());
-        public override void onDfltWarningActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(4, _DefaultWarningActivity.getState());
-        public override void onDfltInfoActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(2, _DefaultInfoActivity.getState());
-        public override void onDfltStatActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(8, _DefaultStatsActivity.getState());
+        public void onCellMenu(CATDialog iDialog, CATNotification iNotification, Object iData) { }
+        public void onDfltThemActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsGlobalActivity(_DefaultThemActivity.getState());
+        public void onDfltErrorActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(1, _DefaultErrorActivity.getState());
+        public void onDfltWarningActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(4, _DefaultWarningActivity.getState());
+        public void onDfltInfoActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(2, _DefaultInfoActivity.getState());
+        public void onDfltStatActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsActivity(8, _DefaultStatsActivity.getState());
         public override void start(CATSession iSession)
         {
             // The thematic names are captured once here. Row n in the table maps to _thematics[n],

@@ -7,9 +7,9 @@ using com.quavanex.catjsystem.catjsyeventlog;
 
 namespace com.quavanex.catjsystem.catjsyadmin
 {
-    public class CATEventLogQuery : CATIReportingProcessor
+    public partial class CATEventLogQuery : CATIReportingProcessor
     {
-        private static String SELECT;
+        private static String SELECT = "SELECT ";
         private String _separator;
         private String _nonavail;
         public SimpleDateFormat _outDateFormat;

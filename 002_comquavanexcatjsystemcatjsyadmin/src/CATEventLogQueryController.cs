@@ -42,7 +42,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iNotification"> The notification object </param>
         // <param name="iData"> Optional data object </param>
         // <remarks> No remarks </remarks>
-        public override void onCreate(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onCreate(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             // Check wether EventLogService are active
             CATEventManagerImpl evtm = ((CATEventManagerImpl)(CATEventManager.getImpl(iDialog.getSession().getEnv())
@@ -108,7 +108,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iDialog"> The dialog description </param>
         // <param name="iNotification"> The notification source from dialog </param>
         // <param name="iData"> The data associated to notification </param>
-        public override void onToolbarCommand(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onToolbarCommand(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             CATMenuNotification cmd = ((CATMenuNotification)(iNotification));
             if ((cmd.getCommand().Equals("SelectAllMI") == true)) {
@@ -131,7 +131,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iDialog"> The dialog description </param>
         // <param name="iNotification"> The notification source from dialog </param>
         // <param name="iData"> The data associated to notification </param>
-        public override void onSetSelect(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onSetSelect(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             // invalidate the query
             this.invalidateQuery();
@@ -160,7 +160,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iDialog"> The dialog description </param>
         // <param name="iNotification"> The notification source from dialog </param>
         // <param name="iData"> The data associated to notification </param>
-        public override void onCellAction(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onCellAction(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             CATCellActionNotification n = ((CATCellActionNotification)(iNotification));
             int column = n.getSelection()._column;
@@ -183,7 +183,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iDialog"> The dialog description </param>
         // <param name="iNotification"> The notification source from dialog </param>
         // <param name="iData"> The data associated to notification </param>
-        public override void onReturnCell(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onReturnCell(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             CATCellActionNotification n = ((CATCellActionNotification)(iNotification));
             int column = n.getSelection()._column;
@@ -200,7 +200,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // <param name="iDialog"> The dialog description </param>
         // <param name="iNotification"> The notification source from dialog </param>
         // <param name="iData"> The data associated to notification </param>
-        public override void onQuery(com.quavanex.catjdialog.CATDialog iDialog, 
+        public void onQuery(com.quavanex.catjdialog.CATDialog iDialog, 
                 com.quavanex.catjdialog.CATNotification iNotification, System.Object iData) {
             System.Text.StringBuilder qry = new System.Text.StringBuilder();
             qry.Append(CATServletManager.getURI(iDialog.getSession(), "reporting"));
@@ -233,12 +233,11 @@ namespace com.quavanex.catjsystem.catjsyadmin {
                     }
                     // Each condition is added as "&select.<name>.<comparator>=<value>", for
                     // example "&select.Severity.<token>=3", where the token comes from
-                    // ALL_CMP_QUERY at index _comparator. Values are appended without URL
-                    // encoding.
+                    // ALL_CMP_QUERY at index _comparator; the value is URL-encoded.
                     qry.Append(new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(
                                     new System.Text.StringBuilder().Append("&select.").Append(fld._column.getName()).ToString()).Append(
                                     ".").ToString()).Append(ALL_CMP_QUERY[fld._comparator]).ToString()).Append(
-                                    "=").Append(fld.serializeValue()).ToString());
+                                    "=").Append(System.Uri.EscapeDataString(fld.serializeValue())).ToString());
                     nconds = (nconds + 1);
                 }
                 // append output field
@@ -376,11 +375,11 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         
         private java.text.SimpleDateFormat outTimeFormat;
         
-        private static System.String[] EQUAL_CMP_ITEMS;
+        private static System.String[] EQUAL_CMP_ITEMS = new System.String[] { "=", "!=" };
         
-        private static System.String[] ALL_CMP_ITEMS;
+        private static System.String[] ALL_CMP_ITEMS = new System.String[] { "=", "!=", "<", "<=", ">", ">=" };
         
-        private static System.String[] ALL_CMP_QUERY;
+        private static System.String[] ALL_CMP_QUERY = new System.String[] { "eq", "ne", "lt", "le", "gt", "ge" };
         
         private ReturnFieldsModel _returnModel;
         
@@ -402,7 +401,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
             /// Marks every field as returned or not, then refreshes the table so the check boxes
             /// show the change.
             /// </summary>
-            public override void setSelectionAll(bool iVal) {
+            public void setSelectionAll(bool iVal) {
                 for (int i = 0; (i < this.cATEventLogQueryController._fields.Count); i = (i + 1)) {
                     CATEventLogQueryController.FieldSelection fld = ((CATEventLogQueryController.FieldSelection)(cATEventLogQueryController._fields[i]));
                     fld._returned = iVal;

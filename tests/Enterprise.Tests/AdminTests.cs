@@ -286,5 +286,48 @@ namespace Enterprise.Tests
             Assert.Equal(1, rc);
             Assert.Contains("widget [/main/ACLEditor/_sid] is not shown", output);
         }
+        private static string Env(string name, string value) => System.Environment.GetEnvironmentVariable(name) ?? value;
+
+        [Fact]
+        public void A3_EventLogLogsRequestsToMariaDBAndTheQueryReportsThem()
+        {
+            using var portal = new Portal();
+            string marker = "Evt" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            portal.Write("resources/dialog/" + marker + ".XMLDlg", "<Dialog title=\"Marker\"/>");
+            const string E = "/main/CATJadEventLog", D = E + "/_Database", Q = "/main/CATJadEventLogQuery";
+            portal.Get("html/CATJadEventLog");
+            portal.Post(Main, D + "/_dbURL", "jdbc:mariadb://" + Env("DBHost", "127.0.0.1") + ":" + Env("DBPort", "3306") + "/" + Env("DSName", "enterprise"),
+                D + "/_dbUser", Env("DBUser", "enterprise"), D + "/_dbPassword", Env("DBPassword", "enterprise"), "_action", D + "/_SetDriver|Activate");
+            string page = portal.Post(Main, "_action", E + "/_Start|Activate");
+            try
+            {
+                Assert.Contains("value=\"" + E + "/_Start|Activate\" disabled>", page);
+                portal.Get("html/" + marker);
+                portal.Get("html/" + marker);
+                Assert.Contains(">html</a>", portal.Get("html/CATJadEventLog"));
+                page = portal.Get("html/CATJadEventLogQuery");
+                string Report(string text)
+                {
+                    portal.Post(Main, "_action", Q + "/_SelectTable|cell|" + Row(page, Q + "/_SelectTable", "Text") + "|0");
+                    page = portal.Post(Main, Q + "/_Edit/_SelectValue", text, "_action", Q + "/_Edit/_Set|Activate");
+                    page = portal.Post(Main, "_action", Q + "/_Query|Activate");
+                    string link = Regex.Match(page, "class=\"weblink\" href=\"([^\"]*)\"").Groups[1].Value.Replace("&amp;", "&");
+                    Assert.Contains("select.Text.eq=%2F" + text.Substring(1), link);
+                    var answer = portal.Browser.GetAsync(link).Result;
+                    Assert.Equal("application/vnd.ms-excel", answer.Content.Headers.ContentType.MediaType);
+                    return answer.Content.ReadAsStringAsync().Result.Replace("\r\n", "\n");
+                }
+                portal.Post(Main, "_action", Q + "/_ReturnTable|cell|" + Row(page, Q + "/_ReturnTable", "Name") + "|0");
+                portal.Post(Main, "_action", Q + "/_ReturnTable|cell|" + Row(page, Q + "/_ReturnTable", "Text") + "|0");
+                portal.Post(Main, "_action", Q + "/_ReturnTable|cell|" + Row(page, Q + "/_ReturnTable", "Status") + "|0");
+                Assert.Equal("Name\tText\tStatus\nhtml\t/" + marker + "\t200\nhtml\t/" + marker + "\t200\n", Report("/" + marker));
+                Assert.Equal("Name\tText\tStatus\n", Report("/" + marker + "-none"));
+            }
+            finally
+            {
+                portal.Get("html/CATJadEventLog");
+                portal.Post(Main, "_action", E + "/_Stop|Activate");
+            }
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace com.quavanex.catjsystem.catjdbc
 			return new PreparedStatement(this, iSQL);
 		}
 
+		public virtual void close()
+		{
+			_connection.Dispose();
+		}
+
 		private void checkOpen()
 		{
 			if (_connection.State != System.Data.ConnectionState.Open)

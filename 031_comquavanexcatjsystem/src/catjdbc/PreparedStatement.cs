@@ -65,6 +65,12 @@ namespace com.quavanex.catjsystem.catjdbc
 			return executeUpdate(_sql);
 		}
 
+		[JavaThrownExceptions("1;java/sql/SQLException;")]
+		public virtual ResultSet executeQuery()
+		{
+			return executeQuery(_sql);
+		}
+
 		private void setValue(int iIndex, object iValue)
 		{
 			if (iIndex < 1)

@@ -1,4 +1,4 @@
-// Replacement of the Visual J# runtime: java.text's SimpleDateFormat, DateFormat, MessageFormat and ParseException.
+// Replacement of the Visual J# runtime: java.text's Format, SimpleDateFormat, DateFormat, MessageFormat and ParseException.
 using Sys = global::System;
 using G = global::System.Collections.Generic;
 using Inv = global::System.Globalization.CultureInfo;
@@ -12,10 +12,17 @@ namespace java.text
         public virtual int getErrorOffset() => errorOffset;
     }
 
-    public abstract class DateFormat
+    public abstract class Format
+    {
+        public string format(object obj) => formatObject(obj);
+        protected abstract string formatObject(object obj);
+    }
+
+    public abstract class DateFormat : Format
     {
         public const int FULL = 0, LONG = 1, MEDIUM = 2, SHORT = 3;
         public abstract string format(java.util.Date d);
+        protected override string formatObject(object obj) => format((java.util.Date) obj);
         public abstract java.util.Date parse(string s);
         public static DateFormat getDateTimeInstance() => new SimpleDateFormat("MMM d, yyyy h:mm:ss a");
         public static DateFormat getDateInstance() => new SimpleDateFormat("MMM d, yyyy");
