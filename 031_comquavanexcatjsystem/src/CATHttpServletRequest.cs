@@ -170,8 +170,16 @@ namespace com.quavanex.catjsystem
 			return _context.Request.Headers[iName];
 		}
 
+		/// <summary>
+		/// A Set-Cookie is added to those of the answer (the session's among them), each sent on its own.
+		/// </summary>
 		public virtual void setHeader(System.String iName, System.String iValue)
 		{
+			if (iName.Equals("Set-Cookie", StringComparison.OrdinalIgnoreCase))
+			{
+				_context.Response.Headers.Add(iName, iValue);
+				return;
+			}
 			_context.Response.Headers[iName] = iValue;
 		}
 

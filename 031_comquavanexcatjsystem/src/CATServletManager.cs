@@ -7,7 +7,8 @@ namespace com.quavanex.catjsystem
 	/// The portal's servlet server: serves the servlets named in resources/servlets.properties
 	/// ("name = full.Class.Name", one instance each) on 127.0.0.1, a request to /&lt;name&gt;/... going
 	/// to that servlet with the rest of the path. Each browser gets its own session, kept by a
-	/// cookie; while a request is served, it is the current session of its thread.
+	/// cookie; while a request is served, it is the current session of its thread, and the request's
+	/// cookies are its volatile property "CATCookies" (a CATCookie[]).
 	/// </summary>
 	public class CATServletManager
 	{
@@ -137,7 +138,7 @@ namespace com.quavanex.catjsystem
 					session = new CATSession(CATSession.getCurrentSession().getUserID(), new com.quavanex.catjsystem.catjsyenv.CATEnvironment());
 					session.setProperty("HTTP.Session", id);
 					_sessions.put(id, session);
-					iContext.Response.AppendCookie(new System.Net.Cookie(COOKIE, id, "/"));
+					iContext.Response.Headers.Add("Set-Cookie", COOKIE + "=" + id + "; Path=/");
 				}
 				return session;
 			}
@@ -165,6 +166,11 @@ namespace com.quavanex.catjsystem
 						{
 							session.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
 							session.setVolatileProperty("HTTP.Files", request.getFiles());
+							System.Net.CookieCollection cookies = iContext.Request.Cookies;
+							CATCookie[] catCookies = new CATCookie[cookies.Count];
+							for (int i = 0; i < catCookies.Length; i++)
+								catCookies[i] = new CATCookie(cookies[i].Name, cookies[i].Value, null, null);
+							session.setVolatileProperty("CATCookies", catCookies);
 							servlet.request(pathInfo, session, request);
 						}
 						finally

@@ -64,11 +64,11 @@ namespace java.net
         public abstract void connect();
     }
 
-    /// <summary>An HTTP request over System.Net.Http: the body written to getOutputStream is sent when the response is first asked for.</summary>
+    /// <summary>An HTTP request over System.Net.Http: the body written to getOutputStream is sent when the response is first asked for. Like java.net without a CookieHandler, it keeps no cookies: only the Cookie header set is sent.</summary>
     public class HttpURLConnection : URLConnection
     {
         public const int HTTP_OK = 200;
-        private static readonly Sys.Net.Http.HttpClient client = new Sys.Net.Http.HttpClient(new Sys.Net.Http.HttpClientHandler { UseProxy = false });
+        private static readonly Sys.Net.Http.HttpClient client = new Sys.Net.Http.HttpClient(new Sys.Net.Http.HttpClientHandler { UseProxy = false, UseCookies = false });
         private string method = "GET";
         private readonly Sys.Collections.Generic.List<(string, string)> headers = new();
         private java.io.ByteArrayOutputStream body;
