@@ -6,7 +6,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 	/// <summary>
 	/// No members of its own; all behaviour comes from CATServlet.
 	/// </summary>
-	public class SSOLogServlet:CATServlet
+	public partial class SSOLogServlet:CATServlet
 	{
 		public SSOLogServlet()
 		{

@@ -4,7 +4,7 @@ using com.ms.vjsharp;
 
 namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 {
-	public class SSOLogWriterImpl:ISSOLogContentWriter
+	public partial class SSOLogWriterImpl:ISSOLogContentWriter
 	{
 		private static CATIMonitor mon;
 

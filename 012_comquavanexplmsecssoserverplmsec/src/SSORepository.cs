@@ -237,9 +237,9 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 			string fname = java.io.File.separator + "resources" + java.io.File.separator + "credentials" + java.io.File.separator + "SSOServer.credentials";
 			CATSession session = CATSession.getCurrentSession();
 			string path = session.getEnv().getValue("CATInstallPath", "");
-			java.util.StringTokenizer tok = new java.util.StringTokenizer(path, java.io.File.pathSeparator);
-			// Only the first entry of CATInstallPath is used. An empty value makes nextToken throw
-			// NoSuchElementException.
+			java.util.StringTokenizer tok = new java.util.StringTokenizer(path, ";" + java.io.File.pathSeparator);
+			// Only the first entry of CATInstallPath (';' or the platform's separator between entries)
+			// is used. An empty value makes nextToken throw NoSuchElementException.
 			string firstPath = tok.nextToken();
 			fname = firstPath + fname;
 

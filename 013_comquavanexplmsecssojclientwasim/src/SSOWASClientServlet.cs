@@ -78,7 +78,7 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         /// <exception cref="IOException"></exception>
         [JavaFlags(0)]
         [JavaThrownExceptions("1;java/io/IOException;")]
-        public override void sendResponse(CATServletRequest iRequest, Res res, string s1, string s2, string s3)
+        public void sendResponse(CATServletRequest iRequest, Res res, string s1, string s2, string s3)
         {
             if (iRequest == null)
             {
@@ -290,7 +290,7 @@ namespace com.quavanex.plmsecssojclient.wasimpl
 
         /// <exception cref="com.quavanex.catjsystem.catjsyhttp.TransportException"></exception>
         [JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyhttp/TransportException;")]
-        public override void deserialize(InputStream stream)
+        public void deserialize(InputStream stream)
         {
             Reader reader = new InputStreamReader(stream);
             XmlElement xmlElement = (XmlElement)XmlElement.xmlApplication.readXmlStream(reader);
@@ -303,7 +303,7 @@ namespace com.quavanex.plmsecssojclient.wasimpl
 
         /// <exception cref="com.quavanex.catjsystem.catjsyhttp.TransportException"></exception>
         [JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyhttp/TransportException;")]
-        public override void serialize(java.io.OutputStream stream)
+        public void serialize(java.io.OutputStream stream)
         {
         }
 

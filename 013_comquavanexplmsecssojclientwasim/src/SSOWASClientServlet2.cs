@@ -6,7 +6,7 @@ using System;
 
 namespace com.quavanex.plmsecssojclient.wasimpl
 {
-    public class SSOWASClientServlet2 : CATServlet
+    public partial class SSOWASClientServlet2 : CATServlet
     {
         private string getLtpaToken()
         {
