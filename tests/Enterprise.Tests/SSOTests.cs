@@ -128,5 +128,73 @@ namespace Enterprise.Tests
                 _portal.Manager.start();
             }
         }
+
+        private void WriteAliceCredentials() => _portal.Write("resources/credentials/SSOServer.credentials",
+            "<SSOCredentialList><User name=\"alice\"><Application name=\"PDM\"><ApplicationInstance name=\"PDM1\" default=\"true\">" +
+            "<Credential name=\"login\">alice_pdm</Credential><Credential name=\"password\">s3cret</Credential>" +
+            "</ApplicationInstance></Application></User></SSOCredentialList>");
+
+        [Fact]
+        public void S2_WasClientServletLogsInChecksAndAnswersFromTheDirectory()
+        {
+            WriteAliceCredentials();
+            var login = Ask("login", Crypt.crypt("alice|wonder"));
+            Assert.Equal(("0", "Login OK"), (login.Status, login.Message));
+            string ltpa = Crypt.uncrypt(login.Token);
+            Assert.StartsWith("LtpaToken=", ltpa);
+
+            var same = Ask("check", Crypt.crypt("alice|" + ltpa));
+            Assert.Equal(("0", "Credential OK", ltpa), (same.Status, same.Message, Crypt.uncrypt(same.Token)));
+            var other = Ask("check", Crypt.crypt("bob|" + ltpa));
+            Assert.Equal(("1", "check KO"), (other.Status, other.Message));
+            Assert.Equal("0", Ask("isauthorised", Crypt.crypt("alice|" + ltpa), "PDM").Status);
+            Assert.Equal("1", Ask("isauthorised", Crypt.crypt("alice|" + ltpa), "LDAP").Status);
+            var info = Ask("getappliinfo", Crypt.crypt("alice|" + ltpa), "PDM", "login");
+            Assert.Equal(("0", "login|alice_pdm"), (info.Status, Crypt.uncrypt(info.Message)));
+
+            var refused = Ask("login", Crypt.crypt("alice|wrong"));
+            Assert.Equal(("1", "Login KO"), (refused.Status, refused.Message));
+        }
+
+        [Fact]
+        public void S2_ForgedTokenIsNoUser()
+        {
+            LtpaOf("alice", "wonder");
+            Assert.Equal("1", Ask("check", Crypt.crypt("alice|LtpaToken=00FF00FF")).Status);
+            Assert.Equal("1", Ask("check", Crypt.crypt("alice|LtpaToken=")).Status);
+        }
+
+        [Fact]
+        public void S3_ClientAuthenticatesBasicAndCookieRequestsThroughTheServer()
+        {
+            var neither = SignOn();
+            Assert.Equal(401, (int) neither.StatusCode);
+            Assert.StartsWith("Basic", neither.Headers.WwwAuthenticate.Single().ToString());
+
+            var basic = SignOn("Authorization", Basic("bob", "builder"));
+            Assert.Equal(200, (int) basic.StatusCode);
+            Assert.Equal("bob", basic.Content.ReadAsStringAsync().Result);
+            string cookie = basic.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("LtpaToken=")).Split(';')[0];
+
+            var withCookie = SignOn("Cookie", cookie);
+            Assert.Equal(200, (int) withCookie.StatusCode);
+            Assert.Equal("bob", withCookie.Content.ReadAsStringAsync().Result);
+
+            Assert.Equal(401, (int) SignOn("Authorization", Basic("bob", "wrong")).StatusCode);
+            Assert.Equal(401, (int) SignOn("Cookie", "LtpaToken=00FF00FF").StatusCode);
+        }
+
+        [Fact]
+        public void S4_AuthenticationsAreLoggedAndShown()
+        {
+            Assert.Equal("", _portal.Get("SSOLogServlet"));
+            SignOn("Authorization", Basic("alice", "wonder"));
+            SignOn("Authorization", Basic("alice", "wrong"));
+            string log = _portal.Get("SSOLogServlet");
+            Assert.Contains("Authentication SUCCESS", log);
+            Assert.Contains("SSO User trying to authenticate: alice\n", log);
+            Assert.True(log.IndexOf("Authentication FAILED") > log.IndexOf("Authentication SUCCESS"));
+            Assert.Equal(log, System.IO.File.ReadAllText(System.IO.Path.Combine(_portal.Root, "SSOLog.trace")));
+        }
     }
 }
