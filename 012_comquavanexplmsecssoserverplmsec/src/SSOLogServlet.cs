@@ -4,7 +4,7 @@ using com.ms.vjsharp;
 namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 {
 	/// <summary>
-	/// No members of its own; all behaviour comes from CATServlet.
+	/// Its request half is in SSOLogServlet.Request.cs.
 	/// </summary>
 	public partial class SSOLogServlet:CATServlet
 	{
