@@ -4,9 +4,9 @@ using com.ms.vjsharp;
 namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 {
 	/// <summary>
-	/// No members of its own; all behaviour comes from CATServlet.
+	/// Its request half is in SSOLogServlet.Request.cs.
 	/// </summary>
-	public class SSOLogServlet:CATServlet
+	public partial class SSOLogServlet:CATServlet
 	{
 		public SSOLogServlet()
 		{
