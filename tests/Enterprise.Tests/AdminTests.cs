@@ -118,6 +118,8 @@ namespace Enterprise.Tests
                     page = portal.Post(Main, "/main/CATJadLicenseAudit/_Box/_Field", product, "_action", "/main/CATJadLicenseAudit/_Box/_Audit|Activate");
                     Assert.Contains("_Status\">Not Authorized</span>", page);
                 }
+                var window = new com.quavanex.catjdialog.CATDocumentManager(CATSession.getCurrentSession(), "licences");
+                Assert.Throws<CATError>(() => com.quavanex.catjdialog.CATJDialogServices.checkLicenses(window, new[] { "W3N.prd" }, new[] { 1 }));
             }
             finally
             {
