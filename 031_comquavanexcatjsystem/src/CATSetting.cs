@@ -196,6 +196,139 @@ namespace com.quavanex.catjsystem
 			setAttribute(iRepo, iName, iValue, iLock);
 		}
 
+		public virtual float getFloat(System.String iRepo, System.String iName, float iDefault)
+		{
+			return (float) getDouble(iRepo, iName, iDefault);
+		}
+
+		public virtual double getDouble(System.String iRepo, System.String iName, double iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			if (value == null)
+				return iDefault;
+			try
+			{
+				return java.lang.Double.parseDouble(value.Trim());
+			}
+			catch (java.lang.NumberFormatException e)
+			{
+				throw new CATSettingException(e, iRepo, "CATSetting", iName + " is not a number: " + value);
+			}
+		}
+
+		public virtual short getShort(System.String iRepo, System.String iName, short iDefault)
+		{
+			return (short) getInt(iRepo, iName, iDefault);
+		}
+
+		public virtual long getLong(System.String iRepo, System.String iName, long iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			if (value == null)
+				return iDefault;
+			try
+			{
+				return java.lang.Long.parseLong(value.Trim());
+			}
+			catch (java.lang.NumberFormatException e)
+			{
+				throw new CATSettingException(e, iRepo, "CATSetting", iName + " is not an integer: " + value);
+			}
+		}
+
+		/// <summary>
+		/// An XML value as the bytes of its text (UTF-8).
+		/// </summary>
+		public virtual sbyte[] getXML(System.String iRepo, System.String iName, sbyte[] iDefault)
+		{
+			System.String value = getValue(iRepo, iName);
+			return (value != null) ? (sbyte[]) (System.Array) System.Text.Encoding.UTF8.GetBytes(value) : iDefault;
+		}
+
+		/// <summary>
+		/// The attributes of the repository (this setting's and the administrator's), sorted by
+		/// name, each with its type as its value reads (2 integer, 4 number, 6 boolean, 8 XML,
+		/// 1 text) and its lock.
+		/// </summary>
+		public virtual CATAttribute[] getAttributes(System.String iRepo)
+		{
+			java.util.Properties own = getOwn(iRepo);
+			java.util.Properties admin = (java.util.Properties) _admin.get(iRepo);
+			java.util.Vector names = new java.util.Vector();
+			java.util.Properties[] tables = { own, admin };
+			for (int t = 0; t < tables.Length; t++)
+				for (java.util.Enumeration e = tables[t].keys(); e.hasMoreElements(); )
+				{
+					System.String name = (System.String) e.nextElement();
+					if (!name.EndsWith(LOCK_SUFFIX, StringComparison.Ordinal) && !names.contains(name))
+						names.addElement(name);
+				}
+			CATUtilities.sort(names);
+			CATAttribute[] attributes = new CATAttribute[names.size()];
+			for (int i = 0; i < attributes.Length; i++)
+			{
+				System.String name = (System.String) names.elementAt(i);
+				attributes[i] = new CATAttribute(name, getType(getValue(iRepo, name)), admin.getProperty(name + LOCK_SUFFIX) != null ? 1 : 0);
+			}
+			return attributes;
+		}
+
+		private static int getType(System.String iValue)
+		{
+			System.String value = (iValue != null) ? iValue.Trim() : "";
+			if (value.StartsWith("<", StringComparison.Ordinal))
+				return 8;
+			if (value.Equals("true") || value.Equals("false"))
+				return 6;
+			long integer;
+			if (long.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out integer))
+				return 2;
+			double number;
+			if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+				return 4;
+			return 1;
+		}
+
+		/// <summary>
+		/// Forgets the values set and not saved: the repository is read again from its files.
+		/// </summary>
+		public virtual void resetRepo(System.String iRepo)
+		{
+			lock (this)
+			{
+				_own.remove(iRepo);
+				_admin.remove(iRepo);
+			}
+		}
+
+		/// <summary>
+		/// Removes the attribute (and its lock) from this setting's values.
+		/// </summary>
+		public virtual void delete(System.String iRepo, System.String iName, int iLock)
+		{
+			java.util.Properties own = getOwn(iRepo);
+			own.remove(iName);
+			own.remove(iName + LOCK_SUFFIX);
+		}
+
+		/// <summary>
+		/// An attribute of a repository: its name, type (1 text, 2 integer, 3 float, 4 double,
+		/// 5 short, 6 boolean, 7 long, 8 XML) and lock.
+		/// </summary>
+		public class CATAttribute
+		{
+			public System.String _name;
+			public int _type;
+			public int _lock;
+
+			public CATAttribute(System.String iName, int iType, int iLock)
+			{
+				_name = iName;
+				_type = iType;
+				_lock = iLock;
+			}
+		}
+
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);

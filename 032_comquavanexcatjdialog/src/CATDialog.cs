@@ -19,6 +19,7 @@ namespace com.quavanex.catjdialog
 		private bool _visible = true;
 		private bool _enabled = true;
 		private System.String _title;
+		private System.String _tooltip;
 		/// <summary>The catalog of a dialog built from a definition: the definition's name.</summary>
 		internal System.String _catalog;
 		/// <summary>The attributes of the definition's element that made this widget.</summary>
@@ -163,6 +164,16 @@ namespace com.quavanex.catjdialog
 		public virtual System.String getTitle()
 		{
 			return _title;
+		}
+
+		public virtual void setTooltip(System.String iTooltip)
+		{
+			_tooltip = iTooltip;
+		}
+
+		public virtual System.String getTooltip()
+		{
+			return _tooltip;
 		}
 
 		/// <summary>

@@ -18,6 +18,8 @@ namespace com.quavanex.catjdialog
 
 		private System.String _text = "";
 		private int _maxLength;
+		private bool _password;
+		private System.String _expectedFormat;
 
 		public virtual System.String getText()
 		{
@@ -39,11 +41,32 @@ namespace com.quavanex.catjdialog
 			return _maxLength;
 		}
 
+		/// <summary>
+		/// A password field masks its text.
+		/// </summary>
+		public virtual void setPassword(bool iPassword)
+		{
+			_password = iPassword;
+		}
+
+		public virtual bool isPassword()
+		{
+			return _password;
+		}
+
+		/// <summary>
+		/// The form a text must have (a regular expression); a text posted in another form is not taken.
+		/// </summary>
+		public virtual void setExpectedFormat(System.String iFormat)
+		{
+			_expectedFormat = iFormat;
+		}
+
 		internal override void setPostedValue(System.String iValue, CATNotificationList oNotifications)
 		{
 			if (_maxLength > 0 && iValue.Length > _maxLength)
 				iValue = iValue.Substring(0, _maxLength);
-			if (iValue.Equals(_text))
+			if (iValue.Equals(_text) || (_expectedFormat != null && !System.Text.RegularExpressions.Regex.IsMatch(iValue, _expectedFormat)))
 				return;
 			_text = iValue;
 			oNotifications.add(this, new CATNotification("Modify"));

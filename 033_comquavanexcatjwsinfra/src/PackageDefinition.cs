@@ -19,6 +19,16 @@ namespace com.quavanex.catjwsinfra
             _identifier = iIdentifier;
         }
 
+        public virtual System.String getAlias()
+        {
+            return _alias;
+        }
+
+        public virtual PackageIdentifier getIdentifier()
+        {
+            return _identifier;
+        }
+
         private System.String _alias;
         private PackageIdentifier _identifier;
     }

@@ -207,6 +207,16 @@ namespace com.quavanex.catjsystem.catjsyxmlapp
 			iWriter.flush();
 		}
 
+		/// <summary>
+		/// The object as XML text (with an XML declaration when iHeader).
+		/// </summary>
+		public virtual System.String getXml(System.Object iObject, bool iHeader)
+		{
+			java.io.StringWriter writer = new java.io.StringWriter();
+			writeXml(iObject, writer, iHeader ? "UTF-8" : null);
+			return writer.ToString();
+		}
+
 		private void write(System.Object iObject, java.io.Writer iWriter)
 		{
 			if (iObject is CATXmlDefaultNode)

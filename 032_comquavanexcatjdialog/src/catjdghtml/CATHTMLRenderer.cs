@@ -192,7 +192,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			else if (iDialog is CATTextField)
 			{
 				CATTextField field = (CATTextField) iDialog;
-				System.String type = (field._definition != null && "true".Equals(field._definition.getAttr("password", null))) ? "password" : "text";
+				System.String type = (field.isPassword() || (field._definition != null && "true".Equals(field._definition.getAttr("password", null)))) ? "password" : "text";
 				w.writeln("<label class=\"field\">" + title + " <input type=\"" + type + "\" name=\"" + path + "\" value=\"" + escape(field.getText()) + "\"" + (field.getMaxLength() > 0 ? " maxlength=\"" + field.getMaxLength() + "\"" : "") + disabled + "></label>");
 			}
 			else if (iDialog is CATCheckBox)

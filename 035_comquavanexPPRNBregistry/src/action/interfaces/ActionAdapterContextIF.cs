@@ -1,0 +1,18 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem;
+using com.quavanex.catjwsinfra;
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.PPRNBregistry.dialog.interfaces;
+
+namespace com.quavanex.PPRNBregistry.action.interfaces
+{
+	/// <summary>
+	/// Offers the actions on objects shown in a widget (registered by class name as Action.&lt;Name&gt;.Adapter).
+	/// </summary>
+	[JavaInterface]
+	public interface ActionAdapterContextIF
+	{
+		com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet getActionsOn(LORDELORActionContext iContext, PortalUID[] iUri);
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.quavanex.catjsystem;
+using com.quavanex.PPRNBbase.interfaces;
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.PPRNBregistry.services.register;
+
+namespace com.quavanex.PPRNBregistry.services.document
+{
+	/// <summary>
+	/// The documents of the adapters: how each adapter opens them (its class registered as "&lt;Adapter&gt;.DocumentFileOpenModel") and the extension of a document's name.
+	/// </summary>
+	public class LORDELORDocumentServices
+	{
+		public static LORDELORDocumentFileOpenIF getDocumentFileOpenModel(CATSession iSession, System.String iAdapter)
+		{
+			return (LORDELORDocumentFileOpenIF) WSRegisterManager.getRegisteredInstance(iAdapter + ".DocumentFileOpenModel");
+		}
+
+		/// <summary>
+		/// What follows the last dot of the name; "" when it has none.
+		/// </summary>
+		public static System.String getDocumentExtension(System.String iName)
+		{
+			int dot = (iName != null) ? iName.LastIndexOf('.') : -1;
+			return (dot >= 0) ? iName.Substring(dot + 1) : "";
+		}
+
+		public virtual object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+
+		public override System.String ToString()
+		{
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		}
+	}
+}
