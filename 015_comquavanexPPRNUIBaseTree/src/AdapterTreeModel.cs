@@ -9,11 +9,11 @@ using com.quavanex.PPRNBregistry.action.model;
 
 namespace com.quavanex.PPRNUIBaseTree
 {
-    public class AdapterTreeModel : CATKeyTreeModelBase, CATKeyTreeModel, CATKeyTreeModelCtxMenuEx, CATKeyTreeModelFatherEx {
+    public partial class AdapterTreeModel : CATKeyTreeModelBase, CATKeyTreeModel, CATKeyTreeModelCtxMenuEx, CATKeyTreeModelFatherEx {
         public static string COMPONENT_NAME;
         private PortalUID _rootNode = null;
         private CATDialog _dialog;
-        private static CATTrace _trace;
+        private static CATTrace _trace = new CATTrace("PPRNUIBaseTree", "AdapterTreeModel");
         private ActionMenuModel _menuModel = null;
         private string UID;
         private string _adapterInput;
@@ -38,7 +38,7 @@ namespace com.quavanex.PPRNUIBaseTree
         /// none, the default root is bookmarked there and returned alone, so the tree never starts
         /// empty.
         /// </summary>
-        public override Vector getRootURIs(CATSession iSession) {
+        public virtual Vector getRootURIs(CATSession iSession) {
             Vector Result = null;
             PortalUID MyWorkspaceID = getWorspaceRootID(iSession);
             java.lang.System.err.println("MyWorkspaceID=" + MyWorkspaceID);
@@ -73,11 +73,11 @@ namespace com.quavanex.PPRNUIBaseTree
         /// The workspace root index and name identify the favourites folder; getWorspaceRootID
         /// looks it up and creates it with these values, so both must stay in step.
         /// </summary>
-        public override int getWorkspaceRootIndex() {
+        public virtual int getWorkspaceRootIndex() {
             return 7;
         }
 
-        public override string getWorkspaceRootName() {
+        public virtual string getWorkspaceRootName() {
             return "Remote File Place";
         }
 
@@ -113,7 +113,7 @@ namespace com.quavanex.PPRNUIBaseTree
         /// Adds a root as a bookmark under the workspace folder, labelled by its Nickname
         /// parameter; a failure is only logged, and the caller still refreshes the tree.
         /// </summary>
-        public override void addRootURI(CATSession iSession, PortalUID iRootURI) {
+        public virtual void addRootURI(CATSession iSession, PortalUID iRootURI) {
             PortalUID MyWorkspaceID = getWorspaceRootID(iSession);
             FavoritesServiceIF _facAccess = FavoritesAccessFactory.getFavoritesAccess();
             Hashtable h_temp = iRootURI.extractParameters();
@@ -133,14 +133,14 @@ namespace com.quavanex.PPRNUIBaseTree
         /// <summary>
         /// Only the first UID is refreshed; an empty array throws.
         /// </summary>
-        public override void methodCalledOK(PortalUID[] uids) {
+        public virtual void methodCalledOK(PortalUID[] uids) {
             refreshNode(uids[0].ToString());
         }
 
-        public override void methodCalledKO(PortalUID[] uids, CATPPRCtrlError e) {
+        public virtual void methodCalledKO(PortalUID[] uids, CATPPRCtrlError e) {
         }
 
-        public override Vector needChildren(CATSession iSession, PortalUID ifather) {
+        public virtual Vector needChildren(CATSession iSession, PortalUID ifather) {
             Vector Result = null;
             GraphNodeIF[] child = graphWalker.expand(iSession, ifather, 0);
             if (child != null) {
@@ -152,7 +152,7 @@ namespace com.quavanex.PPRNUIBaseTree
             return Result;
         }
 
-        public override void setContextualMenuModel(ActionMenuModel menuModel) {
+        public virtual void setContextualMenuModel(ActionMenuModel menuModel) {
             if (_trace.isActivated()) _trace.println("ds setContextualMenuModel");
             _menuModel = menuModel;
         }

@@ -8,7 +8,7 @@ using com.quavanex.PPRNBregistry.services.register;
 namespace com.quavanex.PPRNUIBaseTree
 {
     public class BaseRootTreeWalker : LORDELORTreeWalkerIF  , LORDELORTreeNodeIF {
-        private static CATTrace trace;
+        private static CATTrace trace = new CATTrace("PPRNUIBaseTree", "BaseRootTreeWalker");
         public string _icon = "Tree/I_LORDELORTree_Computer";
         public string _label = "root";
         public Hashtable _nodeList = new Hashtable();

@@ -19,12 +19,12 @@ namespace com.quavanex.PPRNUIBaseTree
         public BaseTreeAddNewRoot() {
         }
 
-        public override void onCheckPathButton(CATDialog iDialog,
+        public virtual void onCheckPathButton(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
         }
 
-        public override void onAddButton(CATDialog iDialog,
+        public virtual void onAddButton(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
             CATHookup uiHookup=CATHookup.getHookup(iDialog.getSession());
@@ -44,7 +44,7 @@ namespace com.quavanex.PPRNUIBaseTree
             manager.unstack();
         }
 
-        public override void onCancelButton(CATDialog iDialog,
+        public virtual void onCancelButton(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
         }

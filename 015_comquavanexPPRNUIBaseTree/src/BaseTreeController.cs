@@ -30,12 +30,12 @@ namespace com.quavanex.PPRNUIBaseTree
             return "BaseTreeWD";
         }
 
-        public override string getInputAdapter() {
+        public virtual string getInputAdapter() {
             string inputAdapter = "RemoteFile";
             return inputAdapter;
         }
 
-        public override PortalUID getInputRootAdapter() {
+        public virtual PortalUID getInputRootAdapter() {
             // The default root carries its Nickname in the UID string, because the bookmark label
             // is read from that parameter.
             PortalUID rootAdapter = PortalUID.getPortalUID("UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote File Tree");
@@ -64,7 +64,7 @@ namespace com.quavanex.PPRNUIBaseTree
             uiHookup.addCallback(bNotification,this,"onHookup",null);
         }
 
-        public override void onHookup(CATDialog iDialog,
+        public virtual void onHookup(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
             BaseTreeNotification bNotification =

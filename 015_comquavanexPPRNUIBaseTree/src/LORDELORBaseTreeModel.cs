@@ -43,12 +43,12 @@ namespace com.quavanex.PPRNUIBaseTree
 		public LORDELORBaseTreeModel()
 		{}
 
-		public override void setSession(CATSession iSession)
+		public virtual void setSession(CATSession iSession)
 		{
 			_session = iSession;
 		}
 
-		public override void onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public virtual void onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			// Force the refresh of the current trees !!!
 			LORDELORTreeNotification lNotification = (LORDELORTreeNotification)iNotification;
@@ -344,7 +344,7 @@ namespace com.quavanex.PPRNUIBaseTree
 		}
 
 		// SetContextualMenuModel before call the LORDELORBaseTreeDialog constructor
-		public override void setContextualMenuModel(ActionMenuModel menuModel)
+		public virtual void setContextualMenuModel(ActionMenuModel menuModel)
 		{
 			_menuModel=menuModel;
 		}

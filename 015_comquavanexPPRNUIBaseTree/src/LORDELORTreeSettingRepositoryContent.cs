@@ -21,7 +21,7 @@ namespace com.quavanex.PPRNUIBaseTree
     /// _locks and _values, which update() always rebuilds together at one length.
     /// </summary>
     [JavaInterfaces("1;com/quavanex/catjdialog/CATTableModelTypeEx;")]
-    public class LORDELORTreeSettingRepositoryContent : CATTableModel, CATTableModelTypeEx
+    public partial class LORDELORTreeSettingRepositoryContent : CATTableModel, CATTableModelTypeEx
     {
 
         private static CATTrace trace;
@@ -48,7 +48,7 @@ namespace com.quavanex.PPRNUIBaseTree
             _manager = null;
         }
 
-        public override void onDocumentChanged(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onDocumentChanged(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
         }
 
@@ -56,7 +56,7 @@ namespace com.quavanex.PPRNUIBaseTree
         /// Repository coordinates are fixed here, before update() reads _repositoryName and before
         /// the title shows all three.
         /// </summary>
-        public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             String documentName = CATDocumentManager.getDocument(_Frame);
             // Values
@@ -186,7 +186,7 @@ namespace com.quavanex.PPRNUIBaseTree
                 return 0;
         }
 
-        public override void onCellSelect(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onCellSelect(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATTable table = (CATTable)iDialog;
             CATCellSelection cellSelection = table.getSelection();
@@ -237,17 +237,17 @@ namespace com.quavanex.PPRNUIBaseTree
             _Content.getModel().refreshContent();
         }
 
-        public override void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             CATDocumentManager.getDocumentManager(_Frame).unstack();
         }
 
-        public override void onRefresh(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onRefresh(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             update();
         }
 
-        public override void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onSave(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             try
             {
@@ -261,7 +261,7 @@ namespace com.quavanex.PPRNUIBaseTree
             update();
         }
 
-        public override void onReset(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onReset(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             try
             {
@@ -274,7 +274,7 @@ namespace com.quavanex.PPRNUIBaseTree
             update();
         }
 
-        public override void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             try
             {

@@ -3,6 +3,7 @@ using com.quavanex.PPRNBbase.resource;
 using com.quavanex.PPRNBregistry.action.interfaces;
 using com.quavanex.PPRNBregistry.dialog;
 using com.quavanex.catjdialog;
+using GC = com.quavanex.catjdialog.GC;
 using com.quavanex.catjsystem;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -48,7 +49,7 @@ namespace com.quavanex.PPRNUISettings
 			list_xmldlg = null;
 		}
 
-		public override void onChangeTab(CATDialog iSource, CATNotification iNotification, Object iData)
+		public virtual void onChangeTab(CATDialog iSource, CATNotification iNotification, Object iData)
 		{
 			// Frames are cached under the tab's translated name, the same key used for the XML
 			// dialog map, so two settings files with the same translated name share one entry.

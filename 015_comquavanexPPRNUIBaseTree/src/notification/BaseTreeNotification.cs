@@ -47,22 +47,22 @@ namespace com.quavanex.PPRNUIBaseTree.notification
 		/// <summary>
 		/// eg. (ADD_NEW_ROOT)
 		/// </summary>
-		public override void setNotificationType(int iType) 
+		public virtual void setNotificationType(int iType) 
 		{ 
 			_type = iType;
 		}
 
-		public override int getNotificationType() 
+		public virtual int getNotificationType() 
 		{
 			return _type;
 		}
 		
-		public override void setRootURI(PortalUID iRootURI) 
+		public virtual void setRootURI(PortalUID iRootURI) 
 		{
 			_rootURI = iRootURI;
 		}
 
-		public override PortalUID getRootURI() 
+		public virtual PortalUID getRootURI() 
 		{
 			return _rootURI;
 		}

@@ -6,6 +6,7 @@ using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.interfaces.implementation;
 using com.quavanex.pprgenericws;
 using com.quavanex.PPRNBbase.exception;
+using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.catjwsitype;
 using com.quavanex.PPRNBregistry.controler;
 using com.quavanex.catjsystem;
@@ -19,7 +20,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		/// <summary>
 		/// Every method uses this monitor without a null check, so it must be set before any call.
 		/// </summary>
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("LORDELORCriteriaWSModel");
 		public abstract string getAdapter();
 		[JavaFlags(4)]
 		[JavaThrownExceptions("1;com/quavanex/PPRNBbase/exception/CATPPRAccessError;")]

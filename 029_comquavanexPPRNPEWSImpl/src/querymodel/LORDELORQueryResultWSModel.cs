@@ -23,7 +23,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		/// Must be assigned before any method runs, since every call path dereferences it without a
 		/// null check.
 		/// </summary>
-		public static CATIMonitor _trace = null;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("LORDELORQueryResultWSModel");
 		
 		/**
 		 * Method to get the adapter

@@ -16,7 +16,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		LORDELORAttributesDefinitionSortIF
 	{
 		// trace
-		public static CATIMonitor _trace = null;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("PPRWSAttributesDefinition");
 		/// <summary>
 		/// Stays null when the class definition is not found; every accessor then returns its empty
 		/// or default value.

@@ -23,7 +23,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		, LORDELORObjectModelIF
 	{
 		#region COMMON	
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("PPRWSObjectModel");
 		[JavaFlags(0x4)]
 		public string _uid;
 		[JavaFlags(0x4)]
@@ -86,7 +86,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			return (ouiNon != 0);
 		}
 		
-		public override string getObjectID()
+		public virtual string getObjectID()
 		{
 			return _uid;
 		}
@@ -118,7 +118,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			return value;
 		}
 		
-		public override object getObjectAttributeValue(string attributeName)
+		public virtual object getObjectAttributeValue(string attributeName)
 		{
 			object value = null;
 			value = base.getObjectAttributeValue(_uid,attributeName);

@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 	public partial class PPRWSObjectsBase
 	{
 		#region COMMON	
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("PPRWSObjectsBase");
 		[JavaFlags(0x4)]
 		public InstanceSet _objects;
 		[JavaFlags(0x4)]

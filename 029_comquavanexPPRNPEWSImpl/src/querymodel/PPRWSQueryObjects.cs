@@ -19,7 +19,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		: com.quavanex.PPRNPEWSImpl.querymodel.PPRWSObjectsBase
 		, LORDELORQueryObjectsIF
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = CATMonitorManager.getMonitor("PPRWSQueryObjects");
 
 		/// <summary>
 		/// Loads all instances of the criteria's type, then sets the offset that getObjectID adds

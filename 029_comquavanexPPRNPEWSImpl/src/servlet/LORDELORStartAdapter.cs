@@ -4,11 +4,13 @@ using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjdialog;
+using GC = com.quavanex.catjdialog.GC;
 using com.quavanex.PPRNBJdialog.component;
 using com.quavanex.PPRNBregistry.action.interfaces;
 using com.quavanex.PPRNBregistry.adapter;
 using com.quavanex.PPRNBregistry.dialog;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 
 namespace com.quavanex.PPRNPEWSImpl.servlet
 {
@@ -39,7 +41,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
          *  suivant les parametres exposes dans la commande <code>StartPerformed</code> pour chaque
          *  adapter de document.
          */
-        public override void OKActivateAdapter(PortalUID[] uids)
+        public virtual void OKActivateAdapter(PortalUID[] uids)
         {
             /*
              * Close dialog
@@ -47,7 +49,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
             close(uids[0], true);
         }
 
-        public override void KOActivateAdapter(PortalUID[] uids, CATPPRCtrlError e)
+        public virtual void KOActivateAdapter(PortalUID[] uids, CATPPRCtrlError e)
         {
             /*
              * Close dialog with error
@@ -55,7 +57,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
             close(null, false);
         }
 
-        public override void activate()
+        public virtual void activate()
         {
             string command;
             if ((command = CATDocumentManager.getDocument(this)) != null &&
@@ -63,7 +65,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
                 StartPerformed(command);
         }
 
-        public override void activateAgain()
+        public virtual void activateAgain()
         {
         }
 
@@ -98,7 +100,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
             }
         }
 
-        public override void StartPerformed(string _doc)
+        public virtual void StartPerformed(string _doc)
         {
             string _document = EncodeDecodeString.decode(_doc);
 

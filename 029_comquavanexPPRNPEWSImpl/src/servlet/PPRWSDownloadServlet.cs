@@ -7,6 +7,7 @@ using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBregistry.services.document;
 using com.quavanex.catjsystem.catjsyhttp;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 
 namespace com.quavanex.PPRNPEWSImpl.servlet
 {
@@ -15,7 +16,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
         /**
          * Trace object.
          */
-        private static CATIMonitor _trace = null;
+        private static CATIMonitor _trace = CATMonitorManager.getMonitor("PPRWSDownloadServlet");
 
         public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
         {

@@ -8,6 +8,7 @@ using com.quavanex.PPRNBregistry.services.adapter;
 using com.quavanex.PPRNBregistry.services.register;
 using com.quavanex.catjwsinfra;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 
 namespace com.quavanex.PPRNPEWSImpl.servlet
 {
@@ -18,7 +19,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
         /**
          * Trace object.
          */
-        private static CATIMonitor _trace = null;
+        private static CATIMonitor _trace = CATMonitorManager.getMonitor(COMPONENT_NAME);
 
         public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
         {

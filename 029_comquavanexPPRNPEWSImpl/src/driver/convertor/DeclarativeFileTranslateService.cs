@@ -4,6 +4,7 @@ using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 using com.quavanex.PPRNBregistry.services.adapter;
 using com.quavanex.catjsystem.catjsyenv;
 using java.util;

@@ -1,5 +1,6 @@
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 using com.quavanex.PPRNBbase.convertor;
 using com.quavanex.catjsystem;
 

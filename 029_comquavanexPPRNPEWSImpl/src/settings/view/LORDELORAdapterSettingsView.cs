@@ -21,7 +21,7 @@ public class LORDELORAdapterSettingsView
   private Hashtable					_param2widget;
   private CATFrame					_frame;
   private CATMessageCatalog		msgCat;
-  private static String[]			OSName;
+  private static String[]			OSName = { "WINDOWS", "UNIX" };
     
   public LORDELORAdapterSettingsView(LORDELORAdapterSettingsModel model, CATFrame parent, String adapterId) : base(parent, "settingsWPF")
   {
@@ -196,12 +196,12 @@ public class LORDELORAdapterSettingsView
   return colSpan;
 }
 
-  public override bool checkAdapter()
+  public virtual bool checkAdapter()
   {
     return _model.checkAdapter(this.getSession(), _settingAdapter);
   }
 
-  public override void saveAdapterSettings(bool doCommit)
+  public virtual void saveAdapterSettings(bool doCommit)
   {
     
     CATXMLNode settings = _settingAdapter.getSettingsLayout();
@@ -241,7 +241,7 @@ public class LORDELORAdapterSettingsView
     catch(CATPPRAccessError) {}
   }
 
-  public override void resetAdapterSettings()
+  public virtual void resetAdapterSettings()
   {
     // If reloading fails, the previous setting adapter stays in place and the panel is rebuilt
     // from its layout.

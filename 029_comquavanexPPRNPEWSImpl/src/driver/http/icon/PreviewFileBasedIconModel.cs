@@ -1,5 +1,6 @@
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 using com.quavanex.PPRNBregistry.services.implementation;
 using com.quavanex.PPRNBregistry.services.register;
 using com.quavanex.catjsystem;
@@ -43,7 +44,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http.icon
 						// The UID is encoded before it goes into the query string, because its
 						// text may hold characters that are not valid there.
 						string uri = CATServletManager.getURI(iSession,
-								"pprpreview/start?PortalUID=" + EncodeDecodeString.encode(iPortalUID.ToString()));
+								"pprwspreview/start?PortalUID=" + EncodeDecodeString.encode(iPortalUID.ToString()));
 
 						return uri;
 					} else if (extension.Equals("jpg") || extension.Equals("gif")) {
