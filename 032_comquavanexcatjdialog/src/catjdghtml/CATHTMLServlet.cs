@@ -7,7 +7,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	/// <summary>
 	/// The "html" servlet: the page of a command window of the session ("window" parameter, the
 	/// main window by default). GET /html/&lt;Name&gt; opens that document in the window (with the
-	/// "document" parameter as its text) unless it is the one shown; a post gives the page's
+	/// "document" parameter as its text) unless it is the one shown with that text; a post gives the page's
 	/// values and action back to the widgets first.
 	/// </summary>
 	public class CATHTMLServlet : CATServlet
@@ -27,8 +27,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 			{
 				System.String document = (iPathInfo != null) ? iPathInfo.Trim('/') : "";
 				CATDialog current = window.getCurrentDocument();
-				if (document.Length > 0 && (current == null || !current.getName().Equals(document)))
-					window.activate(document, iRequest.getParameter("document"));
+				System.String text = iRequest.getParameter("document");
+				if (document.Length > 0 && (current == null || !current.getName().Equals(document) || (text != null && !text.Equals(CATDocumentManager.getDocument(current)))))
+					window.activate(document, text);
 				if ("POST".Equals(iRequest.getMethod()))
 					renderer.post(iRequest, (java.util.Hashtable) iSession.getVolatileProperty("HTTP.Files"));
 			}
