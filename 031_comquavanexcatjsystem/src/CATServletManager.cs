@@ -7,7 +7,8 @@ namespace com.quavanex.catjsystem
 	/// The portal's servlet server: serves the servlets named in resources/servlets.properties
 	/// ("name = full.Class.Name", one instance each) on 127.0.0.1, a request to /&lt;name&gt;/... going
 	/// to that servlet with the rest of the path. Each browser gets its own session, kept by a
-	/// cookie; while a request is served, it is the current session of its thread.
+	/// cookie; while a request is served, it is the current session of its thread, and the request's
+	/// cookies are its volatile property "CATCookies" (a CATCookie[]).
 	/// </summary>
 	public class CATServletManager
 	{
@@ -21,6 +22,7 @@ namespace com.quavanex.catjsystem
 		private java.util.Hashtable _servlets = new java.util.Hashtable();
 		private java.util.Hashtable _sessions = new java.util.Hashtable();
 		private System.Net.HttpListener _listener;
+		private static java.util.Vector _listeners = new java.util.Vector();
 
 		public CATServletManager(int iPort)
 		{
@@ -125,6 +127,62 @@ namespace com.quavanex.catjsystem
 			}
 		}
 
+		/// <summary>
+		/// Tells the listener of every request served from now on.
+		/// </summary>
+		public static void addRequestListener(CATRequestListener iListener)
+		{
+			lock (_listeners)
+			{
+				if (!_listeners.contains(iListener))
+					_listeners.addElement(iListener);
+			}
+		}
+
+		public static void removeRequestListener(CATRequestListener iListener)
+		{
+			lock (_listeners)
+			{
+				_listeners.removeElement(iListener);
+			}
+		}
+
+		/// <summary>
+		/// Serves one request of the session with the servlet of that name, the session being the
+		/// thread's current one meanwhile, and tells the listeners there were when it came; a request given in
+		/// the process (a replay) is served the same way as one from a browser.
+		/// </summary>
+		public virtual void service(System.String iServlet, System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+		{
+			CATServlet servlet = getServlet(iServlet);
+			if (servlet == null)
+			{
+				iRequest.sendError(404);
+				return;
+			}
+			lock (iSession)
+			{
+				CATSession.setCurrentSession(iSession);
+				try
+				{
+					iSession.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
+					CATRequestListener[] listeners;
+					lock (_listeners)
+					{
+						listeners = new CATRequestListener[_listeners.size()];
+						_listeners.copyInto(listeners);
+					}
+					servlet.request(iPathInfo, iSession, iRequest);
+					for (int i = 0; i < listeners.Length; i++)
+						listeners[i].requestServed(iServlet, iPathInfo, iSession, iRequest);
+				}
+				finally
+				{
+					CATSession.setCurrentSession(null);
+				}
+			}
+		}
+
 		private CATSession getSession(System.Net.HttpListenerContext iContext)
 		{
 			System.Net.Cookie cookie = iContext.Request.Cookies[COOKIE];
@@ -137,7 +195,7 @@ namespace com.quavanex.catjsystem
 					session = new CATSession(CATSession.getCurrentSession().getUserID(), new com.quavanex.catjsystem.catjsyenv.CATEnvironment());
 					session.setProperty("HTTP.Session", id);
 					_sessions.put(id, session);
-					iContext.Response.AppendCookie(new System.Net.Cookie(COOKIE, id, "/"));
+					iContext.Response.Headers.Add("Set-Cookie", COOKIE + "=" + id + "; Path=/");
 				}
 				return session;
 			}
@@ -152,26 +210,18 @@ namespace com.quavanex.catjsystem
 				int slash = path.IndexOf('/', 1);
 				System.String name = System.Uri.UnescapeDataString((slash > 0) ? path.Substring(1, slash - 1) : path.Substring(1));
 				System.String pathInfo = (slash > 0) ? System.Uri.UnescapeDataString(path.Substring(slash)) : "";
-				CATServlet servlet = getServlet(name);
 				CATSession session = getSession(iContext);
 				request = new CATHttpServletRequest(iContext);
-				if (servlet == null)
-					request.sendError(404);
-				else
-					lock (session)
-					{
-						CATSession.setCurrentSession(session);
-						try
-						{
-							session.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
-							session.setVolatileProperty("HTTP.Files", request.getFiles());
-							servlet.request(pathInfo, session, request);
-						}
-						finally
-						{
-							CATSession.setCurrentSession(null);
-						}
-					}
+				lock (session)
+				{
+					session.setVolatileProperty("HTTP.Files", request.getFiles());
+					System.Net.CookieCollection cookies = iContext.Request.Cookies;
+					CATCookie[] catCookies = new CATCookie[cookies.Count];
+					for (int i = 0; i < catCookies.Length; i++)
+						catCookies[i] = new CATCookie(cookies[i].Name, cookies[i].Value, null, null);
+					session.setVolatileProperty("CATCookies", catCookies);
+					service(name, pathInfo, session, request);
+				}
 			}
 			catch (System.Exception e)
 			{

@@ -177,9 +177,11 @@ namespace java.lang
         public static int max(int a, int b) => Sys.Math.Max(a, b);
         public static long max(long a, long b) => Sys.Math.Max(a, b);
         public static double max(double a, double b) => Sys.Math.Max(a, b);
+        public static float max(float a, float b) => Sys.Math.Max(a, b);
         public static int min(int a, int b) => Sys.Math.Min(a, b);
         public static long min(long a, long b) => Sys.Math.Min(a, b);
         public static double min(double a, double b) => Sys.Math.Min(a, b);
+        public static float min(float a, float b) => Sys.Math.Min(a, b);
         public static int abs(int a) => a < 0 ? -a : a;
         public static double abs(double a) => Sys.Math.Abs(a);
         public static double pow(double a, double b) => Sys.Math.Pow(a, b);
@@ -217,6 +219,7 @@ namespace java.lang
         public StringBuffer insert(int offset, int i) => insert(offset, i.ToString());
 
         public int length() => sb.Length;
+        public void getChars(int srcBegin, int srcEnd, char[] dst, int dstBegin) { check(srcEnd, sb.Length); sb.CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin); }
         public char charAt(int i) { check(i, sb.Length - 1); return sb[i]; }
         public void setCharAt(int i, char c) { check(i, sb.Length - 1); sb[i] = c; }
         public void setLength(int n) { if (n < 0) throw new StringIndexOutOfBoundsException(n); sb.Length = n; }
