@@ -23,7 +23,7 @@ namespace Enterprise.Tests
         private const string Data = @"{""classes"": [
   {""id"": 1, ""name"": ""Documents"", ""type"": 1, ""display"": [""TDM_ID"", ""TDM_NAME""], ""attributes"": [
     {""name"": ""TDM_ID"", ""alias"": ""Number"", ""type"": 1}, {""name"": ""TDM_NAME"", ""alias"": ""Name"", ""type"": 1},
-    {""name"": ""FILE_NAME"", ""type"": 1}, {""name"": ""STATE"", ""type"": 10, ""refClass"": 60}]},
+    {""name"": ""FILE_NAME"", ""type"": 1}, {""name"": ""REVISION"", ""type"": 1}, {""name"": ""STATE"", ""type"": 10, ""refClass"": 60}]},
   {""id"": 11, ""name"": ""Drawing"", ""alias"": ""Drawings"", ""type"": 2, ""super"": 1, ""attributes"": [{""name"": ""SHEETS"", ""type"": 3}]},
   {""id"": 12, ""name"": ""Specification"", ""type"": 2, ""super"": 1},
   {""id"": 2, ""name"": ""Items"", ""type"": 1, ""attributes"": [{""name"": ""TDM_NAME"", ""type"": 1}]},
@@ -31,7 +31,8 @@ namespace Enterprise.Tests
   {""id"": 60, ""name"": ""States"", ""type"": 5, ""lookup"": [{""id"": 1, ""name"": ""Draft""}, {""id"": 2, ""name"": ""Released""}]},
   {""id"": 70, ""name"": ""Structure"", ""type"": 6}],
  ""objects"": [
-  {""class"": 11, ""id"": 10, ""values"": {""TDM_ID"": ""D-100"", ""TDM_NAME"": ""Bracket drawing"", ""FILE_NAME"": ""bracket.txt"", ""STATE"": 2}},
+  {""class"": 11, ""id"": 10, ""values"": {""TDM_ID"": ""D-100"", ""TDM_NAME"": ""Bracket drawing"", ""FILE_NAME"": ""bracket.txt"", ""REVISION"": ""A"", ""STATE"": 2}},
+  {""class"": 11, ""id"": 12, ""values"": {""TDM_ID"": ""D-100"", ""TDM_NAME"": ""Bracket drawing B"", ""REVISION"": ""B"", ""STATE"": 1}},
   {""class"": 11, ""id"": 11, ""values"": {""TDM_ID"": ""D-200"", ""TDM_NAME"": ""Housing drawing"", ""STATE"": 1}},
   {""class"": 12, ""id"": 20, ""values"": {""TDM_ID"": ""S-1"", ""TDM_NAME"": ""Bracket spec"", ""STATE"": 2}},
   {""class"": 2, ""id"": 30, ""values"": {""TDM_NAME"": ""Bracket""}}],
@@ -52,8 +53,8 @@ namespace Enterprise.Tests
             Settings("parts,archive");
         }
 
-        private void Settings(string databases) => File.WriteAllText(Path.Combine(settings, "LORDELORAdapterSettings.CATSettings"),
-            "TeamPDM.ServerURL=" + server.BaseUrl + "\nTeamPDM.Databases=" + databases + "\nTeamPDM.User=alice\nTeamPDM.Password=secret\n");
+        private void Settings(string databases, string lastRevisionMode = "false") => File.WriteAllText(Path.Combine(settings, "LORDELORAdapterSettings.CATSettings"),
+            "TeamPDM.ServerURL=" + server.BaseUrl + "\nTeamPDM.Databases=" + databases + "\nTeamPDM.LastRevisionMode=" + lastRevisionMode + "\nTeamPDM.User=alice\nTeamPDM.Password=secret\n");
 
         public void Dispose()
         {
@@ -109,8 +110,8 @@ namespace Enterprise.Tests
             var attributes = new ReplicaHolder();
             ws.getAttributesDefinition(token, types.getValue()[1], null, new ModeClause("LIST"), attributes);
             Assert.Equal("DocumentsDrawing", attributes.getValue().getClasses().getItem(0).getName());
-            Assert.Equal(new object[] { "TDM_ID", "TDM_NAME", "FILE_NAME", "STATE", "SHEETS" }, Column(attributes.getValue(), "Name"));
-            Assert.Equal(new[] { "Draft", "Released" }, (string[])Column(attributes.getValue(), "TranslatableValuesNLS")[3]);
+            Assert.Equal(new object[] { "TDM_ID", "TDM_NAME", "FILE_NAME", "REVISION", "STATE", "SHEETS" }, Column(attributes.getValue(), "Name"));
+            Assert.Equal(new[] { "Draft", "Released" }, (string[])Column(attributes.getValue(), "TranslatableValuesNLS")[4]);
 
             var found = new ReplicaHolder();
             ws.queryObjects(token, Query("Documents", "TDM_NAME", "Like", "*drawing"), 0, -1, found);
@@ -133,6 +134,30 @@ namespace Enterprise.Tests
             var e = Assert.Throws<CATServiceException>(() => ws.queryObjects(token, Query("Gadgets"), 0, -1, new ReplicaHolder()));
             Assert.Equal("Cannot read properties of null (reading 'ClassId')", e.getMessage());
             ws.sessionLogout(token);
+        }
+
+        [Fact]
+        public void LastRevisionModeKeepsOnlyTheLastRevisionOfAnObject()
+        {
+            Settings("parts", "true");
+            var (ws, token) = Start();
+            var found = new ReplicaHolder();
+            ws.queryObjects(token, Query("Drawing", "TDM_ID", "=", "D-100"), 0, -1, found);
+            Assert.Equal(new object[] { "B" }, Column(found.getValue(), "REVISION"));
+            var count = new IntHolder();
+            ws.queryObjectsCount(token, Query("Drawing", "TDM_ID", "=", "D-100"), count);
+            Assert.Equal(1, count.getValue());
+        }
+
+        [Fact]
+        public void NoDatabaseRefusesTheLogonAndAMissingObjectIsTheAdaptersError()
+        {
+            Settings(",");
+            Assert.Throws<com.quavanex.PPRNBbase.exception.CATPPRCtrlError>(() => Start());
+            Settings("parts");
+            var (ws, token) = Start();
+            var e = Assert.Throws<CATServiceException>(() => ws.getObject(token, Id("UID/TeamPDM/Documents/11#99.Drawing"), new SelectClause("<MaskName>READ</MaskName>"), new ReplicaHolder()));
+            Assert.Equal("Object not found!", e.getMessage());
         }
     }
 }
