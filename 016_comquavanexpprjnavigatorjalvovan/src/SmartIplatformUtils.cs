@@ -5,7 +5,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 {
   public sealed class SmartIplatformUtils
   {
-    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATJSYMonitorFactory.getMonitor("LORDELORStsmartletsLight");
     public const int ST_DEFAULT_MAX_QUERY_RESULT = 5000;
     public const System.String ST_SCRIPT_LANGUAGE = "JAVASCRIPT";
     public const System.String URL_JALVOVAN_DOWNLOAD = "/jalvovan/download/";
