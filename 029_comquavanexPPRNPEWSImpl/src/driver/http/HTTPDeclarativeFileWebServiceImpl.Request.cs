@@ -26,22 +26,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         [JavaThrownExceptions("1;com/quavanex/catjwsinfra/CATServiceException;")]
         private CATXMLNode sendRequest(String iRequest)
         {
-            try
-            {
-                java.io.InputStream input = new java.net.URL(iRequest).openStream();
-                try
-                {
-                    return CATXMLNode.createNode(input);
-                }
-                finally
-                {
-                    input.close();
-                }
-            }
-            catch (java.io.IOException e)
-            {
-                throw new CATServiceException(e);
-            }
+            return HTTPRemoteFileWebServiceImpl.get(iRequest);
         }
 
         /// <summary>
@@ -50,17 +35,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         /// </summary>
         private int getMaxQueryResult()
         {
-            String value = getStringValue("MaxQueryResult");
-            if (value == null)
-                return -1;
-            try
-            {
-                return java.lang.Integer.parseInt(StringImpl.trim(value));
-            }
-            catch (java.lang.NumberFormatException e)
-            {
-                return -1;
-            }
+            return HTTPRemoteFileWebServiceImpl.toMaxQueryResult(getStringValue("MaxQueryResult"));
         }
     }
 }

@@ -27,6 +27,14 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         [JavaThrownExceptions("1;com/quavanex/catjwsinfra/CATServiceException;")]
         private CATXMLNode sendRequest(String iRequest)
         {
+            return get(iRequest);
+        }
+
+        /// <summary>
+        /// The GET both file adapters send (this one and the declared files' one).
+        /// </summary>
+        internal static CATXMLNode get(String iRequest)
+        {
             try
             {
                 java.io.InputStream input = new java.net.URL(iRequest).openStream();
@@ -51,7 +59,11 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         /// </summary>
         private int getMaxQueryResult()
         {
-            String value = getStringValue("MaxQueryResult");
+            return toMaxQueryResult(getStringValue("MaxQueryResult"));
+        }
+
+        internal static int toMaxQueryResult(String value)
+        {
             if (value == null)
                 return -1;
             try
