@@ -27,12 +27,25 @@ namespace com.quavanex.catjdialog
 
 		/// <summary>
 		/// Creates the document of that name in the window: its own dialog class when the controller
-		/// is a dialog, else a CATUserDialog beside a controller object.
+		/// is a dialog, else a CATUserDialog beside a controller object. A dialog class made only
+		/// by (parent, name) builds itself in the window (base(parent, name, "&lt;Name&gt;")).
 		/// </summary>
 		public static CATDialog create(CATDocumentManager iWindow, System.String iName)
 		{
 			CATXMLNode root = read(iWindow.getSession(), iName);
 			System.String controllerClass = root.getAttr("controller", null);
+			System.Type type = (controllerClass != null) ? java.lang.Class.findType(controllerClass) : null;
+			if (type != null && typeof(CATDialog).IsAssignableFrom(type) && type.GetConstructor(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, System.Type.EmptyTypes, null) == null)
+			{
+				try
+				{
+					return (CATDialog) System.Activator.CreateInstance(type, new System.Object[] { iWindow, iName });
+				}
+				catch (System.Reflection.TargetInvocationException e)
+				{
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				}
+			}
 			System.Object controller = (controllerClass != null) ? newInstance(controllerClass) : null;
 			CATDialog document = (controller is CATDialog) ? (CATDialog) controller : new CATUserDialog();
 			document.setName(iName);

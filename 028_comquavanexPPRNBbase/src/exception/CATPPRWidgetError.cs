@@ -30,5 +30,26 @@ namespace com.quavanex.PPRNBbase.exception
 		{
 		}
 
+		/// <summary>
+		/// The value that stands for /p&lt;index&gt; in the message.
+		/// </summary>
+		public virtual void setParameter(int iIndex, System.String iValue)
+		{
+			_parameters.put(new java.lang.Integer(iIndex), (iValue != null) ? iValue : "");
+		}
+
+		public override System.String getMessage()
+		{
+			System.String message = base.getMessage();
+			for (java.util.Enumeration e = _parameters.keys(); message != null && e.hasMoreElements(); )
+			{
+				java.lang.Integer index = (java.lang.Integer) e.nextElement();
+				message = message.Replace("/p" + index.intValue(), (System.String) _parameters.get(index));
+			}
+			return message;
+		}
+
+		private java.util.Hashtable _parameters = new java.util.Hashtable();
+
 	} /* endclass CATPPRWidgetError */
 }

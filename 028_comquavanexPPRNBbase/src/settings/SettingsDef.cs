@@ -53,7 +53,7 @@ namespace com.quavanex.PPRNBbase.settings
 		[Obsolete(null, false)]
         const String default3DViewerSettings =
 			"<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
-			"<3DViewerMT>" +
+			"<_3DViewerMT>" +
 			"<MimeType value=\"PRODUCTROOTCLASS\"/><MimeType value=\"PART_LIST\"/>" +
 			"<MimeType value=\"CATPART\"/>" +
 			"<MimeType value=\"CATPRODUCT\"/>" +
@@ -81,7 +81,7 @@ namespace com.quavanex.PPRNBbase.settings
 			"<MimeType value=\"GAF\"/>" +
 			"<MimeType value=\"IGS\"/>" +
 			"<MimeType value=\"PDB\"/>" +
-			"</3DViewerMT>";
+			"</_3DViewerMT>";
 
         /// <summary>
         /// Definition of the default "2D Viewer Setting" used at the beining

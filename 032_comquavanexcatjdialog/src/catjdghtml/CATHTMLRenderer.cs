@@ -51,6 +51,14 @@ namespace com.quavanex.catjdialog.catjdghtml
 			return _window.getName();
 		}
 
+		/// <summary>
+		/// The browser frame the page is shown in.
+		/// </summary>
+		public virtual CATHTMLFrame getFrame()
+		{
+			return new CATHTMLFrame(_window);
+		}
+
 		public virtual System.String getIconURI(System.String iIcon)
 		{
 			return CATServletManager.getURI(_window.getSession(), "file") + "/resources/graphic/" + iIcon;
@@ -152,7 +160,15 @@ namespace com.quavanex.catjdialog.catjdghtml
 			w.writeln("<html><head><meta charset=\"utf-8\"><title>" + escape(title) + "</title>");
 			w.writeln("<style>" + CATHTMLTheme.getStyleSheet(session) + "</style>");
 			w.writeln("<script>function jdgPost(a){var f=document.forms[0];f._action.value=a;f.submit();return false;}</script>");
-			w.writeln("</head><body>");
+			for (java.util.Enumeration e = body.getScripts(); e.hasMoreElements(); )
+				w.writeln("<script src=\"" + escape(CATServletManager.getURI(session, "file") + "/resources/scripts/" + e.nextElement()) + "\"></script>");
+			w.write("</head><body");
+			for (java.util.Enumeration e = body.getBodyEventHandlers().keys(); e.hasMoreElements(); )
+			{
+				System.String bodyEvent = (System.String) e.nextElement();
+				w.write(" " + bodyEvent + "=\"" + escape((System.String) body.getBodyEventHandlers().get(bodyEvent)) + "\"");
+			}
+			w.writeln(">");
 			System.String multipart = (body.ToString().IndexOf("type=\"file\"") >= 0) ? " enctype=\"multipart/form-data\"" : "";
 			w.writeln("<form method=\"post\" action=\"" + CATServletManager.getURI(session, "html") + "/?window=" + escape(_window.getName()) + "\"" + multipart + ">");
 			w.writeln("<input type=\"hidden\" name=\"_action\" value=\"\">");

@@ -7,17 +7,18 @@ namespace com.quavanex.PPRNBregistry.services.viewer
 	/// <summary>
 	/// What the viewers open: the types of the 2D and the 3D viewer (the lists of
 	/// PPRNBbase.settings.SettingsDef), CATProduct assemblies as DMU documents, and the 3D viewer's
-	/// own format (cgr), which it reads as it is.
+	/// own format (cgr), which it reads as it is. The user's list of the 3D viewer is the value
+	/// "_3DViewerMT" of the settings repository "3DViewerMTSettings" (the 3D viewer's settings).
 	/// </summary>
 	public class LORDELORViewerServices
 	{
-		public const int FORMAT_2D = 1;
-		public const int FORMAT_3D = 2;
+		public const int FORMAT_3D = 1;
+		public const int FORMAT_2D = 2;
 		public const int FORMAT_DMU = 4;
 
 		/// <summary>
-		/// The values of the MimeType entries of a list (whose root tag, "3DViewerMT", is no XML
-		/// name: the entries are read as text).
+		/// The values of the MimeType entries of a list (read as text: the 2D list's root tag,
+		/// "2DViewerMT", is no XML name).
 		/// </summary>
 		private static java.util.Vector get(System.String iSettings)
 		{
@@ -40,6 +41,38 @@ namespace com.quavanex.PPRNBregistry.services.viewer
 			if (type.Equals("CATPRODUCT"))
 				format |= FORMAT_DMU;
 			return format;
+		}
+
+		/// <summary>
+		/// Adds to the list the types the viewers of those formats (FORMAT_3D, FORMAT_2D,
+		/// FORMAT_DMU bits) open by default; with iUnique, only those not in the list yet.
+		/// </summary>
+		public static void addDefaultSupportedExtensions(CATSession iSession, java.util.Vector ioExtensions, int iFormats, bool iUnique)
+		{
+			java.util.Vector types = new java.util.Vector();
+			if ((iFormats & FORMAT_3D) != 0)
+				types.addAll(get(com.quavanex.PPRNBbase.settings.SettingsDef.default3DViewerSettings));
+			if ((iFormats & FORMAT_2D) != 0)
+				types.addAll(get(com.quavanex.PPRNBbase.settings.SettingsDef.default2DViewerSettings));
+			if ((iFormats & FORMAT_DMU) != 0)
+				types.addElement("CATPRODUCT");
+			for (int i = 0; i < types.size(); i++)
+				if (!iUnique || !ioExtensions.contains(types.elementAt(i)))
+					ioExtensions.addElement(types.elementAt(i));
+		}
+
+		/// <summary>
+		/// The types the session's user has the 3D viewer open: his list, else the default one
+		/// (3D and DMU).
+		/// </summary>
+		public static java.util.Vector getListOfSupported3DExtensions(CATSession iSession)
+		{
+			System.String settings = new CATSetting(iSession.getEnv(), false).getString("3DViewerMTSettings", "_3DViewerMT", null);
+			if (settings != null)
+				return get(settings);
+			java.util.Vector types = new java.util.Vector();
+			addDefaultSupportedExtensions(iSession, types, FORMAT_3D | FORMAT_DMU, true);
+			return types;
 		}
 
 		public static bool isViewerFormatType3D(int iFormatType)
