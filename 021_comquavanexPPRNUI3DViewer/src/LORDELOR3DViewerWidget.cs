@@ -135,7 +135,7 @@ namespace com.quavanex.PPRNUI3DViewer
 			processFocusNotification ();
 		}
 
-		public override void onOpenDocs( CATDialog iDialog,  CATNotification iNotification, Object  iData){
+		public virtual void onOpenDocs( CATDialog iDialog,  CATNotification iNotification, Object  iData){
                 LORDELOR3DVOpenDocsNotification notif = (LORDELOR3DVOpenDocsNotification) iNotification;
 
                 PortalUID[] uids = notif.getDocumentsID();
@@ -149,7 +149,7 @@ namespace com.quavanex.PPRNUI3DViewer
                 }
         }
 
-		public override void onRequestDocs( CATDialog iDialog, CATNotification iNotification, Object iData){
+		public virtual void onRequestDocs( CATDialog iDialog, CATNotification iNotification, Object iData){
 
             String[] response = viewer.getDocuments();
             // No notification is sent when the viewer has no documents.

@@ -272,7 +272,7 @@ namespace Enterprise.Tests
             const string tabs = "/main/LORDELORSettingsNavWidget/settingsTab";
             const string adapters = tabs + "/Adapters/Adapters";
             string page = Get(browser, "html/LORDELORSettingsNavWidget");
-            Assert.Equal(new[] { "Adapters", "Tree roots" }, Regex.Matches(page, "class=\"tab( current)?\"[^>]*>([^<]*)<").Select(m => m.Groups[2].Value));
+            Assert.Equal(new[] { "Adapters", "Tree roots", "3D viewer", "3D explorer", "Open command" }, Regex.Matches(page, "class=\"tab( current)?\"[^>]*>([^<]*)<").Select(m => m.Groups[2].Value));
             Assert.Contains("name=\"" + adapters + "/_Adapters\"", page);
 
             page = Post(browser, "_action", tabs + "|Tree roots");

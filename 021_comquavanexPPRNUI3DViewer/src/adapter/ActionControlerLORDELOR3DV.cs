@@ -4,6 +4,7 @@ using com.quavanex.catjsystem;
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 using com.quavanex.PPRNBregistry.services.register;
 using com.quavanex.PPRNBregistry.action.interfaces;
 using com.quavanex.PPRNBregistry.action.defaultkit;
@@ -83,7 +84,7 @@ namespace com.quavanex.PPRNUI3DViewer.adapter
 				else
 				{
 					String[] args=new String[1];					
-					args[0]=EncodeDecodeString.encode(args[0]);		
+					args[0]=EncodeDecodeString.encode(iURL);		
 					t_action=new ActionCtrl("OpenInNativeApplication",8,1,"JDialog",args);					
 				}
 			}

@@ -18,13 +18,26 @@ using com.quavanex.PPRNUI3DViewer.controller.settings;
 namespace com.quavanex.PPRNUI3DViewer.controller
 {	
 /// <summary>
-/// Listens for session end and only writes the user id to the console.
+/// Controller of the tree of local files (LORDELOR3DExplorer); told of the session's end, it
+/// only writes the user id to the console.
 /// </summary>
 public class ViewerTreeControler : CATISessionListener
 {
 	/*Arbre du dialog*/
 
 	public CATTree _tree;
+
+	/// <summary>
+	/// The tree of the shared directories of the user's explorer settings, with the registry's
+	/// actions in its contextual menus.
+	/// </summary>
+	public virtual void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
+	{
+		LocalFileTreeModel model = new LocalFileTreeModel(CATXMLNode.createNode(new java.io.StringReader(LORDELOR3DExplorerSettings.readDatas(iDialog.getSession()))));
+		model.setContextualMenuModel(new ActionMenuModel(_tree, null));
+		_tree.setModel(model);
+		_tree.expandKey(_tree.getRootKey());
+	}
 
 	
 	//CATISessionListener

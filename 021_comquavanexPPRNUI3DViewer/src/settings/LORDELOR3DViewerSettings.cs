@@ -29,11 +29,11 @@ namespace com.quavanex.PPRNUI3DViewer.settings
             // model writes.
             LORDELORViewerServices.addDefaultSupportedExtensions(CATSession.getCurrentSession(), 
                 property, 5, true);
-            return (LORDELOR3DViewerSettingsModel.getXMLDatas(property, getSettingsName()));
+            return (LORDELOR3DViewerSettingsModel.getXMLDatas(property, getSettingsTag()));
         }
 		public override String getSettingsTag()
 		{
-			return "3DViewerMT";
+			return "_3DViewerMT";
 		}
 	}
 }

@@ -92,6 +92,38 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	{
 		return _root;
 	}
+
+	/** 
+	* lire les fils d'un noeud: les repertoires partages sous la racine (leur Path), le contenu
+	* d'un repertoire (les chemins, par nom)
+	* @param iNode noeud 
+	*/
+	public virtual java.util.Enumeration getChildren(Object iNode)
+	{
+		java.util.Vector children = new java.util.Vector();
+		if ("Shared directories".Equals(iNode))
+		{
+			if (_sharedDirectories != null)
+				for (java.util.Enumeration e = _sharedDirectories.getChildren(); e.hasMoreElements(); )
+				{
+					Object child = e.nextElement();
+					if (child is CATXMLNode)
+						children.addElement(((CATXMLNode)child).getAttr("Path", "none"));
+				}
+		}
+		else if (iNode is String)
+		{
+			File f_file = new File((String)iNode);
+			String[] names = f_file.list();
+			if (names != null)
+			{
+				Array.Sort(names, StringComparer.Ordinal);
+				for (int i = 0; i < names.Length; i++)
+					children.addElement(new File(f_file, names[i]).getPath());
+			}
+		}
+		return children.elements();
+	}
 	
 	/** 
 	* lire le statut du noeud s il a des fils ou pas.

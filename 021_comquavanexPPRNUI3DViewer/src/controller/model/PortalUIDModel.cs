@@ -23,12 +23,12 @@ public class PortalUIDModel : CATTableModel
 		uids=new Vector();
 	}
 	
-	public override String getRowValue(int irow)
+	public virtual String getRowValue(int irow)
 	{
 		return uids.elementAt(irow).ToString();
 	}
 	
-	public override void addData(String path_file)
+	public virtual void addData(String path_file)
 	{		
 
 		File f=new File(path_file);		

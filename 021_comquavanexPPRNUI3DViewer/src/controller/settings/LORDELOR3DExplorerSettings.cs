@@ -60,9 +60,55 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		}
 	
 		/**
+		* Repository des settings de l'utilisateur et valeur qui y tient les repertoires partages.
+		*/
+		public const String SETTINGS_NAME="3DExplorerSettings";
+		public const String SETTINGS_TAG="_3DExplorerSettings";
+
+		/**
+		* Initialisation du dialog.
+		*/
+		public override void onCreate(CATDialog iSource,CATNotification iNotification,Object iData)
+		{
+			onInit(iSource,iNotification,iData);
+		}
+
+		/**
+		* Les repertoires partages sauvegardes dans le tableau, et sa barre d'outils.
+		*/
+		public virtual void onInit(CATDialog iSource,CATNotification iNotification,Object iData)
+		{
+			defaultDatas=readDatas(iSource.getSession());
+			_services=CATXMLNode.createNode(new StringReader(defaultDatas));
+			_model=new LORDELOR3DExplorerSettingsModel(_services);
+			settings.setModel(_model);
+			settings.setToolbar(new com.quavanex.PPRNUI3DViewer.controller.settings.toolbar.LORDELOR3DExplorerSettingsCmd());
+		}
+
+		/**
+		* Les repertoires partages de l'utilisateur (aucun tant qu'il n'en a pas sauvegarde).
+		*/
+		public static String readDatas(CATSession iSession)
+		{
+			return new CATSetting(iSession.getEnv(),false).getString(SETTINGS_NAME,SETTINGS_TAG,"<"+SETTINGS_TAG+"/>");
+		}
+
+		/**
+		* Sauvegarde des donnees du tableau dans les settings de l'utilisateur; Undo y revient.
+		*/
+		public virtual void saveDatas(CATDialog iDialog,CATNotification iNotification,Object iData)
+		{
+			String datas=_model.getXMLDatas().ToString();
+			CATSetting setting=new CATSetting(iDialog.getSession().getEnv(),false);
+			setting.setString(SETTINGS_NAME,SETTINGS_TAG,datas,(sbyte)0);
+			setting.saveRepo(SETTINGS_NAME);
+			defaultDatas=datas;
+		}
+
+		/**
 		* Traite les commandes recue par le dialog
 		*/
-		public  override void  OnToolBarCommand(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public  virtual void  OnToolBarCommand(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{
 			CATMenuNotification n_clicked=(CATMenuNotification)iNotification;
 			
@@ -77,7 +123,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 				onExit(iDialog,iNotification,iData);
 		}
 				
-		public override void addAction(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void addAction(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			String[] values=getValues();
 			// Adding changes only the model; nothing is saved until Save.
@@ -89,7 +135,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* quitte sans sauvegarder
 		*/
-		public override void onExit(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void onExit(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{						
 			// Undo reparses the stored XML and keeps the node in _services.
 			StringReader r = new StringReader(defaultDatas);
@@ -100,7 +146,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* supprime les donnees selectionnees.
 		*/
-		public override void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void onDelete(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{			
 			int[] rows=settings.getAllRowSelected();
 			_model.deleteRows(rows);
@@ -110,7 +156,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* met a jour le tableau.
 		*/
-		public override void onUpdate(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void onUpdate(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{			
 			// With no row chosen for editing, Update is ignored; after a successful update the
 			// edit index returns to -1.
@@ -129,7 +175,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* recupere l'identifiant de l'URL a modifier
 		*/
-		public override void rowSelected(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void rowSelected(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			int[] rowSelected =settings.getAllRowSelected();
 			this.onModify(iDialog,iNotification,iData);
@@ -145,7 +191,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* recupere les donnees a modifier. 
 		*/
-		public override void onModify(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void onModify(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			int[] rowSelected;
 			rowSelected=settings.getAllRowSelected();	
@@ -161,7 +207,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		/**
 		* recupperer les champs de saisie.
 		*/
-		public override String[] getValues()
+		public virtual String[] getValues()
 		{		
 			String[] values=new String[1];
 			values[0]=qPath.getText();

@@ -48,9 +48,9 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		}
 		#endregion		
 		#region methods
-		public abstract override String getSettingsName();		
-		public abstract override String getDefaultSettings(CATSession iSession);
-		public abstract override String getSettingsTag();
+		public abstract String getSettingsName();		
+		public abstract String getDefaultSettings(CATSession iSession);
+		public abstract String getSettingsTag();
 		
 		/**
 		* Initialisation du dialog.
@@ -62,9 +62,43 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		}
 	
 		/**
+		* Initialisation: les donnees sauvegardees (sinon par defaut) dans le tableau, et sa barre
+		* d'outils.
+		*/
+		public virtual void onInit(CATDialog iSource,CATNotification iNotification,Object iData)
+		{
+			defaultDatas=readDatas(iSource.getSession());
+			_model=new LORDELOR3DViewerSettingsModel(settings,CATXMLNode.createNode(new StringReader(defaultDatas)),getSettingsTag());
+			settings.setKeyModel(_model);
+			settings.setToolbar(new com.quavanex.PPRNUI3DViewer.settings.toolbar.LORDELOR3DViewerToolBar());
+		}
+
+		/**
+		* Les donnees de l'utilisateur: la valeur getSettingsTag() du repository getSettingsName(),
+		* sinon les donnees par defaut.
+		*/
+		public virtual String readDatas(CATSession iSession)
+		{
+			String datas=new CATSetting(iSession.getEnv(),false).getString(getSettingsName(),getSettingsTag(),null);
+			return (datas != null) ? datas : getDefaultSettings(iSession);
+		}
+
+		/**
+		* Sauvegarde des donnees du tableau dans les settings de l'utilisateur; Undo y revient.
+		*/
+		public virtual void saveDatas(CATDialog iDialog,CATNotification iNotification,Object iData)
+		{
+			String datas=_model.getXMLDatas();
+			CATSetting setting=new CATSetting(iDialog.getSession().getEnv(),false);
+			setting.setString(getSettingsName(),getSettingsTag(),datas,(sbyte)0);
+			setting.saveRepo(getSettingsName());
+			defaultDatas=datas;
+		}
+
+		/**
 		* Traitement des evenements emis par les boutons de la barre d'outils
 		*/
-		public  override void  OnToolBarCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public  virtual void  OnToolBarCommand(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			CATMenuNotification n_clicked=(CATMenuNotification) iNotification;
 			if (n_clicked.getCommand().Equals("bt_Save"))// sauvegarde des donnees
@@ -79,7 +113,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 				onDefault(iDialog,iNotification,iData);
 		}
 		
-		public  override void addAction(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public  virtual void addAction(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			// Empty input adds no row, but the field is still cleared afterwards.
 			if (getValue() !=null && getValue().Length >0)
@@ -93,7 +127,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		/**
 		* Restitue les valeurs par defaut
 		*/
-		public override void onDefault(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public virtual void onDefault(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			// Defaults replace every row, and are saved at once rather than waiting for Save.
 			StringReader r = new StringReader(getDefaultSettings(iDialog.getSession()));
@@ -104,14 +138,14 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		/**
 		* Annule les modifs apporte
 		*/
-		public override void onExit(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void onExit(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{
 			// Undo restores the rows from the stored XML without saving.
 			StringReader r = new StringReader(defaultDatas);
 			_model.setDatas(CATXMLNode.createNode(r));
 		}
 	
-		public override void onDelete(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void onDelete(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{
 			String[] rows=settings.getSelectedKeys();
 			if (rows != null && rows.Length > 0)
@@ -125,7 +159,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 			}		
 		}
 	
-		public override void onUpdate(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void onUpdate(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{	
 			
 			if (_currentModify != null && getValue()!=null && getValue().Length >0)
@@ -135,7 +169,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 			}
 		}
 
-		public override void rowSelected(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void rowSelected(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{
 			// onModify runs first; when zero or several rows are selected it leaves the field as
 			// it was, so the field and edit key are reset here.
@@ -150,7 +184,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		/**
 		* Active le mode de modification
 		*/
-		public override void onModify(CATDialog iDialog,CATNotification iNotification,Object iData)
+		public virtual void onModify(CATDialog iDialog,CATNotification iNotification,Object iData)
 		{
 			String[] rowSelected;
 			rowSelected=settings.getSelectedKeys();	
@@ -165,7 +199,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.controller
 		/**
 		* Recupere la valeur a sauvegarder en modifload
 		*/
-		public override String getValue()
+		public virtual String getValue()
 		{
 			return qType.getText();
 		}		

@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 	/// </summary>
 	public class LORDELOR3DViewerSettingsModel : CATKeyTableModel
 	{
-		public LORDELOR3DViewerSettingsModel( CATTable table,  CATXMLNode datas) : this(table, datas, "3DViewerMT") {}
+		public LORDELOR3DViewerSettingsModel( CATTable table,  CATXMLNode datas) : this(table, datas, "_3DViewerMT") {}
 		public LORDELOR3DViewerSettingsModel( CATTable table,  CATXMLNode datas,  String iSettingTag)
 		{
 			v_datas = null;
@@ -25,7 +25,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 			settingTag = iSettingTag;
 		}
 
-		public override void setDatas( CATXMLNode datas)
+		public virtual void setDatas( CATXMLNode datas)
 		{
 			// Null data leaves the current list untouched; otherwise each child's "value"
 			// attribute becomes one row, with missing ones as empty strings.
@@ -43,14 +43,14 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 			}
 		}
 		
-		public override void addRow(String row)
+		public virtual void addRow(String row)
 		{
 			// Calling this before any data was set throws, since the list is still null.
 			v_datas.addElement(row);
 			refreshContent();
 		}
 
-		public override void updateRow(String row, String iKey)
+		public virtual void updateRow(String row, String iKey)
 		{
 			// A key at or past the end appends instead, so updating key "7" on a 3-row list adds a
 			// fourth row.
@@ -91,7 +91,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 			return (String)v_datas.elementAt(int.Parse(iKey));
 		}
 
-		public override void deleteRows( String[] selectedKeys)
+		public virtual void deleteRows( String[] selectedKeys)
 		{
 			int[] indexes = new int[selectedKeys.Length];
 			for(int i = 0; i < selectedKeys.Length; i++)
@@ -117,7 +117,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 			return (buf.ToString());
 		}
 		
-		public override String getXMLDatas() { return getXMLDatas(v_datas, settingTag); }
+		public virtual String getXMLDatas() { return getXMLDatas(v_datas, settingTag); }
 		
 		private CATTable _table;
 		private Vector v_datas;

@@ -36,20 +36,20 @@ namespace com.quavanex.pprnuiviewer
 			readSettings(CATSession.getCurrentSession());
 		}
 
-		public abstract  override string[] readSettings( CATSession session) /*throws Throwable*/ ;
+		public abstract string[] readSettings( CATSession session) /*throws Throwable*/ ;
 
 		// redefinition des actions pour les documents favoris
-		public override void AddInPerformed(PortalUID[] uid)
+		public virtual void AddInPerformed(PortalUID[] uid)
 		{
 			viewDocuments(uid, false);
 		}
 
-		public override void LoadInPerformed(PortalUID[] uid)
+		public virtual void LoadInPerformed(PortalUID[] uid)
 		{
 			viewDocuments(uid, true);
 		}
 
-		public override void LoadInPerformed(PortalUID uid)
+		public virtual void LoadInPerformed(PortalUID uid)
 		{
 			viewDocuments(new PortalUID[]{uid}, true);
 		}
@@ -77,17 +77,17 @@ namespace com.quavanex.pprnuiviewer
 			}
 		}
 
-		public override void onAfterInitAdaptersOK( PortalUID[] portalUids) { showDocument(portalUids); }
+		public virtual void onAfterInitAdaptersOK( PortalUID[] portalUids) { showDocument(portalUids); }
 
-		public abstract  override void onAfterInitAdaptersKO( PortalUID[] portalUids, CATPPRCtrlError e) /*throws Throwable*/ ;
+		public abstract void onAfterInitAdaptersKO( PortalUID[] portalUids, CATPPRCtrlError e) /*throws Throwable*/ ;
 
-		public abstract override void showDocument( PortalUID[] uid) /*throws Throwable*/ ;
+		public abstract void showDocument( PortalUID[] uid) /*throws Throwable*/ ;
 
 		/// <summary>
 		/// Returns the UID as a string, adding a "Nickname" parameter from the naming service when
 		/// none is set, so the viewer shows a readable name.
 		/// </summary>
-		public override string getPortalUIDAsString( PortalUID uid, CATViewer viewer) /*throws Throwable*/ 
+		public virtual string getPortalUIDAsString( PortalUID uid, CATViewer viewer) /*throws Throwable*/ 
 		{
 			Hashtable parameters = uid.extractParameters ();
 			String nickname = (parameters != null)?(String)parameters.get("Nickname"):"";
@@ -136,7 +136,17 @@ namespace com.quavanex.pprnuiviewer
 			
 			return uid.ToString();
 		}
-		public override string getObjectIdentifier() { return null; }
+		public virtual string getObjectIdentifier() { return null; }
+
+		/// <summary>
+		/// The widget shows other documents: its window's page is to be shown again.
+		/// </summary>
+		public virtual void processFocusNotification()
+		{
+			CATDocumentManager window = CATDocumentManager.getDocumentManager(this);
+			if (window != null)
+				com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer.getRenderer(window).onInternalChange(this, null, null);
+		}
 
 		/// <summary>
 		/// SAX handler for a bookmark list: BOOKMARKEDUIDS gives the array size in "number", and

@@ -25,7 +25,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 		/**
 		* charge les chemins depuis le noeud XML
 		*/
-		public override void setDatas(CATXMLNode datas)
+		public virtual void setDatas(CATXMLNode datas)
 		{
 			// A null node keeps the current rows; a node with no children gives an empty list.
 			if (datas != null)
@@ -42,13 +42,13 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 			}
 		}
 		
-		public override void addRow(String row)
+		public virtual void addRow(String row)
 		{
 			v_datas.addElement(row);
 			refreshContent();
 		}
 		
-		public override void updateRow(String row,int irow)
+		public virtual void updateRow(String row,int irow)
 		{
 			v_datas.setElementAt(row,irow);
 			refreshContent();
@@ -76,7 +76,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 			return v_datas.elementAt(iRow).ToString();
 		}
 		
-		public override void deleteRows(int[] rows)
+		public virtual void deleteRows(int[] rows)
 		{
 			// The indices are sorted and removed from the highest down so earlier removals don't
 			// shift later ones, e.g. {1,3} removes 3 then 1. The caller's array is not modified.
@@ -90,13 +90,13 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 		/**
 		* construit le XML des donnees a sauvegarder
 		*/
-		public override java.lang.StringBuffer getXMLDatas()
+		public virtual java.lang.StringBuffer getXMLDatas()
 		{
-			java.lang.StringBuffer xml=new java.lang.StringBuffer("<?xml version=\"1.0\" encoding=\"UTF-8\"?><3DExplorerSettings>");
+			java.lang.StringBuffer xml=new java.lang.StringBuffer("<?xml version=\"1.0\" encoding=\"UTF-8\"?><_3DExplorerSettings>");
 			int count=v_datas.size();
 			for (int i=0;i<count;i++)
 				xml.append("<Sharing Path=\""+v_datas.elementAt(i)+"\"/>");
-			xml.append("</3DExplorerSettings>");
+			xml.append("</_3DExplorerSettings>");
 			return xml;
 		}
 	}
