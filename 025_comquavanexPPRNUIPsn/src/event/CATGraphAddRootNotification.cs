@@ -35,7 +35,7 @@ namespace com.quavanex.PPRNUIPsn.@event
 		{ }
 
 		
-		public override System.String getKey()
+		public virtual System.String getKey()
         {
 			return _key;
 		}

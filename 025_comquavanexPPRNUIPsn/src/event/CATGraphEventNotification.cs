@@ -29,17 +29,17 @@ public class CATGraphEventNotification : CATHookupNotification
 		_event = getXMLRoot("Unknown");
 	}
 
-	public override CATXMLNode getXML()
+	public virtual CATXMLNode getXML()
 	{
 		return _event;
 	}
 
-	public override void setXML(CATXMLNode @event)
+	public virtual void setXML(CATXMLNode @event)
 	{
 		_event = @event;
 	}
 
-	public override CATXMLNode getXMLRoot(String type)
+	public virtual CATXMLNode getXMLRoot(String type)
 	{
 		CATXMLNode anode = new CATXMLNode("Event");
 		// A null type gives an "Event" node with no Type attribute.
@@ -50,7 +50,7 @@ public class CATGraphEventNotification : CATHookupNotification
 		return anode;
 	}
 
-	public override void notifyGraph(CATSession session)
+	public virtual void notifyGraph(CATSession session)
 	{
 		CATHookup hookUp = CATHookup.getHookup(session);
 		// Sends this notification through the hookup looked up for the given session.

@@ -32,13 +32,13 @@ namespace com.quavanex.PPRNUIPsn.@event
 		    return this.GetType().GetHashCode();
 		}
 
-		public override String getKey()
+		public virtual String getKey()
 		{
 			return _key;
 		}
 
 
-		public override java.util.Vector getBranch()
+		public virtual java.util.Vector getBranch()
 		{
 			return _branch;
 		}

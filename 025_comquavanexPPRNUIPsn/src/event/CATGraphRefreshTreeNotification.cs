@@ -25,7 +25,7 @@ namespace com.quavanex.PPRNUIPsn.@event
 		    return this.GetType().GetHashCode();
 		}
 
-		public override String getKey()
+		public virtual String getKey()
 		{
 			return _key;
 		}

@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNUIPsn.@event
 		    return this.GetType().GetHashCode();
 		}
 
-		public override String getKey()
+		public virtual String getKey()
 		{
 			return _key;
 		}

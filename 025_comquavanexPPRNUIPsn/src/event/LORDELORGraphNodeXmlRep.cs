@@ -28,21 +28,10 @@ namespace com.quavanex.PPRNUIPsn.@event
 		private string _icon;
 
 		/// <summary>
-		/// The chained constructor already writes the properties of an extended node, so this loop
-		/// adds each pair a second time: a node with 2 properties ends with 4 Property children and
-		/// a size of 4.
+		/// The chained constructor writes the properties of an extended node, once each.
 		/// </summary>
 		public LORDELORGraphNodeXmlRep(LORDELORGraphNodeExtIF node) : this((LORDELORGraphNodeIF) node)
 		{
-			for(int j=0;j < (int) node.getPropertiesSize();j++)
-			{
-				CATXmlDefaultNode xmlArg = new CATXmlDefaultNode("Property");
-				xmlArg.setAttributeValue("Name",node.getPropertyName(j));
-				xmlArg.setAttributeValue("Value",node.getPropertyValue(j));
-				_propertyNames.Add(node.getPropertyName(j));
-				_propertyValues.Add(node.getPropertyValue(j));
-				addChild(xmlArg);
-			}
 		}
 
 		public LORDELORGraphNodeXmlRep(LORDELORGraphNodeIF node) : base("Node")

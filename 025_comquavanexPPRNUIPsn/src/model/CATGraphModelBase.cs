@@ -13,7 +13,7 @@ namespace com.quavanex.PPRNUIPsn.model
         /// Refreshing content signals listeners with a root refresh notification rather than
         /// rebuilding anything here.
         /// </summary>
-        public override void refreshContent()
+        public virtual void refreshContent()
         {
             CATGraphRefreshRootNotification not = new CATGraphRefreshRootNotification();
             sendNotification(not);
@@ -23,7 +23,7 @@ namespace com.quavanex.PPRNUIPsn.model
         /// Notifies listeners that a root was added; the notification carries no data about which
         /// root.
         /// </summary>
-        public override void sendAddRootNotification()
+        public virtual void sendAddRootNotification()
         {
             CATGraphAddRootNotification not = new CATGraphAddRootNotification();
             sendNotification(not);

@@ -70,7 +70,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// "Class=X&amp;Toggle=true&amp;Icon=Y&amp;Alias=Z". The alias comes from the
         /// "tagName.Title" message, with tagName as the fallback.
         /// </summary>
-        public override bool addCommand(String cmdID, String classID, bool toggle, String icon, String tagName)
+        public virtual bool addCommand(String cmdID, String classID, bool toggle, String icon, String tagName)
         {
             if (cmdID != null)
             {
@@ -92,13 +92,13 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// The renderer's library is added to the library list. A null library leaves the renderer
         /// set without adding a library.
         /// </summary>
-        public override void setUIRenderer(String iFullclassname, String iJarlibrary)
+        public virtual void setUIRenderer(String iFullclassname, String iJarlibrary)
         {
             uiRepBuilder = iFullclassname;
             addLibrary(iJarlibrary);
         }
 
-        public override String getUIRenderer()
+        public virtual String getUIRenderer()
         {
             return uiRepBuilder;
         }
@@ -107,7 +107,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// Null libraries are ignored, and each library is kept only once, in the order it was
         /// added.
         /// </summary>
-        public override void addLibrary(String iJarLibrary)
+        public virtual void addLibrary(String iJarLibrary)
         {
             if (iJarLibrary != null)
             {
@@ -121,7 +121,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// Returns null, not an empty enumeration, when no library was ever added.
         /// </summary>
-        public override java.util.Enumeration getLibraries()
+        public virtual java.util.Enumeration getLibraries()
         {
             if (libraries != null)
                 return libraries.elements();
@@ -131,67 +131,67 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// Returns null until the first command is added.
         /// </summary>
-        public override java.util.Hashtable getCommands()
+        public virtual java.util.Hashtable getCommands()
         {
             return graphCmd;
         }
 
-        public override int getLayoutMode()
+        public virtual int getLayoutMode()
         {
             return layoutMode;
         }
 
-        public override void setLayoutMode(int value)
+        public virtual void setLayoutMode(int value)
         {
             layoutMode = value;
         }
 
-        public override int getGlobalLinkStyle()
+        public virtual int getGlobalLinkStyle()
         {
             return globalLinkStyle;
         }
 
-        public override void setGlobalLinkStyle(int value)
+        public virtual void setGlobalLinkStyle(int value)
         {
             globalLinkStyle = value;
         }
 
-        public override void setFlowDirection(int value)
+        public virtual void setFlowDirection(int value)
         {
             flowDirection = value;
         }
 
-        public override int getFlowDirection()
+        public virtual int getFlowDirection()
         {
             return flowDirection;
         }
 
-        public override void setSiblingOffset(int value)
+        public virtual void setSiblingOffset(int value)
         {
             siblingOffset = value;
         }
 
-        public override int getSiblingOffset()
+        public virtual int getSiblingOffset()
         {
             return siblingOffset;
         }
 
-        public override void setParentChildOffset(int value)
+        public virtual void setParentChildOffset(int value)
         {
             parentChildOffset = value;
         }
 
-        public override int getParentChildOffset()
+        public virtual int getParentChildOffset()
         {
             return parentChildOffset;
         }
 
-        public override void setBranchOffset(int value)
+        public virtual void setBranchOffset(int value)
         {
             branchOffset = value;
         }
 
-        public override int getBranchOffset()
+        public virtual int getBranchOffset()
         {
             return branchOffset;
         }
@@ -199,7 +199,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// Widths below 80 are raised to 80. For example, 50 is stored as 80 and 120 is kept.
         /// </summary>
-        public override void setGraphNodeWidth(int value)
+        public virtual void setGraphNodeWidth(int value)
         {
             int minWidth = 80;
             nodeWidth = (value >= minWidth) ? value : minWidth;
@@ -209,7 +209,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// A GraphNodeWidth environment value overrides and replaces the stored width on every
         /// call, without the 80 minimum. A value that is not an integer makes Int32.Parse throw.
         /// </summary>
-        public override int getGraphNodeWidth()
+        public virtual int getGraphNodeWidth()
         {
             String value = getSession().getEnv().getValue(GRAPH_NODE_WIDTH, (String)null);
             if (value != null)
@@ -224,7 +224,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// Heights below 20 are raised to 20. For example, 5 is stored as 20.
         /// </summary>
-        public override void setGraphNodeHeight(int value)
+        public virtual void setGraphNodeHeight(int value)
         {
             int minHeight = 20;
             nodeHeight = (value >= minHeight) ? value : minHeight;
@@ -234,7 +234,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// A GraphNodeHeight environment value overrides and replaces the stored height, skipping
         /// the 20 minimum. Text that is not numeric throws.
         /// </summary>
-        public override int getGraphNodeHeight()
+        public virtual int getGraphNodeHeight()
         {
             String value = getSession().getEnv().getValue(GRAPH_NODE_HEIGHT, (String)null);
             if (value != null)
@@ -246,12 +246,12 @@ namespace com.quavanex.PPRNUIPsn.widget
             return nodeHeight;
         }
 
-        public override int getGlobalAlignment()
+        public virtual int getGlobalAlignment()
         {
             return globalAlignment;
         }
 
-        public override void setGlobalAlignment(int value)
+        public virtual void setGlobalAlignment(int value)
         {
             globalAlignment = value;
         }
@@ -278,7 +278,7 @@ namespace com.quavanex.PPRNUIPsn.widget
 
         private CATNotification _eltSelect;
 
-        public override CATNotification getElementSelectNotification()
+        public virtual CATNotification getElementSelectNotification()
         {
             return _eltSelect;
         }
@@ -289,14 +289,14 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// Changing the filter always sends a filter refresh and a state refresh, even when the new
         /// filter is the same or null.
         /// </summary>
-        public override void setGraphFilter(LORDELORCriteria iFilter)
+        public virtual void setGraphFilter(LORDELORCriteria iFilter)
         {
             _filter = iFilter;
             sendNotification(refreshNotification);
             sendNotification(CATPrivate._refreshState);
         }
 
-        public override LORDELORCriteria getGraphFilter()
+        public virtual LORDELORCriteria getGraphFilter()
         {
             return _filter;
         }
@@ -305,7 +305,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// Each call sends a new branch notification carrying the given branch, not the shared
         /// static one.
         /// </summary>
-        public override void attachGraphBranch(java.util.Vector branch)
+        public virtual void attachGraphBranch(java.util.Vector branch)
         {
             sendNotification(new CATGraphRefreshBranchNotification(branch));
             sendNotification(CATPrivate._refreshState);
@@ -321,11 +321,11 @@ namespace com.quavanex.PPRNUIPsn.widget
         private static CATGraphRefreshFilterNotification refreshNotification = new CATGraphRefreshFilterNotification();
         private static CATGraphRefreshSelectNotification selectNotification = new CATGraphRefreshSelectNotification();
 
-        private static CATMenuNotification menuNotification = new CATMenuNotification();
+        private static CATMenuNotification menuNotification = new CATMenuNotification("Menu");
 
-        private static CATGraphRefreshBranchNotification branchNotification = new CATGraphRefreshBranchNotification();
+        private static CATGraphRefreshBranchNotification branchNotification = new CATGraphRefreshBranchNotification(null);
 
-        public override LORDELORGraphNodeIF retrieveNode(CATSession session, PortalUID puid)
+        public virtual LORDELORGraphNodeIF retrieveNode(CATSession session, PortalUID puid)
         {
             return _graphModel.getNode(session, puid);
         }
@@ -335,7 +335,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// model no longer triggers refreshes on this viewer. Only CATGraphModelBase models get
         /// callbacks, and the method names given must match the handlers below.
         /// </summary>
-        public override void setGraphModel(CATGraphModelLinkKey iModel)
+        public virtual void setGraphModel(CATGraphModelLinkKey iModel)
         {
             if ((_graphModel != null) && (_graphModel is CATGraphModelBase))
             {
@@ -355,7 +355,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// The menu notification object is static and shared, so its command is overwritten just
         /// before each send.
         /// </summary>
-        public override void _internalFireCommand(String iCommand)
+        public virtual void _internalFireCommand(String iCommand)
         {
 			menuNotification.set(null, iCommand);
 			sendNotification(menuNotification);
@@ -364,7 +364,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// A root added in the model is forwarded to listeners, and then the view is redrawn.
         /// </summary>
-        public override void _internalOnAddRootRefreshed(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void _internalOnAddRootRefreshed(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             sendNotification(addRootNotification);
             refreshView();
@@ -373,13 +373,13 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// <summary>
         /// A root refresh in the model becomes a tree refresh plus a state refresh for listeners.
         /// </summary>
-        public override void _internalOnRootRefreshed(CATDialog iDialog, CATNotification iNotification, Object iData)
+        public virtual void _internalOnRootRefreshed(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
             sendNotification(treeNotification);
             sendNotification(CATPrivate._refreshState);
         }
 
-        public override bool _internalSetSelectedKeys(CATNotificationList iNotifications, String[] iSelection)
+        public virtual bool _internalSetSelectedKeys(CATNotificationList iNotifications, String[] iSelection)
         {
             return _internalSetSelectedKeys(iNotifications, iSelection, true);
         }
@@ -390,7 +390,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// and false is returned. Otherwise it returns true, even if the keys are the same as
         /// before.
         /// </summary>
-        public override bool _internalSetSelectedKeys(CATNotificationList iNotifications, String[] iSelection, bool appendToSelection)
+        public virtual bool _internalSetSelectedKeys(CATNotificationList iNotifications, String[] iSelection, bool appendToSelection)
         {
             // Turning an empty array into null lets the rest of the method test only for null. A
             // replace with an empty array then clears the selection instead of keeping an empty
@@ -445,7 +445,7 @@ namespace com.quavanex.PPRNUIPsn.widget
             return true;
         }
 
-        public override bool _internalSetUnSelectedAll(CATNotificationList iNotifications)
+        public virtual bool _internalSetUnSelectedAll(CATNotificationList iNotifications)
         {
             return _internalSetSelectedKeys(iNotifications, (String[])null, false);
         }
@@ -454,7 +454,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// Returns false when there are no keys to remove or nothing is selected. Otherwise the
         /// rest of the selection is applied as a replace, which re-sorts it and notifies listeners.
         /// </summary>
-        public override bool _internalSetUnSelectedKeys(CATNotificationList iNotifications, String[] iKeys)
+        public virtual bool _internalSetUnSelectedKeys(CATNotificationList iNotifications, String[] iKeys)
         {
             if ((iKeys == null) || (iKeys.Length == 0) || (_selectedElements == null) || _selectedElements.isEmpty())
                 return false;
@@ -478,7 +478,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// The array is sized to the full key count. Keys that are not in UID format, or do not
         /// convert, do not fill a slot.
         /// </summary>
-        public override PortalUID[] getSelectedElements()
+        public virtual PortalUID[] getSelectedElements()
         {
             int count = (_selectedElements != null) ? _selectedElements.size() : 0;
             PortalUID[] portal = new PortalUID[count];
@@ -501,7 +501,7 @@ namespace com.quavanex.PPRNUIPsn.widget
             return portal;
         }
 
-        public override bool isElementSelected(String element)
+        public virtual bool isElementSelected(String element)
         {
             if ((_selectedElements == null) || (element == null))
                 return false;
@@ -509,7 +509,7 @@ namespace com.quavanex.PPRNUIPsn.widget
             return _selectedElements.contains(element);
         }
 
-        public override void refreshView()
+        public virtual void refreshView()
         {
 			sendNotification(getRefreshViewNotification());
         }
@@ -518,7 +518,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// A UID is matched by its string form, the same form used by setSelectedElements. A null
         /// UID is never selected.
         /// </summary>
-        public override bool isElementSelected(PortalUID uid)
+        public virtual bool isElementSelected(PortalUID uid)
         {
             String element = (uid != null) ? uid.ToString() : null;
 
@@ -529,7 +529,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// This replaces the selection and notifies listeners at once. Null entries become null
         /// keys, and an empty or null array clears the selection.
         /// </summary>
-        public override void setSelectedElements(PortalUID[] p_uids)
+        public virtual void setSelectedElements(PortalUID[] p_uids)
         {
             String[] uids = null;
 
@@ -543,7 +543,7 @@ namespace com.quavanex.PPRNUIPsn.widget
             _internalSetSelectedKeys(null, uids, false);
         }
 
-        public override CATGraphModelLinkKey getGraphModel()
+        public virtual CATGraphModelLinkKey getGraphModel()
         {
             return _graphModel;
         }
@@ -557,37 +557,37 @@ namespace com.quavanex.PPRNUIPsn.widget
             return "com.quavanex.PPRNUIPsn.widget." + iExtension + ".CATGraphViewer_" + iExtension;
         }
 
-        public override CATGraphRefreshTreeNotification getRefreshTreePrivateNotification()
+        public virtual CATGraphRefreshTreeNotification getRefreshTreePrivateNotification()
         {
             return treeNotification;
         }
 
-        public override CATGraphRefreshViewNotification getRefreshViewNotification()
+        public virtual CATGraphRefreshViewNotification getRefreshViewNotification()
         {
             return viewNotification;
         }
 
-        public override CATGraphRefreshAddRootNotification getAddRootPrivateNotification()
+        public virtual CATGraphRefreshAddRootNotification getAddRootPrivateNotification()
         {
             return addRootNotification;
         }
 
-        public override CATMenuNotification getMenuNotification()
+        public virtual CATMenuNotification getMenuNotification()
         {
             return menuNotification;
         }
 
-        public override CATGraphRefreshFilterNotification getFilterPrivateNotification()
+        public virtual CATGraphRefreshFilterNotification getFilterPrivateNotification()
         {
             return refreshNotification;
         }
 
-        public override CATGraphRefreshSelectNotification getSelectPrivateNotification()
+        public virtual CATGraphRefreshSelectNotification getSelectPrivateNotification()
         {
             return selectNotification;
         }
 
-        public override CATGraphRefreshBranchNotification getBranchNotification()
+        public virtual CATGraphRefreshBranchNotification getBranchNotification()
         {
             return branchNotification;
         }
