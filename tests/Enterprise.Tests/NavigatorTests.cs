@@ -82,8 +82,17 @@ namespace Enterprise.Tests
         }
     }
 
-    [Collection("java.lang.System")]
-    public class NavigatorTests : IClassFixture<NavigatorFixture>
+    /// <summary>
+    /// The tests on the file server stand-in share one: the file adapters keep the first server
+    /// port they read, for the process.
+    /// </summary>
+    [CollectionDefinition("Navigator")]
+    public class NavigatorCollection : ICollectionFixture<NavigatorFixture>
+    {
+    }
+
+    [Collection("Navigator")]
+    public class NavigatorTests
     {
         private const string Tree = "/main/LORDELORBaseTree/_tree";
         private readonly NavigatorFixture fx;
