@@ -82,8 +82,17 @@ namespace Enterprise.Tests
         }
     }
 
-    [Collection("java.lang.System")]
-    public class NavigatorTests : IClassFixture<NavigatorFixture>
+    /// <summary>
+    /// The tests on the file server stand-in share one: the file adapters keep the first server
+    /// port they read, for the process.
+    /// </summary>
+    [CollectionDefinition("Navigator")]
+    public class NavigatorCollection : ICollectionFixture<NavigatorFixture>
+    {
+    }
+
+    [Collection("Navigator")]
+    public class NavigatorTests
     {
         private const string Tree = "/main/LORDELORBaseTree/_tree";
         private readonly NavigatorFixture fx;
@@ -272,7 +281,7 @@ namespace Enterprise.Tests
             const string tabs = "/main/LORDELORSettingsNavWidget/settingsTab";
             const string adapters = tabs + "/Adapters/Adapters";
             string page = Get(browser, "html/LORDELORSettingsNavWidget");
-            Assert.Equal(new[] { "Adapters", "Tree roots" }, Regex.Matches(page, "class=\"tab( current)?\"[^>]*>([^<]*)<").Select(m => m.Groups[2].Value));
+            Assert.Equal(new[] { "Adapters", "Tree roots", "3D viewer", "3D explorer", "Open command" }, Regex.Matches(page, "class=\"tab( current)?\"[^>]*>([^<]*)<").Select(m => m.Groups[2].Value));
             Assert.Contains("name=\"" + adapters + "/_Adapters\"", page);
 
             page = Post(browser, "_action", tabs + "|Tree roots");
