@@ -46,7 +46,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 			this.parent = parent;
 		}
 
-		public override int getReasonCode() 
+		public int getReasonCode() 
 		{ 
 			return (reason);
 		} 

@@ -10,7 +10,8 @@ namespace com.quavanex.catjdialog
 	/// whose tag is its type (CAT&lt;Tag&gt; of this package, or the class named by class="..."), whose
 	/// name fills the controller's field of that name, and whose on&lt;Event&gt;="method" attributes
 	/// name the controller's callbacks. Nested elements are the widget's children. A combo box's
-	/// items="a,b,c" gives its items.
+	/// items="a,b,c" gives its items. A dialog class whose only constructor is (parent, name) builds
+	/// itself in place from its own definition.
 	/// </summary>
 	public class CATDialogDefinition
 	{
@@ -33,6 +34,9 @@ namespace com.quavanex.catjdialog
 		{
 			CATXMLNode root = read(iWindow.getSession(), iName);
 			System.String controllerClass = root.getAttr("controller", null);
+			CATDialog inPlace = (controllerClass != null) ? newInPlace(controllerClass, iWindow, iName) : null;
+			if (inPlace != null)
+				return inPlace;
 			System.Object controller = (controllerClass != null) ? newInstance(controllerClass) : null;
 			CATDialog document = (controller is CATDialog) ? (CATDialog) controller : new CATUserDialog();
 			document.setName(iName);
@@ -79,7 +83,10 @@ namespace com.quavanex.catjdialog
 				CATXMLNode node = (CATXMLNode) child;
 				System.String name = node.getAttr("name", node.getTag());
 				System.String cls = node.getAttr("class", "com.quavanex.catjdialog.CAT" + node.getTag());
-				CATDialog widget = (CATDialog) newInstance(cls);
+				CATDialog widget = newInPlace(cls, iParent, name);
+				bool builtInPlace = widget != null;
+				if (!builtInPlace)
+					widget = (CATDialog) newInstance(cls);
 				widget.setName(name);
 				iParent.addChild(widget);
 				widget._definition = node;
@@ -90,7 +97,7 @@ namespace com.quavanex.catjdialog
 				if (items != null && widget is CATComboBox)
 					((CATComboBox) widget).setItems(items.Split(','));
 				System.String dialog = node.getAttr("dialog", null);
-				if (dialog != null)
+				if (dialog != null && !builtInPlace)
 					build(widget, dialog, read(widget.getSession(), dialog), widget);
 				wire(widget, node, iController);
 				buildChildren(widget, node, iController);
@@ -134,6 +141,30 @@ namespace com.quavanex.catjdialog
 					field.SetValue(iController, iWidget);
 					return;
 				}
+			}
+		}
+
+		/// <summary>
+		/// A dialog class with no constructor but (CATDialog parent, String name) builds itself in
+		/// place (from its own definition, base(parent, name, "Dlg")): made so in the parent; null
+		/// for another class.
+		/// </summary>
+		private static CATDialog newInPlace(System.String iClass, CATDialog iParent, System.String iName)
+		{
+			System.Type type = java.lang.Class.findType(iClass);
+			if (type == null || !typeof(CATDialog).IsAssignableFrom(type) || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null)
+				return null;
+			System.Reflection.ConstructorInfo constructor = type.GetConstructor(new System.Type[] { typeof(CATDialog), typeof(System.String) });
+			if (constructor == null)
+				return null;
+			try
+			{
+				return (CATDialog) constructor.Invoke(new System.Object[] { iParent, iName });
+			}
+			catch (System.Reflection.TargetInvocationException e)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				return null;
 			}
 		}
 

@@ -15,5 +15,20 @@ namespace com.quavanex.catjdialog
 		public CATHookupNotification(System.String iName) : base(iName)
 		{
 		}
+
+		private System.Object _object;
+
+		/// <summary>
+		/// A notification carrying an object to the listeners (getObject).
+		/// </summary>
+		public CATHookupNotification(System.Object iObject)
+		{
+			_object = iObject;
+		}
+
+		public virtual System.Object getObject()
+		{
+			return _object;
+		}
 	}
 }

@@ -80,6 +80,14 @@ namespace com.quavanex.catjdialog
 			return rows;
 		}
 
+		/// <summary>
+		/// The rows selected, as getAllRowSelected.
+		/// </summary>
+		public virtual int[] getSelectedRow()
+		{
+			return getAllRowSelected();
+		}
+
 		public virtual void setSelectedRow(int[] iRows)
 		{
 			_selectedRows.removeAllElements();

@@ -30,10 +30,13 @@ namespace com.quavanex.catjdialog
 		}
 
 		/// <summary>
-		/// Takes the file the page sent: its name and its bytes, written to the target stream.
+		/// Takes the file the page sent: its name and its bytes, written to the target stream. The
+		/// button is activated first ("Activate", at once), so that a callback may give it the
+		/// target stream.
 		/// </summary>
 		internal virtual void upload(System.String iFileName, sbyte[] iData, CATNotificationList oNotifications)
 		{
+			sendNotification(new CATNotification("Activate"));
 			_source = iFileName;
 			if (_target != null)
 				_target.write(iData);

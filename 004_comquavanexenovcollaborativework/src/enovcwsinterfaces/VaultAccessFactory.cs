@@ -3,7 +3,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
     /// This factory allows the user to access a VaultAccess instance that will be used
     /// to communicate with the ENOVIA LCA backend commands.
     /// </summary>
-    public sealed class VaultAccessFactory {
+    public sealed partial class VaultAccessFactory {
         /// <summary>
         /// The session key under which the VaultAccess instance is kept, so that each session
         /// reuses one instance.

@@ -17,7 +17,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 /// <summary>
 /// Dialog controller that adds a web or network link to a workspace as a document.
 /// </summary>
-public class ENOVDocumentLinkCreate
+public partial class ENOVDocumentLinkCreate
 {
 private static CATTrace             _trace              = null;
 /// <summary>

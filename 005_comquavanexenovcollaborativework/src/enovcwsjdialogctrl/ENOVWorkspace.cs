@@ -15,8 +15,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	using com.quavanex.PPRNBbase.uid;
 	using com.quavanex.PPRNBbase;
 	using com.quavanex.PPRNBbase.utils;
+	using com.quavanex.lcajnavmessage.utils;
 	using com.quavanex.PPRNBregistry;
-	using com.quavanex.PPRNBregistry.action.delegates;
 	using com.quavanex.PPRNBregistry.action.interfaces;
 	using com.quavanex.PPRNBregistry.dialog;
 	using com.quavanex.PPRNBregistry.dialog.interfaces;
@@ -225,7 +225,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	 
 		}
 
-		public override void setWIDFirst(String WIDFirst) {
+		public void setWIDFirst(String WIDFirst) {
 			this.WIDFirst = WIDFirst;
 			
 			// The value "Home" turns off WIDSet, so onBack can walk all the way up to the home
@@ -241,15 +241,15 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	       if (_trace.isActivated())
 	       _trace.println("on est passe dans le setWIDFirst"); 
 		}
-		public override String getWIDFirst() {
+		public String getWIDFirst() {
 			return WIDFirst;
 		}
 
-		public override String getCurrentWSName() {
+		public String getCurrentWSName() {
 			return WName;
 		}
 		
-		public override void onHookup (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onHookup (CATDialog iDialog, CATNotification iNotification, Object iData) {
        if (_trace.isActivated())
 			_trace.println("on est passe dans le onHookup de Workspace");
 			if (_trace.isActivated())
@@ -272,9 +272,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				
 				WSID = s;		
 				
-				// mode is set to "Home" or "Not Home", and onAddDoc only tests for "Home".
+				// mode is set to "Home" or "NotHome", and onAddDoc only tests for "Home".
 				if (puid.getID().StartsWith("root")) 
-				mode = "Home"; else mode = "Not Home";
+				mode = "Home"; else mode = "NotHome";
 				                                 		
        	initializeTable((CATDialog) _Content);
 
@@ -283,10 +283,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		  }
 		   		
 		
-		public override void onStart (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onStart (CATDialog iDialog, CATNotification iNotification, Object iData) {
 		}
 		
-		public override void onToolbar (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onToolbar (CATDialog iDialog, CATNotification iNotification, Object iData) {
 		
       CATMenuNotification toolbarNotification=(CATMenuNotification)iNotification;    
       if (String.Equals(toolbarNotification.getCommand(),_CreateWSToolbar))
@@ -307,7 +307,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			onHome		 (iDialog, iNotification, iData);	
 		}
 		
-		public override void onDelete (CATDialog iDialog, CATNotification iNotification, Object iData) {	
+		public void onDelete (CATDialog iDialog, CATNotification iNotification, Object iData) {	
 				
 								if (_trace.isActivated())
 				_trace.println("Dans le onDelete");
@@ -404,10 +404,14 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			
 			    if (list_workspace_name_to_delete.size() != 0) { 
 			    
-		// The delete confirmation dialog receives the name and id lists through volatile session
-		// properties, while only WSID is passed as the stacked parameter.
-		_Frame.getSession().setVolatileProperty("list_workspace_name_to_remove", list_workspace_name_to_delete);
-		_Frame.getSession().setVolatileProperty("list_workspace_id_to_remove", list_workspace_id_to_delete);
+		// The delete confirmation dialog receives the workspaces, named by their Nickname, through
+		// a volatile session property, while only WSID is passed as the stacked parameter.
+		PortalUID[] deletedObjects = new PortalUID[list_workspace_id_to_delete.size()];
+		for (int k = 0; k < deletedObjects.Length; k++) {
+			deletedObjects[k] = PortalUIDServices.convertToUID((String) list_workspace_id_to_delete.elementAt(k));
+			deletedObjects[k].addParameter("Nickname", (String) list_workspace_name_to_delete.elementAt(k));
+		}
+		_Frame.getSession().setVolatileProperty("DeletedBoomarkObjects", deletedObjects);
 		manager.stack("WorkspaceDeleteConfirm", CATUtilities.encodeBinary(StringImpl.getBytes(WSID)));
 		    } else initializeTable(iDialog);
 
@@ -420,7 +424,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			}
 		}
 		
-		public override void onAddDoc (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onAddDoc (CATDialog iDialog, CATNotification iNotification, Object iData) {
 		
 		CATDocumentManager manager = CATDocumentManager.getDocumentManager(iDialog);
 
@@ -446,11 +450,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			
 		}
 		
-		public override void onRefresh (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onRefresh (CATDialog iDialog, CATNotification iNotification, Object iData) {
 			initializeTable(iDialog);
 		}
 		
-		public override void onShowHide (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onShowHide (CATDialog iDialog, CATNotification iNotification, Object iData) {
 		if (_trace.isActivated())
 		_trace.println("click sur hide/show "); 
 		
@@ -459,10 +463,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 
 		}
 
-		public override void onHistory (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onHistory (CATDialog iDialog, CATNotification iNotification, Object iData) {
 		}
 
-		public override void onBack (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onBack (CATDialog iDialog, CATNotification iNotification, Object iData) {
 			
 			String userid = "" + _Frame.getSession().getUserID();
 			// When WIDSet is false, Back moves to the parent until the home view is reached. When
@@ -486,7 +490,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		}
 		
 		
-		public override void onHome (CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onHome (CATDialog iDialog, CATNotification iNotification, Object iData) {
 
       // A notification with a single empty element makes listeners switch to the root, and then
       // this dialog loads its own home view.
@@ -497,7 +501,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			modeWorkspaceHome(iDialog);	
 		}
 
-		public override void onDoubleClickCell(CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onDoubleClickCell(CATDialog iDialog, CATNotification iNotification, Object iData) {
 					
 			int row = ((CATCellActionNotification)iNotification).getSelection()._row;
 			
@@ -540,7 +544,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		}
 		}
 
-		public override void onCellMenu(CATDialog iDialog, CATNotification iNotification, Object iData) {
+		public void onCellMenu(CATDialog iDialog, CATNotification iNotification, Object iData) {
 					
 		     CATDocumentManager manager = CATDocumentManager.getDocumentManager(iDialog);
 	
@@ -577,7 +581,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		
 		// Delete works on every selected row through onDelete, not only on the row that was
 		// right-clicked.
-		if (String.Equals(menuNotification.getCommand(),_Frame.getNLS("Delete", "Deletegfg"))) {
+		if (String.Equals(menuNotification.getCommand(),_Frame.getNLS("Delete", "Delete"))) {
 
 if (_trace.isActivated())
 _trace.println("NumberRowSelected="+_Content.getAllRowSelected()) ;
@@ -637,10 +641,11 @@ _trace.println("NumberRowSelected="+_Content.getAllRowSelected()) ;
 			}
 
 			/// <summary>
-			/// The row is offset by workspace_size, so this is only valid for document rows; on a
-			/// workspace row the index is negative.
+			/// The row is offset by workspace_size, so only document rows have a link.
 			/// </summary>
 			public override String getLink(int iRow, int iColumn) {
+				if (iRow < _workspace.workspace_size)
+					return "";
 				String spath = (String) _workspace.document_path.elementAt(iRow - _workspace.workspace_size);
 				if (spath.StartsWith("http:") || spath.StartsWith("driver") || spath.StartsWith("https://") || spath.StartsWith("\\\\"))
 					return (String) _workspace.document_path.elementAt(iRow - _workspace.workspace_size);
@@ -716,7 +721,7 @@ _trace.println("NumberRowSelected="+_Content.getAllRowSelected()) ;
 				// The list is rebuilt on every call so the entries never accumulate across menu
 				// openings.
 				items.removeAllElements();
-				items.addElement(_workspace._Frame.getNLS("Delete", "DELETEmoi"));
+				items.addElement(_workspace._Frame.getNLS("Delete", "Delete"));
 				return items.elements();
 			}
 

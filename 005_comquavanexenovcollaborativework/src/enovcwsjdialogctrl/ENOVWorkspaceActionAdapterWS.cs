@@ -4,6 +4,7 @@ using System.Collections;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjsystem.catjsysetting;
+using com.quavanex.catjsystem.catjsylm;
 using com.quavanex.catjdialog;
 using com.quavanex.catjwsinfra;
 
@@ -265,7 +266,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						// Dropped from the list without a licence; checked per call, after the
 						// vault setting has already let it in.
 						if(isUploadAuthorized(iContext.getSession()))
-							actionRep = new ActionRep("Create doc", nlsCat.get("WorkspaceTree","Createdoc"), "", "$/I_CMD_PNRUploadDocFav.gif",noEditAll);
+							actionRep = new ActionRep("Createdoc", nlsCat.get("WorkspaceTree","Createdoc"), "", "$/I_CMD_PNRUploadDocFav.gif",noEditAll);
 						else
 							continue;
 					}

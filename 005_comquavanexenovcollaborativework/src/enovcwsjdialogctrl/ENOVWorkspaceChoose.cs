@@ -15,7 +15,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/**
 	* @CEP Dialog
 	*/
-	public class ENOVWorkspaceChoose : CATUserDialog
+	public partial class ENOVWorkspaceChoose : CATUserDialog
 	{
 		/// <summary>
 		/// Shared trace for every instance of this dialog.
@@ -58,7 +58,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		{
 		}
 
-		public override void setObjectVisibility()
+		public void setObjectVisibility()
 		{
 		
 		}
@@ -79,7 +79,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// <param name="iDialog">dialog</param>
 		/// <param name="iNotification">menu event</param>
  		/// <param name="iData">not used</param>
-		public override void onCellMenu(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onCellMenu(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			CATDocumentManager manager = CATDocumentManager.getDocumentManager(iDialog);
 			CATMenuNotification data = (CATMenuNotification)iNotification;
@@ -104,7 +104,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
  		/// <param name="iSource">Dialog</param>
 		/// <param name="iNotification">Event</param>
  		/// <param name="iData">Work Context</param>
-		public override void onDocumentChanged(CATDialog iSource, CATNotification iNotification, object iData)
+		public void onDocumentChanged(CATDialog iSource, CATNotification iNotification, object iData)
 		{
 			dSource = iSource;
 			// Both combos list the same match modes in the same order, so an index means the same
@@ -133,7 +133,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
  		/// <param name="iDialog">Dialog</param>
 		/// <param name="iNotification">Event</param>
  		/// <param name="iData">Work Context</param>
-		public override void onHome(CATDialog iDialog, CATNotification iNotification, object iData)
+		public void onHome(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			CATDocumentManager manager = CATDocumentManager.getDocumentManager(iDialog);
 			manager.unstack();
@@ -143,7 +143,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// Initialization of the Table, via a class inherited from CATTableModel class
 		/// </summary>
  		/// <param name="iDialog">Dialog</param>
-		public override void initializeTable(CATDialog iDialog)
+		public void initializeTable(CATDialog iDialog)
 		{
 			// The login is looked up from the session user ID, so sid is null-safe only as far as
 			// getUserFromLogin is.

@@ -16,7 +16,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/**
 	* @CEP Dialog
 	*/
-	public class ENOVWorkspaceControlerAdapterWS : ActionControllerSessionIF
+	public partial class ENOVWorkspaceControlerAdapterWS : ActionControllerSessionIF
 	{
 		/// <summary>
 		/// This controller only declares its trace, user, access tokens, session and services

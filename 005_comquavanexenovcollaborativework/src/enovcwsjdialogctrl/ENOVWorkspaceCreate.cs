@@ -13,7 +13,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// Dialog that creates a workspace under the workspace held in the current document, sets its
 	/// access list from the ACL editor and mails every listed member.
 	/// </summary>
-	public class ENOVWorkspaceCreate : CATUserDialog
+	public partial class ENOVWorkspaceCreate : CATUserDialog
 	{
 		private static CATTrace _trace;
 
@@ -80,7 +80,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			}
 		}
 
-		public override void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
 			documentManager.unstack();
@@ -90,7 +90,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// Order matters: the workspace is created, the parent tree node is refreshed, members are
 		/// mailed, then the workspace list is refreshed and the dialog closed.
 		/// </summary>
-		public override void onSubmit(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onSubmit(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			if (!alreadySubmit)
 			{
@@ -168,7 +168,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// Mails each ACL member one message naming the workspace title, the creator id, the
 		/// member's right and the portal address.
 		/// </summary>
-		public override void mailLaunch(CATDialog iDialog)
+		public void mailLaunch(CATDialog iDialog)
 		{
 			java.util.Vector vector = new java.util.Vector();
 			java.util.Vector vector2 = new java.util.Vector();
@@ -248,7 +248,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			});
 		}
 
-		public override void onACLModified(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onACLModified(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 		}
 	}

@@ -14,7 +14,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// Dialog that creates a child workspace under WID_FATHER, mails its members and refreshes the
 	/// parent in the workspace list and tree.
 	/// </summary>
-	public class ENOVWorkspaceCreateChild : CATUserDialog
+	public partial class ENOVWorkspaceCreateChild : CATUserDialog
 	{
 		private static ENOVWorkspaceNotification _updateWsNotification;
 
@@ -102,7 +102,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			Title = "";
 		}
 
-		public override void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onClose(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
 			documentManager.unstack();
@@ -111,7 +111,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// <summary>
 		/// Same double-submit guard as the create dialog: reset only when the title is empty.
 		/// </summary>
-		public override void onSubmit(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onSubmit(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 			if (!alreadySubmit)
 			{
@@ -181,7 +181,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// <summary>
 		/// Sends one mail per ACL entry; addresses and messages are paired by position.
 		/// </summary>
-		public override void mailLaunch(CATDialog iDialog)
+		public void mailLaunch(CATDialog iDialog)
 		{
 			java.util.Vector vector = new java.util.Vector();
 			java.util.Vector vector2 = new java.util.Vector();
@@ -235,7 +235,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			}
 		}
 
-		public override void onACLModified(CATDialog iDialog, CATNotification iNotification, Object iData)
+		public void onACLModified(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
 		}
 	}

@@ -126,7 +126,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				_uris = iURIs;
 			}
 
-			public override PortalUID[] getURI()
+			public PortalUID[] getURI()
 			{
 				return _uris;
 			}
@@ -154,7 +154,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				return "";
 			}
 
-			public override String getImage(String iKey, int iColumn)
+			public String getImage(String iKey, int iColumn)
 			{
 				// The key is the row index as text, for example "2" is the third UID.
 				int num = java.lang.Integer.parseInt(iKey);
@@ -179,7 +179,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				return 3;
 			}
 
-			public override void setStatus(String[] iStatus)
+			public void setStatus(String[] iStatus)
 			{
 				_status = iStatus;
 			}
@@ -193,7 +193,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				return 0;
 			}
 
-			public override int getType(String iKey, int iColumn)
+			public int getType(String iKey, int iColumn)
 			{
 				switch (iColumn)
 				{

@@ -24,7 +24,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// Home page dialog. Its title shows the current workspace name and is updated whenever a
 	/// workspace notification arrives through the session hookup.
 	/// </summary>
-	public class ENOVWorkspaceHome : CATUserDialog
+	public partial class ENOVWorkspaceHome : CATUserDialog
 	{
 		public com.quavanex.catjdialog.CATWebPartFrame _WebPartFrame1;
 		public ENOVWorkspace _Workspace;
@@ -39,7 +39,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		public ENOVWorkspaceHome():base()
 		{
 		}
-		public override void  onWorkspaceModified(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public void  onWorkspaceModified(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 		}
 		
@@ -48,7 +48,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		public String _result = "";
 		private static CATTrace _trace;
 		
-		public override string getWSName()
+		public string getWSName()
 		{
 			return _result;
 		}
@@ -91,7 +91,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			// "Home" workspace and its own title.
 			String WIDFirst = "";
 			if (com.quavanex.catjdialog.CATDocumentManager.getDocument(iDialog) != null)
-				WIDFirst = (String) CATUtilities.decodeBinary(com.quavanex.catjdialog.CATDocumentManager.getDocument(iDialog));
+				WIDFirst = com.ms.vjsharp.lang.StringImpl.createString(CATUtilities.decodeBinary(com.quavanex.catjdialog.CATDocumentManager.getDocument(iDialog)));
 			if (_trace.isActivated()) _trace.println("WIDFirst :" + WIDFirst + "|");
 			if (_trace.isActivated()) _trace.println("_Workspace.getCurrentWSName=" + _Workspace.getCurrentWSName());
 			if (!WIDFirst.Equals(""))
@@ -111,7 +111,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// Called by the hookup. An empty workspace name in the notification selects the home title
 		/// instead of "Title" plus the name.
 		/// </summary>
-		public override void  onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public void  onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			_result = ((ENOVWorkspaceNotification) iNotification).getWSName();
 			
@@ -131,7 +131,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		
 		
 		
-		public override void  onBacktoApp(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public void  onBacktoApp(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			com.quavanex.catjdialog.CATDocumentManager docM = com.quavanex.catjdialog.CATDocumentManager.getDocumentManager(iDialog);
 			

@@ -6,7 +6,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// <p>Title:        Enov Collaborative Workspace </p>
 	/// </summary>
 	
-	public class ENOVWorkspaceNotification:com.quavanex.catjdialog.CATHookupNotification
+	public partial class ENOVWorkspaceNotification:com.quavanex.catjdialog.CATHookupNotification
 	{
 		/// <summary>
 		/// The payload vector holds the workspace name at index 0 and the optional workspace id at
@@ -23,7 +23,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// Returns an empty string when the payload has no second element, so senders may omit the
 		/// id.
 		/// </summary>
-		public override System.String getWSid()
+		public System.String getWSid()
 		{
 			internalvect = (java.util.Vector) getObject();
 			if (internalvect.size() > 1)
@@ -35,7 +35,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// <summary>
 		/// Assumes the payload has at least one element. An empty vector makes elementAt(0) throw.
 		/// </summary>
-		public override System.String getWSName()
+		public System.String getWSName()
 		{
 			internalvect = (java.util.Vector) getObject();
 			return (System.String) internalvect.elementAt(0);

@@ -21,7 +21,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// and entering the Current-Documented-Object name: <tt>Program.ENOVWorkspacePropView</tt>
 	/// </p>
 	/// </summary>
-	public class ENOVWorkspacePropView
+	public partial class ENOVWorkspacePropView
 	{
 		private static CATTrace _trace = null;
 		private static ENOVWorkspaceNotification _updateWsNotification;
@@ -67,7 +67,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				_CallingPage = (String) _Frame.getSession().getProperty("CallingPage");
 			
 			com.quavanex.catjdialog.CATDocumentManager docMgr = com.quavanex.catjdialog.CATDocumentManager.getDocumentManager(_Frame);
-			WSID = CATUtilities.decodeBinary(com.quavanex.catjdialog.CATDocumentManager.getDocument(iDialog)).toString();
+			WSID = com.ms.vjsharp.lang.StringImpl.createString(CATUtilities.decodeBinary(com.quavanex.catjdialog.CATDocumentManager.getDocument(iDialog)));
 			com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap WSProperties = LORDELORAccessFactory.getAccess().getAllFromWorkspace(WSID);
 			
 			_table.setModel(_model);
@@ -158,13 +158,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			/// Replaces the shared ACL and reloads the rows. long_name is not rebuilt here, so
 			/// initialize must follow before column 0 is read.
 			/// </summary>
-			public override void  @set(CATACL iACL)
+			public void  @set(CATACL iACL)
 			{
 				f._acl = iACL;
 				refresh();
 			}
 			
-			public override void  initialize()
+			public void  initialize()
 			{
 				f.long_name.removeAllElements();
 				java.util.Enumeration entries = f._acl.getEntries();
@@ -177,7 +177,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				}
 			}
 			
-			public override void  refresh()
+			public void  refresh()
 			{
 				_list.removeAllElements();
 				java.util.Enumeration entries = f._acl.getEntries();

@@ -20,7 +20,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// and entering the Current-Documented-Object name: <tt>Program.ENOVWorkspaceProperties</tt>
 	/// </p>
 	/// </summary>
-	public class ENOVWorkspaceProperties
+	public partial class ENOVWorkspaceProperties
 	{
 		private static ENOVWorkspaceNotification _updateWsNotification;
 		private static CATTrace _trace = null;

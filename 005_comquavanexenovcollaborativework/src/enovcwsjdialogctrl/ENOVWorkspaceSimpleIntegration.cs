@@ -24,7 +24,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	
 	
 	
-	public class ENOVWorkspaceSimpleIntegration:CATUserDialog
+	public partial class ENOVWorkspaceSimpleIntegration:CATUserDialog
 	{
 		
 		private static CATTrace _trace = null;
@@ -52,7 +52,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			if (_trace.isActivated()) _trace.println("2");
 		}
 		
-		public override void  onWorkspaceModified(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public void  onWorkspaceModified(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			if (_trace.isActivated()) _trace.println("3");
 		}
@@ -81,7 +81,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// <summary>
 		/// Same rule as the home page: an empty name in the notification restores the home title.
 		/// </summary>
-		public override void  onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		public void  onHookup(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
 			_result = ((ENOVWorkspaceNotification) iNotification).getWSName();
 			

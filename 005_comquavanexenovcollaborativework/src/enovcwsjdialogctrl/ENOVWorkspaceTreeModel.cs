@@ -147,7 +147,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl {
 					String ext = nameHash != null ? (String)nameHash.get("Extension") : null;
 					String bkIcon = null;
 					if (ext != null)
-						bkIcon = IconsServices.getIconName(_dialog.getSession(),ext, null);
+						bkIcon = IconsServices.getIconName(_dialog.getSession(),ext);
 					if (bkIcon == null)
 						bkIcon = IconsServices.getIconName(_dialog.getSession(),"Bookmark");
 					if (bkIcon == null)
@@ -233,7 +233,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl {
 			}
 		}
 
-        public override void onHookup(CATDialog iDialog, CATNotification iNotification,
+        public void onHookup(CATDialog iDialog, CATNotification iNotification,
                                       Object iData)
         {
         	if (_trace.isActivated()) _trace.println("on est passe dans le onHookup de WorkspaceTreeModel");
@@ -245,7 +245,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl {
 
         }
 
-        public override void setContextualMenuModel(ActionMenuModel menuModel)
+        public void setContextualMenuModel(ActionMenuModel menuModel)
         {
             if (_trace.isActivated())
                 _trace.println("ds setContextualMenuModel");
@@ -304,7 +304,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl {
 
 		#endregion
 
-        public override PortalUID getCurrentNode()
+        public PortalUID getCurrentNode()
         {
             return _currentNode;
         }

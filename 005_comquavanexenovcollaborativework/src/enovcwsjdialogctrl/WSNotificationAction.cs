@@ -12,7 +12,6 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	using CATHookup = com.quavanex.catjdialog.CATHookup;
 	using CATHookupNotification = com.quavanex.catjdialog.CATHookupNotification;
 	using CATNotification = com.quavanex.catjdialog.CATNotification;
-	using CATString = com.quavanex.catjdialog.CATString;
 	using PortalUID = com.quavanex.PPRNBbase.uid.PortalUID;
 	using PortalUIDServices = com.quavanex.PPRNBbase.uid.PortalUIDServices;
 	
@@ -40,7 +39,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	//-----------------------------------------------------
 	// Implementation of methods from the CATHookupNotification class
 	//-----------------------------------------------------
-	public override String getActionID()
+	public String getActionID()
 	{
 		// Throws if the array is null or empty.
 		return arraystr[0];
@@ -48,7 +47,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	//-----------------------------------------------------
 	// Implementation of methods from the CATHookupNotification class
 	//-----------------------------------------------------
-	public override PortalUID[] getPortalUID()
+	public PortalUID[] getPortalUID()
 	{
 		// One UID per element after the first; a one-element array gives an empty result.
 		PortalUID[] _uids = new PortalUID[arraystr.Length -1];

@@ -3,6 +3,7 @@ using System;
 using com.quavanex.PPRNBbase.convertor;
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBbase.utils;
+using com.quavanex.lcajnavmessage.utils;
 using com.quavanex.enovfederationaccess.enovfedeutils;
 using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
 using com.quavanex.enovcollaborativeworkspace.enovcwsutils;

@@ -24,7 +24,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// element, and bookmark entries are swapped for the document they point to before the base
 	/// model sees them.
 	/// </summary>
-	public class WorkspaceMenuModel : ActionMenuModel
+	public partial class WorkspaceMenuModel : ActionMenuModel
 	{
 		private static CATTrace _trace;
 

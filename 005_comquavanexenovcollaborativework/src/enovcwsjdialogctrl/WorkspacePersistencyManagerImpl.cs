@@ -40,7 +40,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/**
 	 * WorkspacePersistencyManagerImpl
 	*/
-	public class WorkspacePersistencyManagerImpl : LORDELORPersistencyBookmarkManager
+	public partial class WorkspacePersistencyManagerImpl : LORDELORPersistencyBookmarkManager
 	{
 		//----------------------------
 		//	Private methods
@@ -178,7 +178,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					// Any status containing "failed", in any letter case, is treated as an error
 					// even though no exception was thrown.
 					if ( strStatus != null && StringImpl.indexOf(StringImpl.toLowerCase(strStatus), "failed") != -1 )
-						throw new CATPPRAccessError( new Exception( "createBookmark error " + strStatus ),
+						throw new CATPPRAccessError( new java.lang.Exception( "createBookmark error " + strStatus ),
 							"WorkspacePersistency", "createBookmark_error");
 
 
@@ -196,7 +196,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				// An empty id list is an error too, even when the status was fine.
 				if(idList == null || idList.Length == 0)
 				{
-					throw new CATPPRAccessError( new Exception( "createDocument error ids=" + idList ), 
+					throw new CATPPRAccessError( new java.lang.Exception( "createDocument error ids=" + idList ), 
 						"WorkspacePersistency", "createBookmark_error");
 				}				
 				

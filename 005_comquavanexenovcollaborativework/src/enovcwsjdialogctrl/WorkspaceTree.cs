@@ -20,7 +20,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	/// Tree dialog for the workspace: checks licences, builds the tree model and refreshes nodes
 	/// when workspace notifications arrive.
 	/// </summary>
-	public class WorkspaceTree : LORDELORWidgetDialog
+	public partial class WorkspaceTree : LORDELORWidgetDialog
 	{
 		//Le composant
 
@@ -56,7 +56,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	//-------------------------------------------------------------------------
 	// Implements virtual method from AbstractLORDELORDialog
 	//-------------------------------------------------------------------------
-	public override System.String getWidgetID()
+	public System.String getWidgetID()
 	{
 		if (IamUserDialog)
 			return getPath();
@@ -66,7 +66,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 	//-------------------------------------------------------------------------
 	// Implements abstract method from LORDELORWidgetDialog
 	//-------------------------------------------------------------------------
-	public override CATDialog getContainerWdg()
+	public CATDialog getContainerWdg()
 	{
 		if (IamUserDialog)
 			return this;
@@ -102,20 +102,20 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		((CATCallbackSource) hookup).addCallback(new ENOVWorkspaceNotification(null), this, "onHookup", null);
 
 }
-	public override void onTreeSelect(CATDialog iDialog, CATNotification iNotification, Object iData) 
+	public void onTreeSelect(CATDialog iDialog, CATNotification iNotification, Object iData) 
 	{
 	}
 	//-----------------------------------------------------------------------------
-	public override void onTreeCommand(CATDialog iDialog, CATNotification iNotification, Object iData) 
+	public void onTreeCommand(CATDialog iDialog, CATNotification iNotification, Object iData) 
 	{
 		_trace.println("Dans onTreeCommand");
 	}
-	public override void onExpand(CATDialog iDialog, CATNotification iNotification, System.Object iData) 
+	public void onExpand(CATDialog iDialog, CATNotification iNotification, System.Object iData) 
 	{
 		_trace.println("Dans onExpand de WorkspaceTree");
 	}
 	//-----------------------------------------------------------------------------
-	public override void onHookup(CATDialog iDialog, CATNotification iNotification, Object iData) 
+	public void onHookup(CATDialog iDialog, CATNotification iNotification, Object iData) 
 	{
 		//Ce callback est appele lorsque l'on charge un document CATIA
 		//il va refresher le webtrepTree s'il existe
@@ -159,7 +159,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		return null;
 	}
 	// Call before copy done at the dialog level for IPPRWidgetDialogIF
-	public override void BookmarkPerformed(com.quavanex.PPRNBbase.uid.PortalUID[] iRootsID)
+	public void BookmarkPerformed(com.quavanex.PPRNBbase.uid.PortalUID[] iRootsID)
 	{
 	}
 	public override String getCtrlName()

@@ -2,7 +2,6 @@ using com.quavanex.PPRNBbase.uid;
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.enovcollaborativeworkspace.enovcwsutils;
-using com.quavanex.enovcollaborativeworkspace.ywsuiservices;
 using com.quavanex.enovcollaborativeworkspace.exception;
 using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
 using com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl;

@@ -17,6 +17,13 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
 		{
 		}
 
+		/// <summary>
+		/// The names, each shown as itself.
+		/// </summary>
+		public PPRNLSStringArray(System.String[] iInternalNames) : this(iInternalNames, null, false)
+		{
+		}
+
 		public PPRNLSStringArray(java.util.Vector iInternalNames, java.util.Vector iNLSNames)
 		{
 			_internalNames = toArray(iInternalNames);

@@ -163,7 +163,7 @@ namespace com.quavanex.PPRNBregistry.action.model
 		}
 
 		/// <summary>
-		/// Does what the controller tells: stacks its dialog, sends its notification through the
+		/// Does what the controller tells: stacks its dialog (opened with its first argument), sends its notification through the
 		/// session's hookup (made by class name with the source and the arguments), or opens its URL.
 		/// </summary>
 		private void run(CATDialog iSource, ActionCtrlIF iController)
@@ -171,7 +171,7 @@ namespace com.quavanex.PPRNBregistry.action.model
 			switch (iController.getType())
 			{
 				case ActionCtrl.STACK_DIALOG:
-					CATDocumentManager.getDocumentManager(iSource).stack(iController.getCommand(), null);
+					CATDocumentManager.getDocumentManager(iSource).stack(iController.getCommand(), (iController.getArgs() != null && iController.getArgs().Length > 0) ? iController.getArgs()[0] : null);
 					break;
 				case ActionCtrl.SEND_NOTIFICATION:
 					System.Type type = java.lang.Class.findType(iController.getCommand());
