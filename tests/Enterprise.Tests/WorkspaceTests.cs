@@ -1,0 +1,169 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using com.quavanex.catjsystem;
+using com.quavanex.catjdialog;
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.enovfederationaccess.enovfedeutils;
+using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
+using com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The collaborative workspace (parts 004-007) through the portal, against the MariaDB that
+    /// .ci/mariadb starts; each test makes its own workspaces (names made unique).
+    /// </summary>
+    public class WorkspaceTests
+    {
+        private const string Main = "html/?window=main";
+        private const string Table = "/main/Workspace/_Frame/_Content";
+
+        private static string Unique(string name) => name + "-" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static string Document(string id) => System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(id));
+
+        /// <summary>The row of a table whose cell (column 0) shows that text.</summary>
+        private static int Row(string page, string table, string text)
+        {
+            Match m = Regex.Match(page, Regex.Escape(table) + @"\|(?:select|cell)\|(\d+)\|0'\)""[^>]*>\s*" + Regex.Escape(text) + "</a>");
+            Assert.True(m.Success, text + " not in " + table);
+            return int.Parse(m.Groups[1].Value);
+        }
+
+        private static string Text(string page) => Regex.Replace(page, "<[^>]*>", " ");
+
+        /// <summary>A portal whose PO has the session's user (me), jdoe and asmith, with their mails.</summary>
+        private static Portal NewPortal()
+        {
+            var portal = new Portal();
+            portal.Write("resources/po/po.xml", "<PO><User id=\"user:me\" login=\"" + System.Environment.UserName + "\" name=\"Me\" mail=\"me@example.com\"/>" +
+                "<User id=\"user:jdoe\" login=\"jdoe\" name=\"John Doe\" mail=\"jdoe@example.com\"/><User id=\"user:asmith\" login=\"asmith\" name=\"Anna Smith\" mail=\"asmith@example.com\"/></PO>");
+            return portal;
+        }
+
+        private static LORDELORAccess Access()
+        {
+            CATSession session = CATSession.getCurrentSession();
+            LORDELORAccess access = LORDELORAccessFactory.getAccess(session);
+            Assert.True(access.testConnection(), "MariaDB is not running (.ci/mariadb starts it)");
+            return access;
+        }
+
+        /// <summary>The workspace of that name under the workspace.</summary>
+        private static string Child(LORDELORAccess access, string father, string name)
+        {
+            ENOVContainer children = access.getAllWSChild(father);
+            for (int i = 0; i < children.size(); i++)
+                if (access.getArgs((ENOVMap) children.elementAt(i), "Workspace_Name") == name)
+                    return access.getArgs((ENOVMap) children.elementAt(i), "Workspace_ChildID");
+            return null;
+        }
+
+        [Fact]
+        public void W1_HomeScreensRefuseForWantOfALicence()
+        {
+            using var portal = NewPortal();
+            string products = System.IO.Path.Combine(portal.Root, "products.txt");
+            System.IO.File.WriteAllText(products, "W3N.prd\nLCN.prd\n");
+            using var server = new Licenses.Server.LicenseServer(0, products);
+            System.Environment.SetEnvironmentVariable("CATLicenseServer", "127.0.0.1:" + server.Port);
+            try
+            {
+                foreach (string screen in new[] { "ENOVWorkspaceHome", "ENOVWorkspaceSimpleIntegration", "WorkspaceTree" })
+                {
+                    string page = portal.Get("html/" + screen);
+                    Assert.Contains("No licence granted for W3N.prd", page);
+                }
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CATLicenseServer", null);
+            }
+        }
+
+        [Fact]
+        public void W2_WorkspaceAndChildCreatedRenamedSharedShownInTheTreeAndMailed()
+        {
+            using var portal = NewPortal();
+            string mails = System.IO.Path.Combine(portal.Root, "mails");
+            using var mailServer = new Mails.Server.MailServer(0, mails);
+            System.Environment.SetEnvironmentVariable("SMTPPort", "" + mailServer.Port);
+            try
+            {
+                LORDELORAccess access = Access();
+                string name = Unique("Projects");
+                portal.Get("html/Workspace");
+                portal.Post(Main, "_action", Table + "|toolbar|Home");
+                string page = portal.Post(Main, "_action", Table + "|toolbar|Create");
+                const string F = "/main/ENOVWorkspaceCreate/_Frame", A = F + "/_ACLEditor";
+                portal.Post(Main, A + "/_sid", "jdoe", A + "/_st", "Write Access", "_action", A + "/_Add|Activate");
+                page = portal.Post(Main, F + "/_TextField1", name, "_action", F + "/_Submit|Activate");
+                Row(page, Table, name);
+
+                string root = ENOVWorkspaceTreeModel.getUserRoot(CATSession.getCurrentSession());
+                string projects = Child(access, root, name);
+                Assert.NotNull(projects);
+                page = portal.Get("html/ENOVWorkspaceCreateChild?document=" + System.Uri.EscapeDataString(Document(projects)));
+                const string C = "/main/ENOVWorkspaceCreateChild/_DialogFrame/_Frame";
+                portal.Post(Main, C + "/_TextField1", "Drawings", "_action", C + "/_Submit|Activate");
+                string drawings = Child(access, projects, "Drawings");
+                Assert.NotNull(drawings);
+
+                portal.Get("html/WorkspaceProperties?document=" + System.Uri.EscapeDataString(Document(drawings)));
+                const string P = "/main/WorkspaceProperties/_DialogFrame/_Frame", PA = P + "/_ACLEditor";
+                portal.Post(Main, PA + "/_sid", "jdoe", PA + "/_st", "Write Access", "_action", PA + "/_Add|Activate");
+                portal.Post(Main, PA + "/_sid", "asmith", PA + "/_st", "Read Access", "_action", PA + "/_Add|Activate");
+                portal.Post(Main, P + "/_WSNameTextField", "Sketches", "_action", P + "/_SubmitBtn|Activate");
+                Assert.Equal("Sketches", access.getWNameFromWID(drawings));
+                page = Text(portal.Get("html/WorkspacePropView?document=" + System.Uri.EscapeDataString(Document(drawings))));
+                Assert.Matches(@"John Doe\s+Write Access\s+Anna Smith\s+Read Access", page);
+
+                // The tree (its screen checks the licences) shows them from the user's root down.
+                var tree = new ENOVWorkspaceTreeModel(new CATDialog(), null, null);
+                string[] top = tree.getNodeInfo(tree.getRootKey(), true).getChildrenKeys();
+                string projectsKey = top.Single(k => PortalUID.getPortalUID(k).toStringWithoutParameters() == projects);
+                Assert.Equal(name, tree.getNodeInfo(projectsKey, false).getLabel());
+                string[] below = tree.getNodeInfo(projectsKey, true).getChildrenKeys();
+                Assert.Equal(new[] { "Sketches" }, below.Select(k => tree.getNodeInfo(k, false).getLabel()).ToArray());
+
+                string mail = System.IO.Directory.GetFiles(mails).Select(System.IO.File.ReadAllText).Select(m => m.Replace("=\r\n", ""))
+                    .Single(m => m.Contains("X-Rcpt-To: jdoe@example.com") && m.Contains("Subject: New workspace: " + name));
+                Assert.Contains("Write Access. Open it from the portal: http://127.0.0.1:" + portal.Manager.getPort() + "/portal", mail);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("SMTPPort", null);
+            }
+        }
+
+        [Fact]
+        public void W2_WorkspaceWithoutANameIsRefusedWithTheScreensMessage()
+        {
+            using var portal = NewPortal();
+            string root = ENOVWorkspaceTreeModel.getUserRoot(CATSession.getCurrentSession());
+            int before = Access().getAllWSChild(root).size();
+            portal.Get("html/ENOVWorkspaceCreate?document=" + System.Uri.EscapeDataString(Document(root)));
+            string page = portal.Post(Main, "/main/ENOVWorkspaceCreate/_Frame/_TextField1", "", "_action", "/main/ENOVWorkspaceCreate/_Frame/_Submit|Activate");
+            Assert.Contains("Give the workspace a name.", page);
+            Assert.Equal(before, Access().getAllWSChild(root).size());
+        }
+
+        [Fact]
+        public void W2_AWorkspaceIsReadByItsOwnerAndThoseItsACLLetReadOrWrite()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            var session = new CATSession(System.Environment.UserName, new com.quavanex.catjsystem.catjsyenv.CATEnvironment());
+            string ws = PortalUID.getPortalUID("Workspace", "default", Unique("Workspace#Workspace_ID#"), "Workspace").ToString();
+            access.CreateWSChildWithWID("Theirs", "jdoe", new CATACL(), null, ws, "1");
+            Assert.False(ENOVACLUtils.canUserReadWorkspace(session, access.getAllFromWorkspace(ws)));
+            var acl = new CATACL();
+            acl.add(session.getPO().getUserFromLogin(System.Environment.UserName), CATSecurityToken.get("Write Access"));
+            access.UpdateWSACL(ws, acl);
+            Assert.True(ENOVACLUtils.canUserReadWorkspace(session, access.getAllFromWorkspace(ws)));
+            Assert.False(ENOVACLUtils.canUserReadWorkspace(session, access.getAllFromWorkspace(ws + "-none")));
+            access.deleteWS(ws);
+        }
+    }
+}
