@@ -20,8 +20,8 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 	/// session it serves.
 	/// - createObjects: a "Document" instance (DNAME, DOWNER, DMIMETYPE, DBLOB or FILEPATH, the
 	///   file whose bytes it takes) is stored as a document of its own, identified
-	///   UID/Persistency/default/&lt;guid&gt;.&lt;mime type&gt;, which no workspace holds (the caller
-	///   bookmarks it where it belongs); a "Bookmark" instance (DNAME, DPATH, DOWNER, DMIMETYPE,
+	///   UID/Persistency/default/&lt;guid&gt;.&lt;mime type&gt;?Nickname=&lt;name&gt;&amp;Size=&lt;bytes&gt;, which no
+	///   workspace holds (the caller bookmarks it where it belongs); a "Bookmark" instance (DNAME, DPATH, DOWNER, DMIMETYPE,
 	///   FOLDERTYPE) is a bookmark of DPATH in the session's current folder, else in the owner's
 	///   folder of the category FOLDERTYPE.
 	/// - getDocumentStream: a "Document" replica of the document's DNAME, DMIMETYPE and DBLOB.
@@ -80,9 +80,14 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 			return id;
 		}
 
+		/// <summary>
+		/// The document the identifier names, its parameters (Nickname, Size) left out.
+		/// </summary>
 		private static System.String getID(Identifier iID)
 		{
-			return (iID != null && iID.getIdentifier() != null) ? com.ms.vjsharp.lang.StringImpl.createString(iID.getIdentifier()) : null;
+			System.String id = (iID != null && iID.getIdentifier() != null) ? com.ms.vjsharp.lang.StringImpl.createString(iID.getIdentifier()) : null;
+			PortalUID uid = (id != null) ? PortalUID.getPortalUID(id) : null;
+			return (uid != null) ? uid.toStringWithoutParameters() : id;
 		}
 
 		public virtual Status getUserInformation(UserNamePassword iUserIdentity, ReplicaHolder oUserEnvironment)
@@ -200,7 +205,8 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 				data = readFile(file);
 			if (data == null)
 				throw new CATServiceException(2, "no content for the document " + name);
-			System.String id = PortalUID.getPortalUID(PERSISTENCY_ADAPTER, "default", com.quavanex.enovcollaborativeworkspace.enovcwsutils.GUIDGenerator.generate(), (mime != null && mime.Length > 0) ? mime : "bin").ToString();
+			PortalUID uid = PortalUID.getPortalUID(PERSISTENCY_ADAPTER, "default", com.quavanex.enovcollaborativeworkspace.enovcwsutils.GUIDGenerator.generate(), (mime != null && mime.Length > 0) ? mime : "bin");
+			System.String id = uid.ToString();
 			java.util.Hashtable document = new java.util.Hashtable();
 			document.put("RichAtt:Document_ID", id);
 			document.put("RichAtt:Document_Name", (name != null) ? name : id);
@@ -214,7 +220,9 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 			getPersistency(iSession).genericAdd("DOCUMENT", document);
 			if (_trace.isActivated())
 				_trace.println("WorkspaceGenericServices.createDocument " + id + " (" + data.Length + " bytes)");
-			return id;
+			uid.addParameter("Nickname", (name != null) ? name : id);
+			uid.addParameter("Size", "" + data.Length);
+			return uid.ToString();
 		}
 
 		private static sbyte[] readFile(System.String iPath)

@@ -76,12 +76,13 @@ namespace com.quavanex.pprnbpersistency
 		private static Identifier toIdentifier(PortalUID iUID)
 		{
 			Identifier id = new Identifier();
-			id.setIdentifier(com.ms.vjsharp.lang.StringImpl.getBytes(iUID.ToString()));
+			id.setIdentifier(com.ms.vjsharp.lang.StringImpl.getBytes(iUID.toStringWithoutParameters()));
 			return id;
 		}
 
 		/// <summary>
-		/// Stores the document's content under the name; answers its identifier.
+		/// Stores the document's content under the name; answers its identifier (without the
+		/// parameters the service gives it, so that it may stand inside another identifier).
 		/// </summary>
 		[JavaThrownExceptions("1;com/quavanex/pprnbpersistency/exception/PersistencyException;")]
 		public virtual PortalUID uploadDocument(CATSession iSession, System.String iName, DocumentDescription iDocument)
@@ -116,7 +117,8 @@ namespace com.quavanex.pprnbpersistency
 			}
 			if (failed(status) || ids.getValue() == null || ids.getValue().Length == 0)
 				throw new PersistencyException("Cannot store " + iName + ": " + ((status != null) ? status.getStatus() : "no status"));
-			return PortalUID.getPortalUID(com.ms.vjsharp.lang.StringImpl.createString(ids.getValue()[0].getIdentifier()));
+			PortalUID uid = PortalUID.getPortalUID(com.ms.vjsharp.lang.StringImpl.createString(ids.getValue()[0].getIdentifier()));
+			return (uid != null) ? PortalUID.getPortalUID(uid.toStringWithoutParameters()) : null;
 		}
 
 		/// <summary>

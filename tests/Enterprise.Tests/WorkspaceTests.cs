@@ -23,12 +23,14 @@ namespace Enterprise.Tests
 
         private static string Document(string id) => System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(id));
 
-        /// <summary>The row of a table whose cell (column 0) shows that text.</summary>
+        /// <summary>The row of the page's table whose first cell shows that text.</summary>
         private static int Row(string page, string table, string text)
         {
-            Match m = Regex.Match(page, Regex.Escape(table) + @"\|(?:select|cell)\|(\d+)\|0'\)""[^>]*>\s*" + Regex.Escape(text) + "</a>");
-            Assert.True(m.Success, text + " not in " + table);
-            return int.Parse(m.Groups[1].Value);
+            Assert.Contains("id=\"" + table + "\"", page);
+            var rows = Regex.Matches(page, "<tr class=\"row[^\"]*\"><td>(.*?)</td>").Select(m => m.Groups[1].Value).ToList();
+            int row = rows.FindIndex(cell => Regex.Replace(cell, "<[^>]*>", "").Trim() == text.Trim());
+            Assert.True(row >= 0, text + " not in " + table);
+            return row;
         }
 
         private static string Text(string page) => Regex.Replace(page, "<[^>]*>", " ");
@@ -58,6 +60,43 @@ namespace Enterprise.Tests
                 if (access.getArgs((ENOVMap) children.elementAt(i), "Workspace_Name") == name)
                     return access.getArgs((ENOVMap) children.elementAt(i), "Workspace_ChildID");
             return null;
+        }
+
+        /// <summary>The page's form posted with a file, as a browser sends an upload.</summary>
+        private static string PostFile(Portal portal, string field, string fileName, byte[] bytes)
+        {
+            using var form = new System.Net.Http.MultipartFormDataContent();
+            var file = new System.Net.Http.ByteArrayContent(bytes);
+            file.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + field + "\"", FileName = "\"" + fileName + "\"" };
+            form.Add(file);
+            return portal.Browser.PostAsync(Main, form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The link of a table's row that shows that text.</summary>
+        private static string Link(string page, string text)
+        {
+            Match m = Regex.Match(page, "href=\"([^\"]*)\" target=\"_blank\">\\s*" + Regex.Escape(text) + "</a>");
+            Assert.True(m.Success, text + " has no link");
+            return System.Net.WebUtility.HtmlDecode(m.Groups[1].Value);
+        }
+
+        /// <summary>A new workspace of that name in the user's home, made on its screen.</summary>
+        private static string NewWorkspace(Portal portal, LORDELORAccess access, string name)
+        {
+            string root = ENOVWorkspaceTreeModel.getUserRoot(CATSession.getCurrentSession());
+            portal.Get("html/ENOVWorkspaceCreate?document=" + System.Uri.EscapeDataString(Document(root)));
+            portal.Post(Main, "/main/ENOVWorkspaceCreate/_Frame/_TextField1", name, "_action", "/main/ENOVWorkspaceCreate/_Frame/_Submit|Activate");
+            string ws = Child(access, root, name);
+            Assert.NotNull(ws);
+            return ws;
+        }
+
+        /// <summary>The workspace widget on the user's home, then on the workspace of that name.</summary>
+        private static string OpenWorkspace(Portal portal, string name)
+        {
+            portal.Get("html/Workspace");
+            string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
+            return portal.Post(Main, "_action", Table + "|cell|" + Row(page, Table, name) + "|0");
         }
 
         [Fact]
@@ -163,6 +202,65 @@ namespace Enterprise.Tests
             access.UpdateWSACL(ws, acl);
             Assert.True(ENOVACLUtils.canUserReadWorkspace(session, access.getAllFromWorkspace(ws)));
             Assert.False(ENOVACLUtils.canUserReadWorkspace(session, access.getAllFromWorkspace(ws + "-none")));
+            access.deleteWS(ws);
+        }
+
+        [Fact]
+        public void W3_DocumentsUploadedListedDownloadedShownAndDeleted()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            string name = Unique("Docs");
+            string ws = NewWorkspace(portal, access, name);
+            const string D = "/main/DocumentCreate/_DialogFrame/_Frame";
+            byte[] report = System.Text.Encoding.UTF8.GetBytes("quarterly report\n");
+            byte[] data = new byte[3000];
+            new System.Random(7).NextBytes(data);
+            foreach (var (file, bytes) in new[] { ("report.txt", report), ("data.bin", data) })
+            {
+                portal.Get("html/DocumentCreate?document=" + System.Uri.EscapeDataString(Document(ws)));
+                string form = PostFile(portal, D + "/_Upload", file, bytes);
+                Assert.Contains("name=\"" + D + "/_Name\" value=\"" + System.IO.Path.GetFileNameWithoutExtension(file) + "\"", form);
+                portal.Post(Main, "_action", D + "/_Submit|Activate");
+            }
+
+            string page = OpenWorkspace(portal, name);
+            Row(page, Table, " report");
+            Assert.Equal(data, portal.Browser.GetByteArrayAsync(Link(page, " data")).Result);
+
+            ENOVContainer documents = access.getDocsFromWSID(ws);
+            string dataDoc = Enumerable.Range(0, documents.size()).Select(i => (ENOVMap) documents.elementAt(i))
+                .Single(m => access.getArgs(m, "Document_Name") == "data").get("RichAtt:Document_ID").ToString();
+            java.util.Hashtable properties = new FavoritesService().getDocumentInformation(CATSession.getCurrentSession(), PortalUID.getPortalUID(dataDoc));
+            Assert.Equal("bin", properties.get("RichAtt:Document_MimeType"));
+            Assert.Equal("3000", properties.get("RichAtt:Document_Size"));
+            Assert.Equal(System.Environment.UserName, properties.get("RichAtt:Document_CreatorID"));
+
+            portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " report") + "|0");
+            page = portal.Post(Main, "_action", Table + "|toolbar|Delete");
+            Assert.DoesNotContain(" report</a>", page);
+            Assert.Equal(1, access.getDocsFromWSID(ws).size());
+
+            page = portal.Post(Main, "_action", Table + "|toolbar|Home");
+            portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " " + name) + "|0");
+            page = portal.Post(Main, "_action", Table + "|toolbar|Delete");
+            Assert.Contains(">" + name + "</a>", page);
+            page = Text(portal.Post(Main, "_action", "/main/WorkspaceDeleteConfirm/_Frame/_buttonYes|Activate"));
+            Assert.Matches(name + @"\s+Deleted", page);
+            Assert.True(access.getAllFromWorkspace(ws).isEmpty());
+            Assert.Equal(0, access.getAllFromDocument(dataDoc).size());
+        }
+
+        [Fact]
+        public void W3_ADocumentWithNoNameNorFileIsRefusedWithTheScreensMessage()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            string ws = NewWorkspace(portal, access, Unique("Empty"));
+            portal.Get("html/DocumentCreate?document=" + System.Uri.EscapeDataString(Document(ws)));
+            string page = portal.Post(Main, "/main/DocumentCreate/_DialogFrame/_Frame/_Name", "", "_action", "/main/DocumentCreate/_DialogFrame/_Frame/_Submit|Activate");
+            Assert.Contains("No document is selected.", page);
+            Assert.Equal(0, access.getDocsFromWSID(ws).size());
             access.deleteWS(ws);
         }
     }
