@@ -263,5 +263,39 @@ namespace Enterprise.Tests
             Assert.Equal(0, access.getDocsFromWSID(ws).size());
             access.deleteWS(ws);
         }
+
+        [Fact]
+        public void W5_TheUsersContentIsMadeFromTheFolderIndexAndListed()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            CATSession session = CATSession.getCurrentSession();
+            string old = access.getWIDFromTypeWorkspace("root", System.Environment.UserName);
+            if (old != null)
+                access.deleteAllChildren(old);
+            portal.Write("resources/command/Team.XMLFolderIndex", "<FolderIndex>" +
+                "<Folder Name=\"Reports\" Category=\"mynetwork\"><Folder Name=\"Monthly\"/>" +
+                "<Document Name=\"Guide\" UID=\"UID/RemoteFile/ALL//guide.txt.txt\" Type=\"txt\"/></Folder>" +
+                "<Folder Name=\"Library\" Authorized=\"Admin\"/><Folder Name=\"Drafts\" Authorized=\"User\" TypesContainer=\"txt,,doc\"/></FolderIndex>");
+            portal.Write("resources/msgcatalog/Team.CATNls", "Folder.Reports = \"Team reports\";\nDocument.Guide = \"Team guide\";\n");
+
+            portal.Get("html/Workspace");
+            string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
+            Row(page, Table, "Team reports");
+            Row(page, Table, "Drafts");
+            Assert.DoesNotContain("Library", page);
+            page = portal.Post(Main, "_action", Table + "|cell|" + Row(page, Table, "Team reports") + "|0");
+            Row(page, Table, "Monthly");
+            Assert.Contains(" Team guide</a>", page);
+
+            string root = access.getWIDFromTypeWorkspace("root", System.Environment.UserName);
+            string reports = Child(access, root, "Team reports");
+            Assert.Equal(reports, access.getWIDFromTypeWorkspace("mynetwork", System.Environment.UserName));
+            ENOVMap guide = (ENOVMap) access.getDocsFromWSID(reports).elementAt(0);
+            Assert.Equal("UID/RemoteFile/ALL//guide.txt.txt", access.getArgs(guide, "Document_Path"));
+            FolderClassificationUtils folders = FolderClassificationUtils.getInstance(session);
+            Assert.Equal(folders.getRootForType("txt"), folders.getRootForType("doc"));
+            Assert.Equal("" + folders.getRootForType("txt"), access.getArgs(access.getAllFromWorkspace(Child(access, root, "Drafts")), "Workspace_Root"));
+        }
     }
 }

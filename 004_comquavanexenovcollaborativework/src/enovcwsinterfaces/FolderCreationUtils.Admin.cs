@@ -47,7 +47,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                 a = "Sys#" + catalogName + "#Document." + name;
                 b = "Administrator";
             } else {
-                a = iSession.getMessageCatalog().@get(catalogName, "Document." + name);
+                a = iSession.getMessageCatalog().getCatalog(catalogName).getProperty("Document." + name);
                 if ((object)a == null) a = name;
                 b = userId;
             }

@@ -136,7 +136,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             string a = "Workspace";
             // The display name comes from the message catalog, under the key "Folder." followed by
             // the name. If there is no entry, the raw name is used.
-            string b = iSession.getMessageCatalog().@get(catalogName, new java.lang.StringBuffer().append("Folder.").append(name).ToString());
+            string b = iSession.getMessageCatalog().getCatalog(catalogName).getProperty(new java.lang.StringBuffer().append("Folder.").append(name).ToString());
             if ((object)b == null) b = name;
             // Unlike admin folders, user folders are always created new, even when the category
             // already has one. With no category, the folder goes under userdefault, which is root
