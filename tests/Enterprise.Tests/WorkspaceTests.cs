@@ -99,6 +99,17 @@ namespace Enterprise.Tests
             return portal.Post(Main, "_action", Table + "|cell|" + Row(page, Table, name) + "|0");
         }
 
+        /// <summary>
+        /// The file adapter's service (one a process) keeps the server of the settings it read
+        /// first: it is made to read them again, before and after a test on its own file server.
+        /// </summary>
+        private static void ForgetFileServer()
+        {
+            object service = com.quavanex.catjwsinfra.CATServiceManager.getInstance().findService(com.quavanex.PPRNBregistry.services.register.WSRegisterManager.getRegistryValue("RemoteFile.WebService"));
+            foreach (string field in new[] { "serverHost", "port" })
+                service.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(service, null);
+        }
+
         [Fact]
         public void W1_HomeScreensRefuseForWantOfALicence()
         {
@@ -296,6 +307,73 @@ namespace Enterprise.Tests
             FolderClassificationUtils folders = FolderClassificationUtils.getInstance(session);
             Assert.Equal(folders.getRootForType("txt"), folders.getRootForType("doc"));
             Assert.Equal("" + folders.getRootForType("txt"), access.getArgs(access.getAllFromWorkspace(Child(access, root, "Drafts")), "Workspace_Root"));
+        }
+
+        [Fact]
+        public void W4_NavigatorObjectBookmarkedChosenListedAndOpened_ReadOnlyWorkspaceRefused()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            string files = System.IO.Path.Combine(portal.Root, "files"), settings = System.IO.Path.Combine(portal.Root, "usersettings");
+            System.IO.Directory.CreateDirectory(files);
+            System.IO.Directory.CreateDirectory(settings);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(files, "readme.txt"), "hello readme\n");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(portal.Root, "users.txt"), "alice=wonder\n");
+            using var fileServer = new Files.Server.FileServer(0, files, System.IO.Path.Combine(portal.Root, "users.txt"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(settings, "LORDELORAdapterSettings.CATSettings"), "RemoteFile.Port=" + fileServer.Port + "\nRemoteFile.User=alice\nRemoteFile.Password=wonder\n");
+            string oldSettings = System.Environment.GetEnvironmentVariable("CATUserSettingPath");
+            System.Environment.SetEnvironmentVariable("CATUserSettingPath", settings);
+            ForgetFileServer();
+            string old = access.getWIDFromTypeWorkspace("root", System.Environment.UserName);
+            if (old != null)
+                access.deleteAllChildren(old);
+            // A workspace of jdoe that the user may only read.
+            string shared = PortalUID.getPortalUID("Workspace", "default", Unique("Workspace#Workspace_ID#"), "Workspace").ToString(), sharedName = Unique("Shared");
+            var acl = new CATACL();
+            acl.add(new com.quavanex.catjsystem.catjsypo.CATPO(CATSession.getCurrentSession().getEnv()).getUserFromLogin(System.Environment.UserName), CATSecurityToken.get("Read Access"));
+            access.CreateWSChildWithWID(sharedName, "jdoe", acl, null, shared, "1");
+            try
+            {
+                portal.Get("html/LORDELORStartAdapter?document=" + System.Uri.EscapeDataString("PortalUID=UID/RemoteFile/ALL//readme.txt.txt"));
+                const string Tree = "/main/LORDELORBaseTree/_tree", readme = "UID/RemoteFile/ALL//readme.txt.txt?Nickname=readme.txt";
+                portal.Get("html/LORDELORBaseTree");
+                portal.Post(Main, "_action", Tree + "|expand|UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote+File+Tree");
+                Assert.Contains(Tree + "|menu|" + readme + "|Bookmark", System.Net.WebUtility.HtmlDecode(portal.Post(Main, "_action", Tree + "|select|" + readme)));
+                portal.Post(Main, "_action", Tree + "|menu|" + readme + "|Bookmark");
+
+                portal.Get("html/Workspace");
+                string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
+                var download = portal.Browser.GetAsync(Link(page, " readme.txt")).Result;
+                Assert.Equal(System.Net.HttpStatusCode.Redirect, download.StatusCode);
+                Assert.Equal("hello readme\n", portal.Browser.GetStringAsync(download.Headers.Location).Result);
+
+                const string C = "/main/WorkspaceChoose/_Frame";
+                portal.Post(Main, "_action", Table + "|toolbar|Show/Hide");
+                page = Text(portal.Post(Main, C + "/_NameWSValue", sharedName, "_action", C + "/_Search|Activate"));
+                Assert.Matches(@"jdoe\s+" + sharedName + @"\s+\S+.*\s+hide", page);
+                portal.Post(Main, "_action", C + "/_Workspaces|select|0|1");
+                Assert.Matches(@"jdoe\s+" + sharedName + @"\s+\S+.*\s+show", Text(portal.Post(Main, "_action", C + "/_Workspaces|menu|0|1|AddHide")));
+                page = portal.Post(Main, "_action", C + "/_Home|Activate");
+                Row(page, Table, sharedName);
+
+                portal.Get("html/DocumentLinkCreate?document=" + System.Uri.EscapeDataString(Document(shared)));
+                const string L = "/main/DocumentLinkCreate/_DialogFrame/_Frame";
+                page = portal.Post(Main, L + "/_onText", "http://127.0.0.1/notes", L + "/_onText2", "Notes", "_action", L + "/_Submit|Activate");
+                Assert.Contains("You have not the right to add a document in this workspace.", page);
+                Assert.Equal(0, access.getDocsFromWSID(shared).size());
+                // Write access lets the link in.
+                var write = new CATACL();
+                write.add(new com.quavanex.catjsystem.catjsypo.CATPO(CATSession.getCurrentSession().getEnv()).getUserFromLogin(System.Environment.UserName), CATSecurityToken.get("Write Access"));
+                access.UpdateWSACL(shared, write);
+                portal.Post(Main, L + "/_onText", "http://127.0.0.1/notes", L + "/_onText2", "Notes", "_action", L + "/_Submit|Activate");
+                Assert.Equal("http://127.0.0.1/notes", access.getArgs((ENOVMap) access.getDocsFromWSID(shared).elementAt(0), "Document_Path"));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CATUserSettingPath", oldSettings);
+                ForgetFileServer();
+                access.deleteWS(shared);
+            }
         }
     }
 }
