@@ -7,6 +7,7 @@ using com.quavanex.PPRNBbase.uid;
 using com.quavanex.enovfederationaccess.enovfedeutils;
 using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
 using com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl;
+using com.quavanex.enovcollaborativeworkspace.enovcwswec.wec;
 
 namespace Enterprise.Tests
 {
@@ -373,6 +374,63 @@ namespace Enterprise.Tests
                 System.Environment.SetEnvironmentVariable("CATUserSettingPath", oldSettings);
                 ForgetFileServer();
                 access.deleteWS(shared);
+            }
+        }
+
+        [Fact]
+        public void W6_WECSavedRestoredFoundBookmarkedAndDeleted_LargeContentKeptApart()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            string settings = System.IO.Path.Combine(portal.Root, "usersettings");
+            System.IO.Directory.CreateDirectory(settings);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(settings, "LORDELORAdapterSettings.CATSettings"), "Workspace.User=" + System.Environment.UserName + "\n");
+            string oldSettings = System.Environment.GetEnvironmentVariable("CATUserSettingPath");
+            System.Environment.SetEnvironmentVariable("CATUserSettingPath", settings);
+            try
+            {
+                CATSession session = CATSession.getCurrentSession();
+                com.quavanex.PPRNBregistry.adapter.AdapterServices.startAdapter(session, "Workspace");
+                string meta = Unique("Study");
+                var wec = new WEC("CATAnalysisWEC");
+                wec.setName(Unique("Bracket"));
+                wec.setDescription("bracket under load");
+                wec.setMetadata(new[] { "Analysis", meta });
+                sbyte[] specs = Enumerable.Range(0, 200).Select(i => (sbyte) i).ToArray();
+                sbyte[] results = Enumerable.Range(0, 3000).Select(i => (sbyte) (i * 7)).ToArray();
+                wec.setSpecifications(session, specs);
+                wec.setResults(session, results);
+                PortalUID saved = WECServices.saveWEC(session, wec);
+
+                // Its XML, read through the portal: the specifications inside, the results apart.
+                string xml = portal.Get("FFDocAccess?DOCID=" + System.Uri.EscapeDataString(saved.getID()));
+                Assert.Matches("<Content id=\"specification\" storage=\"internal\">", xml);
+                string resultsDoc = Regex.Match(xml, "<Content id=\"result\" storage=\"external\">([^<]*)</Content>").Groups[1].Value;
+                Assert.Equal((byte[]) (System.Array) results, portal.Browser.GetByteArrayAsync("FFDocAccess?DOCID=" + System.Uri.EscapeDataString(resultsDoc)).Result);
+
+                WEC restored = WECServices.restoreWEC(session, saved);
+                Assert.Equal(wec.getName(), restored.getName());
+                Assert.Equal(new[] { "Analysis", meta }, restored.getMetadata());
+                Assert.Equal(specs, restored.getSpecifications(session));
+                Assert.Equal(results, restored.getResults(session));
+                var model = com.quavanex.PPRNBregistry.services.query.LORDELORQueryServices.getQueryResultModel(session, "wec").getObject(session, saved.ToString());
+                Assert.Equal("bracket under load", model.getObjectAttributeValue("Description"));
+
+                var criteria = WECQueries.computeCriteria(new[] { meta, "Analysis" }, "CATAnalysisWEC", WECQueries.SEARCH_AT_LEAST_ALL);
+                Assert.Empty(WECQueries.extractWECUidsFromReplica(session, WECQueries.performSearch(session, criteria)));
+                PortalUID bookmarked = WECServices.saveAndBookmarkWEC(session, wec);
+                PortalUID[] found = WECQueries.extractWECUidsFromReplica(session, WECQueries.performSearch(session, criteria));
+                Assert.Equal(new[] { bookmarked.ToString() }, found.Select(u => u.ToString()).ToArray());
+                Assert.Empty(WECQueries.extractWECUidsFromReplica(session, WECQueries.performSearch(session, WECQueries.computeCriteria(new[] { meta }, "CATAnalysisWEC", WECQueries.SEARCH_EXACTLY))));
+                Assert.Single(WECQueries.extractWECUidsFromReplica(session, WECQueries.performSearch(session, WECQueries.computeCriteria(new[] { meta, "Other" }, null, WECQueries.SEARCH_AT_LEAST_ONE))));
+
+                WECServices.deleteWEC(session, saved);
+                Assert.Equal(0, access.getAllFromDocument(PortalUID.getPortalUID(resultsDoc).toStringWithoutParameters()).size());
+                Assert.Equal(20, Assert.Throws<WECException>(() => WECServices.restoreWEC(session, saved)).getReasonCode());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("CATUserSettingPath", oldSettings);
             }
         }
     }

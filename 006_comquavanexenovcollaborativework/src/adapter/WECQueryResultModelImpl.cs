@@ -63,7 +63,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.adapter
         {
             // For example, it looks up "attribute.Name" in the "LORDELORAccess_WEC" catalog and falls
             // back to "Name" when no entry exists.
-            string localized_attribute = msgCatalog.get("LORDELORAccess_WEC", "attribute."+attribute);
+            string localized_attribute = msgCatalog.getCatalog("LORDELORAccess_WEC").getProperty("attribute."+attribute);
             if (localized_attribute == null)
                 localized_attribute = attribute;
             // The first argument stays the internal name so that lookups by "Name" or
