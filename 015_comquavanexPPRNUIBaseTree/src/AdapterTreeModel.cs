@@ -49,7 +49,8 @@ namespace com.quavanex.PPRNUIBaseTree
                 int size = child.Length;
                 Result = new Vector(size);
                 for (int i = 0; i < size; i++) {
-                    Result.addElement(child[i]);
+                    // A bookmark of the favorites stands for the object it marks.
+                    Result.addElement(FavoritesUIDManager.getOriginalPortalUID(iSession, child[i]));
                 }
             } else {
                 // bookmarkage de _rootAdapterInput

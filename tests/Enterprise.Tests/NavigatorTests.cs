@@ -63,7 +63,12 @@ namespace Enterprise.Tests
             foreach (string adapter in new[] { "RemoteFile", "DeclarativeFile" })
                 values += adapter + ".Port=" + Server.Port + "\n" + adapter + ".User=alice\n" + adapter + ".Password=" + password + "\n";
             File.WriteAllText(Path.Combine(Settings, "LORDELORAdapterSettings.CATSettings"), values);
-            File.Delete(Path.Combine(Settings, "RootInfo.CATSettings"));
+            // The favorites folder of the tree's roots is a workspace (folder 7) of the workspace
+            // database (.ci/mariadb): removed with its roots.
+            var access = com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces.LORDELORAccessFactory.getAccess(CATSession.getCurrentSession());
+            var folders = access.getAllWorkspaceRoot("7");
+            for (int i = 0; i < folders.size(); i++)
+                access.deleteWS(access.getArgs((com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap)folders.elementAt(i), "Workspace_ID"));
         }
 
         /// <summary>A browser: its own cookies (its own portal session), redirects not followed.</summary>
@@ -161,7 +166,7 @@ namespace Enterprise.Tests
             // The folder's menu sets it as a root; the roots' folder's menu adds one by its dialog.
             Assert.Contains("|SetAsRoot\"", Post(browser, "_action", Tree + "|select|" + sub));
             Assert.Equal("sub", Nodes(Post(browser, "_action", Tree + "|menu|" + sub + "|SetAsRoot"))[^1]);
-            const string place = "UID/Favorites/default/Folder7.roottree?Nickname=Remote+File+Place";
+            string place = Regex.Match(Post(browser, "_action", Tree + "|select|" + sub), @"\|select\|(UID/Workspace/default/[^']*\.roottree\?Nickname=Remote\+File\+Place)'").Groups[1].Value;
             Post(browser, "_action", Tree + "|select|" + place);
             Assert.Contains("/main/BaseTreeAddNewRootCmd/_pathvalue", Post(browser, "_action", Tree + "|menu|" + place + "|AddNewRoot"));
             nodes = Nodes(Post(browser, "/main/BaseTreeAddNewRootCmd/_pathvalue", "/sub/deeper", "/main/BaseTreeAddNewRootCmd/_namevalue", "Deeper place",
@@ -170,10 +175,12 @@ namespace Enterprise.Tests
             nodes = Nodes(Post(browser, "_action", Tree + "|expand|UID/RemoteFile/default//sub/deeper.DEFAULTTREEROOT?Nickname=Deeper+place"));
             Assert.Equal("d.txt", nodes[^1]);
 
-            // The roots are in the tree settings: a new browser shows them.
-            string settings = File.ReadAllText(Path.Combine(fx.Settings, "RootInfo.CATSettings"));
-            Assert.Contains("Folder.7.2=UID/RemoteFile/ALL//sub.DEFAULTTREEROOT?Nickname\\=sub", settings);
-            Assert.Contains("Folder.7.3=UID/RemoteFile/default//sub/deeper.DEFAULTTREEROOT?Nickname\\=Deeper+place", settings);
+            // The roots are bookmarks of the favorites folder: a new browser shows them.
+            var access = com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces.LORDELORAccessFactory.getAccess(CATSession.getCurrentSession());
+            var bookmarks = access.getDocsFromWSID(PortalUID.getPortalUID(place).toStringWithoutParameters());
+            var paths = Enumerable.Range(0, bookmarks.size()).Select(i => access.getArgs((com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap)bookmarks.elementAt(i), "Document_Path")).ToList();
+            Assert.Contains("UID/RemoteFile/ALL//sub.DEFAULTTREEROOT?Nickname=sub", paths);
+            Assert.Contains("UID/RemoteFile/default//sub/deeper.DEFAULTTREEROOT?Nickname=Deeper+place", paths);
             using HttpClient other = fx.Browser();
             Assert.Equal(new[] { "Remote File Place", "Remote File Tree", "sub", "Deeper place" }, Nodes(Get(other, "html/LORDELORBaseTree")));
         }
