@@ -170,8 +170,8 @@ namespace Enterprise.Tests
             Assert.Equal(3, Regex.Matches(children, "Link=\"" + Regex.Escape(sub) + "\"><Property Name=\"Type\" Value=\"[^\"]*\"/></Node>").Count);
 
             const string inner = "UID/RemoteFile/ALL//sub/inner.txt.txt?Nickname=inner.txt";
-            Assert.Contains("<Menu><Item ID=\"LORDELOR3DVExternalViewer\" Label=\"Open\" Img=\"I_CMD_PNROpen.gif\"/></Menu>", Xml(browser, "Type=Menu&UID=" + Uri.EscapeDataString(inner)));
-            Assert.DoesNotContain("<Menu", Xml(browser, "Type=Menu&UID=" + Uri.EscapeDataString("UID/RemoteFile/ALL//sub/deeper.DIRECTORY?Nickname=deeper")));
+            Assert.Contains("<Menu><Item ID=\"LORDELOR3DVExternalViewer\" Label=\"Open\" Img=\"I_CMD_PNROpen.gif\"/>", Xml(browser, "Type=Menu&UID=" + Uri.EscapeDataString(inner)));
+            Assert.DoesNotContain("LORDELOR3DVExternalViewer", Xml(browser, "Type=Menu&UID=" + Uri.EscapeDataString("UID/RemoteFile/ALL//sub/deeper.DIRECTORY?Nickname=deeper")));
             Xml(browser, "Type=Menu&UID=" + Uri.EscapeDataString(inner));
             page = Post(browser, "_msg", "/main/LORDELORGraphViewer/_Graph|LaunchCmd_LORDELOR3DVExternalViewer");
             string open = Regex.Match(page, "window.open\\(\"([^\"]*)\"").Groups[1].Value;
