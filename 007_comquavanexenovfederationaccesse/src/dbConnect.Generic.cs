@@ -11,26 +11,11 @@ using com.quavanex.catjsystem.catjsysso;
 namespace com.quavanex.enovfederationaccess.enovfdasoap
 {
     /// <summary>
-    /// The DB2 flavour's connection, reads, updates and deletes. Fields, comparisons and tables
-    /// are named by logical names ("RichAtt:Workspace_Name", "=", "WORKSPACE") that the
-    /// Equivalence maps turn into the database's names; a record read is keyed by the logical
-    /// names again.
+    /// The DB2 flavour's connection, and its columns, tables and selects for the reads, updates and
+    /// deletes of GenericConnect.
     /// </summary>
     public partial class dbConnect
     {
-        // Logical field name, column name; the views' renamed columns read back as their fields.
-        private static readonly System.String[] FIELDS = {
-            "RichAtt:Workspace_ID", "WID", "RichAtt:Workspace_Name", "WNAME", "RichAtt:Workspace_OwnerID", "WOWNERID",
-            "RichAtt:Workspace_CreateDate", "WCREATEDATE", "RichAtt:Workspace_ACL", "ACL", "RichAtt:Workspace_URL", "URL",
-            "RichAtt:Workspace_IconPath", "ICONPATH", "RichAtt:Workspace_Lock", "WLOCK", "RichAtt:Workspace_IsExposed", "ISEXPOSED",
-            "RichAtt:Workspace_Root", "ROOT", "RichAtt:Workspace_ShortDesc", "SHORT_DESC", "RichAtt:Workspace_LongDesc", "LONG_DESC",
-            "RichAtt:Workspace_FatherID", "WSFATHERID", "RichAtt:Workspace_ChildID", "WSCHILDID",
-            "RichAtt:Document_ID", "DID", "RichAtt:Document_Check", "DCHECK", "RichAtt:Document_Path", "DPATH",
-            "RichAtt:Document_Name", "DNAME", "RichAtt:Document_CreatorID", "DCREATEUID", "RichAtt:Document_CreateDate", "DCREATEDATE",
-            "RichAtt:Document_Blob", "DBLOB", "RichAtt:Document_Icon", "ICON", "RichAtt:Document_MimeType", "MIMETYPE",
-            "RichAtt:Document_Size", "DOCSIZE", "RichAtt:Document_Meta", "DMETA" };
-        private static readonly System.String[] TABLES = { "WORKSPACE", "DOCUMENT", "CONTAIN", "WSUSER", "WSHIERAR", "DOCMETA", "WSCHILDF", "DOCF", "WSUF" };
-
         static dbConnect()
         {
             _trace = CATMonitorManager.getMonitor("dbConnect");
@@ -38,16 +23,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
             Equivalence = new java.util.Hashtable();
             EquivalenceTable = new java.util.Hashtable();
             EquivalenceRetour = new java.util.Hashtable();
-            for (int i = 0; i < FIELDS.Length; i += 2)
-            {
-                Equivalence.put(FIELDS[i], FIELDS[i + 1]);
-                EquivalenceRetour.put(FIELDS[i + 1], FIELDS[i]);
-            }
-            EquivalenceRetour.put("WFID", "RichAtt:Workspace_FatherID");
-            EquivalenceRetour.put("WCID", "RichAtt:Workspace_ChildID");
-            Equivalence.put("=", "=");
-            for (int i = 0; i < TABLES.Length; i++)
-                EquivalenceTable.put(TABLES[i], TABLES[i]);
+            fillEquivalences(Equivalence, EquivalenceTable, EquivalenceRetour);
         }
 
         public override bool connection()
@@ -55,137 +31,14 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
             return open(getURL(), "DB2");
         }
 
-        public virtual ENOVContainer genericGet(System.String table, ENOVCondition[] tabCondition, System.String[] output)
-        {
-            ENOVContainer result = new ENOVContainer();
-            if (con == null && !connection())
-            {
-                _trace.traceText("con is null");
-                return result;
-            }
-            Statement stmt = null;
-            try
-            {
-                stmt = con.createStatement();
-                ResultSet rs = stmt.executeQuery(prepareGenericGet(table, null, tabCondition, output).ToString());
-                ResultSetMetaData meta = rs.getMetaData();
-                while (rs.next())
-                {
-                    ENOVMap record = new ENOVMap();
-                    for (int i = 1; i <= meta.getColumnCount(); i++)
-                    {
-                        System.String value = rs.getString(i);
-                        if (value != null)
-                            record.put(getArgsRetour(meta.getColumnName(i)), value);
-                    }
-                    result.addElement(record);
-                }
-            }
-            catch (java.sql.SQLException e)
-            {
-                _trace.traceText("erreur ds genericGet=" + e);
-                e.printStackTrace();
-            }
-            finally
-            {
-                closeStatement(stmt);
-            }
-            return result;
-        }
+        protected override CATIMonitor getMonitor() => _trace;
 
-        /// <summary>
-        /// Sets the input's fields of the rows that match every condition.
-        /// </summary>
-        public virtual void genericUpdate(System.String table, java.util.Hashtable input, ENOVCondition[] tabCondition)
-        {
-            if (_trace.isTracing(0))
-                _trace.traceText("Called genericUpdate(" + table + "," + input + ")");
-            java.lang.StringBuffer sqlrequest = new java.lang.StringBuffer("Update ").append(getArgsTable(table)).append(" set ");
-            java.util.Vector values = new java.util.Vector();
-            java.util.Enumeration keys = input.keys();
-            while (keys.hasMoreElements())
-            {
-                System.String key = (System.String) keys.nextElement();
-                if (values.size() > 0)
-                    sqlrequest.append(", ");
-                sqlrequest.append(getArgs(key)).append(" = ?");
-                values.addElement(input.get(key));
-            }
-            execPreparedRequest(sqlrequest, values, tabCondition);
-        }
+        protected override java.lang.StringBuffer getSelect(System.String table, ENOVCondition[] tabCondition, System.String[] output) => prepareGenericGet(table, null, tabCondition, output);
 
-        /// <summary>
-        /// Deletes the rows that match every condition (all rows with none).
-        /// </summary>
-        public virtual void genericDelete(System.String table, ENOVCondition[] tabCondition)
-        {
-            if (_trace.isTracing(0))
-                _trace.traceText("Called genericDelete(" + table + ")");
-            execPreparedRequest(new java.lang.StringBuffer("Delete from ").append(getArgsTable(table)), new java.util.Vector(), tabCondition);
-        }
+        protected override System.String getColumn(System.String arg) => getArgs(arg);
 
-        /// <summary>
-        /// Runs the request with its where clause, every value a parameter; an error is printed.
-        /// </summary>
-        private void execPreparedRequest(java.lang.StringBuffer sqlrequest, java.util.Vector values, ENOVCondition[] tabCondition)
-        {
-            for (int i = 0; i < tabCondition.Length; i++)
-            {
-                sqlrequest.append((i == 0) ? " where " : " and ");
-                sqlrequest.append(getArgs(tabCondition[i].getName())).append(' ').append(getArgs(tabCondition[i].getCondition())).append(" ?");
-                values.addElement(tabCondition[i].getValue());
-            }
-            if (con == null && !connection())
-            {
-                _trace.traceText("con is null");
-                return;
-            }
-            PreparedStatement stmt = null;
-            try
-            {
-                stmt = con.prepareStatement(sqlrequest.ToString());
-                for (int i = 0; i < values.size(); i++)
-                    setParameter(stmt, i + 1, values.elementAt(i));
-                stmt.executeUpdate();
-            }
-            catch (java.sql.SQLException e)
-            {
-                _trace.traceText("erreur ds execPreparedRequest=" + e);
-                e.printStackTrace();
-            }
-            finally
-            {
-                closeStatement(stmt);
-            }
-        }
+        protected override System.String getTableName(System.String arg) => getArgsTable(arg);
 
-        /// <summary>
-        /// Binary values go as the bytes of their Base64 text, as genericAdd stores them.
-        /// </summary>
-        private static void setParameter(PreparedStatement stmt, int index, System.Object value)
-        {
-            if (value is sbyte[])
-            {
-                InputStream stringInputStream = new ByteArrayInputStream(com.ms.vjsharp.lang.StringImpl.getBytes(CATBase64Utils.encode((sbyte[]) value)));
-                stmt.setBinaryStream(index, stringInputStream, stringInputStream.available());
-            }
-            else if (value is java.util.Date)
-                stmt.setDate(index, new java.sql.Date(((java.util.Date) value).getTime()));
-            else
-                stmt.setString(index, (value == null) ? null : value.ToString());
-        }
-
-        private static void closeStatement(Statement stmt)
-        {
-            try
-            {
-                if (stmt != null)
-                    stmt.close();
-            }
-            catch (java.sql.SQLException e)
-            {
-                e.printStackTrace();
-            }
-        }
+        protected override System.String getFieldOf(System.String column) => getArgsRetour(column);
     }
 }
