@@ -12,9 +12,16 @@ namespace com.quavanex.PPRNBregistry.services.document
 	/// </summary>
 	public class LORDELORDocumentServices
 	{
+		/// <summary>
+		/// A model registered for its adapter, or a generic one that takes the adapter it is
+		/// registered for.
+		/// </summary>
 		public static LORDELORDocumentFileOpenIF getDocumentFileOpenModel(CATSession iSession, System.String iAdapter)
 		{
-			return (LORDELORDocumentFileOpenIF) WSRegisterManager.getRegisteredInstance(iAdapter + ".DocumentFileOpenModel");
+			LORDELORDocumentFileOpenIF model = (LORDELORDocumentFileOpenIF) WSRegisterManager.getRegisteredInstance(iAdapter + ".DocumentFileOpenModel");
+			if (model is com.quavanex.PPRNBbase.interfaces.implementation.LORDELORDocumentFileOpen && ((com.quavanex.PPRNBbase.interfaces.implementation.LORDELORDocumentFileOpen) model).getAdapter() == null)
+				((com.quavanex.PPRNBbase.interfaces.implementation.LORDELORDocumentFileOpen) model).setAdapter(iAdapter);
+			return model;
 		}
 
 		/// <summary>
