@@ -26,7 +26,7 @@ namespace Files.Server
         public ServerError(string key, string message, int status) : base(message) { Key = key; Status = status; }
     }
 
-    public sealed class FileServer : IDisposable
+    public sealed class FileServer : Stubs.LoopbackServer
     {
         private sealed class Session
         {
@@ -46,49 +46,20 @@ namespace Files.Server
             [".doc"] = "application/msword", [".xls"] = "application/vnd.ms-excel", [".ppt"] = "application/vnd.ms-powerpoint",
         };
 
-        private readonly HttpListener listener = new HttpListener();
-        private readonly Thread thread;
         private readonly string folder;
         private readonly string usersFile;
         private readonly ConcurrentDictionary<string, Session> sessions = new ConcurrentDictionary<string, Session>();
 
-        public int Port { get; }
-        public string BaseUrl => "http://127.0.0.1:" + Port;
 
         /// <summary>Listens on 127.0.0.1:port (0: a free port), serving folder to the users of usersFile.</summary>
-        public FileServer(int port, string folder, string usersFile)
+        public FileServer(int port, string folder, string usersFile) : base(port)
         {
-            Port = port != 0 ? port : FreePort();
             this.folder = Path.GetFullPath(folder);
             this.usersFile = Path.GetFullPath(usersFile);
-            listener.Prefixes.Add(BaseUrl + "/");
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true, Name = "FileServer" };
-            thread.Start();
+            Start("FileServer");
         }
 
-        private static int FreePort()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             string command = context.Request.Url.AbsolutePath.Trim('/');
             string raw = context.Request.RawUrl;
@@ -320,12 +291,6 @@ namespace Files.Server
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            if (listener.IsListening) listener.Stop();
-            listener.Close();
         }
 
         /// <summary>FileServer &lt;port&gt; &lt;folder&gt; &lt;users file&gt;: serves until Ctrl+C or the process is ended.</summary>

@@ -9,60 +9,30 @@ using System.Threading;
 
 namespace JalvoVan.Server
 {
-    public sealed class JalvoVanServer : IDisposable
+    public sealed class JalvoVanServer : Stubs.LoopbackServer
     {
         public const string EmbeddedScriptsPath = "/jalvovan/api/embeddedscripts/1.0/Default.asp";
         public const string UploadPath = "/jalvovan/api/upload/1.0/Default.asp";
 
-        private readonly HttpListener listener = new HttpListener();
-        private readonly Thread thread;
         private readonly ScriptEngine scripts;
         private readonly UploadStore uploads;
         private readonly Downloads downloads;
 
-        public int Port { get; }
-        /// <summary>The base URL a client is given; the endpoints lie under it.</summary>
-        public string BaseUrl => "http://127.0.0.1:" + Port;
 
         /// <summary>
         /// Listens on 127.0.0.1:port (0: a free port); uploaded files go to folder (null: a new temp folder), files for
         /// download to its "download" folder; scripts see the classes and objects of the data file (null: none).
         /// </summary>
-        public JalvoVanServer(int port, string folder = null, string dataFile = null)
+        public JalvoVanServer(int port, string folder = null, string dataFile = null) : base(port)
         {
-            Port = port != 0 ? port : FreePort();
             folder ??= Path.Combine(Path.GetTempPath(), "jalvovanserver-" + Port + "-" + Environment.ProcessId);
             uploads = new UploadStore(folder);
             downloads = new Downloads(Path.Combine(folder, "download"), BaseUrl);
             scripts = new ScriptEngine(uploads, PdmData.Load(dataFile), downloads);
-            listener.Prefixes.Add(BaseUrl + "/");
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true, Name = "JalvoVanServer" };
-            thread.Start();
+            Start("JalvoVanServer");
         }
 
-        private static int FreePort()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             try
             {
@@ -118,12 +88,6 @@ namespace JalvoVan.Server
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.OutputStream.Close();
-        }
-
-        public void Dispose()
-        {
-            if (listener.IsListening) listener.Stop();
-            listener.Close();
         }
 
         /// <summary>JalvoVanServer &lt;port&gt; [folder for uploaded files] [data file]: serves until Ctrl+C or the process is ended.</summary>

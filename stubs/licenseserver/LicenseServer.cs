@@ -11,42 +11,17 @@ using System.Threading;
 
 namespace Licenses.Server
 {
-    public sealed class LicenseServer : IDisposable
+    public sealed class LicenseServer : Stubs.LoopbackServer
     {
-        private readonly HttpListener listener = new HttpListener();
         private readonly string productsFile;
 
-        /// <summary>The port it listens on, 127.0.0.1 only.</summary>
-        public readonly int Port;
-
-        public LicenseServer(int port, string productsFile)
+        public LicenseServer(int port, string productsFile) : base(port)
         {
             this.productsFile = productsFile;
-            if (port == 0)
-            {
-                var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint) probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            Port = port;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start("LicenseServer");
         }
 
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Answer(context));
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             string text;
             int status = 200;
@@ -76,12 +51,6 @@ namespace Licenses.Server
             context.Response.ContentLength64 = data.Length;
             context.Response.OutputStream.Write(data, 0, data.Length);
             context.Response.Close();
-        }
-
-        public void Dispose()
-        {
-            listener.Stop();
-            listener.Close();
         }
 
         public static int Main(string[] args)

@@ -16,52 +16,23 @@ using System.Threading;
 
 namespace Ltpa.Login
 {
-    public sealed class LtpaLogin : IDisposable
+    public sealed class LtpaLogin : Stubs.LoopbackServer
     {
         public const string CookieName = "LtpaToken";
         public const string Realm = "LTPA";
 
-        private readonly HttpListener listener = new HttpListener();
-        private readonly Thread thread;
         private readonly string usersFile;
         private readonly ConcurrentDictionary<string, string> tokens = new ConcurrentDictionary<string, string>();
 
-        public int Port { get; }
-        public string BaseUrl => "http://127.0.0.1:" + Port;
 
         /// <summary>Listens on 127.0.0.1:port (0: a free port), logging in the users of usersFile.</summary>
-        public LtpaLogin(int port, string usersFile)
+        public LtpaLogin(int port, string usersFile) : base(port)
         {
-            Port = port != 0 ? port : FreePort();
             this.usersFile = Path.GetFullPath(usersFile);
-            listener.Prefixes.Add(BaseUrl + "/");
-            listener.Start();
-            thread = new Thread(Serve) { IsBackground = true, Name = "LtpaLogin" };
-            thread.Start();
+            Start("LtpaLogin");
         }
 
-        private static int FreePort()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override void Handle(HttpListenerContext context)
         {
             HttpListenerResponse response = context.Response;
             try
@@ -153,12 +124,6 @@ namespace Ltpa.Login
             response.ContentLength64 = data.Length;
             response.OutputStream.Write(data, 0, data.Length);
             response.Close();
-        }
-
-        public void Dispose()
-        {
-            listener.Stop();
-            listener.Close();
         }
 
         public static int Main(string[] args)
