@@ -4,9 +4,9 @@ using com.ms.vjsharp.cor;
 namespace com.quavanex.catjsystem
 {
 	/// <summary>
-	/// The "file" servlet: the files under the install path, /file/&lt;relative path&gt;, with their
-	/// type. An image asked for under resources/graphic that is not shipped answers a blank
-	/// placeholder; any other missing file, or a path leaving the install path, is a 404.
+	/// The "file" servlet: the files under resources/ of the install path, /file/resources/&lt;path&gt;,
+	/// with their type. An image asked for under resources/graphic that is not shipped answers a
+	/// blank placeholder; any other missing file, or a path leaving resources/, is a 404.
 	/// </summary>
 	public class CATFileServlet : CATServlet
 	{
@@ -15,7 +15,7 @@ namespace com.quavanex.catjsystem
 		public override void request(System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
 		{
 			System.String path = (iPathInfo != null) ? iPathInfo.TrimStart('/') : "";
-			java.io.File file = (path.Length > 0 && path.IndexOf("..") < 0) ? CATUtilities.searchFile(iSession.getEnv().getValue("CATInstallPath", null), path) : null;
+			java.io.File file = (path.StartsWith("resources/", StringComparison.Ordinal) && path.IndexOf("..") < 0) ? CATUtilities.searchFile(iSession.getEnv().getValue("CATInstallPath", null), path) : null;
 			System.String type = getMimeType(path);
 			if (file == null || !file.isFile())
 			{

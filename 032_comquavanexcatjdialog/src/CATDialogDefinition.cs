@@ -11,7 +11,9 @@ namespace com.quavanex.catjdialog
 	/// name fills the controller's field of that name, and whose on&lt;Event&gt;="method" attributes
 	/// name the controller's callbacks. Nested elements are the widget's children. A combo box's
 	/// items="a,b,c" gives its items. A dialog class whose only constructor is (parent, name) builds
-	/// itself in place from its own definition.
+	/// itself in place from its own definition. The root's page="false" marks a widget that only
+	/// other screens hold, admin="true" a document for administrators, document="required" one that
+	/// the program opens with a document (not on the start page).
 	/// </summary>
 	public class CATDialogDefinition
 	{
@@ -34,6 +36,8 @@ namespace com.quavanex.catjdialog
 		public static CATDialog create(CATDocumentManager iWindow, System.String iName)
 		{
 			CATXMLNode root = read(iWindow.getSession(), iName);
+			if (!mayOpen(iWindow.getSession(), root))
+				throw new CATError("CATJDialog", "No document " + iName);
 			System.String controllerClass = root.getAttr("controller", null);
 			CATDialog inPlace = (controllerClass != null) ? newInPlace(controllerClass, iWindow, iName) : null;
 			if (inPlace != null)
@@ -44,6 +48,18 @@ namespace com.quavanex.catjdialog
 			iWindow.addChild(document);
 			build(document, iName, root, (controller != null) ? controller : document);
 			return document;
+		}
+
+		/// <summary>
+		/// Whether the session may open the definition as a document of its own: not a widget that
+		/// only other screens hold (page="false"), nor an option for administrators (admin="true")
+		/// for another user.
+		/// </summary>
+		public static bool mayOpen(CATSession iSession, CATXMLNode iRoot)
+		{
+			if ("false".Equals(iRoot.getAttr("page", null)))
+				return false;
+			return !"true".Equals(iRoot.getAttr("admin", null)) || ((CATSecurityManager) CATServerManager.getServer(iSession.getEnv(), "CATSecurityManager")).isAdministrator(iSession);
 		}
 
 		/// <summary>

@@ -67,18 +67,33 @@ namespace com.quavanex.catjdialog
 		public virtual void stack(System.String iName, System.String iDocument)
 		{
 			_data.addElement(iDocument);
+			int count = _data.size();
 			CATDialog document;
 			try
 			{
 				document = CATDialogDefinition.create(this, iName);
+				CATUserDialog.create(document, iDocument);
 			}
 			catch (System.Exception)
 			{
-				_data.removeElementAt(_data.size() - 1);
+				// A document that refuses to open (its onCreate's licence check) is not kept.
+				while (getDocuments().size() >= count)
+					unstack();
+				if (_data.size() >= count)
+					_data.removeElementAt(count - 1);
 				throw;
 			}
-			CATUserDialog.create(document, iDocument);
 			document.sendNotification(new CATNotification("DocumentChanged"));
+		}
+
+		/// <summary>
+		/// A document built in the window without stack (made by its constructor) has no text.
+		/// </summary>
+		internal override void addChild(CATDialog iChild)
+		{
+			base.addChild(iChild);
+			if (_data.size() < getDocuments().size())
+				_data.addElement(null);
 		}
 
 		public virtual void unstack()

@@ -179,6 +179,10 @@ namespace Enterprise.Tests
             Assert.DoesNotContain("_CATLoginCookieDomain", page);
             Assert.DoesNotContain(">Administration</a>", page);
             Assert.Contains(">Display</a>", page);
+            page = portal.Get("html/SSOConfig");
+            Assert.Contains("No document SSOConfig", page);
+            Assert.DoesNotContain("_CATLoginCookieDomain", page);
+            Assert.DoesNotContain("/html/SSOConfig\"", portal.Get("portal"));
         }
 
         [Fact]

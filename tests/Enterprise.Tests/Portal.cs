@@ -48,6 +48,22 @@ namespace Enterprise.Tests
             return answer.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>The browser's session, as the servlet manager serves its requests.</summary>
+        public CATSession Session()
+        {
+            var listener = new SessionListener();
+            CATServletManager.addRequestListener(listener);
+            try { Get("portal"); }
+            finally { CATServletManager.removeRequestListener(listener); }
+            return listener.Session;
+        }
+
+        private sealed class SessionListener : CATRequestListener
+        {
+            public CATSession Session;
+            public void requestServed(string iServlet, string iPathInfo, CATSession iSession, CATServletRequest iRequest) => Session = iSession;
+        }
+
         public void Dispose()
         {
             Manager.stop();

@@ -16,8 +16,8 @@ namespace Enterprise.Tests
 
         public void onCreate(CATDialog iDialog, CATNotification iNotification, object iData)
         {
-            _Color.setItems(new[] { "red", "green" });
-            _Parts.setKeyModel(new PartModel());
+            _Color?.setItems(new[] { "red", "green" });
+            _Parts?.setKeyModel(new PartModel());
         }
 
         public void onSave(CATDialog iDialog, CATNotification iNotification, object iData) =>
@@ -54,6 +54,7 @@ namespace Enterprise.Tests
             Assert.Contains("html = com.quavanex.catjdialog.catjdghtml.CATHTMLServlet", portal.Get("file/resources/servlets.properties"));
             Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync("nothing/here").Result.StatusCode);
             Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync("file/resources/none.txt").Result.StatusCode);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync("file/Enterprise.dll").Result.StatusCode);
         }
 
         [Fact]

@@ -92,10 +92,26 @@ namespace Enterprise.Tests
             return ws;
         }
 
+        /// <summary>
+        /// Behind the home screens' licence check: the workspace widget on the user's home in the
+        /// browser's window, as ENOVWorkspaceHome builds it once its check has passed (no URL opens it).
+        /// </summary>
+        private static void OpenHome(Portal portal)
+        {
+            CATSession session = portal.Session();
+            lock (session)
+            {
+                CATDocumentManager window = CATSessionManager.getSessionManager(session).getMainWindow();
+                while (window.getCurrentDocument() != null)
+                    window.unstack();
+                new ENOVWorkspace(window, "Workspace").setWIDFirst("Home");
+            }
+        }
+
         /// <summary>The workspace widget on the user's home, then on the workspace of that name.</summary>
         private static string OpenWorkspace(Portal portal, string name)
         {
-            portal.Get("html/Workspace");
+            OpenHome(portal);
             string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             return portal.Post(Main, "_action", Table + "|cell|" + Row(page, Table, name) + "|0");
         }
@@ -125,7 +141,14 @@ namespace Enterprise.Tests
                 {
                     string page = portal.Get("html/" + screen);
                     Assert.Contains("No licence granted for W3N.prd", page);
+                    Assert.DoesNotContain("id=\"/main/", page);
                 }
+                // The refused screen is gone: its toolbar does nothing; its widget opens by no URL.
+                string post = portal.Post(Main, "_action", "/main/ENOVWorkspaceHome/_WebPartFrame1/_DialogFrame1/_Frame1/_Workspace/_Frame/_Content|toolbar|Create");
+                Assert.DoesNotContain("id=\"/main/", post);
+                Assert.Contains("No document Workspace", portal.Get("html/Workspace"));
+                Assert.DoesNotContain("/html/Workspace\"", portal.Get("portal"));
+                Assert.DoesNotContain("/html/ENOVWorkspaceCreate\"", portal.Get("portal"));
             }
             finally
             {
@@ -144,7 +167,7 @@ namespace Enterprise.Tests
             {
                 LORDELORAccess access = Access();
                 string name = Unique("Projects");
-                portal.Get("html/Workspace");
+                OpenHome(portal);
                 portal.Post(Main, "_action", Table + "|toolbar|Home");
                 string page = portal.Post(Main, "_action", Table + "|toolbar|Create");
                 const string F = "/main/ENOVWorkspaceCreate/_Frame", A = F + "/_ACLEditor";
@@ -291,7 +314,7 @@ namespace Enterprise.Tests
                 "<Folder Name=\"Library\" Authorized=\"Admin\"/><Folder Name=\"Drafts\" Authorized=\"User\" TypesContainer=\"txt,,doc\"/></FolderIndex>");
             portal.Write("resources/msgcatalog/Team.CATNls", "Folder.Reports = \"Team reports\";\nDocument.Guide = \"Team guide\";\n");
 
-            portal.Get("html/Workspace");
+            OpenHome(portal);
             string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             Row(page, Table, "Team reports");
             Row(page, Table, "Drafts");
@@ -342,7 +365,7 @@ namespace Enterprise.Tests
                 Assert.Contains(Tree + "|menu|" + readme + "|Bookmark", System.Net.WebUtility.HtmlDecode(portal.Post(Main, "_action", Tree + "|select|" + readme)));
                 portal.Post(Main, "_action", Tree + "|menu|" + readme + "|Bookmark");
 
-                portal.Get("html/Workspace");
+                OpenHome(portal);
                 string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
                 var download = portal.Browser.GetAsync(Link(page, " readme.txt")).Result;
                 Assert.Equal(System.Net.HttpStatusCode.Redirect, download.StatusCode);
