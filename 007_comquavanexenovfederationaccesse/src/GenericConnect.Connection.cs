@@ -38,7 +38,8 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 
         /// <summary>
         /// Opens con on iURL with the user of the settings and sets its sql_mode (ORACLE, DB2),
-        /// so that the flavour's SQL runs as written.
+        /// so that the flavour's SQL runs as written: a backslash in a quoted value is a plain
+        /// character there, as on those databases.
         /// </summary>
         protected virtual bool open(System.String iURL, System.String iSqlMode)
         {
@@ -49,7 +50,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 Statement stmt = con.createStatement();
                 try
                 {
-                    stmt.executeUpdate("SET SESSION sql_mode='" + iSqlMode + "'");
+                    stmt.executeUpdate("SET SESSION sql_mode='" + iSqlMode + ",NO_BACKSLASH_ESCAPES'");
                 }
                 finally
                 {

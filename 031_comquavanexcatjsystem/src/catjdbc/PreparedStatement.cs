@@ -91,6 +91,16 @@ namespace com.quavanex.catjsystem.catjdbc
 				parameter.Value = value;
 				iCommand.Parameters.Add(parameter);
 			}
+			// Prepared on the server: the values never pass through the SQL text, whatever its sql_mode.
+			try
+			{
+				iCommand.Prepare();
+			}
+			catch (System.Exception e)
+			{
+				iCommand.Dispose();
+				throw Connection.toSQLException(e);
+			}
 		}
 	}
 }
