@@ -212,14 +212,19 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
 
         /// <summary>
         /// Takes the document out of the workspace; a document that no workspace holds any more
-        /// is deleted.
+        /// is deleted, with the content it stands for when that is a document of its own that no
+        /// workspace holds (an uploaded document's, whose id its path names).
         /// </summary>
         public virtual void deleteDocument(string DID, string WSID) {
             if (trace().isActivated()) trace().println("Called deleteDocument(" + DID + "," + WSID + ")");
             store().genericDelete("CONTAIN", new ENOVCondition[] { equal("RichAtt:Document_ID", DID), equal("RichAtt:Workspace_ID", WSID) });
             if ((object)getWSFatherIDWithDID(DID) == null) {
+                ENOVContainer document = getAllFromDocument(DID);
+                string content = (document.size() > 0) ? self().getArgs((ENOVMap)document.elementAt(0), "Document_Path") : null;
+                if (content != null && content.IndexOf('?') > 0) content = content.Substring(0, content.IndexOf('?'));
                 store().genericDelete("DOCMETA", new ENOVCondition[] { equal("RichAtt:Document_ID", DID) });
                 store().genericDelete("DOCUMENT", new ENOVCondition[] { equal("RichAtt:Document_ID", DID) });
+                if (content != null && content != DID && getAllFromDocument(content).size() > 0) deleteDocument(content, WSID);
             }
         }
 
@@ -245,7 +250,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             CATSecurityToken readAccess = CATSecurityToken.get("Read Access");
             for (int i = 0; i < workspaces.size(); i++) {
                 ENOVMap workspace = (ENOVMap)workspaces.elementAt(i);
-                bool owner = sid != null && com.ms.vjsharp.lang.StringImpl.equals(sid.getID(), (object)self().getArgs(workspace, "Workspace_OwnerID"));
+                bool owner = sid != null && com.ms.vjsharp.lang.StringImpl.equals(sid.getLogin(), (object)self().getArgs(workspace, "Workspace_OwnerID"));
                 if (owner || readACL(self().getArgs(workspace, "Workspace_ACL")).isAuthorized(sid, readAccess)) result.addElement(workspace);
             }
             return result;

@@ -61,8 +61,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		}
 
 		/// <summary>
-		/// Reads the workspace WSID: its name, owner and ACL, the workspaces it holds that the user
-		/// may read, and its documents.
+		/// Reads the workspace WSID: its name, owner and ACL, the workspaces it holds or bookmarks
+		/// that the user may read, and its documents.
 		/// </summary>
 		public void initializeTable(CATDialog iDialog)
 		{
@@ -93,7 +93,6 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				workspace_name.addElement(access.getArgs(child, "Workspace_Name"));
 				workspace_ownerid.addElement(access.getArgs(child, "Workspace_OwnerID"));
 			}
-			workspace_size = workspace_id.size();
 			document_id.removeAllElements();
 			document_path.removeAllElements();
 			document_name.removeAllElements();
@@ -102,11 +101,24 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			for (int i = 0; i < documents.size(); i++)
 			{
 				ENOVMap document = (ENOVMap) documents.elementAt(i);
+				// A bookmark of a workspace (a shared one chosen into the home) is that workspace.
+				ENOVMap marked = access.getAllFromWorkspace(access.getArgs(document, "Document_Path"));
+				if (!marked.isEmpty())
+				{
+					if (ENOVACLUtils.canUserReadWorkspace(session, marked))
+					{
+						workspace_id.addElement(access.getArgs(document, "Document_Path"));
+						workspace_name.addElement(access.getArgs(marked, "Workspace_Name"));
+						workspace_ownerid.addElement(access.getArgs(marked, "Workspace_OwnerID"));
+					}
+					continue;
+				}
 				document_id.addElement(access.getArgs(document, "Document_ID"));
 				document_path.addElement(access.getArgs(document, "Document_Path"));
 				document_name.addElement(access.getArgs(document, "Document_Name"));
 				document_check.addElement(access.getArgs(document, "Document_Check"));
 			}
+			workspace_size = workspace_id.size();
 			if (_trace.isActivated())
 				_trace.println("ENOVWorkspace.initializeTable " + WSID + " (" + mode + "): " + workspace_size + " workspaces, " + document_id.size() + " documents");
 			_Content.setSelectedRow(null);
