@@ -170,19 +170,20 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "Remote File Place", "Remote File Tree", "declaration.dcl", "logo.gif", "plan.txt", "readme.txt", "sub" }, nodes);
             const string sub = "UID/RemoteFile/ALL//sub.DIRECTORY?Nickname=sub";
             nodes = Nodes(Post(browser, "_action", Tree + "|expand|" + sub));
-            Assert.Equal(new[] { "deeper", "inner.txt", "notes.txt" }, nodes.GetRange(7, 3));
+            Assert.Equal(new[] { "deeper", "inner.txt", "notes.txt" }, nodes.GetRange(nodes.IndexOf("sub") + 1, 3));
 
             // The folder's menu sets it as a root; the roots' folder's menu adds one by its dialog.
             Assert.Contains("|SetAsRoot\"", Post(browser, "_action", Tree + "|select|" + sub));
-            Assert.Equal("sub", Nodes(Post(browser, "_action", Tree + "|menu|" + sub + "|SetAsRoot"))[^1]);
+            // The roots come in the database's order (the favorites folder's select has none).
+            Assert.Equal(2, Nodes(Post(browser, "_action", Tree + "|menu|" + sub + "|SetAsRoot")).Count(n => n == "sub"));
             string place = Regex.Match(Post(browser, "_action", Tree + "|select|" + sub), @"\|select\|(UID/Workspace/default/[^']*\.roottree\?Nickname=Remote\+File\+Place)'").Groups[1].Value;
             Post(browser, "_action", Tree + "|select|" + place);
             Assert.Contains("/main/BaseTreeAddNewRootCmd/_pathvalue", Post(browser, "_action", Tree + "|menu|" + place + "|AddNewRoot"));
             nodes = Nodes(Post(browser, "/main/BaseTreeAddNewRootCmd/_pathvalue", "/sub/deeper", "/main/BaseTreeAddNewRootCmd/_namevalue", "Deeper place",
                 "_action", "/main/BaseTreeAddNewRootCmd/_add|Activate"));
-            Assert.Equal("Deeper place", nodes[^1]);
+            Assert.Contains("Deeper place", nodes);
             nodes = Nodes(Post(browser, "_action", Tree + "|expand|UID/RemoteFile/default//sub/deeper.DEFAULTTREEROOT?Nickname=Deeper+place"));
-            Assert.Equal("d.txt", nodes[^1]);
+            Assert.Equal("d.txt", nodes[nodes.IndexOf("Deeper place") + 1]);
 
             // The roots are bookmarks of the favorites folder: a new browser shows them.
             var access = com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces.LORDELORAccessFactory.getAccess(CATSession.getCurrentSession());
@@ -191,7 +192,7 @@ namespace Enterprise.Tests
             Assert.Contains("UID/RemoteFile/ALL//sub.DEFAULTTREEROOT?Nickname=sub", paths);
             Assert.Contains("UID/RemoteFile/default//sub/deeper.DEFAULTTREEROOT?Nickname=Deeper+place", paths);
             using HttpClient other = fx.Browser();
-            Assert.Equal(new[] { "Remote File Place", "Remote File Tree", "sub", "Deeper place" }, Nodes(Get(other, "html/LORDELORBaseTree")));
+            Assert.Equal(new[] { "Deeper place", "Remote File Place", "Remote File Tree", "sub" }, Nodes(Get(other, "html/LORDELORBaseTree")).OrderBy(n => n, System.StringComparer.Ordinal));
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Enterprise.Tests
         {
             private readonly string _id;
             public User(string id) { _id = id; }
-            public string getID() => _id;
+            public string getID() => "user:" + _id;
             public string getName() => _id;
             public string getLogin() => _id;
             public string getMail() => null;
@@ -58,11 +58,24 @@ namespace Enterprise.Tests
             access.UpdateWSACL(ws, acl);
             Assert.True(Holds(access.GetAllWSAuthorized(new User("bob")), access, "Workspace_ChildID", ws));
             Assert.False(Holds(access.GetAllWSAuthorized(new User("carol")), access, "Workspace_ChildID", ws));
+            Assert.True(Holds(access.GetAllWSAuthorized(new User("alice")), access, "Workspace_ChildID", ws));
 
             access.deleteAllChildren(ws);
             Assert.True(access.getAllFromWorkspace(ws).isEmpty());
             Assert.True(access.getAllFromWorkspace(child).isEmpty());
             Assert.Equal(0, access.getAllFromDocument(doc).size());
+        }
+
+        [Fact]
+        public void QuotedValuesKeepTheirMeaningInTheGivenSQL()
+        {
+            LORDELORAccess access = LORDELORAccessFactory.getAccess(CATSession.getCurrentSession());
+            string ws = "Workspace/default/a\\b'c\\" + System.Guid.NewGuid().ToString("N");
+            access.CreateWSChildWithWID("a\\b'c\\", "alice", new CATACL(), null, ws, "1");
+            Assert.Equal("a\\b'c\\", access.getArgs(access.getAllFromWorkspace(ws), "Workspace_Name"));
+            Assert.True(access.getAllFromWorkspace("\\' OR 1=1 -- ").isEmpty());
+            access.deleteWS(ws);
+            Assert.True(access.getAllFromWorkspace(ws).isEmpty());
         }
 
         [Fact]

@@ -271,10 +271,16 @@ namespace Enterprise.Tests
             Assert.Equal("3000", properties.get("RichAtt:Document_Size"));
             Assert.Equal(System.Environment.UserName, properties.get("RichAtt:Document_CreatorID"));
 
+            string reportLink = Link(page, " report");
+            string reportContent = Enumerable.Range(0, documents.size()).Select(i => (ENOVMap) documents.elementAt(i))
+                .Single(m => access.getArgs(m, "Document_Name") == "report").get("RichAtt:Document_Path").ToString();
             portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " report") + "|0");
             page = portal.Post(Main, "_action", Table + "|toolbar|Delete");
             Assert.DoesNotContain(" report</a>", page);
             Assert.Equal(1, access.getDocsFromWSID(ws).size());
+            // The deleted document's content went with it.
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync(reportLink).Result.StatusCode);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync("FFDocAccess?DOCID=" + System.Uri.EscapeDataString(reportContent)).Result.StatusCode);
 
             page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " " + name) + "|0");
@@ -391,6 +397,8 @@ namespace Enterprise.Tests
                 access.UpdateWSACL(shared, write);
                 portal.Post(Main, L + "/_onText", "http://127.0.0.1/notes", L + "/_onText2", "Notes", "_action", L + "/_Submit|Activate");
                 Assert.Equal("http://127.0.0.1/notes", access.getArgs((ENOVMap) access.getDocsFromWSID(shared).elementAt(0), "Document_Path"));
+                // The chosen workspace opens from the home with its content.
+                Row(OpenWorkspace(portal, sharedName), Table, "Notes");
             }
             finally
             {
