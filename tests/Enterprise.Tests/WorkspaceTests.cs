@@ -92,10 +92,26 @@ namespace Enterprise.Tests
             return ws;
         }
 
+        /// <summary>
+        /// Behind the home screens' licence check: the workspace widget on the user's home in the
+        /// browser's window, as ENOVWorkspaceHome builds it once its check has passed (no URL opens it).
+        /// </summary>
+        private static void OpenHome(Portal portal)
+        {
+            CATSession session = portal.Session();
+            lock (session)
+            {
+                CATDocumentManager window = CATSessionManager.getSessionManager(session).getMainWindow();
+                while (window.getCurrentDocument() != null)
+                    window.unstack();
+                new ENOVWorkspace(window, "Workspace").setWIDFirst("Home");
+            }
+        }
+
         /// <summary>The workspace widget on the user's home, then on the workspace of that name.</summary>
         private static string OpenWorkspace(Portal portal, string name)
         {
-            portal.Get("html/Workspace");
+            OpenHome(portal);
             string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             return portal.Post(Main, "_action", Table + "|cell|" + Row(page, Table, name) + "|0");
         }
@@ -125,7 +141,14 @@ namespace Enterprise.Tests
                 {
                     string page = portal.Get("html/" + screen);
                     Assert.Contains("No licence granted for W3N.prd", page);
+                    Assert.DoesNotContain("id=\"/main/", page);
                 }
+                // The refused screen is gone: its toolbar does nothing; its widget opens by no URL.
+                string post = portal.Post(Main, "_action", "/main/ENOVWorkspaceHome/_WebPartFrame1/_DialogFrame1/_Frame1/_Workspace/_Frame/_Content|toolbar|Create");
+                Assert.DoesNotContain("id=\"/main/", post);
+                Assert.Contains("No document Workspace", portal.Get("html/Workspace"));
+                Assert.DoesNotContain("/html/Workspace\"", portal.Get("portal"));
+                Assert.DoesNotContain("/html/ENOVWorkspaceCreate\"", portal.Get("portal"));
             }
             finally
             {
@@ -144,7 +167,7 @@ namespace Enterprise.Tests
             {
                 LORDELORAccess access = Access();
                 string name = Unique("Projects");
-                portal.Get("html/Workspace");
+                OpenHome(portal);
                 portal.Post(Main, "_action", Table + "|toolbar|Home");
                 string page = portal.Post(Main, "_action", Table + "|toolbar|Create");
                 const string F = "/main/ENOVWorkspaceCreate/_Frame", A = F + "/_ACLEditor";
@@ -248,10 +271,16 @@ namespace Enterprise.Tests
             Assert.Equal("3000", properties.get("RichAtt:Document_Size"));
             Assert.Equal(System.Environment.UserName, properties.get("RichAtt:Document_CreatorID"));
 
+            string reportLink = Link(page, " report");
+            string reportContent = Enumerable.Range(0, documents.size()).Select(i => (ENOVMap) documents.elementAt(i))
+                .Single(m => access.getArgs(m, "Document_Name") == "report").get("RichAtt:Document_Path").ToString();
             portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " report") + "|0");
             page = portal.Post(Main, "_action", Table + "|toolbar|Delete");
             Assert.DoesNotContain(" report</a>", page);
             Assert.Equal(1, access.getDocsFromWSID(ws).size());
+            // The deleted document's content went with it.
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync(reportLink).Result.StatusCode);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, portal.Browser.GetAsync("FFDocAccess?DOCID=" + System.Uri.EscapeDataString(reportContent)).Result.StatusCode);
 
             page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             portal.Post(Main, "_action", Table + "|select|" + Row(page, Table, " " + name) + "|0");
@@ -291,7 +320,7 @@ namespace Enterprise.Tests
                 "<Folder Name=\"Library\" Authorized=\"Admin\"/><Folder Name=\"Drafts\" Authorized=\"User\" TypesContainer=\"txt,,doc\"/></FolderIndex>");
             portal.Write("resources/msgcatalog/Team.CATNls", "Folder.Reports = \"Team reports\";\nDocument.Guide = \"Team guide\";\n");
 
-            portal.Get("html/Workspace");
+            OpenHome(portal);
             string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
             Row(page, Table, "Team reports");
             Row(page, Table, "Drafts");
@@ -342,7 +371,7 @@ namespace Enterprise.Tests
                 Assert.Contains(Tree + "|menu|" + readme + "|Bookmark", System.Net.WebUtility.HtmlDecode(portal.Post(Main, "_action", Tree + "|select|" + readme)));
                 portal.Post(Main, "_action", Tree + "|menu|" + readme + "|Bookmark");
 
-                portal.Get("html/Workspace");
+                OpenHome(portal);
                 string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
                 var download = portal.Browser.GetAsync(Link(page, " readme.txt")).Result;
                 Assert.Equal(System.Net.HttpStatusCode.Redirect, download.StatusCode);
@@ -368,6 +397,8 @@ namespace Enterprise.Tests
                 access.UpdateWSACL(shared, write);
                 portal.Post(Main, L + "/_onText", "http://127.0.0.1/notes", L + "/_onText2", "Notes", "_action", L + "/_Submit|Activate");
                 Assert.Equal("http://127.0.0.1/notes", access.getArgs((ENOVMap) access.getDocsFromWSID(shared).elementAt(0), "Document_Path"));
+                // The chosen workspace opens from the home with its content.
+                Row(OpenWorkspace(portal, sharedName), Table, "Notes");
             }
             finally
             {
