@@ -102,16 +102,18 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             {
                 trace.println("Request " + req._type + " " + req._applicationName + " " + req._applicationInfo);
             }
-            if (xLogin.Equals(req._type))
-                login(iRequest, req, res);
-            else if (xCheck.Equals(req._type))
-                check(iRequest, req, res);
-            else if (xIsAuthorised.Equals(req._type))
-                isAuthorized(iRequest, req, res);
-            else if (xGetAppliInfo.Equals(req._type))
-                getAppliInfo(iRequest, req, res);
-            else
-                sendResponse(iRequest, res, "1", req._token, "Unknown request " + req._type);
+            // One exchange at a time through the SSO clients (SSOWASClientServlet2 alike), whose handlers are process-wide.
+            lock (typeof(com.quavanex.plmsecssojclient.SecuritySSOJClientImpl))
+                if (xLogin.Equals(req._type))
+                    login(iRequest, req, res);
+                else if (xCheck.Equals(req._type))
+                    check(iRequest, req, res);
+                else if (xIsAuthorised.Equals(req._type))
+                    isAuthorized(iRequest, req, res);
+                else if (xGetAppliInfo.Equals(req._type))
+                    getAppliInfo(iRequest, req, res);
+                else
+                    sendResponse(iRequest, res, "1", req._token, "Unknown request " + req._type);
         }
 
         /// <summary>

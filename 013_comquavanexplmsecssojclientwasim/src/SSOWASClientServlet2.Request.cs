@@ -19,31 +19,34 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             string authorization = iRequest.getHeader("Authorization");
             bool basic = authorization != null && authorization.StartsWith("Basic ");
             string user = "";
+            // One sign-on at a time: while it lives, a client answers the challenges and filters the
+            // cookies of every exchange of the process (CATLogin, CATCookieFilterManager).
             if (basic || getLtpaToken() != null)
-            {
-                SecuritySSOIJClient client = new SecuritySSOWasClientImpl();
-                try
+                lock (typeof(com.quavanex.plmsecssojclient.SecuritySSOJClientImpl))
                 {
-                    if (basic)
+                    SecuritySSOIJClient client = new SecuritySSOWasClientImpl();
+                    try
                     {
-                        string pair = System.Text.Encoding.UTF8.GetString((byte[])(System.Array)com.quavanex.catjsystem.catjsyxmlparser.Util.base64(authorization.Substring(6).Trim()));
-                        int colon = pair.IndexOf(':');
-                        client.authenticate((colon < 0) ? pair : pair.Substring(0, colon), (colon < 0) ? "" : pair.Substring(colon + 1));
+                        if (basic)
+                        {
+                            string pair = System.Text.Encoding.UTF8.GetString((byte[])(System.Array)com.quavanex.catjsystem.catjsyxmlparser.Util.base64(authorization.Substring(6).Trim()));
+                            int colon = pair.IndexOf(':');
+                            client.authenticate((colon < 0) ? pair : pair.Substring(0, colon), (colon < 0) ? "" : pair.Substring(colon + 1));
+                        }
+                        user = client.getAuthenticatedUsername();
+                        if (user != null && !user.Equals(""))
+                        {
+                            string[] cookies = client.filterCookies(new string[] { "Send" });
+                            for (int i = 1; i < cookies.Length; i++)
+                                if (cookies[i].StartsWith("LtpaToken="))
+                                    iRequest.setHeader("Set-Cookie", cookies[i] + "; Path=/");
+                        }
                     }
-                    user = client.getAuthenticatedUsername();
-                    if (user != null && !user.Equals(""))
+                    finally
                     {
-                        string[] cookies = client.filterCookies(new string[] { "Send" });
-                        for (int i = 1; i < cookies.Length; i++)
-                            if (cookies[i].StartsWith("LtpaToken="))
-                                iRequest.setHeader("Set-Cookie", cookies[i] + "; Path=/");
+                        client.dispose();
                     }
                 }
-                finally
-                {
-                    client.dispose();
-                }
-            }
             iRequest.setCache(false);
             iRequest.setContentType("text/plain; charset=UTF-8");
             if (user == null || user.Equals(""))

@@ -185,6 +185,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void S5_ConcurrentSignOnsAndATokenCheckBesideThemNeverMixUsers()
+        {
+            string ltpa = LtpaOf("alice", "wonder");
+            for (int round = 0; round < 12; round++)
+            {
+                var right = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("alice", "wonder")));
+                var unknown = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("zed", "nope")));
+                var wrong = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("alice", "wrong")));
+                var check = System.Threading.Tasks.Task.Run(() => Ask("check", Crypt.crypt("alice|" + ltpa)));
+                Assert.Equal("alice", right.Result.Content.ReadAsStringAsync().Result);
+                Assert.Equal((401, 401, "0"), ((int) unknown.Result.StatusCode, (int) wrong.Result.StatusCode, check.Result.Status));
+            }
+        }
+
+        [Fact]
         public void S4_AuthenticationsAreLoggedAndShown()
         {
             Assert.Equal("", _portal.Get("SSOLogServlet"));
