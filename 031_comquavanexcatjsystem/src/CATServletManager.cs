@@ -179,6 +179,7 @@ namespace com.quavanex.catjsystem
 				finally
 				{
 					CATSession.setCurrentSession(null);
+					iSession.clearVolatileProperties();
 				}
 			}
 		}

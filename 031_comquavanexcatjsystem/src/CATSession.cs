@@ -122,6 +122,14 @@ namespace com.quavanex.catjsystem
 				_volatileProperties.put(iName, iValue);
 		}
 
+		/// <summary>
+		/// Ends the values of the request served (volatile properties).
+		/// </summary>
+		public virtual void clearVolatileProperties()
+		{
+			_volatileProperties.clear();
+		}
+
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);

@@ -200,6 +200,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void S6_SameBrowserSignsOnWithItsOwnCredentialsAfterATokenCheck()
+        {
+            Assert.Equal("0", Ask("check", Crypt.crypt("alice|" + LtpaOf("alice", "wonder"))).Status);
+            foreach (string wrong in new[] { Basic("alice", "wrong"), Basic("zed", "nope") })
+            {
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "SSOWASClientServlet2");
+                request.Headers.TryAddWithoutValidation("Authorization", wrong);
+                Assert.Equal(401, (int) _portal.Browser.Send(request).StatusCode);
+            }
+        }
+
+        [Fact]
         public void S4_AuthenticationsAreLoggedAndShown()
         {
             Assert.Equal("", _portal.Get("SSOLogServlet"));
