@@ -39,7 +39,7 @@ namespace com.quavanex.plmsecssojclient.wasimpl
                             string[] cookies = client.filterCookies(new string[] { "Send" });
                             for (int i = 1; i < cookies.Length; i++)
                                 if (cookies[i].StartsWith("LtpaToken="))
-                                    iRequest.setHeader("Set-Cookie", cookies[i] + "; Path=/");
+                                    iRequest.setHeader("Set-Cookie", cookies[i] + getCookieAttributes(iSession));
                         }
                     }
                     finally
@@ -58,6 +58,27 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             java.io.PrintWriter output = iRequest.getWriter();
             output.print(user);
             output.flush();
+        }
+
+        /// <summary>
+        /// The attributes of the LtpaToken cookie: Domain, Path, Secure, Max-Age and Version from the
+        /// settings CATLoginCookieDomain, CATLoginCookiePath, CATLoginCookieSecure ("true"),
+        /// CATLoginCookieMaxAge and CATLoginCookieVersion of the repository SSOConfig (the CATSSOConfig
+        /// page), else the environment; each left out when unset.
+        /// </summary>
+        private static string getCookieAttributes(CATSession iSession)
+        {
+            CATSetting settings = new CATSetting(iSession.getEnv(), true);
+            string attributes = "";
+            foreach (string name in new string[] { "Domain", "Path", "Secure", "MaxAge", "Version" })
+            {
+                string value = settings.getString("SSOConfig", "CATLoginCookie" + name, iSession.getEnv().getValue("CATLoginCookie" + name, "")).Trim();
+                if (name.Equals("Secure"))
+                    attributes += value.Equals("true", StringComparison.OrdinalIgnoreCase) ? "; Secure" : "";
+                else if (value.Length > 0)
+                    attributes += "; " + (name.Equals("MaxAge") ? "Max-Age" : name) + "=" + value;
+            }
+            return attributes;
         }
     }
 }

@@ -167,6 +167,7 @@ namespace Enterprise.Tests
         [Fact]
         public void S3_ClientAuthenticatesBasicAndCookieRequestsThroughTheServer()
         {
+            _portal.Write("resources/settings/SSOConfig.CATSettings", "CATLoginCookiePath=/sso\nCATLoginCookieDomain=\n");
             var neither = SignOn();
             Assert.Equal(401, (int) neither.StatusCode);
             Assert.StartsWith("Basic", neither.Headers.WwwAuthenticate.Single().ToString());
@@ -174,7 +175,9 @@ namespace Enterprise.Tests
             var basic = SignOn("Authorization", Basic("bob", "builder"));
             Assert.Equal(200, (int) basic.StatusCode);
             Assert.Equal("bob", basic.Content.ReadAsStringAsync().Result);
-            string cookie = basic.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("LtpaToken=")).Split(';')[0];
+            string setCookie = basic.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("LtpaToken="));
+            Assert.EndsWith("; Path=/sso", setCookie);
+            string cookie = setCookie.Split(';')[0];
 
             var withCookie = SignOn("Cookie", cookie);
             Assert.Equal(200, (int) withCookie.StatusCode);
