@@ -167,6 +167,7 @@ namespace Enterprise.Tests
         [Fact]
         public void S3_ClientAuthenticatesBasicAndCookieRequestsThroughTheServer()
         {
+            _portal.Write("resources/settings/SSOConfig.CATSettings", "CATLoginCookiePath=/sso\nCATLoginCookieDomain=\n");
             var neither = SignOn();
             Assert.Equal(401, (int) neither.StatusCode);
             Assert.StartsWith("Basic", neither.Headers.WwwAuthenticate.Single().ToString());
@@ -174,7 +175,9 @@ namespace Enterprise.Tests
             var basic = SignOn("Authorization", Basic("bob", "builder"));
             Assert.Equal(200, (int) basic.StatusCode);
             Assert.Equal("bob", basic.Content.ReadAsStringAsync().Result);
-            string cookie = basic.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("LtpaToken=")).Split(';')[0];
+            string setCookie = basic.Headers.GetValues("Set-Cookie").Single(c => c.StartsWith("LtpaToken="));
+            Assert.EndsWith("; Path=/sso", setCookie);
+            string cookie = setCookie.Split(';')[0];
 
             var withCookie = SignOn("Cookie", cookie);
             Assert.Equal(200, (int) withCookie.StatusCode);
@@ -182,6 +185,33 @@ namespace Enterprise.Tests
 
             Assert.Equal(401, (int) SignOn("Authorization", Basic("bob", "wrong")).StatusCode);
             Assert.Equal(401, (int) SignOn("Cookie", "LtpaToken=00FF00FF").StatusCode);
+        }
+
+        [Fact]
+        public void S5_ConcurrentSignOnsAndATokenCheckBesideThemNeverMixUsers()
+        {
+            string ltpa = LtpaOf("alice", "wonder");
+            for (int round = 0; round < 12; round++)
+            {
+                var right = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("alice", "wonder")));
+                var unknown = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("zed", "nope")));
+                var wrong = System.Threading.Tasks.Task.Run(() => SignOn("Authorization", Basic("alice", "wrong")));
+                var check = System.Threading.Tasks.Task.Run(() => Ask("check", Crypt.crypt("alice|" + ltpa)));
+                Assert.Equal("alice", right.Result.Content.ReadAsStringAsync().Result);
+                Assert.Equal((401, 401, "0"), ((int) unknown.Result.StatusCode, (int) wrong.Result.StatusCode, check.Result.Status));
+            }
+        }
+
+        [Fact]
+        public void S6_SameBrowserSignsOnWithItsOwnCredentialsAfterATokenCheck()
+        {
+            Assert.Equal("0", Ask("check", Crypt.crypt("alice|" + LtpaOf("alice", "wonder"))).Status);
+            foreach (string wrong in new[] { Basic("alice", "wrong"), Basic("zed", "nope") })
+            {
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "SSOWASClientServlet2");
+                request.Headers.TryAddWithoutValidation("Authorization", wrong);
+                Assert.Equal(401, (int) _portal.Browser.Send(request).StatusCode);
+            }
         }
 
         [Fact]
