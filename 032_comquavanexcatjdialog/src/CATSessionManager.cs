@@ -40,6 +40,11 @@ namespace com.quavanex.catjdialog
 			return (CATDocumentManager) _windows.get(iName);
 		}
 
+		public virtual java.util.Enumeration getCommandWindows()
+		{
+			return _windows.elements();
+		}
+
 		/// <summary>
 		/// A new empty window; a null name gets one of its own.
 		/// </summary>

@@ -102,6 +102,39 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TreeMenuLoadsAndAddsDocumentsInTheViewerOfAnotherWindow()
+        {
+            foreach (string part in new[] { "bolt", "nut", "washer" })
+                File.WriteAllText(Path.Combine(fx.Files, part + ".cgr"), part);
+            try
+            {
+                using HttpClient browser = fx.Browser();
+                browser.GetStringAsync("html/LORDELORStartAdapter?document=" + Uri.EscapeDataString("PortalUID=UID/RemoteFile/ALL//readme.txt.txt")).Wait();
+                Assert.Empty(Documents(browser.GetStringAsync("html/LORDELOR3DViewerWidget?window=viewer").Result));
+                browser.GetStringAsync("html/LORDELORBaseTree").Wait();
+                const string tree = "/main/LORDELORBaseTree/_tree|";
+                Post(browser, "_action", tree + "expand|UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote+File+Tree");
+                Func<string, string> uid = part => "UID/RemoteFile/ALL//" + part + ".cgr.cgr?Nickname=" + part + ".cgr";
+                Func<string[], string[]> urls = parts => parts.Select(p => "http://127.0.0.1:" + fx.PortalPort + "/pprwsdownload/start?URL=" + Uri.EscapeDataString(uid(p))).ToArray();
+                string menu = Post(browser, "_action", tree + "select|" + uid("bolt"));
+                Assert.Contains("|LoadInPerformed\"><img src=\"http://127.0.0.1:" + fx.PortalPort + "/file/resources/graphic/I_CMD_PNRLoad3DViewer.gif\" alt=\"\"> Load in viewer</button>", menu);
+                Assert.DoesNotContain("Add in viewer", menu);
+                Assert.DoesNotContain("Load in viewer", Post(browser, "_action", tree + "select|UID/RemoteFile/ALL//plan.txt.txt?Nickname=plan.txt"));
+
+                Post(browser, "_action", tree + "menu|" + uid("bolt") + "|LoadInPerformed");
+                Assert.Equal(urls(new[] { "bolt" }), Documents(browser.GetStringAsync("html/?window=viewer").Result));
+                Assert.Contains("Add in viewer", Post(browser, "_action", tree + "menu|" + uid("nut") + "|LoadInPerformed"));
+                Post(browser, "_action", tree + "menu|" + uid("washer") + "|AddInPerformed");
+                Assert.Equal(urls(new[] { "nut", "washer" }), Documents(browser.GetStringAsync("html/?window=viewer").Result));
+            }
+            finally
+            {
+                foreach (string part in new[] { "bolt", "nut", "washer" })
+                    File.Delete(Path.Combine(fx.Files, part + ".cgr"));
+            }
+        }
+
+        [Fact]
         public void ViewerShowsWhyItsAdapterDidNotStartAndStaysEmpty()
         {
             fx.ResetSettings("not-wonder");

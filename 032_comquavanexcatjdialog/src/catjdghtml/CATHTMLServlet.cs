@@ -6,7 +6,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 {
 	/// <summary>
 	/// The "html" servlet: the page of a command window of the session ("window" parameter, the
-	/// main window by default). GET /html/&lt;Name&gt; opens that document in the window (with the
+	/// main window by default; a window named that has none yet is made when a document is named).
+	/// GET /html/&lt;Name&gt; opens that document in the window (with the
 	/// "document" parameter as its text) unless it is the one shown with that text; a post gives the
 	/// page's values and action back to the widgets first. A window that records (CATRecord, its
 	/// record support) records what opens and what is posted.
@@ -18,6 +19,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 			CATSessionManager manager = CATSessionManager.getSessionManager(iSession);
 			System.String name = iRequest.getParameter("window");
 			CATDocumentManager window = (name != null) ? manager.getCommandWindow(name) : manager.getMainWindow();
+			if (window == null && iPathInfo != null && iPathInfo.Trim('/').Length > 0)
+				window = manager.newCommandWindow(name, true);
 			if (window == null)
 			{
 				iRequest.sendError(404);

@@ -23,6 +23,26 @@ namespace com.quavanex.PPRNBregistry.action.defaultkit
 			_icon = iIcon;
 		}
 
+		public virtual System.String getLabel()
+		{
+			return _label;
+		}
+
+		public virtual System.String[] getTypes()
+		{
+			return _types;
+		}
+
+		public virtual System.String getIcon()
+		{
+			return _icon;
+		}
+
+		public virtual System.String getMethodActionName()
+		{
+			return _methodActionName;
+		}
+
 		public virtual void setMethodActionName(System.String iMethodActionName)
 		{
 			_methodActionName = iMethodActionName;

@@ -13,6 +13,9 @@ namespace com.quavanex.PPRNBregistry.action.interfaces
 	[JavaInterface]
 	public interface ActionDescription
 	{
-
+		System.String getLabel();
+		System.String[] getTypes();
+		System.String getIcon();
+		System.String getMethodActionName();
 	}
 }

@@ -15,6 +15,9 @@ namespace com.quavanex.PPRNBregistry.action.model
 	/// action adapters ("Action.&lt;Name&gt;.Adapter") offer on the object the menu is set on. A
 	/// command chosen in the menu of the father dialog is run: the action controller registered
 	/// under the same name ("Action.&lt;Name&gt;.Controller") tells what it does (ActionCtrlIF).
+	/// The widgets open in the session's windows offer their actions (getSupportedActions) on
+	/// objects of the types they list: choosing one calls the widget's method of that name with
+	/// the objects.
 	/// </summary>
 	public class ActionMenuModel : CATMenuModel
 	{
@@ -25,7 +28,7 @@ namespace com.quavanex.PPRNBregistry.action.model
 		private CATDialog _father;
 		private LORDELORWidgetDialogIF _widget;
 		private PortalUID[] _uids;
-		/// <summary>The actions offered on the objects, and for each the name of its adapter.</summary>
+		/// <summary>The actions offered on the objects, and for each the name of its adapter or the widget offering it.</summary>
 		private java.util.Vector _reps = new java.util.Vector();
 		private java.util.Vector _adapters = new java.util.Vector();
 
@@ -68,6 +71,20 @@ namespace com.quavanex.PPRNBregistry.action.model
 					_adapters.addElement(keys[i].Substring(PREFIX.Length, keys[i].Length - PREFIX.Length - ".Adapter".Length));
 				}
 			}
+			for (java.util.Enumeration w = CATSessionManager.getSessionManager(_session).getCommandWindows(); w.hasMoreElements(); )
+				for (java.util.Enumeration d = ((CATDialog) w.nextElement()).getChildren(); d.hasMoreElements(); )
+				{
+					LORDELORWidgetDialogIF widget = d.nextElement() as LORDELORWidgetDialogIF;
+					ActionDescription[] actions = (widget != null) ? widget.getSupportedActions() : null;
+					for (int a = 0; actions != null && a < actions.Length; a++)
+						for (int t = 0; actions[a].getTypes() != null && t < actions[a].getTypes().Length; t++)
+							if (actions[a].getTypes()[t].Equals(_uids[0].getType(), StringComparison.OrdinalIgnoreCase))
+							{
+								_reps.addElement(new ActionRep(actions[a].getMethodActionName(), actions[a].getLabel(), "", actions[a].getIcon(), true));
+								_adapters.addElement(widget);
+								break;
+							}
+				}
 		}
 
 		private LORDELORActionContext getContext()
@@ -139,10 +156,16 @@ namespace com.quavanex.PPRNBregistry.action.model
 		}
 
 		/// <summary>
-		/// Runs the action of that index on the objects with the controllers of its adapter.
+		/// Runs the action of that index on the objects with the controllers of its adapter, or a
+		/// widget's action by calling the widget's method of that name with them.
 		/// </summary>
 		public virtual void activateAction(CATDialog iSource, int iTarget, int iIndex, PortalUID[] iUids)
 		{
+			if (_adapters.elementAt(iIndex) is LORDELORWidgetDialogIF)
+			{
+				java.lang.Class.FromType(_adapters.elementAt(iIndex).GetType()).getMethod(((ActionRepIF) _reps.elementAt(iIndex)).getID(), new java.lang.Class[] { java.lang.Class.FromType(typeof(PortalUID[])) }).invoke(_adapters.elementAt(iIndex), new System.Object[] { iUids });
+				return;
+			}
 			ActionCtrlIF[] controllers = getActionController(iSource, (System.String) _adapters.elementAt(iIndex), (ActionRepIF) _reps.elementAt(iIndex), iUids);
 			for (int i = 0; controllers != null && i < controllers.Length; i++)
 				run(iSource, controllers[i]);
