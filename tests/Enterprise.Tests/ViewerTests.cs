@@ -126,11 +126,16 @@ namespace Enterprise.Tests
                 Assert.Contains("Add in viewer", Post(browser, "_action", tree + "menu|" + uid("nut") + "|LoadInPerformed"));
                 Post(browser, "_action", tree + "menu|" + uid("washer") + "|AddInPerformed");
                 Assert.Equal(urls(new[] { "nut", "washer" }), Documents(browser.GetStringAsync("html/?window=viewer").Result));
+                // A viewer bookmark activated: the documents it lists loaded.
+                File.WriteAllText(Path.Combine(fx.Files, "views.wvb3d"), "<BOOKMARKEDUIDS number=\"2\"><UID value=\"" + uid("bolt") + "\"/><UID value=\"" + uid("washer") + "\"/></BOOKMARKEDUIDS>");
+                Post(browser, "_action", tree + "expand|UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote+File+Tree");
+                Post(browser, "_action", tree + "menu|UID/RemoteFile/ALL//views.wvb3d.wvb3d?Nickname=views.wvb3d|activateBookmarkPerformed");
+                Assert.Equal(urls(new[] { "bolt", "washer" }), Documents(browser.GetStringAsync("html/?window=viewer").Result));
             }
             finally
             {
-                foreach (string part in new[] { "bolt", "nut", "washer" })
-                    File.Delete(Path.Combine(fx.Files, part + ".cgr"));
+                foreach (string part in new[] { "bolt.cgr", "nut.cgr", "washer.cgr", "views.wvb3d" })
+                    File.Delete(Path.Combine(fx.Files, part));
             }
         }
 

@@ -79,6 +79,20 @@ namespace com.quavanex.pprnuiviewer
 
 		public virtual void onAfterInitAdaptersOK( PortalUID[] portalUids) { showDocument(portalUids); }
 
+		/// <summary>
+		/// The "Activate" action of a viewer bookmark (a document listing others, BOOKMARKEDUIDS
+		/// with a UID each): the documents it lists loaded in the viewer.
+		/// </summary>
+		public virtual void activateBookmarkPerformed(PortalUID[] uid)
+		{
+			sbyte[] content = com.quavanex.PPRNBregistry.services.document.LORDELORDocumentServices.getDocumentFileOpenModel(getSession(), uid[0].getAdapter()).getDocumentStream(getSession(), uid[0], null);
+			ViewerXMLContentHandler handler = new ViewerXMLContentHandler(this);
+			com.quavanex.xmlparser.xmlutils.SAXReader reader = new com.quavanex.xmlparser.xmlutils.SAXReader();
+			reader.setContentHandler(handler);
+			reader.parse(new java.io.ByteArrayInputStream(content));
+			LoadInPerformed(handler.getListOfPortalUID());
+		}
+
 		public abstract void onAfterInitAdaptersKO( PortalUID[] portalUids, CATPPRCtrlError e) /*throws Throwable*/ ;
 
 		public abstract void showDocument( PortalUID[] uid) /*throws Throwable*/ ;
