@@ -5,8 +5,9 @@ namespace com.quavanex.catjsystem
 {
 	/// <summary>
 	/// The "file" servlet: the files under the install path, /file/&lt;relative path&gt;, with their
-	/// type. An image asked for under resources/graphic that is not shipped answers a blank
-	/// placeholder; any other missing file, or a path leaving the install path, is a 404.
+	/// type. An image asked for under resources/graphic that is not shipped (an image file, or an
+	/// icon named without extension) answers a blank placeholder; any other missing file, or a
+	/// path leaving the install path, is a 404.
 	/// </summary>
 	public class CATFileServlet : CATServlet
 	{
@@ -19,7 +20,7 @@ namespace com.quavanex.catjsystem
 			System.String type = getMimeType(path);
 			if (file == null || !file.isFile())
 			{
-				if (path.StartsWith("resources/graphic/", StringComparison.Ordinal) && type.StartsWith("image/", StringComparison.Ordinal))
+				if (path.StartsWith("resources/graphic/", StringComparison.Ordinal) && (type.StartsWith("image/", StringComparison.Ordinal) || System.IO.Path.GetExtension(path).Length == 0))
 				{
 					iRequest.setContentType("image/gif");
 					iRequest.getOutput().write(BLANK);

@@ -4,7 +4,7 @@ using com.ms.vjsharp.cor;
 namespace com.quavanex.catjdialog
 {
 	/// <summary>
-	/// Sent by a table when the check box of a cell is clicked; it carries that cell.
+	/// Sent by a table when a row is activated or the check box of a cell is clicked; it carries that cell.
 	/// </summary>
 	public class CATCellActionNotification : CATNotification
 	{

@@ -4,8 +4,9 @@ using com.ms.vjsharp.cor;
 namespace com.quavanex.catjdialog
 {
 	/// <summary>
-	/// A table over a model (row or key based). A clicked row is selected and sends Select; a
-	/// clicked check box cell sends a CATCellActionNotification; a column title sorts; a menu or
+	/// A table over a model (row or key based). A clicked row is selected and sends Select; an
+	/// activated row (double click) and a clicked check box cell send a CATCellActionNotification
+	/// (CellAction); a column title sorts; a menu or
 	/// toolbar command sends a CATMenuNotification (Menu, Toolbar) whose context is the cell.
 	/// Selection mode: 0 none, 1 one row, 2 several rows.
 	/// </summary>
@@ -214,7 +215,7 @@ namespace com.quavanex.catjdialog
 				}
 				else if (_selectionMode != 0)
 					setSelectedRow(new int[] { first });
-				oNotifications.add(this, new CATNotification(parts[0].Equals("select") ? "Select" : "Activate"));
+				oNotifications.add(this, parts[0].Equals("select") ? new CATNotification("Select") : new CATCellActionNotification(_selection));
 			}
 			else if (parts[0].Equals("cell"))
 				oNotifications.add(this, new CATCellActionNotification(_selection));

@@ -4,7 +4,7 @@ using com.ms.vjsharp.cor;
 namespace com.quavanex.catjdialog
 {
 	/// <summary>
-	/// Pages shown one at a time: the child frames, in order. Its position is the name of the page shown; Previous, Next, Finish and Cancel send their notifications.
+	/// Pages shown one at a time: the child frames, in order. Its position is the name of the page shown; Previous, Next, Finish and Cancel send their notifications, each shown when it is handled.
 	/// </summary>
 	public class CATWizard : CATFrame
 	{
@@ -47,6 +47,22 @@ namespace com.quavanex.catjdialog
 		internal bool isCurrentPage(CATDialog iPage)
 		{
 			return iPage.getName().Equals(getPosition());
+		}
+
+		/// <summary>
+		/// The buttons shown, each {notification name, title}: those whose callback the definition
+		/// names (on&lt;Name&gt;), all of them for a wizard made without one.
+		/// </summary>
+		public virtual System.String[][] getButtons()
+		{
+			java.util.Vector buttons = new java.util.Vector();
+			System.String[][] all = new System.String[][] { new System.String[] { "Previous", "< Previous" }, new System.String[] { "Next", "Next >" }, new System.String[] { "Finish", "Finish" }, new System.String[] { "Cancel", "Cancel" } };
+			for (int i = 0; i < all.Length; i++)
+				if (_definition == null || _definition.getAttr("on" + all[i][0], null) != null)
+					buttons.addElement(new System.String[] { all[i][0], getNLS(all[i][0], all[i][1]) });
+			System.String[][] result = new System.String[buttons.size()][];
+			buttons.copyInto(result);
+			return result;
 		}
 
 		internal override void postAction(System.String iAction, CATNotificationList oNotifications)

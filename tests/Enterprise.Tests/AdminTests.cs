@@ -165,6 +165,7 @@ namespace Enterprise.Tests
 
             page = portal.Get("html/CATJdgQuickbarSetup");
             Assert.Contains("/main/CATJdgQuickbarSetup/_Wizard/Commands/_EnvTable", page);
+            Assert.Equal(new[] { "Previous", "Next", "Cancel" }, Regex.Matches(page, "_Wizard\\|(\\w+)\">").Select(m => m.Groups[1].Value));
             page = portal.Post(Main, "_action", "/main/CATJdgQuickbarSetup/_Wizard|Next");
             Assert.Contains("The quick bar is set up.", page);
             page = portal.Post(Main, "_action", "/main/CATJdgQuickbarSetup/_Wizard|Next");
@@ -179,6 +180,8 @@ namespace Enterprise.Tests
             Assert.DoesNotContain("_CATLoginCookieDomain", page);
             Assert.DoesNotContain(">Administration</a>", page);
             Assert.Contains(">Display</a>", page);
+            string icon = System.Net.WebUtility.HtmlDecode(Regex.Match(page, "<img src=\"([^\"]*/Folder)\"").Groups[1].Value);
+            Assert.Equal("image/gif", portal.Browser.GetAsync(icon).Result.Content.Headers.ContentType.MediaType);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ namespace Enterprise.Tests
     {
         public static string Saved;
         public static string Picked;
+        public static string Activated;
         public CATTextField _Name;
         public CATCheckBox _Urgent;
         public CATComboBox _Color;
@@ -26,6 +27,9 @@ namespace Enterprise.Tests
         public void onPart(CATDialog iDialog, CATNotification iNotification, object iData) =>
             Picked = ((CATTable) iDialog).getSelection()._key;
 
+        public void onActivated(CATDialog iDialog, CATNotification iNotification, object iData) =>
+            Activated = ((CATCellActionNotification) iNotification).getSelection()._key;
+
         public void onNext(CATDialog iDialog, CATNotification iNotification, object iData) =>
             CATDocumentManager.getDocumentManager(iDialog).stack("TestSecond", _Name.getText());
 
@@ -40,6 +44,7 @@ namespace Enterprise.Tests
             public override string getCell(string iKey, int iColumn) => iColumn == 0 ? iKey : "" + iKey.Length;
             public override int getColumnCount() => 2;
             public override string getColumnTitle(int iColumn) => iColumn == 0 ? "Part" : "Size";
+            public override string getLink(string iKey, int iColumn) => iKey == "nut" ? "http://127.0.0.1/nut" : null;
         }
     }
 
@@ -82,6 +87,19 @@ namespace Enterprise.Tests
             Assert.DoesNotContain("/main/TestForm/_Name", page);
             page = portal.Post("html/?window=main", "_action", "/main/TestSecond/_Back|Activate");
             Assert.Contains("name=\"/main/TestForm/_Name\" value=\"nut\"", page);
+        }
+
+        [Fact]
+        public void ActivatedTableRowSendsItsCellActionAndALinkedRowIsSelected()
+        {
+            using var portal = new Portal();
+            portal.Write("resources/dialog/TestTable.XMLDlg", "<Dialog controller=\"Enterprise.Tests.TestFormController\"><ComboBox name=\"_Color\"/><Table name=\"_Parts\" onCellAction=\"onActivated\"/></Dialog>");
+            string page = portal.Get("html/TestTable");
+            Assert.Contains("<a onclick=\"jdgPost('/main/TestTable/_Parts|select|1|0');return true\" href=\"http://127.0.0.1/nut\" target=\"_blank\">nut</a>", page);
+            portal.Post("html/?window=main", "_action", "/main/TestTable/_Parts|activate|2|0");
+            Assert.Equal("washer", TestFormController.Activated);
+            page = portal.Post("html/?window=main", "_action", "/main/TestTable/_Parts|select|1|0");
+            Assert.Contains("<tr class=\"row selected\"><td><a onclick=\"jdgPost('/main/TestTable/_Parts|select|1|0')", page);
         }
 
         [Fact]

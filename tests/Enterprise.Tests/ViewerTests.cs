@@ -73,6 +73,9 @@ namespace Enterprise.Tests
         private static string[] Cells(string page) =>
             Regex.Matches(page, "\\|select\\|\\d+\\|0'\\)\" ondblclick=\"[^\"]*\">([^<]*)</a>").Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToArray();
 
+        private static string[] Toolbar(string page) =>
+            Regex.Matches(page, "\\|toolbar\\|bt_\\w+\">(?:<img[^>]*> )?([^<]*)</button>").Select(m => m.Groups[1].Value).ToArray();
+
         [Fact]
         public void V1_ViewerShowsTheDocumentsTheHookupLoadsAndAdds()
         {
@@ -121,7 +124,7 @@ namespace Enterprise.Tests
         public void V1_SettingsScreensKeepTheirValuesAndTheLocalTreeListsTheSharedFolder()
         {
             using HttpClient browser = fx.Browser();
-            browser.GetStringAsync("html/LORDELOR3DViewerSettings").Wait();
+            Assert.Equal(new[] { "Delete", "Default" }, Toolbar(browser.GetStringAsync("html/LORDELOR3DViewerSettings").Result));
             Assert.Equal("STEP", Cells(Post(browser, "/main/LORDELOR3DViewerSettings/qType", "STEP", "_action", "/main/LORDELOR3DViewerSettings/tEdit|Activate"))[^1]);
             Assert.Contains("STEP", LORDELORViewerServices.getListOfSupported3DExtensions(new CATSession("tester", new CATEnvironment())).toArray());
             // The defaults are a list the model reads back.
@@ -129,7 +132,7 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "PRODUCTROOTCLASS", "PART_LIST", "CATPART" }, defaults.Take(3));
             Assert.DoesNotContain("STEP", defaults);
 
-            browser.GetStringAsync("html/LORDELOROpenCMDSettings").Wait();
+            Assert.Equal(new[] { "Delete", "Default" }, Toolbar(browser.GetStringAsync("html/LORDELOROpenCMDSettings").Result));
             Post(browser, "/main/LORDELOROpenCMDSettings/qType", "STEP", "_action", "/main/LORDELOROpenCMDSettings/tEdit|Activate");
             using HttpClient other = fx.Browser();
             Assert.Equal(new[] { "PDF", "XLS", "DOC", "PPT", "HTML", "GIF", "TXT", "STEP" }, Cells(other.GetStringAsync("html/LORDELOROpenCMDSettings").Result));
@@ -139,7 +142,7 @@ namespace Enterprise.Tests
             string shared = Path.Combine(fx.Root, "shared");
             Directory.CreateDirectory(Path.Combine(shared, "parts"));
             File.WriteAllText(Path.Combine(shared, "bolt.cgr"), "bolt");
-            browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
+            Assert.Equal(new[] { "Save", "Delete", "Undo" }, Toolbar(browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Result));
             Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", shared, "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
             Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|toolbar|bt_Save");
             Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", "/not/saved", "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
@@ -149,6 +152,8 @@ namespace Enterprise.Tests
             string key = Regex.Match(tree, "\\|expand\\|(n\\d+)'\\)\">\\+</a> <img[^>]*> <a[^>]*>shared</a>").Groups[1].Value;
             tree = Post(other, "_action", "/main/LORDELOR3DExplorer/_tree|expand|" + key);
             Assert.Equal(new[] { "Shared directories", "shared", "bolt.cgr", "parts" }, Regex.Matches(tree, "ondblclick=\"[^\"]*\">([^<]*)</a>").Select(m => m.Groups[1].Value));
+            foreach (Match icon in Regex.Matches(tree, "<img src=\"([^\"]*)\""))
+                Assert.Equal("image/gif", other.GetAsync(WebUtility.HtmlDecode(icon.Groups[1].Value)).Result.Content.Headers.ContentType.MediaType);
         }
 
         [Fact]

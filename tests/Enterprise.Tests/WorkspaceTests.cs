@@ -134,6 +134,27 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void W1_AWorkspaceRowOfTheHomeScreensWidgetOpensByActivation()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            CATSession session = CATSession.getCurrentSession();
+            string name = Unique("Opened"), ws = PortalUID.getPortalUID("Workspace", "default", Unique("Workspace#Workspace_ID#"), "Workspace").ToString();
+            access.CreateWSChildWithWID(name, "" + session.getUserID(), new CATACL(), ENOVWorkspaceTreeModel.getUserRoot(session), ws, "1");
+            // Behind the home screen's licence check: its workspace widget on the user's home.
+            CATDocumentManager window = CATSessionManager.getSessionManager(session).newCommandWindow("home", true);
+            var widget = new ENOVWorkspace(window, "Workspace");
+            widget.setWIDFirst("Home");
+            CATTableModel model = widget._Content.getModel();
+            int row = Enumerable.Range(0, model.getRowCount()).Single(r => model.getCell(r, 0).Trim() == name);
+            var post = new java.util.Hashtable();
+            post.put("_action", widget._Content.getPath() + "|activate|" + row + "|0");
+            com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer.getRenderer(window).post(post, null);
+            Assert.Equal(name, widget.getCurrentWSName());
+            access.deleteWS(ws);
+        }
+
+        [Fact]
         public void W2_WorkspaceAndChildCreatedRenamedSharedShownInTheTreeAndMailed()
         {
             using var portal = NewPortal();

@@ -260,7 +260,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			if (iDialog is CATDialogBox)
 				buttons = ((CATDialogBox) iDialog).getButtons();
 			else if (iDialog is CATWizard)
-				buttons = new System.String[][] { new System.String[] { "Previous", iDialog.getNLS("Previous", "< Previous") }, new System.String[] { "Next", iDialog.getNLS("Next", "Next >") }, new System.String[] { "Finish", iDialog.getNLS("Finish", "Finish") }, new System.String[] { "Cancel", iDialog.getNLS("Cancel", "Cancel") } };
+				buttons = ((CATWizard) iDialog).getButtons();
 			if (buttons != null)
 			{
 				w.write("<div class=\"buttons\">");
@@ -319,7 +319,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			w.writeln("<div class=\"table\" id=\"" + path + "\">");
 			if (iTable.getTitle() != null && iTable.getTitle().Length > 0)
 				w.writeln("<div class=\"title\">" + escape(iTable.getTitle()) + "</div>");
-			renderMenu(w, iTable.getToolbar(), null, path + "|toolbar|", "toolbar");
+			renderMenu(w, iTable.getToolbar(), iTable, path + "|toolbar|", "toolbar");
 			if (model == null)
 			{
 				w.writeln("</div>");
@@ -346,7 +346,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 					if (type == 1)
 						w.write(image(model.getImage(r, c)));
 					if (link != null && link.Length > 0)
-						w.write("<a href=\"" + escape(link) + "\" target=\"_blank\">" + text + "</a>");
+						w.write("<a onclick=\"jdgPost('" + jsEscape(iTable.getPath() + "|select|" + r + "|" + c) + "');return true\" href=\"" + escape(link) + "\" target=\"_blank\">" + text + "</a>");
 					else
 						w.write("<a href=\"#\" onclick=\"return jdgPost('" + jsEscape(iTable.getPath() + "|select|" + r + "|" + c) + "')\" ondblclick=\"return jdgPost('" + jsEscape(iTable.getPath() + "|activate|" + r + "|" + c) + "')\">" + text + "</a>");
 					w.write("</td>");
