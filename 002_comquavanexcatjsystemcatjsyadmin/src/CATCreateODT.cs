@@ -71,10 +71,10 @@ namespace com.quavanex.catjsystem.catjsyadmin
 		{
 			if (StringImpl.equals(_Wizard.getPosition(), "Workspace"))
 			{
-				string installPath = ((CATDialog) _Wizard).getSession().getEnv().getValue("CATInstallPath", "");
-				// CATInstallPath may hold several paths. Only the part before the first separator
-				// is used, and a separator at index 0 leaves the value whole. The workspace
-				// defaults to the parent directory of that path.
+				string installPath = ((CATDialog) _Wizard).getSession().getEnv().getValue("CATInstallPath", "").Replace(";", java.io.File.pathSeparator);
+				// CATInstallPath may hold several paths, split by ';' or the path separator. Only the
+				// part before the first separator is used, and a separator at index 0 leaves the
+				// value whole. The workspace defaults to the parent directory of that path.
 				if (StringImpl.indexOf(installPath, java.io.File.pathSeparator) > 0)
 					installPath = StringImpl.substring(installPath, 0, StringImpl.indexOf(installPath, java.io.File.pathSeparator));
 				java.io.File installDir = new java.io.File(installPath);

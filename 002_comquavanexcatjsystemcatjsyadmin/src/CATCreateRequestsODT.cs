@@ -149,9 +149,9 @@ public partial class CATCreateRequestsODT  : CATUserDialog
 	 */
 	public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
 	{
-		// CATInstallPath may hold several entries split by the path separator; only the first is
-		// used, and the workspace defaults to its parent directory.
-		String root = _Wizard.getSession().getEnv().getValue("CATInstallPath","");
+		// CATInstallPath may hold several entries split by ';' or the path separator; only the
+		// first is used, and the workspace defaults to its parent directory.
+		String root = _Wizard.getSession().getEnv().getValue("CATInstallPath","").Replace(";", File.pathSeparator);
 		if (root.IndexOf(File.pathSeparator) > 0)
 			root = root.Substring(0, root.IndexOf(File.pathSeparator));
 		File file = new File(root);

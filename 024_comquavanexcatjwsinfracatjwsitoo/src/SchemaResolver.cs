@@ -86,7 +86,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 				string installpath = null;
 				if (env != null)
 				{
-					installPaths = MainUtils.split(env.getValue(key, null), ";");
+					installPaths = MainUtils.split(env.getValue(key, null), ";" + java.io.File.pathSeparator);
 					if (installPaths.size() > 0)
 					{
 						string first = (string)installPaths.get(0);

@@ -41,11 +41,8 @@ namespace com.quavanex.catjsystem
 
 		private java.io.File getAdminFolder()
 		{
-			System.String installPath = _env.getValue("CATInstallPath", ".");
-			int i = installPath.IndexOf(';');
-			if (i >= 0)
-				installPath = installPath.Substring(0, i);
-			return new java.io.File(installPath, SETTING_FOLDER);
+			java.util.StringTokenizer roots = new java.util.StringTokenizer(_env.getValue("CATInstallPath", "."), ";" + java.io.File.pathSeparator);
+			return new java.io.File(roots.hasMoreTokens() ? roots.nextToken().Trim() : ".", SETTING_FOLDER);
 		}
 
 		private java.io.File getOwnFolder()

@@ -108,7 +108,7 @@ namespace Enterprise.Tests
         {
             string root = TempDir();
             var env = new CATEnvironment();
-            env.setValue("CATInstallPath", root);
+            env.setValue("CATInstallPath", root + ":" + System.IO.Path.GetTempPath());
             var admin = new CATSetting(env, true);
             Assert.Equal(8, admin.getInt("FavoritesAvailableRoot", "NextRoot", 8));
             admin.setInt("FavoritesAvailableRoot", "NextRoot", 9);
