@@ -1,6 +1,9 @@
 using com.quavanex.catjdialog;
 using com.quavanex.PPRNUIBaseTree.notification;
 using com.quavanex.PPRNBbase.uid;
+using com.quavanex.catjsystem;
+using com.quavanex.PPRNBregistry.adapter;
+using com.quavanex.PPRNBregistry.services.query;
 
 namespace com.quavanex.PPRNUIBaseTree
 {
@@ -19,9 +22,21 @@ namespace com.quavanex.PPRNUIBaseTree
         public BaseTreeAddNewRoot() {
         }
 
+        /// <summary>
+        /// Shows whether the typed path is an object of the adapter, asked through its registered
+        /// query result model (the adapter started in the session).
+        /// </summary>
         public virtual void onCheckPathButton(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
+            PortalUID pathUri=PortalUID.getPortalUID("RemoteFile","default",_pathvalue.getText(),"DEFAULTTREEROOT");
+            try {
+                AdapterServices.startAdapter(getSession(),pathUri.getAdapter());
+                bool found=LORDELORQueryServices.getQueryResultModel(getSession(),pathUri.getAdapter()).getObject(getSession(),pathUri.ToString()).isObjectValid();
+                _checkLabel.setTitle(found ? getNLS("PathFound","The path exists.") : getNLS("PathNotFound","No such path."));
+            } catch (CATError e) {
+                _checkLabel.setTitle(getNLS("PathNotFound","No such path.")+" "+e.getMessage());
+            }
         }
 
         public virtual void onAddButton(CATDialog iDialog,
@@ -47,6 +62,7 @@ namespace com.quavanex.PPRNUIBaseTree
         public virtual void onCancelButton(CATDialog iDialog,
              CATNotification iNotification,
              object iData) {
+            CATDocumentManager.getDocumentManager(iDialog).unstack();
         }
     }
 }

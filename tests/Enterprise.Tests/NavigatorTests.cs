@@ -178,6 +178,10 @@ namespace Enterprise.Tests
             string place = Regex.Match(Post(browser, "_action", Tree + "|select|" + sub), @"\|select\|(UID/Workspace/default/[^']*\.roottree\?Nickname=Remote\+File\+Place)'").Groups[1].Value;
             Post(browser, "_action", Tree + "|select|" + place);
             Assert.Contains("/main/BaseTreeAddNewRootCmd/_pathvalue", Post(browser, "_action", Tree + "|menu|" + place + "|AddNewRoot"));
+            Assert.Contains("No such path.", Post(browser, "/main/BaseTreeAddNewRootCmd/_pathvalue", "/sub/none", "_action", "/main/BaseTreeAddNewRootCmd/_checkPath|Activate"));
+            Assert.Contains("The path exists.", Post(browser, "/main/BaseTreeAddNewRootCmd/_pathvalue", "/sub/deeper", "_action", "/main/BaseTreeAddNewRootCmd/_checkPath|Activate"));
+            Assert.Contains(Tree, Post(browser, "_action", "/main/BaseTreeAddNewRootCmd/_cancel|Activate"));
+            Post(browser, "_action", Tree + "|menu|" + place + "|AddNewRoot");
             nodes = Nodes(Post(browser, "/main/BaseTreeAddNewRootCmd/_pathvalue", "/sub/deeper", "/main/BaseTreeAddNewRootCmd/_namevalue", "Deeper place",
                 "_action", "/main/BaseTreeAddNewRootCmd/_add|Activate"));
             Assert.Equal("Deeper place", nodes[^1]);
@@ -293,6 +297,8 @@ namespace Enterprise.Tests
 
             page = Post(browser, "_action", tabs + "|Tree roots");
             Assert.Contains("TreeEnv / Administrator / RootInfo", page);
+            Assert.Contains("<option value=\"long\">long</option><option value=\"xml\">xml</option>", page);
+            Assert.Matches("<option value=\"false\"( selected)?>false</option><option value=\"true\">true</option>", page);
             Assert.DoesNotContain("name=\"" + adapters + "/_Adapters\"", page);
 
             Post(browser, "_action", tabs + "|Adapters");
@@ -306,14 +312,23 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void AdapterSettingsViewTakesNoPortThatIsNotANumber()
+        public void AdapterSettingsViewTakesNoPortThatIsNotANumber_TeamPDMsSettingsSave()
         {
             using HttpClient browser = fx.Browser();
-            const string adapters = "/main/LORDELORSettingsNavWidget/settingsTab/Adapters/Adapters";
+            const string adapters = "/main/LORDELORSettingsNavWidget/settingsTab/Adapters/Adapters", second = adapters + "/_Frame/settingsWPF/Settings/param-1-1";
             Get(browser, "html/LORDELORSettingsNavWidget");
             Post(browser, adapters + "/_Adapters", "RemoteFile");
-            Post(browser, adapters + "/_Frame/settingsWPF/Settings/param-1-1", "80a", "_action", adapters + "/_Save|Activate");
+            Post(browser, second, "80a", "_action", adapters + "/_Save|Activate");
             Assert.Equal("" + fx.Server.Port, LORDELORSettingAdapter.loadSettingAdapter("RemoteFile").getValue("Port"));
+            Assert.Contains("The adapter needs a server and a port number.", Post(browser, second, "", "_action", adapters + "/_Save|Activate"));
+            Assert.Equal("" + fx.Server.Port, LORDELORSettingAdapter.loadSettingAdapter("RemoteFile").getValue("Port"));
+            Post(browser, second, "8124", "_action", adapters + "/_Save|Activate");
+            Assert.Equal("8124", LORDELORSettingAdapter.loadSettingAdapter("RemoteFile").getValue("Port"));
+
+            // TeamPDM's layout has neither server nor port: its databases save.
+            Post(browser, adapters + "/_Adapters", "TeamPDM");
+            Post(browser, second, "parts", "_action", adapters + "/_Save|Activate");
+            Assert.Equal("parts", LORDELORSettingAdapter.loadSettingAdapter("TeamPDM").getValue("Databases"));
         }
     }
 }

@@ -159,5 +159,15 @@ namespace Enterprise.Tests
             var e = Assert.Throws<CATServiceException>(() => ws.getObject(token, Id("UID/TeamPDM/Documents/11#99.Drawing"), new SelectClause("<MaskName>READ</MaskName>"), new ReplicaHolder()));
             Assert.Equal("Object not found!", e.getMessage());
         }
+
+        [Fact]
+        public void GraphOfATeamPDMObjectShowsItWithoutChildren()
+        {
+            using var portal = new Portal();
+            const string drawing = "UID/TeamPDM/Documents/11#10.Drawing?Nickname=D-100", xml = "xml/?Root=/main/LORDELORGraphViewer/_Graph&ID=main&Type=";
+            portal.Get("html/LORDELORGraphViewer?document=" + Uri.EscapeDataString(drawing));
+            Assert.Contains("Alias=\"D-100\" Icon=\"icons/small/I_PNRFavFile.gif\" Children=\"false\"", portal.Get(xml + "Load"));
+            Assert.Equal("<Response/>", portal.Get(xml + "Expand&UID=" + Uri.EscapeDataString(drawing)));
+        }
     }
 }

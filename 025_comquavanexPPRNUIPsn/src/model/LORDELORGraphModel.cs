@@ -50,8 +50,8 @@ namespace com.quavanex.PPRNUIPsn.model
 		}
 
 		/// <summary>
-		/// The roots of the graph, by their identifiers (a Nickname parameter gives the label);
-		/// none: the graph is empty.
+		/// The roots of the graph, by their identifiers (a Nickname parameter gives the label),
+		/// with children when their adapter has a walker; none: the graph is empty.
 		/// </summary>
 		public virtual void setRoots(CATSession iSession, PortalUID[] iRootsID)
 		{
@@ -63,7 +63,8 @@ namespace com.quavanex.PPRNUIPsn.model
 				for (int i = 0; i < iRootsID.Length; i++)
 				{
 					System.String label = iRootsID[i].getParameter("Nickname");
-					_roots[i] = keep(new Node(iRootsID[i], (label != null) ? label : iRootsID[i].getID(), IconsServices.getIconName(iSession, iRootsID[i].getType()), iRootsID[i].getType(), true, null));
+					bool walked = WSRegisterManager.getRegisterManager(iSession).getTreeWalkerForAdapter(iSession, iRootsID[i].getAdapter()) != null;
+					_roots[i] = keep(new Node(iRootsID[i], (label != null) ? label : iRootsID[i].getID(), IconsServices.getIconName(iSession, iRootsID[i].getType()), iRootsID[i].getType(), walked, null));
 				}
 			}
 			refreshContent();
@@ -110,12 +111,15 @@ namespace com.quavanex.PPRNUIPsn.model
 
 		/// <summary>
 		/// The children of the node as its adapter's walker finds them, each linked to the node;
-		/// null when the walker fails.
+		/// null when the walker fails; none for an adapter with no walker.
 		/// </summary>
 		public virtual LORDELORGraphNodeIF[] getChildren(PortalUID nodeID, PortalUID linkFatherID)
 		{
 			CATSession session = CATSession.getCurrentSession();
-			GraphWalkerIF walker = (GraphWalkerIF) java.lang.Class.forName(WSRegisterManager.getRegisterManager(session).getTreeWalkerForAdapter(session, nodeID.getAdapter())).newInstance();
+			System.String walkerClass = WSRegisterManager.getRegisterManager(session).getTreeWalkerForAdapter(session, nodeID.getAdapter());
+			if (walkerClass == null)
+				return new LORDELORGraphNodeIF[0];
+			GraphWalkerIF walker = (GraphWalkerIF) java.lang.Class.forName(walkerClass).newInstance();
 			GraphNodeIF[] children = walker.expand(session, nodeID, 0);
 			if (children == null)
 				return null;

@@ -34,14 +34,17 @@ namespace com.quavanex.PPRNPEWSImpl.settings.model
 		}
 
 		/// <summary>
-		/// The settings of the adapter can be used: a server, and a port that is a number.
+		/// The settings of the adapter can be used: a server, and a port that is a number, for an
+		/// adapter whose layout has them.
 		/// </summary>
 		public virtual bool checkAdapter(CATSession iSession, LORDELORSettingAdapter iSettingAdapter)
 		{
 			System.String server = iSettingAdapter.getValue("Server");
 			System.String port = iSettingAdapter.getValue("Port");
-			if (server == null || server.Trim().Length == 0 || port == null)
+			if (server != null && server.Trim().Length == 0)
 				return false;
+			if (port == null)
+				return true;
 			try
 			{
 				return java.lang.Integer.parseInt(port.Trim()) > 0;
@@ -69,12 +72,19 @@ namespace com.quavanex.PPRNPEWSImpl.settings.model
 			showAdapter(_Adapters.getSelection());
 		}
 
+		/// <summary>
+		/// Checks the values shown and saves them; refused, they stay out of the repository.
+		/// </summary>
 		public virtual void onSave(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
+			_view.saveAdapterSettings(false);
 			if (_view.checkAdapter())
 				_view.saveAdapterSettings(true);
 			else
+			{
+				_settings = null;
 				CATDocumentManager.getDocumentManager(_Frame).MessageBox(_Frame.getNLS("CheckTitle", "Settings"), _Frame.getNLS("CheckFailed", "The adapter needs a server and a port number."), 1);
+			}
 		}
 
 		public virtual void onReset(CATDialog iDialog, CATNotification iNotification, System.Object iData)
