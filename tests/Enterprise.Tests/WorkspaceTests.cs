@@ -96,7 +96,7 @@ namespace Enterprise.Tests
         /// Behind the home screens' licence check: the workspace widget on the user's home in the
         /// browser's window, as ENOVWorkspaceHome builds it once its check has passed (no URL opens it).
         /// </summary>
-        private static void OpenHome(Portal portal)
+        private static ENOVWorkspace OpenHome(Portal portal)
         {
             CATSession session = portal.Session();
             lock (session)
@@ -104,7 +104,9 @@ namespace Enterprise.Tests
                 CATDocumentManager window = CATSessionManager.getSessionManager(session).getMainWindow();
                 while (window.getCurrentDocument() != null)
                     window.unstack();
-                new ENOVWorkspace(window, "Workspace").setWIDFirst("Home");
+                var widget = new ENOVWorkspace(window, "Workspace");
+                widget.setWIDFirst("Home");
+                return widget;
             }
         }
 
@@ -154,6 +156,19 @@ namespace Enterprise.Tests
             {
                 System.Environment.SetEnvironmentVariable("CATLicenseServer", null);
             }
+        }
+
+        [Fact]
+        public void W1_AWorkspaceRowOfTheHomeScreensWidgetOpensByActivation()
+        {
+            using var portal = NewPortal();
+            LORDELORAccess access = Access();
+            string name = Unique("Opened"), ws = NewWorkspace(portal, access, name);
+            ENOVWorkspace widget = OpenHome(portal);
+            string page = portal.Post(Main, "_action", Table + "|toolbar|Home");
+            portal.Post(Main, "_action", Table + "|activate|" + Row(page, Table, name) + "|0");
+            Assert.Equal(name, widget.getCurrentWSName());
+            access.deleteWS(ws);
         }
 
         [Fact]
