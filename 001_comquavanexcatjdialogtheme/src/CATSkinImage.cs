@@ -5,6 +5,7 @@ namespace com.quavanex.catjdialog.theme;
 /// </summary>
 public class CATSkinImage : CATSkin {
 private CATSkin _highlight;
+private CATIImageFilter _highlightFilter;
 private string _imageName;
 private CATIImage _image;
 
@@ -42,8 +43,9 @@ public override CATSize getPreferredSize() {
 public override CATSkin getHighlight(CATIImageFilter iFilter) { 
  // With no image there is no highlighted variant, and the result is null.
  if (_image == null) return null;
- // The first highlight is cached. Later calls return it whatever filter they pass.
- if (_highlight != null) return _highlight;
+ // The last highlight is cached. Later calls return it when they pass the same filter.
+ if (_highlight != null && _highlightFilter == iFilter) return _highlight;
+ _highlightFilter = iFilter;
  _highlight = new CATSkinImage (_imageName,getHighlight (_image,iFilter));
  return _highlight;
 }
