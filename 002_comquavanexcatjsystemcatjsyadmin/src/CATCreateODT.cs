@@ -83,7 +83,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			else if (StringImpl.equals(_Wizard.getPosition(), "Framework"))
 			{
 				java.io.File workspace = new java.io.File(_Workspace.getText());
-				string[] fileArray = workspace.list();
+				string[] fileArray = workspace.list() ?? new string[0];
 				var validFrameworks = new java.util.Vector();
 				// A framework is listed only if it is a directory ending in ".tst" and it contains
 				// an IdentityCard directory.
@@ -140,7 +140,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 				java.io.File ft = new java.io.File(framework, "FunctionTests");
 				java.io.File input = new java.io.File(ft, "InputData");
 				java.io.File po = new java.io.File(input, "PO");
-				string[] fileArray = ((java.io.File)po).list();
+				string[] fileArray = ((java.io.File)po).list() ?? new string[0];
 				var validPO = new java.util.Vector();
 				for (int i = 0; i < fileArray.Length; i++)
 					if (StringImpl.endsWith(fileArray[i], ".xml"))
@@ -208,7 +208,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			java.io.File path = (iSubDir != null)
 				? new java.io.File(srcRootDir + java.io.File.separator + iSubDir)
 				: srcRootDir;
-			string[] dirs = path.list((java.io.FilenameFilter)new CATCreateODT.DirsFilter());
+			string[] dirs = path.list((java.io.FilenameFilter)new CATCreateODT.DirsFilter()) ?? new string[0];
 			if (dirs.Length == 0)
 			{
 				if (iSubDir != null)
@@ -227,7 +227,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			java.io.File framework = new java.io.File(workspace, _FrameworkList.getSelection());
 			java.io.File ft = new java.io.File(framework, "FunctionTests");
 			java.io.File input = new java.io.File(ft, "InputData");
-			string[] fileArray = ((java.io.File)input).list();
+			string[] fileArray = ((java.io.File)input).list() ?? new string[0];
 			var validDB = new java.util.Vector();
 			for (int i = 0; i < fileArray.Length; i++)
 				if (StringImpl.endsWith(fileArray[i], ".JSYSTEMDB.zip"))
