@@ -103,10 +103,12 @@ public partial class CATCreateRequestsODT  : CATUserDialog
 		File functionTestingDir = new File(workingDir, "FunctionTests");
 		File dataDir     = new File(functionTestingDir, "InputData");
 		String[] fileNames = dataDir.list();
+		if (fileNames == null)
+			fileNames = new String[0];
 		Vector names = new Vector();
 		String name2;
-		// dataDir.list() returns null when InputData does not exist, so this loop throws until the
-		// directory has been created.
+		// dataDir.list() returns null when InputData does not exist, so an empty listing is used
+		// until the directory has been created.
 		for (int i = 0; i < fileNames.Length; ++i)
 		{
 			if (fileNames[i].EndsWith(".JSYSTEMDB.zip"))
@@ -130,6 +132,8 @@ public partial class CATCreateRequestsODT  : CATUserDialog
 		File dataDir     = new File(functionTestingDir, "InputData");
 		File poDir       = new File(dataDir, "PO");
 		String[] fileNames = poDir.list();
+		if (fileNames == null)
+			fileNames = new String[0];
 		Vector names = new Vector();
 		// Lists PO files without their 4-character ".xml" extension; execute rebuilds the path
 		// from the bare name.
