@@ -17,6 +17,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             catch (CATEnvException aException)
             {
                 ((java.lang.Throwable)aException).printStackTrace();
+                throw;
             }
         }
         public override void flush(CATSession iSession, bool isAdmin)
@@ -39,14 +40,14 @@ namespace com.quavanex.catjsystem.catjsyadmin
         public String getValue(String iKey, String value) => _manager.getValue(iKey, "");
         public void setValue(String iKey, String iValue)
         {
-            (this).sendNotification(getValueChangedNotification());
             _manager.setValue(iKey, iValue);
+            (this).sendNotification(getValueChangedNotification());
         }
         public String[] getVariables() => _manager.getVariables();
         public void delVariable(String ikey)
         {
-            (this).sendNotification(getValueChangedNotification());
             _manager.delVariable(ikey);
+            (this).sendNotification(getValueChangedNotification());
         }
     }
 }
