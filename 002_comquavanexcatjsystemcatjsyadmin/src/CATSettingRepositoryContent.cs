@@ -33,11 +33,12 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
     public void onDocumentChanged(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
       string document;
+      string oldEnvName = _envName;
+      string oldUserName = _userName;
       document = com.quavanex.catjdialog.CATDocumentManager.getDocument((com.quavanex.catjdialog.CATDialog) _Frame);
       // The document is read as "env/user/repository", e.g. "prod/joe/Web" gives env "prod", user
-      // "joe", repository "Web". With one slash, as in "a/b", the user lookup finds no second
-      // slash and Substring throws.
-      if (null == document || document.IndexOf('/') < 0) {
+      // "joe", repository "Web". With fewer than two slashes the defaults below are used.
+      if (null == document || document.IndexOf('/') < 0 || document.IndexOf('/') == document.LastIndexOf('/')) {
         _envName = "default";
         _userName = "Administrator";
         _repositoryName = "Test";
@@ -48,9 +49,9 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _userName = document.Substring(0, document.IndexOf('/'));
         _repositoryName = document.Substring(document.IndexOf('/') + 1);
       }
-      // The manager is created only once, so a later document with another env or user keeps the
-      // first manager while the names and title change.
-      if (null == _manager) {
+      // The manager is created again whenever the env or user differs from the previous document.
+      if (null == _manager || !_envName.Equals(oldEnvName) || !_userName.Equals(oldUserName)) {
+        _manager = null;
         try {
           com.quavanex.catjsystem.catjsyenv.CATEnvironment environment;
           environment = new com.quavanex.catjsystem.catjsyenv.CATEnvironment(_envName);
