@@ -242,12 +242,16 @@ public virtual void onSubmit(CATDialog iDialog, CATNotification iNotification, O
 
                     Status status = generic.createObjects(SessionT, ctxt, ids);
                     String stat = status != null ? status.getStatus() : null;
-                    // A status that contains "failed" in any case is only traced; newBookmarkId
-                    // stays null and no bookmark is made.
+                    // A status that contains "failed" in any case is traced and reported; no
+                    // bookmark is made and the frame stays open.
                     if ((stat != null) &&
                         (StringImpl.indexOf(StringImpl.toLowerCase(stat), "failed") != -1))
                     {
                         _trace.println("createTemporaryCtxtWS error =" + stat);
+                        CATDocumentManager.getDocumentManager(iDialog).errorBox(new CATError(
+                            "FavoritesDocumentCreate", stat), "ENOVDocumentCreate",
+                            2);
+                        return;
                     }
                     else
                     {
