@@ -83,12 +83,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		{
 			CATDocumentManager manager = CATDocumentManager.getDocumentManager(iDialog);
 			CATMenuNotification data = (CATMenuNotification)iNotification;
-			// With a multi-row selection, Properties opens the last selected row; an empty
-			// selection makes iRow[-1] throw.
+			// With a multi-row selection, Properties opens the last selected row; with an empty
+			// selection it does nothing.
 			int[] iRow = ((CATTable)iDialog).getSelectedRow();
 			if (data.getCommand().Equals("AddHide"))
 				onAddLink(iDialog, iNotification, iData);
-			else if (data.getCommand().Equals("Properties"))
+			else if (data.getCommand().Equals("Properties") && iRow != null && iRow.Length > 0)
 			{
 				String uid = ""+WSID.elementAt(iRow[(iRow.Length - 1)]);
 				// The workspace ID is passed to the properties page as binary-encoded bytes of its
