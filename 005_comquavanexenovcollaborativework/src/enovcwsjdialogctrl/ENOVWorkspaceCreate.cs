@@ -112,10 +112,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						{
 							_trace.println("Ds onSave");
 						}
-						// The ACL is streamed into a pipe whose reading end is never read; the
+						// The ACL is streamed into an in-memory buffer; the
 						// stream is closed before the workspace is created.
-						oStream = new java.io.PipedOutputStream();
-						java.io.PipedInputStream pipeInput = new java.io.PipedInputStream((java.io.PipedOutputStream)oStream);
+						oStream = new java.io.ByteArrayOutputStream();
 						_acl.stream(oStream);
 						oStream.flush();
 						oStream.close();
@@ -138,7 +137,6 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						PortalUID FatherWorkspaceUID = PortalUIDServices.convertToUID(WID_FATHER);
 						// Refreshes the parent node in the tree so the new child appears.
 						CATHookup.getHookup(iDialog.getSession()).sendNotification(new LORDELORTreeNotification(FatherWorkspaceUID, 1));
-						pipeInput.close();
 						mailLaunch(iDialog);
 					}
 					catch (java.io.IOException e)
