@@ -132,9 +132,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						{
 							_trace.println("Ds onSave");
 						}
-						oStream = new java.io.PipedOutputStream();
-						java.io.PipedInputStream pipeInput = new java.io.PipedInputStream((java.io.PipedOutputStream)oStream);
-						// Here the pipe is flushed and closed after the creation call, unlike the
+						oStream = new java.io.ByteArrayOutputStream();
+						// Here the stream is flushed and closed after the creation call, unlike the
 						// create dialog which closes it before.
 						_acl.stream(oStream);
 
@@ -146,7 +145,6 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 
 						oStream.flush();
 						oStream.close();
-						pipeInput.close();
 						mailLaunch(iDialog);
 					}
 					catch (java.io.IOException e)
