@@ -112,6 +112,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		public virtual void  @set(CATACL iAcl)
 		{
 			_model.@set(iAcl);
+			_model.initialize();
 			
 		}
 		
