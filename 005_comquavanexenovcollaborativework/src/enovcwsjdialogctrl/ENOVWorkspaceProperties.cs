@@ -86,11 +86,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				
 				try
 				{
-					// The ACL is streamed into a pipe before it is saved. An IOException here
+					// The ACL is streamed into a buffer before it is saved. An IOException here
 					// skips the ACL update and the mails, but the notifications and unstack below
 					// still run.
-					oStream = new java.io.PipedOutputStream();
-					new java.io.PipedInputStream((java.io.PipedOutputStream) oStream);
+					oStream = new java.io.ByteArrayOutputStream();
 					_acl.stream(oStream);
 					oStream.flush();
 					oStream.close();
@@ -164,19 +163,19 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			added_right = (java.util.Vector) vect_right.MemberwiseClone();
 			
 			//compare list_user_old with vect_user
-			for (int i = 0; i < vect_user.size(); i++)
+			for (int i = vect_user.size() - 1; i >= 0; i--)
 			{
 				System.String _new = (System.String) vect_user.elementAt(i);
 				for (int j = 0; j < list_user_old.size(); j++)
 				{
 					if (_new.Equals(list_user_old.elementAt(j)))
 					{
-						// Removal is by value and takes the first equal element. Two members with
-						// the same mail or right string can remove another member's entry, so the
-						// three added vectors can fall out of step.
-						added_usr.removeElement((System.Object) vect_user.elementAt(i));
-						added_mail.removeElement((System.Object) vect_mail.elementAt(i));
-						added_right.removeElement((System.Object) vect_right.elementAt(i));
+						// Removal is by index, walking from the end so lower indices stay valid,
+						// which keeps the three added vectors in step.
+						added_usr.removeElementAt(i);
+						added_mail.removeElementAt(i);
+						added_right.removeElementAt(i);
+						break;
 					}
 				}
 			}
