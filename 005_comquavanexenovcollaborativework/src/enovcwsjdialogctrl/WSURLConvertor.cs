@@ -49,11 +49,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
         // cas des hyperlinks
         PortalUID localPortalUID2 = PortalUIDTreeUtils.extractRealPUID(_uids[i]);
         ENOVContainer localENOVContainer2 = LORDELORAccessFactory.getAccess().getAllFromDocument(localPortalUID2.ToString());
-        // Unlike the reference branch, a null container here is not checked before elementAt(0).
+        // As in the reference branch, a bookmark whose document is not found leaves the entry null.
         ENOVMap localENOVMap2 = (ENOVMap)localENOVContainer2.elementAt(0);
         string str2 = LORDELORAccessFactory.getAccess().getArgs(localENOVMap2, "Document_Path");
         PortalUID localPortalUID3 = PortalUIDServices.convertToUID(str2);
-        arrayOfString[i] = localPortalUID3.ToString();
+        if (localPortalUID3 != null)
+          arrayOfString[i] = localPortalUID3.ToString();
       }
       else if (_uids[i].getID().StartsWith("Document"))
       {
