@@ -163,9 +163,24 @@ public static void  bookmarkElement(CATSession iSession, PortalUID iCurrentFolde
 [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/enovcollaborativeworkspace/exception/BookmarkException;")]
 public static void  bookmarkElement(CATSession iSession, String iBookmarkName, PortalUID iElementID, String[] metadata) /* throws BookmarkException */
 {
-    // This overload neither checks write permission nor maps the root folder; the caller is
-    // trusted with both.
+    // This overload checks write permission and maps the root folder as the other overloads do.
     PortalUID currentFolder = getCurrentFolder(iSession);
+    if (!com.quavanex.enovcollaborativeworkspace.@internal.BookmarkSecurityService
+        .isAuthorizedToCreateBookmark(iSession, currentFolder))
+    {
+        CATMessageCatalog catalog = iSession.getMessageCatalog();
+        throw new BookmarkException(null, "BookmarkException", catalog.getCatalog("Workspace").getProperty("DetailMessageBox", ""));
+    }
+    if (StringImpl.startsWith(currentFolder.getID(), "root"))
+    {
+        String myNetworkWID = LORDELORAccessFactory.getAccess().getWIDFromTypeWorkspace("MyNetwork", "" + iSession.getUserID());
+        if (myNetworkWID != null)
+            currentFolder = PortalUIDServices.convertToUID(myNetworkWID);
+        else
+            currentFolder = PortalUIDTreeUtils.extractRealPUID(currentFolder);
+    }
+    else
+        currentFolder = PortalUIDTreeUtils.extractRealPUID(currentFolder);
     bookmarkElement(iSession, currentFolder, iBookmarkName, iElementID, metadata);
 }
 
