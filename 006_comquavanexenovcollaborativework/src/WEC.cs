@@ -241,11 +241,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 	public virtual void commit(CATSession iSession)
 	{
 		// Commit the document
-		if (needSpecCommit && specStorage != null)
+		if (needSpecCommit)
 		{
 			// Data of MAX_SIZE_FOR_INTERNAL bytes or fewer is not uploaded and stays in
 			// specStorage for the XML export. Uploaded data also stays cached in memory.
-			if ((specStorage.Length) > MAX_SIZE_FOR_INTERNAL)
+			if ((specStorage != null) && ((specStorage.Length) > MAX_SIZE_FOR_INTERNAL))
 			{
 				try
 				{
@@ -262,7 +262,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 						// keeps the old id until the upload replaces it.
 						try 
 						{
-							ps.removeDocument (iSession, specID);
+							if (ps != null)
+								ps.removeDocument (iSession, specID);
 							specID = null;
 						} 
 						catch(PersistencyException) 
@@ -280,6 +281,20 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 					throw new WECException (WECException.SAVE_FAILED, e);
 				}
 			}
+			else if (specID != null)
+			{
+				// The previous external document no longer matches the held data
+				try
+				{
+					PersistencyService ps = PersistencyService.getPersistencyService (iSession);
+					if (ps != null)
+						ps.removeDocument (iSession, specID);
+				}
+				catch(PersistencyException)
+				{
+				}
+				specID = null;
+			}
 		}
 		// Cleared even when nothing was uploaded, because the data was small or null. If
 		// SAVE_FAILED was thrown above, this line is not reached and the flag stays set.
@@ -287,9 +302,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 
 		// Same size rule and upload steps as the specifications, with the document name suffixed
 		// "_RESULTS".
-		if (needResultCommit && resultStorage != null)
+		if (needResultCommit)
 		{
-			if ((resultStorage.Length) > MAX_SIZE_FOR_INTERNAL)
+			if ((resultStorage != null) && ((resultStorage.Length) > MAX_SIZE_FOR_INTERNAL))
 			{
 				try
 				{
@@ -304,7 +319,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 					{
 						try 
 						{
-							ps.removeDocument (iSession, resultID);
+							if (ps != null)
+								ps.removeDocument (iSession, resultID);
 							resultID = null;
 						} 
 						catch(PersistencyException) 
@@ -321,6 +337,20 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 					// Cannot save the document
 					throw new WECException (WECException.SAVE_FAILED, e);
 				}
+			}
+			else if (resultID != null)
+			{
+				// The previous external document no longer matches the held data
+				try
+				{
+					PersistencyService ps = PersistencyService.getPersistencyService (iSession);
+					if (ps != null)
+						ps.removeDocument (iSession, resultID);
+				}
+				catch(PersistencyException)
+				{
+				}
+				resultID = null;
 			}
 		}
 		needResultCommit = false;
@@ -541,6 +571,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 			{
 				PersistencyService ps = PersistencyService.getPersistencyService (iSession);
 			
+				if (ps == null)
+					throw new WECException (WECException.DELETE_FAILED);
+
 				if (specID != null)
 					ps.removeDocument (iSession, specID);
 
