@@ -125,6 +125,10 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     {
                         stringbuffer.append(" WCID,");
                     }
+                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSFATHERID"))
+                    {
+                        stringbuffer.append(" WFID,");
+                    }
                     else
                     {
                         stringbuffer.append(' ');
@@ -137,6 +141,10 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSCHILDID"))
                     {
                         stringbuffer.append(" WCID ");
+                    }
+                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSFATHERID"))
+                    {
+                        stringbuffer.append(" WFID ");
                     }
                     else
                     {

@@ -115,6 +115,8 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     // its WSCHILDID column.
                     if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WCID,");
+					else if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
+						sqlrequest.append("WFID,");
 					else
 					{
 					     sqlrequest.append(odt0.getArgs(output[i]));
@@ -131,6 +133,8 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     }
 					if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WCID ");
+					else if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
+						sqlrequest.append("WFID ");
 					else
 					{
 					     sqlrequest.append(odt0.getArgs(output[i]));
