@@ -93,6 +93,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 else
                 {
                     e.printStackTrace();
+                    throw;
                 }
             }
             finally

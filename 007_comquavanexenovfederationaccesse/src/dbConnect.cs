@@ -384,9 +384,9 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 }
                 else
                 {
-                    // Other SQL errors are only printed and not rethrown, so callers cannot tell
-                    // that the insert failed.
+                    // Other SQL errors are printed and rethrown to the caller.
                     e.printStackTrace();
+                    throw;
                 }
             }
             finally
