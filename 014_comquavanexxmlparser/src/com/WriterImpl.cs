@@ -868,10 +868,15 @@ namespace com
                             {
                                 throw new NotWellFormedException(ERR_DOCUMENT_CLOSED);
                             }
-                            // Raw XML is only checked for legal characters. It is not escaped,
-                            // does not flush a pending start tag, and does not change the element
-                            // state.
+                            // Raw XML is only checked for legal characters. It is not escaped.
+                            // A pending start tag is flushed first, and the parent is marked as
+                            // having content so it is not self-closed.
                             _ensureValidChars(xml);
+                            if (_stack.size() > 0)
+                            {
+                                ((StackElement)_stack.peek()).setEmpty(false);
+                            }
+                            _flushStartTag();
                             _write(xml);
                         }
 
@@ -1264,8 +1269,8 @@ namespace com
                             {
                                 java.lang.StringBuffer qName = new java.lang.StringBuffer();
                                 // The element prefix is looked up from its own URI. A null prefix
-                                // bound to a URI would be appended as text before the colon.
-                                if (_uriToPrefixMap != null && _uri != null)
+                                // bound to a URI leaves the name unprefixed.
+                                if (_uriToPrefixMap != null && _uri != null && _uriToPrefixMap.get(_uri) != null)
                                 {
                                     qName.append(_uriToPrefixMap.get(_uri));
                                     qName.append(":");
