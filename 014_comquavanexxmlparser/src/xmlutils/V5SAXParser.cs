@@ -264,12 +264,19 @@ namespace com.quavanex.xmlparser.xmlutils
                 // parse early and the call still returns normally.
                 if (!(obj2 is SAXStoppingException))
                 {
-                    // Other SAX exceptions are thrown on in their own type so callers can catch
-                    // them. Anything else, I/O errors included, is only printed, so an IOException
-                    // never reaches the caller even though one is declared.
+                    // Other SAX exceptions and I/O errors are thrown on in their own type so callers
+                    // can catch them. Any other exception is passed on wrapped in a SAXException.
                     if (java.lang.Class.FromType(typeof(org.xml.sax.SAXException)).isAssignableFrom(class1))
                     {
                         throw (org.xml.sax.SAXException) obj2;
+                    }
+                    if (obj2 is java.io.IOException)
+                    {
+                        throw (java.io.IOException) obj2;
+                    }
+                    if (obj2 is java.lang.Exception)
+                    {
+                        throw new org.xml.sax.SAXException((java.lang.Exception) obj2);
                     }
                     exception3.printStackTrace();
                 }
