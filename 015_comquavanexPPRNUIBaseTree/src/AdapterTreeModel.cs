@@ -160,7 +160,7 @@ namespace com.quavanex.PPRNUIBaseTree
 
         public override string getFatherKey(string iKey) {
             java.lang.System.err.println("getFatherKey iKey=" + iKey);
-            return iKey;
+            return null;
         }
 
         public override CATMenuModel getContextualMenu(string iKey) {
