@@ -70,7 +70,9 @@ namespace com.quavanex.PPRNUIBaseTree
                         treeWalkerClassName = (string) h_work_root.get(currentAdapter);
                         if (treeWalkerClassName == null) {
                             treeWalkerClassName = WSRegisterManager.getRegisterManager(session).getTreeWalkerForAdapter(session, currentAdapter);
-                            h_work_root.put(currentAdapter, treeWalkerClassName);
+                            if (treeWalkerClassName != null) {
+                                h_work_root.put(currentAdapter, treeWalkerClassName);
+                            }
                         }
                     }
                     trace.println("treeWalkerClassName=" + treeWalkerClassName);
