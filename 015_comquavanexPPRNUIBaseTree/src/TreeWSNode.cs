@@ -17,7 +17,7 @@ namespace com.quavanex.PPRNUIBaseTree
 	/// Tree node for one workspace item. The label comes from the UID's Nickname parameter and the
 	/// icon from its type.
 	/// </summary>
-	public class TreeWSNode : GraphNodeIF
+	public class TreeWSNode : GraphNodeIF, LORDELORTreeNodeIF
 	{
         public PortalUID _uid;
         public String _name;
@@ -110,6 +110,7 @@ namespace com.quavanex.PPRNUIBaseTree
 						{
 							nickName=(String)parameters.get("Nickname");
 						}
+						childrenTab[rowIndex]=new TreeWSNode(CATSession.getCurrentSession(), child, this);
 						rowIndex++;
 					}
 				}
@@ -128,6 +129,10 @@ namespace com.quavanex.PPRNUIBaseTree
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public virtual GraphNodeIF[] getChildren() {
 			return null;
+		}
+
+		java.util.Enumeration LORDELORTreeNodeIF.getChildren() {
+			return (children == null) ? null : children.elements();
 		}
 		
 		/// <summary>
