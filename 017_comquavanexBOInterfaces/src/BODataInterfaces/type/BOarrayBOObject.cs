@@ -13,8 +13,8 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 		
 		public BOarrayBOObject(BOObject[] elements)
 		{
-			// A null array leaves the list null; only addAll recreates it.
-			list = null;
+			// A null array leaves the list empty.
+			list = new java.util.Vector();
 			if (elements != null)
 			{
 				// Starts with room for exactly the given elements, so no early regrowth.
@@ -51,7 +51,7 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 		{
 			if (o != null)
 			{
-				// Restores a list left null by the array constructor.
+				// Recreates the list if it is null.
 				if (list == null)
 					list = new java.util.Vector(o.Length);
 				for (int i = 0; i < o.Length; i++)
