@@ -20,7 +20,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 
 		/// <summary>
 		/// One formatter is shared by all static methods. applyPattern followed by format or parse
-		/// is not atomic, so concurrent callers can overwrite each other's pattern.
+		/// runs while holding a lock on the formatter.
 		/// </summary>
 		private static readonly java.text.SimpleDateFormat formatter=new java.text.SimpleDateFormat();
 
@@ -32,8 +32,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		public static String dateToISO8601String(java.util.Date date) {
 			// The pattern must be reapplied here because the previous call may have left a time or
 			// timestamp pattern in place.
-			formatter.applyPattern(ISO8601_DATE_PATTERN);
-			return formatter.format(date);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_DATE_PATTERN);
+				return formatter.format(date);
+			}
 		}
 
 		/**
@@ -42,8 +44,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		 * 
 		 */
 		public static String timeStampToISO8601String(java.util.Date timeStamp) {
-			formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN);
-			return formatter.format(timeStamp);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN);
+				return formatter.format(timeStamp);
+			}
 		}
 
 		/**
@@ -52,8 +56,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		 * 
 		 */
 		public static String timeToISO8601String(java.util.Date time) {
-			formatter.applyPattern(ISO8601_TIME_PATTERN);
-			return formatter.format(time);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_TIME_PATTERN);
+				return formatter.format(time);
+			}
 		}
 
 		/**
@@ -64,8 +70,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		 * @exception	Exception when a parsing error occurs.
 		 */
 		public static java.util.Date ISO8601StringToDate(String dateString) {
-			formatter.applyPattern(ISO8601_DATE_PATTERN);
-			return formatter.parse(dateString);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_DATE_PATTERN);
+				return formatter.parse(dateString);
+			}
 		}
 
 		/**
@@ -82,14 +90,18 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			// consumes it, while numeric offsets are handled by rolling fields after parsing.
 			String extendedPattern = getExtendedPattern(timeString);
 			if (extendedPattern.Equals(ISO8601_UTC_ZERO_PATTERN)) {
-				formatter.applyPattern(ISO8601_TIME_PATTERN+ISO8601_UTC_ZERO_PATTERN);
-				return formatter.parse(timeString);
+				lock (formatter) {
+					formatter.applyPattern(ISO8601_TIME_PATTERN+ISO8601_UTC_ZERO_PATTERN);
+					return formatter.parse(timeString);
+				}
 			}
 
 			// The base pattern has no offset part, so parse stops before the "-HH:mm" or "+HH:mm"
 			// suffix and the offset is applied by hand below.
-			formatter.applyPattern(ISO8601_TIME_PATTERN);
-			time = formatter.parse(timeString);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_TIME_PATTERN);
+				time = formatter.parse(timeString);
+			}
 			java.util.Calendar calendar = new java.util.GregorianCalendar();
 			calendar.setTime(time);
 			// Offset digits are read from the last five characters. For example, in
@@ -101,10 +113,10 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			// carries into the next larger field, so minutes wrap within the hour and hours wrap
 			// within the day.
 			if (StringImpl.startsWith(extendedPattern, "-")) {
-				roll(calendar, java.util.Calendar.HOUR, false, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-5, timeLength-3)));
+				roll(calendar, java.util.Calendar.HOUR_OF_DAY, false, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-5, timeLength-3)));
 				roll(calendar, java.util.Calendar.MINUTE, false, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-2, timeLength)));
 			} else if (StringImpl.startsWith(extendedPattern, "+")) {
-				roll(calendar, java.util.Calendar.HOUR, true, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-5, timeLength-3)));
+				roll(calendar, java.util.Calendar.HOUR_OF_DAY, true, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-5, timeLength-3)));
 				roll(calendar, java.util.Calendar.MINUTE, true, java.lang.Integer.parseInt(StringImpl.substring(timeString, timeLength-2, timeLength)));
 			}
 
@@ -140,21 +152,25 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			String extendedPattern = getExtendedPattern(timeStampString);
 
 			if (extendedPattern.Equals(ISO8601_UTC_ZERO_PATTERN)) {
-				formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN+ISO8601_UTC_ZERO_PATTERN);
-				return formatter.parse(timeStampString);
+				lock (formatter) {
+					formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN+ISO8601_UTC_ZERO_PATTERN);
+					return formatter.parse(timeStampString);
+				}
 			}
 
-			formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN);
-			timeStamp = formatter.parse(timeStampString);
+			lock (formatter) {
+				formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN);
+				timeStamp = formatter.parse(timeStampString);
+			}
 			java.util.Calendar calendar = new java.util.GregorianCalendar();
 			calendar.setTime(timeStamp);
 			int timeStampLength = StringImpl.length(timeStampString);
 
 			if (StringImpl.startsWith(extendedPattern, "-")) {
-				roll(calendar, java.util.Calendar.HOUR, false, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-5, timeStampLength-3)));
+				roll(calendar, java.util.Calendar.HOUR_OF_DAY, false, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-5, timeStampLength-3)));
 				roll(calendar, java.util.Calendar.MINUTE, false, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-2, timeStampLength)));
 			} else if (StringImpl.startsWith(extendedPattern, "+")) {
-				roll(calendar, java.util.Calendar.HOUR, true, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-5, timeStampLength-3)));
+				roll(calendar, java.util.Calendar.HOUR_OF_DAY, true, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-5, timeStampLength-3)));
 				roll(calendar, java.util.Calendar.MINUTE, true, java.lang.Integer.parseInt(StringImpl.substring(timeStampString, timeStampLength-2, timeStampLength)));
 			}
 
