@@ -31,8 +31,8 @@ public class Columns : AbstractColumns, IColumns, IMutableColumnsManager
 
   public virtual IColumn get(int index)
   {
-    // A new Column wrapper is created on every call, so two calls return different objects.
-    return new Column(this.parent.get(index));
+    // The parent column's own cached Column is returned, so repeated calls return the same object.
+    return this.parent.get(index).getColumn();
   }
 
   public virtual int[] getCloumnIndices(string[] displayNames)
