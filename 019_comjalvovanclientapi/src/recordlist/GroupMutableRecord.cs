@@ -98,9 +98,9 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual Object getValueByName(System.String columnName)
 		{
-			// The name is looked up among the group's own columns, but that position is passed to
-			// the source without going through getIndexOfColumn as getValue does.
-			return this.source.getValue(this.columns.indexOf(columnName));
+			// The name is looked up among the group's own columns, and that position goes through
+			// getValue, so it is mapped to the source like any indexed read.
+			return this.getValue(this.columns.indexOf(columnName));
 		}
 
 
