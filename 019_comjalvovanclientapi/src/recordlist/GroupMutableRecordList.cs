@@ -160,7 +160,7 @@ namespace  com.jalvovan.client.api.recordlist
 					IMutableColumn col = cols.@get(i);
 					System.String name = col.getName();
 					if (name.StartsWith(this.group, StringComparison.Ordinal))
-						col.setName(name.Substring(groupLength, (name.Length - (groupLength - 2)) - groupLength));
+						col.setName(name.Substring(groupLength, name.Length - groupLength));
 				}
 			}
 			return c;
