@@ -39,13 +39,9 @@ namespace  com.jalvovan.client.api.recordlist
 			}
 
 
-			/// <summary>
-			/// Returns the source iterator's clone unwrapped, so records read from the clone are
-			/// source records, not group records.
-			/// </summary>
 			public virtual IRecordListIterator cloneIterator()
 			{
-				return this.iterator.cloneIterator();
+				return new RecordListIterator(this.owner, this.iterator.cloneIterator());
 			}
 
 

@@ -36,7 +36,7 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual IRecordListIterator cloneIterator()
 			{
-				return this.iterator.cloneIterator();
+				return new RecordListIterator(this.owner, this.iterator.cloneIterator());
 			}
 
 

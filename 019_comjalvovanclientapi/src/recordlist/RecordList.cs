@@ -25,7 +25,7 @@ namespace com.jalvovan.client.api.recordlist
 			}
 			public virtual com.jalvovan.client.api.recordlist.IRecordListIterator cloneIterator()
 			{
-				return iterator.cloneIterator();
+				return new RecordListIterator(i, iterator.cloneIterator());
 			}
 			public virtual bool find(com.jalvovan.client.api.util.ICondition condition)
 			{
