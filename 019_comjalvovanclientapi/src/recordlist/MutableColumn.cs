@@ -137,9 +137,9 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual void setDisplayName(System.String displayName)
 		{
-			// Reports only a real change of value. A null argument sets no null value, since
-			// Equals(null) is false and the field then takes it.
-			if (!this.displayName.Equals((System.Object) displayName))
+			// Reports only a real change of value. A null argument is ignored, so no null value
+			// is set.
+			if (displayName != null && !this.displayName.Equals((System.Object) displayName))
 			{
 				System.String c = this.displayName;
 				this.displayName = displayName;
