@@ -80,8 +80,8 @@ namespace com.jalvovan.client.api.recordlist
                 else
                 {
                     // Values that are not Comparable are compared as strings, and the second value
-                    // is cast to string.
-                    comp = StringImpl.compareTo(tmp.ToString(), (string)mRecord2.getValue(colMngr.getTrueIndexOfColumn(indexes[i])));
+                    // is converted to a string.
+                    comp = StringImpl.compareTo(Convert.ToString(tmp), Convert.ToString(mRecord2.getValue(colMngr.getTrueIndexOfColumn(indexes[i]))));
                 }
                 if (comp != 0)
                 {
