@@ -187,8 +187,8 @@ namespace com.quavanex.plmsecssojclient
 			}
 			else
 			{
-				// Clearing sets the field to null while the session property gets an empty string.
-				_ltpaToken = null;
+				// Clearing sets both the field and the session property to an empty string.
+				_ltpaToken = "";
 				rSession.setVolatileProperty("SSOToken", "");
 			}
 		}
@@ -307,8 +307,7 @@ namespace com.quavanex.plmsecssojclient
 					// session ID at index 3. With only the session ID stored, it goes at index 2.
 					int lStart = iCookies.Length;
 					int lAddSize = iCookies.Length;
-					// An empty string means no value is stored. A null _ltpaToken here throws, and
-					// setAuthenticationCredential can set it to null.
+					// An empty string means no value is stored. A null _ltpaToken here throws.
 					if (!_ltpaToken.Equals(""))
 						lAddSize++;
 					if (!_sessionID.Equals(""))
