@@ -54,7 +54,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	*/
 	public virtual String getIcon(Object iNode)
 	{
-		if (iNode != null && ((String)iNode).Equals("Shared directories"))
+		if (iNode is String && ((String)iNode).Equals("Shared directories"))
 			return "ShComp";
 		else if (iNode == (Object)this)
 			return "Computer";
@@ -133,7 +133,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	{
 		// The root label is always expandable; a file path is expandable only while it is a
 		// directory.
-		if (iNode != null && ((String)iNode).Equals("Shared directories"))
+		if (iNode is String && ((String)iNode).Equals("Shared directories"))
 			return true;
 		if (iNode == (Object)this)
 			return true;
