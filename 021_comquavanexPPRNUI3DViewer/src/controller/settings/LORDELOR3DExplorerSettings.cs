@@ -150,6 +150,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 		{			
 			int[] rows=settings.getAllRowSelected();
 			_model.deleteRows(rows);
+			currentModify=-1;
 			settings.setSelectedRow(null);			
 		}
 	
@@ -197,8 +198,8 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings
 			rowSelected=settings.getAllRowSelected();	
 			if (rowSelected != null && rowSelected.Length== 1)
 			{
-				// The index is stored, so a delete that shifts rows can make it point at another
-				// path.
+				// The index is stored; a delete resets it, since shifted rows would make it point
+				// at another path.
 				currentModify=rowSelected[0];
 				qPath.setText(_model.getCell(rowSelected[0],0));
 			}			
