@@ -95,7 +95,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 			java.lang.StringBuffer xml=new java.lang.StringBuffer("<?xml version=\"1.0\" encoding=\"UTF-8\"?><_3DExplorerSettings>");
 			int count=v_datas.size();
 			for (int i=0;i<count;i++)
-				xml.append("<Sharing Path=\""+v_datas.elementAt(i)+"\"/>");
+				xml.append("<Sharing Path=\""+System.Security.SecurityElement.Escape(Convert.ToString(v_datas.elementAt(i)))+"\"/>");
 			xml.append("</_3DExplorerSettings>");
 			return xml;
 		}
