@@ -207,6 +207,16 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 										// InvalidCastException.
 										firstelement = (System.Xml.Schema.XmlSchemaElement) (items[index]);
 										System.String fieldName = firstelement.Name;
+										// An element without a name is a ref; name and type come from the referenced global element.
+										if (fieldName == null)
+										{
+											System.Object refObject = _types.get(com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend.XmlQualifiedNameToQName(firstelement.RefName));
+											if (refObject is System.Xml.Schema.XmlSchemaElement)
+											{
+												firstelement = (System.Xml.Schema.XmlSchemaElement) (refObject);
+												fieldName = firstelement.Name;
+											}
+										}
 										javax.xml.@namespace.QName fieldTypeName = com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend.XmlQualifiedNameToQName(firstelement.SchemaTypeName);
 										com.quavanex.catjwsinfra.catjwsitools.model.IType fieldType = createType(fieldTypeName);
 										// Field names have no namespace.
@@ -267,8 +277,13 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 							{
 								System.Xml.Schema.XmlSchemaElement el = (System.Xml.Schema.XmlSchemaElement) (obj);
 								System.String name = el.Name;
-								// An element declared by ref has no name, so the
-								// ParameterDescription constructor throws for it.
+								// An element declared by ref takes its name and type from the
+								// referenced global element.
+								if (name == null && _types.get(com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend.XmlQualifiedNameToQName(el.RefName)) is System.Xml.Schema.XmlSchemaElement)
+								{
+									el = (System.Xml.Schema.XmlSchemaElement) (_types.get(com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend.XmlQualifiedNameToQName(el.RefName)));
+									name = el.Name;
+								}
 								javax.xml.@namespace.QName typeName = com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.WSDLFrontend.XmlQualifiedNameToQName(el.SchemaTypeName);
 								System.String description = toDescription(el);
 								parameterDescriptions.add(new ParameterDescription(name, typeName, description));
