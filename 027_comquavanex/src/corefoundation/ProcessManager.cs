@@ -128,7 +128,8 @@ namespace com.quavanex.corefoundation
 			com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext pContext = (com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext) tmp.getObjectFromDefinition(package_class);
 			
 			ProcessRegister register = ProcessRegister.getProcessRegister();
-			register.registerContext(pContext);
+			if (pContext != null)
+				register.registerContext(pContext);
 			return pContext;
 		}
 		
