@@ -371,9 +371,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			CATXMLNode represNode = _prototype.getFirstChild();
 			System.String theClass = getAttributeValue(represNode, "rendererType");
 			java.lang.System.@out.println("******************* isExtendedRendererClass=" + theClass);
-			// This throws if the first child has no rendererType attribute, because ToUpper is
-			// called on null. The comparison ignores case, so "java" also matches.
-			return "JAVA".Equals(theClass.ToUpper());
+			// A first child with no rendererType attribute gives false. The comparison ignores
+			// case, so "java" also matches.
+			return theClass != null && "JAVA".Equals(theClass.ToUpper());
 		}
 
 		public System.String getXSLRenderer()
