@@ -400,7 +400,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                 /* on execute le process fille */
                 java.lang.System.@out.println("^^^^^^^^^^^^^^^DefaultBOProcess stack_process.peek()!=this");
                 result = ((BOProcess)stack_process.peek()).runForward(inputs);
-                if (result.getStatus() == 2)
+                if (result != null && result.getStatus() == 2)
                     stack_process.pop();
                 else
                     return result;

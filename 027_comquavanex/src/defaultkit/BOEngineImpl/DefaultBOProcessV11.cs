@@ -329,7 +329,7 @@ DefaultBOObject, BOProcess
   while(_r!=null && _r.getStatus()!=-11 && _r.getStatus()!=2 && !(_r.getOutputs() is BOForm))
   {
    _r=runForward(inputs);
-   showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]="+_r.getStatus());
+   if(_r!=null)showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]="+_r.getStatus());
   }
   if(_r!=null && _r.getStatus()==2)
    saveOutputValues();
@@ -350,7 +350,7 @@ DefaultBOObject, BOProcess
   if((object)stack_process.peek()!=(object)this)
   {
    _r=((BOProcess)stack_process.peek()).run(inputs);
-   if(_r.getStatus()==2)
+   if(_r!=null && _r.getStatus()==2)
    {
     // The previous process must be refreshed before the process is removed
     BOProcess _p=(BOProcess)stack_process.peek();
@@ -1046,9 +1046,9 @@ public DefaultBOProcessV11(BOuid b_uid,string b_name)
  {
   if(BPTrace)
   {
-   showTrace("[Start] #DefaultBOProcessV11# ID="+getBOuid()+" NAME="+getBOName());
-   showTrace(traceMessage);
-   showTrace("[END] #DefaultBOProcessV11#");
+   java.lang.System.@out.println("[Start] #DefaultBOProcessV11# ID="+getBOuid()+" NAME="+getBOName());
+   java.lang.System.@out.println(traceMessage);
+   java.lang.System.@out.println("[END] #DefaultBOProcessV11#");
   }
  }
 }

@@ -76,7 +76,7 @@ public class DefaultProcessEngine: BOProcessEngine {
 	BOResult result = proc.run(inputs);
         // Status 1 means the process continues. Any other status aborts the process and removes it
         // from the register.
-        if (result.getStatus()!=1) {
+        if (result!=null && result.getStatus()!=1) {
 	        // Status 2 is replaced by a completion result that carries the process as its output
 	        // object.
 	        if(result.getStatus()==2) {
