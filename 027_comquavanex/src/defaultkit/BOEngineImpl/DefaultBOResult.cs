@@ -152,11 +152,11 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 	    // <Error code="">
 	    String Result="<Error code="+'"'+java.lang.Integer.toString(r_error)+'"'+">\n";
 
-	    // Messages are inserted without escaping, so a quote or angle bracket in a message passes
-	    // straight into the XML.
+	    // Messages are escaped before insertion, so a quote or angle bracket in a message does not
+	    // alter the XML.
 	    if (r_message!=null)
 	      for (int i=0;i<r_message.Length;i++)
-	        Result+="<Message value="+'"'+r_message[i]+'"'+"/>\n";
+	        Result+="<Message value="+'"'+System.Security.SecurityElement.Escape(r_message[i])+'"'+"/>\n";
 
 	    Result+="</Error>\n";
 	    return Result;
