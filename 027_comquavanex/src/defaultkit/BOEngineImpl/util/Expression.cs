@@ -88,6 +88,8 @@ public class Expression: BOFilter {
     public virtual int getValueType(Hashtable vars) /*throws BOEvaluateExpressionError */ {
 
         // we assume two args have the same type
+        if (arg1 == null)
+            return arg2.getValueType(vars);
         if (arg1.getValueType(vars) == arg2.getValueType(vars))
             return arg1.getValueType(vars);
 
@@ -99,6 +101,8 @@ public class Expression: BOFilter {
     /// The string value of a node is the concatenation of both operands' strings.
     /// </summary>
     public virtual String stringValue(Hashtable vars) /*throws BOEvaluateExpressionError */ {
+        if (arg1 == null)
+            return arg2.stringValue(vars);
         return (arg1.stringValue(vars) + arg2.stringValue(vars));
     }
 
