@@ -58,7 +58,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
                     string documentURL = "http://" + server + ":" + port +
                                          "/GetPreview?" +
                                          "SessionID=" + st.getSessionId() +
-                                         "&Path=" + current_uid.getID();
+                                         "&Path=" + Uri.EscapeDataString(current_uid.getID());
                     if (documentURL != null)
                     {
                         _trace.traceText("PPRWSPreviewServlet by URL=" + "http://" + server + ":" + port +
