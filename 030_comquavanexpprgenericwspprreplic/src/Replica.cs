@@ -381,9 +381,12 @@ namespace com.quavanex.pprgenericws.pprreplica
             while (pointed.hasMoreElements())
             {
                 object poi = pointed.nextElement();
-                // An instance that is pointed to but not held in any model of this replica gets a
-                // null value here.
-                pointedInstances.put(poi, insRef.get(poi));
+                // An instance that is pointed to but not held in any model of this replica, such as
+                // a composed child, gets an id of its own, written where the instance is written.
+                object refId = insRef.get(poi);
+                if (refId == null)
+                    refId = new StringBuffer().append('i').append(refCpt++).ToString();
+                pointedInstances.put(poi, refId);
             }
         }
 
