@@ -857,6 +857,19 @@ namespace com.quavanex.pprgenericws.pprreplica
             throw new com.quavanex.catjsystem.catjsyxmlparser.ParserException(name + " cannot be child of " + com.quavanex.catjsystem.catjsyxmlparser.Schema.SCHEMAWORDS[parentToken]);
         }
 
+        private static bool isKnownXsd(com.quavanex.pprgenericws.pprreplica.Replica @ref, System.String file)
+        {
+            if (file == null)
+                return false;
+            for (int refIndex = 0; refIndex < @ref._xmls.Length; refIndex++)
+            {
+                System.String refFile = @ref._xmls[refIndex].getFile();
+                if (refFile != null && refFile == file)
+                    return true;
+            }
+            return false;
+        }
+
         private int getXmlIndex()
         {
             ReplicaParser.Xml xml = _xmlstack.getCurrentXml();
@@ -994,7 +1007,11 @@ namespace com.quavanex.pprgenericws.pprreplica
                 {
                     continue;
                 }
-                classDef.setXsdNumber(@ref._xmls.Length + xsdNumber);
+                int position = @ref._xmls.Length;
+                for (int previous = 0; previous < xsdNumber; previous++)
+                    if (!isKnownXsd(@ref, cache._xmls[previous].getFile()))
+                        position++;
+                classDef.setXsdNumber(position);
                 refModels.append(cacheModels.getItem(index));
             }
             java.util.Vector missing = new java.util.Vector();
