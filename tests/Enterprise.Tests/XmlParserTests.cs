@@ -107,6 +107,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ReadersPassOnADocumentThatCannotBeRead()
+        {
+            string missing = new System.Uri(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(TempFile("a.xml", "<a/>")), "missing.xml")).AbsoluteUri;
+            Assert.Throws<java.io.FileNotFoundException>(() => new SAXReader().parse(new org.xml.sax.InputSource(missing)));
+            Assert.Throws<java.io.FileNotFoundException>(() => new XMLReader().parse(new org.xml.sax.InputSource(missing)));
+        }
+
+        [Fact]
         public void SaxReaderReportsElementsAndStopsEarly()
         {
             var reader = new SAXReader();
