@@ -173,6 +173,12 @@ namespace Enterprise.Tests
             Assert.Contains("bad quantity three", r.getXMLDescription());
             Assert.Throws<BOException>(() => ctx.run(uid, new java.util.Hashtable()));
 
+            // a message keeps its characters in the XML of the error
+            uid = ctx.initProcess(proto, null);
+            ctx.run(uid, Inputs("customer", "ACME"));
+            r = ctx.run(uid, Inputs("qty", "3 & 4", "price", "2"));
+            Assert.Equal("bad quantity 3 & 4", System.Xml.Linq.XElement.Parse(r.getXMLDescription()).Element("Message").Attribute("value").Value);
+
             // the method's exception starts the action its description gives: the entry form again
             uid = ctx.initProcess(proto, null);
             ctx.run(uid, Inputs("customer", "ACME"));
