@@ -295,6 +295,17 @@ namespace Enterprise.Tests
             Assert.Equal(1, rc);
             Assert.Contains("widget [/main/ACLEditor/_sid] is not shown", output);
         }
+        [Fact]
+        public void CreateOdtListsNoFrameworkOfAWorkspaceThatIsNotThere()
+        {
+            using var portal = new Portal();
+            const string W = "/main/CreateODT2/_Wizard";
+            portal.Get("html/CreateODT2");
+            string page = portal.Post(Main, W + "/Workspace/_Workspace", System.IO.Path.Combine(portal.Root, "ws"), "_action", W + "|Next");
+            Assert.DoesNotContain("msgbox type", page);
+            Assert.Contains(W + "/Framework/_FrameworkList", page);
+        }
+
         private static string Env(string name, string value) => System.Environment.GetEnvironmentVariable(name) ?? value;
 
         [Fact]
