@@ -479,5 +479,23 @@ namespace Enterprise.Tests
                 System.Environment.SetEnvironmentVariable("CATUserSettingPath", oldSettings);
             }
         }
+
+        [Fact]
+        public void W6_WECContentMadeSmallOrErasedAfterASaveIsRestoredSo()
+        {
+            using var portal = NewPortal();
+            CATSession session = CATSession.getCurrentSession();
+            var wec = new WEC("CATAnalysisWEC");
+            wec.setName(Unique("Bracket"));
+            sbyte[] large = Enumerable.Range(0, 3000).Select(i => (sbyte) i).ToArray(), small = new sbyte[] { 1, 2, 3 };
+            wec.setSpecifications(session, large);
+            wec.setResults(session, large);
+            WECServices.saveWEC(session, wec);
+            wec.setSpecifications(session, small);
+            wec.setResults(session, null);
+            WEC restored = WECServices.restoreWEC(session, WECServices.saveWEC(session, wec));
+            Assert.Equal(small, restored.getSpecifications(session));
+            Assert.Null(restored.getResults(session));
+        }
     }
 }
