@@ -227,6 +227,38 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void W2_MembersAddedInThePropertiesAreMailedTheirOwnRights()
+        {
+            using var portal = NewPortal();
+            string mails = System.IO.Path.Combine(portal.Root, "mails");
+            using var mailServer = new Mails.Server.MailServer(0, mails);
+            System.Environment.SetEnvironmentVariable("SMTPPort", "" + mailServer.Port);
+            try
+            {
+                LORDELORAccess access = Access();
+                string ws = NewWorkspace(portal, access, Unique("Team"));
+                var acl = new CATACL();
+                acl.add(CATSession.getCurrentSession().getPO().getUserFromLogin("jdoe"), CATSecurityToken.get("Read Access"));
+                access.UpdateWSACL(ws, acl);
+                portal.Get("html/WorkspaceProperties?document=" + System.Uri.EscapeDataString(Document(ws)));
+                const string P = "/main/WorkspaceProperties/_DialogFrame/_Frame", PA = P + "/_ACLEditor";
+                // jdoe, a member already, given another right comes after the two new members.
+                foreach (var (user, right) in new[] { ("asmith", "Write Access"), (System.Environment.UserName, "Read Access"), ("jdoe", "Write Access") })
+                    portal.Post(Main, PA + "/_sid", user, PA + "/_st", right, "_action", PA + "/_Add|Activate");
+                portal.Post(Main, "_action", P + "/_SubmitBtn|Activate");
+                string[] sent = System.IO.Directory.GetFiles(mails).Select(System.IO.File.ReadAllText).Select(m => m.Replace("=\r\n", "")).ToArray();
+                Assert.Contains("Your right in it: Write Access.", sent.Single(m => m.Contains("X-Rcpt-To: asmith@example.com")));
+                Assert.Contains("Your right in it: Read Access.", sent.Single(m => m.Contains("X-Rcpt-To: me@example.com")));
+                Assert.DoesNotContain(sent, m => m.Contains("X-Rcpt-To: jdoe@example.com"));
+                access.deleteWS(ws);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("SMTPPort", null);
+            }
+        }
+
+        [Fact]
         public void W2_WorkspaceWithoutANameIsRefusedWithTheScreensMessage()
         {
             using var portal = NewPortal();
