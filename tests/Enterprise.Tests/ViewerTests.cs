@@ -195,6 +195,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void V1_SharedFolderWithAnAmpersandIsSavedAndReadBack()
+        {
+            using HttpClient browser = fx.Browser();
+            string shared = Path.Combine(fx.Root, "R&D");
+            browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
+            Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", shared, "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|toolbar|bt_Save");
+            using HttpClient other = fx.Browser();
+            Assert.Equal(new[] { shared }, Cells(other.GetStringAsync("html/LORDELOR3DExplorerSettings").Result));
+        }
+
+        [Fact]
         public void V2_GraphViewerRendersItsAppletAndAnswersItsNodesMenusAndRefresh()
         {
             using HttpClient browser = fx.Browser();
