@@ -207,6 +207,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void V1_UpdateAfterDeletingTheEditedRowChangesNoOtherPath()
+        {
+            using HttpClient browser = fx.Browser();
+            browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
+            foreach (string path in new[] { "/a", "/b" })
+                Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", path, "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|select|0|0");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|toolbar|bt_Delete");
+            Assert.Equal(new[] { "/b" }, Cells(Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", "/c", "_action", "/main/LORDELOR3DExplorerSettings/tUpdate|Activate")));
+        }
+
+        [Fact]
         public void V2_GraphViewerRendersItsAppletAndAnswersItsNodesMenusAndRefresh()
         {
             using HttpClient browser = fx.Browser();
