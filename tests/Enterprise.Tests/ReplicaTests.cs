@@ -119,6 +119,16 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ASharedRelationshipToAComposedChildIsWrittenAndReadBack()
+        {
+            Replica replica = BuildParts();
+            Instance cart = replica.getModels().getItem("Assembly").getInstances().getItem(0);
+            cart.setValue("main", ((Instance[]) cart.getValue("pieces"))[0]);
+            Instance back = Parse(replica.getXml(true)).getModels().getItem("Assembly").getInstances().getItem(0);
+            Assert.Same(((Instance[]) back.getValue("pieces"))[0], back.getValue("main"));
+        }
+
+        [Fact]
         public void ADocumentBreakingItsSchemaIsReportedWhenValidating()
         {
             Replica replica = BuildParts();
