@@ -113,6 +113,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void WsdlToolTakesElementsDeclaredByRef()
+        {
+            string wsdl = WriteWsdl();
+            File.WriteAllText(wsdl, Wsdl.Replace("<xs:element name='pattern' type='xs:string'/>", "<xs:element ref='tns:pattern'/>")
+                .Replace("<xs:element name='count' type='xs:int'/>", "<xs:element ref='tns:count'/>")
+                .Replace("<xs:complexType name='Query'>", "<xs:element name='pattern' type='xs:string'/><xs:element name='count' type='xs:int'/><xs:complexType name='Query'>"));
+            string text = Run(0, Tool, "wsdl", wsdl);
+            Assert.Contains("field pattern : java.lang.String", text);
+            Assert.Contains("out count : int holder com.quavanex.catjwsinfra.catjwsitype.IntHolder", text);
+        }
+
+        [Fact]
         public void WsdlToolRefusesAnUnknownOptionWithTheSpecsHelp()
         {
             string text = Run(1, Tool, "wsdl", "-verbose", WriteWsdl());
