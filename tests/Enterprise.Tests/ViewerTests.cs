@@ -195,6 +195,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void V1_SharedFolderWithAnAmpersandIsSavedAndReadBack()
+        {
+            using HttpClient browser = fx.Browser();
+            string shared = Path.Combine(fx.Root, "R&D");
+            browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
+            Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", shared, "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|toolbar|bt_Save");
+            using HttpClient other = fx.Browser();
+            Assert.Equal(new[] { shared }, Cells(other.GetStringAsync("html/LORDELOR3DExplorerSettings").Result));
+        }
+
+        [Fact]
+        public void V1_UpdateAfterDeletingTheEditedRowChangesNoOtherPath()
+        {
+            using HttpClient browser = fx.Browser();
+            browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
+            foreach (string path in new[] { "/a", "/b" })
+                Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", path, "_action", "/main/LORDELOR3DExplorerSettings/tEdit|Activate");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|select|0|0");
+            Post(browser, "_action", "/main/LORDELOR3DExplorerSettings/settings|toolbar|bt_Delete");
+            Assert.Equal(new[] { "/b" }, Cells(Post(browser, "/main/LORDELOR3DExplorerSettings/qPath", "/c", "_action", "/main/LORDELOR3DExplorerSettings/tUpdate|Activate")));
+        }
+
+        [Fact]
         public void V2_GraphViewerRendersItsAppletAndAnswersItsNodesMenusAndRefresh()
         {
             using HttpClient browser = fx.Browser();

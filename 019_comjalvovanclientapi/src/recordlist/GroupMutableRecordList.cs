@@ -39,13 +39,9 @@ namespace  com.jalvovan.client.api.recordlist
 			}
 
 
-			/// <summary>
-			/// Returns the source iterator's clone unwrapped, so records read from the clone are
-			/// source records, not group records.
-			/// </summary>
 			public virtual IRecordListIterator cloneIterator()
 			{
-				return this.iterator.cloneIterator();
+				return new RecordListIterator(this.owner, this.iterator.cloneIterator());
 			}
 
 
@@ -160,7 +156,7 @@ namespace  com.jalvovan.client.api.recordlist
 					IMutableColumn col = cols.@get(i);
 					System.String name = col.getName();
 					if (name.StartsWith(this.group, StringComparison.Ordinal))
-						col.setName(name.Substring(groupLength, (name.Length - (groupLength - 2)) - groupLength));
+						col.setName(name.Substring(groupLength, name.Length - groupLength));
 				}
 			}
 			return c;
