@@ -25,7 +25,7 @@ namespace Enterprise.Tests
             "<Group id=\"Administrators\"><Member login=\"" + System.Environment.UserName + "\"/></Group></PO>");
 
         [Fact]
-        public void A1_DebugScreenShowsThemesCommandsTracesAndEnvironment()
+        public void DebugScreenShowsThemesCommandsTracesAndEnvironment()
         {
             using var portal = new Portal();
             CATTrace trace = CATTrace.getTrace("AdminTests.Debug");
@@ -46,7 +46,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A2_EnvironmentAndSettingValuesAreListedChangedSavedAndShownAgain()
+        public void EnvironmentAndSettingValuesAreListedChangedSavedAndShownAgain()
         {
             using var portal = new Portal();
             portal.Write("resources/env/Staging.CATEnv", "HOST=alpha\nMODE=test\n");
@@ -78,7 +78,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A4_AclEditorAddsChangesAndRemovesPrivilegesOfPOUsers()
+        public void AclEditorAddsChangesAndRemovesPrivilegesOfPOUsers()
         {
             using var portal = new Portal();
             const string A = "/main/ACLEditor";
@@ -98,7 +98,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A5_LicenceScreensShowEveryProductRefused()
+        public void LicenceScreensShowEveryProductRefused()
         {
             string products = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(products, "W3N.prd\nLCN.prd\n");
@@ -128,7 +128,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A6_OptionScreensOpenWithTheirFieldsAndSave()
+        public void OptionScreensOpenWithTheirFieldsAndSave()
         {
             using var portal = new Portal();
             WriteAdminPO(portal);
@@ -189,7 +189,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A7_PortalConfigurationGeneratesTheWorkplacesIntoTheResultFolder()
+        public void PortalConfigurationGeneratesTheWorkplacesIntoTheResultFolder()
         {
             using var portal = new Portal();
             string result = System.IO.Path.Combine(portal.Root, "generated");
@@ -237,7 +237,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void A8_RequestsOdtRecordsThePagesUsedAndItsScriptReplaysThem()
+        public void RequestsOdtRecordsThePagesUsedAndItsScriptReplaysThem()
         {
             using var portal = new Portal();
             portal.Write("resources/env/Staging.CATEnv", "HOST=alpha\n");
@@ -309,7 +309,7 @@ namespace Enterprise.Tests
         private static string Env(string name, string value) => System.Environment.GetEnvironmentVariable(name) ?? value;
 
         [Fact]
-        public void A3_EventLogLogsRequestsToMariaDBAndTheQueryReportsThem()
+        public void EventLogLogsRequestsToMariaDBAndTheQueryReportsThem()
         {
             using var portal = new Portal();
             string marker = "Evt" + System.Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -82,7 +82,7 @@ namespace Enterprise.Tests
         private static string Basic(string user, string password) => "Basic " + System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(user + ":" + password));
 
         [Fact]
-        public void S1_ServerKeepsCredentialsOfUsersAndApplications()
+        public void ServerKeepsCredentialsOfUsersAndApplications()
         {
             var admin = (SSOIServerAdmin) CATServiceManager.getInstance().findService("com:quavanex:plmsecssoserver:plmsecssosrvimpl:SSOServerImpl");
             Assert.Equal(0, admin.setUserCredentialsBySSOUsername("alice", "PDM", "PDM1", Creds("login", "alice_pdm", "password", "s3cret"), true));
@@ -135,7 +135,7 @@ namespace Enterprise.Tests
             "</ApplicationInstance></Application></User></SSOCredentialList>");
 
         [Fact]
-        public void S2_WasClientServletLogsInChecksAndAnswersFromTheDirectory()
+        public void WasClientServletLogsInChecksAndAnswersFromTheDirectory()
         {
             WriteAliceCredentials();
             var login = Ask("login", Crypt.crypt("alice|wonder"));
@@ -157,7 +157,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void S2_ForgedTokenIsNoUser()
+        public void ForgedTokenIsNoUser()
         {
             LtpaOf("alice", "wonder");
             Assert.Equal("1", Ask("check", Crypt.crypt("alice|LtpaToken=00FF00FF")).Status);
@@ -165,7 +165,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void S3_ClientAuthenticatesBasicAndCookieRequestsThroughTheServer()
+        public void ClientAuthenticatesBasicAndCookieRequestsThroughTheServer()
         {
             _portal.Write("resources/settings/SSOConfig.CATSettings", "CATLoginCookiePath=/sso\nCATLoginCookieDomain=\n");
             var neither = SignOn();
@@ -188,7 +188,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void S5_ConcurrentSignOnsAndATokenCheckBesideThemNeverMixUsers()
+        public void ConcurrentSignOnsAndATokenCheckBesideThemNeverMixUsers()
         {
             string ltpa = LtpaOf("alice", "wonder");
             for (int round = 0; round < 12; round++)
@@ -203,7 +203,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void S6_SameBrowserSignsOnWithItsOwnCredentialsAfterATokenCheck()
+        public void SameBrowserSignsOnWithItsOwnCredentialsAfterATokenCheck()
         {
             Assert.Equal("0", Ask("check", Crypt.crypt("alice|" + LtpaOf("alice", "wonder"))).Status);
             foreach (string wrong in new[] { Basic("alice", "wrong"), Basic("zed", "nope") })
@@ -215,7 +215,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void S4_AuthenticationsAreLoggedAndShown()
+        public void AuthenticationsAreLoggedAndShown()
         {
             Assert.Equal("", _portal.Get("SSOLogServlet"));
             SignOn("Authorization", Basic("alice", "wonder"));

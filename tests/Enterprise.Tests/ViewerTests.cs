@@ -77,7 +77,7 @@ namespace Enterprise.Tests
             Regex.Matches(page, "\\|toolbar\\|bt_\\w+\">(?:<img[^>]*> )?([^<]*)</button>").Select(m => m.Groups[1].Value).ToArray();
 
         [Fact]
-        public void V1_ViewerShowsTheDocumentsTheHookupLoadsAndAdds()
+        public void ViewerShowsTheDocumentsTheHookupLoadsAndAdds()
         {
             using HttpClient browser = fx.Browser();
             var last = new LastSession();
@@ -159,7 +159,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void V1_SettingsScreensKeepTheirValuesAndTheLocalTreeListsTheSharedFolder()
+        public void SettingsScreensKeepTheirValuesAndTheLocalTreeListsTheSharedFolder()
         {
             using HttpClient browser = fx.Browser();
             Assert.Equal(new[] { "Delete", "Default" }, Toolbar(browser.GetStringAsync("html/LORDELOR3DViewerSettings").Result));
@@ -195,7 +195,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void V1_SharedFolderWithAnAmpersandIsSavedAndReadBack()
+        public void SharedFolderWithAnAmpersandIsSavedAndReadBack()
         {
             using HttpClient browser = fx.Browser();
             string shared = Path.Combine(fx.Root, "R&D");
@@ -207,7 +207,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void V1_UpdateAfterDeletingTheEditedRowChangesNoOtherPath()
+        public void UpdateAfterDeletingTheEditedRowChangesNoOtherPath()
         {
             using HttpClient browser = fx.Browser();
             browser.GetStringAsync("html/LORDELOR3DExplorerSettings").Wait();
@@ -219,7 +219,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void V2_GraphViewerRendersItsAppletAndAnswersItsNodesMenusAndRefresh()
+        public void GraphViewerRendersItsAppletAndAnswersItsNodesMenusAndRefresh()
         {
             using HttpClient browser = fx.Browser();
             const string sub = "UID/RemoteFile/ALL//sub.DIRECTORY?Nickname=sub";

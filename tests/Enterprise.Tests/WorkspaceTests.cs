@@ -130,7 +130,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W1_HomeScreensRefuseForWantOfALicence()
+        public void HomeScreensRefuseForWantOfALicence()
         {
             using var portal = NewPortal();
             string products = System.IO.Path.Combine(portal.Root, "products.txt");
@@ -159,7 +159,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W1_AWorkspaceRowOfTheHomeScreensWidgetOpensByActivation()
+        public void AWorkspaceRowOfTheHomeScreensWidgetOpensByActivation()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -172,7 +172,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W2_WorkspaceAndChildCreatedRenamedSharedShownInTheTreeAndMailed()
+        public void WorkspaceAndChildCreatedRenamedSharedShownInTheTreeAndMailed()
         {
             using var portal = NewPortal();
             string mails = System.IO.Path.Combine(portal.Root, "mails");
@@ -227,7 +227,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W2_MembersAddedInThePropertiesAreMailedTheirOwnRights()
+        public void MembersAddedInThePropertiesAreMailedTheirOwnRights()
         {
             using var portal = NewPortal();
             string mails = System.IO.Path.Combine(portal.Root, "mails");
@@ -259,7 +259,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W2_WorkspaceWithoutANameIsRefusedWithTheScreensMessage()
+        public void WorkspaceWithoutANameIsRefusedWithTheScreensMessage()
         {
             using var portal = NewPortal();
             string root = ENOVWorkspaceTreeModel.getUserRoot(CATSession.getCurrentSession());
@@ -271,7 +271,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W2_AWorkspaceIsReadByItsOwnerAndThoseItsACLLetReadOrWrite()
+        public void AWorkspaceIsReadByItsOwnerAndThoseItsACLLetReadOrWrite()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -288,7 +288,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W3_DocumentsUploadedListedDownloadedShownAndDeleted()
+        public void DocumentsUploadedListedDownloadedShownAndDeleted()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -340,7 +340,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W3_ADocumentWithNoNameNorFileIsRefusedWithTheScreensMessage()
+        public void ADocumentWithNoNameNorFileIsRefusedWithTheScreensMessage()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -353,7 +353,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W5_TheUsersContentIsMadeFromTheFolderIndexAndListed()
+        public void TheUsersContentIsMadeFromTheFolderIndexAndListed()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -387,7 +387,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W4_NavigatorObjectBookmarkedChosenListedAndOpened_ReadOnlyWorkspaceRefused()
+        public void NavigatorObjectBookmarkedChosenListedAndOpened_ReadOnlyWorkspaceRefused()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -456,7 +456,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W6_WECSavedRestoredFoundBookmarkedAndDeleted_LargeContentKeptApart()
+        public void WECSavedRestoredFoundBookmarkedAndDeleted_LargeContentKeptApart()
         {
             using var portal = NewPortal();
             LORDELORAccess access = Access();
@@ -513,7 +513,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void W6_WECContentMadeSmallOrErasedAfterASaveIsRestoredSo()
+        public void WECContentMadeSmallOrErasedAfterASaveIsRestoredSo()
         {
             using var portal = NewPortal();
             CATSession session = CATSession.getCurrentSession();

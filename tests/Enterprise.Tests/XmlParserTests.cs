@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    /// <summary>J4: part 014, the XML writer, the DOM, SAX and validating readers and the DOM printer.</summary>
+    /// <summary>The XML parser (com.quavanex.xmlparser): the XML writer, the DOM, SAX and validating readers and the DOM printer.</summary>
     public class XmlParserTests
     {
         private static string TempFile(string name, string text)
