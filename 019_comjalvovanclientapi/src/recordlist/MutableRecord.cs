@@ -138,7 +138,7 @@ namespace com.jalvovan.client.api.recordlist
 
 					if (Class.FromType(typeof(Comparable)).isInstance(thisValue))
 					{
-						tmpResult = Utilities.callCompareTo(__n214b0f1c28eed475ce67c68b.genCastToComparable(thisValue), anoValue);
+						tmpResult = Utilities.callCompareTo((Comparable)thisValue, anoValue);
 					}
 					else
 					{

@@ -11,7 +11,7 @@ namespace com.quavanex.corefoundation
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static java.lang.Class c = java.lang.Class.FromType(typeof(ProcessManager));
+		private static java.lang.Class managerClass = java.lang.Class.FromType(typeof(ProcessManager));
 		
 		private System.String package_class;
 		
@@ -52,12 +52,11 @@ namespace com.quavanex.corefoundation
 		public virtual com.quavanex.corefoundation.BODataProviderInterfaces.BOInputStreamRenderer getBOInputStreamAccess()
 		{
 			
-			ProcessManager tmp = this;
 			// The renderer is created once and cached; setInputStreamRenderer clears the cache so
 			// the next call reloads it.
 			if (_inputStreamRenderer == null)
 			{
-				_inputStreamRenderer = (com.quavanex.corefoundation.BODataProviderInterfaces.BOInputStreamRenderer) tmp.getObjectFromDefinition(input_stream_renderer);
+				_inputStreamRenderer = (com.quavanex.corefoundation.BODataProviderInterfaces.BOInputStreamRenderer) getObjectFromDefinition(input_stream_renderer);
 			}
 			
 			// getObjectFromDefinition returns null instead of throwing when loading fails, so null
@@ -71,11 +70,10 @@ namespace com.quavanex.corefoundation
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
 		public virtual com.quavanex.corefoundation.BODataProviderInterfaces.BOSource getProcessObjectSource()
 		{
-			ProcessManager tmp = this;
 			// Same lazy load as the renderer; setProcessObjectSource clears the cache.
 			if (_sourceObject == null)
 			{
-				_sourceObject = (com.quavanex.corefoundation.BODataProviderInterfaces.BOSource) tmp.getObjectFromDefinition(object_factory);
+				_sourceObject = (com.quavanex.corefoundation.BODataProviderInterfaces.BOSource) getObjectFromDefinition(object_factory);
 			}
 			
 			if (_sourceObject == null)
@@ -98,13 +96,9 @@ namespace com.quavanex.corefoundation
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public static ProcessManager getProcessManager()
 		{
-			System.Object tempObject_2;
-			// Locks on the class object field c, in addition to the method's own synchronization,
+			// Locks on the class object, in addition to the method's own synchronization,
 			// so only one shared manager is ever created.
-			tempObject_2 = com.quavanex.corefoundation.ProcessManager.c;
-			System.Object tempObject;
-			tempObject = tempObject_2;
-			com.ms.vjsharp.lang.__n3dd5e814ad6b667eca28007b.Enter(tempObject);
+			System.Threading.Monitor.Enter(managerClass);
 			try
 			{
 				if (_processManager == null)
@@ -113,7 +107,7 @@ namespace com.quavanex.corefoundation
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(tempObject);
+				System.Threading.Monitor.Exit(managerClass);
 			}
 		}
 		
@@ -121,11 +115,10 @@ namespace com.quavanex.corefoundation
 		public virtual com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext getProcessUserContext()
 		{
 			
-			ProcessManager tmp = this;
 			
 			// A new context is built on every call, never cached, and each one is registered with
 			// an empty process table.
-			com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext pContext = (com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext) tmp.getObjectFromDefinition(package_class);
+			com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext pContext = (com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext) getObjectFromDefinition(package_class);
 			
 			ProcessRegister register = ProcessRegister.getProcessRegister();
 			if (pContext != null)

@@ -10,7 +10,7 @@ namespace com.quavanex.corefoundation
 		
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static java.lang.Class d = java.lang.Class.FromType(typeof(ProcessRegister));
+		private static java.lang.Class registerClass = java.lang.Class.FromType(typeof(ProcessRegister));
 		
 		private bool BPTrace;
 		
@@ -155,12 +155,8 @@ namespace com.quavanex.corefoundation
 		public static ProcessRegister getProcessRegister()
 		{
 			
-			System.Object tempObject_3;
-			// Locks on the class object field d so the singleton is created once.
-			tempObject_3 = com.quavanex.corefoundation.ProcessRegister.d;
-			System.Object tempObject;
-			tempObject = tempObject_3;
-			com.ms.vjsharp.lang.__n3dd5e814ad6b667eca28007b.Enter(tempObject);
+			// Locks on the class object so the singleton is created once.
+			System.Threading.Monitor.Enter(registerClass);
 			try
 			{
 				if (_processRegister == null)
@@ -169,7 +165,7 @@ namespace com.quavanex.corefoundation
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(tempObject);
+				System.Threading.Monitor.Exit(registerClass);
 			}
 		}
 		

@@ -104,13 +104,6 @@ namespace com.ms.vjsharp.lang
         public static string valueOf(char[] c) => new string(c);
         public static string valueOf(int i) => i.ToString(Sys.Globalization.CultureInfo.InvariantCulture);
     }
-
-    /// <summary>The compiler's generated helper for a synchronized block: a monitor enter.</summary>
-    public sealed class __n3dd5e814ad6b667eca28007b
-    {
-        private __n3dd5e814ad6b667eca28007b() { }
-        public static void Enter(object o) => Sys.Threading.Monitor.Enter(o);
-    }
 }
 
 namespace com.ms.vjsharp.util
