@@ -370,7 +370,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             BOResult result = stack_process == null ? start(inputs) : runForward(inputs);
             // Keeps stepping until a step asks for user input (its outputs are a BOForm), a step
             // fails with status -11, the process ends (2), or no result comes back.
-            while (result != null && result.getStatus() != -11 && result.getStatus() != 2 && !(result.getOutputs() is BOForm))
+            while (result != null && result.getStatus() != BOResult.ERROR && result.getStatus() != BOResult.FINISH && !(result.getOutputs() is BOForm))
             {
                 result = runForward(inputs);
             }
@@ -400,7 +400,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                 /* on execute le process fille */
                 java.lang.System.@out.println("^^^^^^^^^^^^^^^DefaultBOProcess stack_process.peek()!=this");
                 result = ((BOProcess)stack_process.peek()).runForward(inputs);
-                if (result != null && result.getStatus() == 2)
+                if (result != null && result.getStatus() == BOResult.FINISH)
                     stack_process.pop();
                 else
                     return result;

@@ -326,12 +326,12 @@ DefaultBOObject, BOProcess
    _r=runForward(inputs);
   // Steps are chained without returning to the caller until one fails (-11), the process ends (2)
   // or a step yields a form that must be shown to the user.
-  while(_r!=null && _r.getStatus()!=-11 && _r.getStatus()!=2 && !(_r.getOutputs() is BOForm))
+  while(_r!=null && _r.getStatus()!=BOResult.ERROR && _r.getStatus()!=BOResult.FINISH && !(_r.getOutputs() is BOForm))
   {
    _r=runForward(inputs);
    if(_r!=null)showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]="+_r.getStatus());
   }
-  if(_r!=null && _r.getStatus()==2)
+  if(_r!=null && _r.getStatus()==BOResult.FINISH)
    saveOutputValues();
   showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 run done]");
   return _r;
@@ -350,7 +350,7 @@ DefaultBOObject, BOProcess
   if((object)stack_process.peek()!=(object)this)
   {
    _r=((BOProcess)stack_process.peek()).run(inputs);
-   if(_r!=null && _r.getStatus()==2)
+   if(_r!=null && _r.getStatus()==BOResult.FINISH)
    {
     // The previous process must be refreshed before the process is removed
     BOProcess _p=(BOProcess)stack_process.peek();

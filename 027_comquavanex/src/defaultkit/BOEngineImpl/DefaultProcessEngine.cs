@@ -76,10 +76,10 @@ public class DefaultProcessEngine: BOProcessEngine {
 	BOResult result = proc.run(inputs);
         // Status 1 means the process continues. Any other status aborts the process and removes it
         // from the register.
-        if (result!=null && result.getStatus()!=1) {
+        if (result!=null && result.getStatus()!=BOResult.NO_ERROR) {
 	        // Status 2 is replaced by a completion result that carries the process as its output
 	        // object.
-	        if(result.getStatus()==2) {
+	        if(result.getStatus()==BOResult.FINISH) {
         		result=new DefaultBOResult(2,2,"Process "+proc.getBOName().getName()+" terminated correctly");
         		((DefaultBOResult)result).setOutputObject(proc);
         	}
