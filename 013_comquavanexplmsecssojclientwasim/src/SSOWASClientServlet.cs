@@ -169,9 +169,8 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             if (user != null)
             {
                 SecuritySSOIJClient sSOClient = servlet.getSSOClient();
-                // isAuthorized runs on a fresh client with no credential set, because
-                // getUserFromLtpa disposed the one it used; the answer does not depend on the LTPA
-                // user found above.
+                // isAuthorized runs on a fresh client, because getUserFromLtpa disposed the one it
+                // used; the request's LTPA token, which that call left in the session, decides.
                 authorized = sSOClient.isAuthorized(req._applicationName);
                 servlet.disposeSSOClient();
             }
