@@ -263,14 +263,14 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         CATCommandDescriptionServer.OptionInfo options = this._cds.getOptions(this._Session, iKey);
         if (options == null)
           return null;
-        string str1 = options._catName;
+        string label = options._catName;
         if (this._cds.getCategoryLabel(this._Session, iKey) != null)
-          str1 = this._cds.getCategoryLabel(this._Session, iKey);
-        string str2 = options._icon;
-        if (str2 == null)
-          str2 = "Folder";
+          label = this._cds.getCategoryLabel(this._Session, iKey);
+        string icon = options._icon;
+        if (icon == null)
+          icon = "Folder";
         bool hasChildren = this._cds.hasChildren(this._Session, iKey);
-        CATTreeNodeInfo catTreeNodeInfo = new CATTreeNodeInfo(hasChildren, str1, str2);
+        CATTreeNodeInfo catTreeNodeInfo = new CATTreeNodeInfo(hasChildren, label, icon);
         if (getChildren)
         {
           CATCommandDescriptionServer.OptionInfo[] childOptions = this._cds.getChildOptions(this._Session, iKey, this.isAdmin);
