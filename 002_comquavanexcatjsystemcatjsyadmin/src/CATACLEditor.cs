@@ -125,11 +125,11 @@ public class CATACLEditor: CATUserDialog
       // Any command other than "Remove" is treated as a privilege name chosen from the submenu.
       if (o.getCommand().Equals("Remove"))
       {
-		String[]arrayOfKeys=_list.getSelectedKeys();
-		if (arrayOfKeys!=null)
+		String[]keys=_list.getSelectedKeys();
+		if (keys!=null)
 		{
-			for (int i=0;i<arrayOfKeys.Length;i++)
-				_model.remove(arrayOfKeys[i]);
+			for (int i=0;i<keys.Length;i++)
+				_model.remove(keys[i]);
 		}
       }
       else
