@@ -45,7 +45,6 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
     public override void onCreate(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadPortalConfig catJadPortalConfig = this;
       // A missing value defaults to "0", which closes the command and shows a message.
       string enableIFrame = iDialog.getSession().getEnv().getValue("CATEnableIFrame", "0");
       if (enableIFrame.Trim().Equals("0"))
@@ -63,7 +62,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         this.WPSGen = new CATWorkplaceWPS(session);
         this.WPSConfig = this.WPSGen.getWPSConfig();
         string tempRepPath = this.SWP.getTempRepPath();
-        catJadPortalConfig.initFields(this.WPSConfig, this.eAppConfig, tempRepPath);
+        this.initFields(this.WPSConfig, this.eAppConfig, tempRepPath);
         CATWorkplaceProfile[] workplaceProfile = this.SWP.getWorkplaceProfile();
         string[] iColumnTitles = new string[2];
         iColumnTitles[0] = "Title";
@@ -119,17 +118,17 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     public void onDeployActivated(CATDialog iDialog, CATNotification iNotification, object iData)
     {
       bool AbortJob = true;
-      string text1 = this._txtFWPSServer.getText();
+      string wpsServer = this._txtFWPSServer.getText();
       string path = this._txtFWPSPath.getText();
-      string text2 = this._txtFWPSUsr.getText();
-      string text3 = this._txtFWPSPwd.getText();
+      string wpsUser = this._txtFWPSUsr.getText();
+      string wpsPassword = this._txtFWPSPwd.getText();
       string ResultDir = this._txtFResultOutput.getText();
       string Server = this._txtFAppHostname.getText();
       string URLRoot = this._txtFAppURLRoot.getText();
       // The URL root always starts with "/"; "app" becomes "/app".
       if (URLRoot.IndexOf("/", 0) != 0)
         URLRoot = "/" + URLRoot;
-      string str = this._txtFAppPort.getText();
+      string portText = this._txtFAppPort.getText();
       CATWorkplaceProfile[] workplaceProfile = this.SWP.getWorkplaceProfile();
       int length = workplaceProfile.Length;
       for (int index = 0; index < length; ++index)
@@ -145,43 +144,42 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       this.eAppConfig.Server = Server;
       this.eAppConfig.URLRoot = URLRoot;
       // An empty port field stores 0; any other text is parsed as an integer.
-      if (str == null || str.CompareTo("") != 0)
-        this.eAppConfig.Port = java.lang.Integer.parseInt(str);
+      if (portText == null || portText.CompareTo("") != 0)
+        this.eAppConfig.Port = java.lang.Integer.parseInt(portText);
       else
         this.eAppConfig.Port = 0;
       this.SWP.updateAppConfig(this.eAppConfig, ResultDir);
-      this.WPSConfig.Server = text1;
+      this.WPSConfig.Server = wpsServer;
       this.WPSConfig.setBinPath(path);
-      this.WPSConfig.UsrAdmin = text2;
-      this.WPSConfig.PwdAdmin = text3;
+      this.WPSConfig.UsrAdmin = wpsUser;
+      this.WPSConfig.PwdAdmin = wpsPassword;
       this.WPSGen.setWPSConfig(this.WPSConfig);
       this.SWP.flushOutput();
       this.WPSGen.generateWPSWorkplaces(this.SWP, 0L);
       if (CATJadPortalConfig._trace.isActivated() == AbortJob)
       {
-        CATWorkplaceV5 cATWorkplaceV5 = new CATWorkplaceV5();
-        cATWorkplaceV5.generateV5Workplaces(this.SWP);
+        CATWorkplaceV5 workplaceV5 = new CATWorkplaceV5();
+        workplaceV5.generateV5Workplaces(this.SWP);
       }
       this.SWP.POUT("End of job");
       java.lang.StringBuffer results = this.SWP.getResults();
-      int length1 = results.length();
-      char[] dst = new char[length1];
-      results.getChars(0, length1, dst, 0);
-      string str1 = new string(dst);
+      int resultLength = results.length();
+      char[] dst = new char[resultLength];
+      results.getChars(0, resultLength, dst, 0);
+      string resultText = new string(dst);
       // The results are hex-encoded before being handed to the result command.
-      string hexString = CATUtilities.encodeToHexString(str1);
+      string hexString = CATUtilities.encodeToHexString(resultText);
       CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(iDialog);
       documentManager.activate("CATJadWkpGenResult", hexString);
     }
 
     public void initParameters(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadPortalConfig catJadPortalConfig = this;
       this.WPSConfig = new CATConfigWPSServer();
       CATSession session = iDialog.getSession();
       this.eAppConfig = new CATConfigEAppServer(session, "CATJadPortalConfig");
       string ResultOutput = "C:\\tmp";
-      catJadPortalConfig.initFields(this.WPSConfig, this.eAppConfig, ResultOutput);
+      this.initFields(this.WPSConfig, this.eAppConfig, ResultOutput);
     }
   }
 }
