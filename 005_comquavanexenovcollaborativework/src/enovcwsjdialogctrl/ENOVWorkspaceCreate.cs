@@ -144,10 +144,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						_trace.printStackTrace(e);
 					}
 					// Notification payload is the pair "ROOT" then the parent workspace id.
-					java.util.Vector vector = new java.util.Vector();
-					vector.addElement("ROOT");
-					vector.addElement(WID_FATHER);
-					CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(vector));
+					java.util.Vector payload = new java.util.Vector();
+					payload.addElement("ROOT");
+					payload.addElement(WID_FATHER);
+					CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(payload));
 					if (_trace.isActivated())
 					{
 						_trace.println("apres hookup");
@@ -168,15 +168,15 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// </summary>
 		public void mailLaunch(CATDialog iDialog)
 		{
-			java.util.Vector vector = new java.util.Vector();
-			java.util.Vector vector2 = new java.util.Vector();
+			java.util.Vector messages = new java.util.Vector();
+			java.util.Vector rights = new java.util.Vector();
 			java.util.Enumeration enumeration = _acl.getEntries();
 
 			while (enumeration.hasMoreElements())
 			{
 				CATACL.Entry entry = (CATACL.Entry)enumeration.nextElement();
 
-				vector2.addElement(entry._st.getName());
+				rights.addElement(entry._st.getName());
 
 				String userName = entry._sid;
 
@@ -188,22 +188,22 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				// than once on the same dialog.
 				email.addElement(mailOfUsers);
 			}
-			String nLS = _Frame.getNLS("msg1", "");
-			String nLS2 = _Frame.getNLS("msg2", "");
-			String nLS3 = _Frame.getNLS("msg22", "");
-			String nLS4 = _Frame.getNLS("msg23", "");
-			String nLS5 = _Frame.getNLS("msg24", "");
-			String str = nLS4 + CATServletManager.getURI(iDialog.getSession(), "portal") + nLS5;
-			String text = nLS + subjectInTextField + nLS2 + "" + _Frame.getSession().getUserID() + nLS3 + " ";
-			for (int i = 0; i < vector2.size(); i++)
+			String beforeName = _Frame.getNLS("msg1", "");
+			String beforeCreator = _Frame.getNLS("msg2", "");
+			String beforeRight = _Frame.getNLS("msg22", "");
+			String beforePortal = _Frame.getNLS("msg23", "");
+			String afterPortal = _Frame.getNLS("msg24", "");
+			String tail = beforePortal + CATServletManager.getURI(iDialog.getSession(), "portal") + afterPortal;
+			String head = beforeName + subjectInTextField + beforeCreator + "" + _Frame.getSession().getUserID() + beforeRight + " ";
+			for (int i = 0; i < rights.size(); i++)
 			{
-				vector.addElement(text + vector2.elementAt(i) + str);
+				messages.addElement(head + rights.elementAt(i) + tail);
 			}
-			String nLS6 = _Frame.getNLS("msg3", "");
-			String message = nLS6 + subjectInTextField;
+			String subjectPrefix = _Frame.getNLS("msg3", "");
+			String subject = subjectPrefix + subjectInTextField;
 			if (_trace.isActivated())
 			{
-				_trace.println("vector msgmail=" + vector);
+				_trace.println("vector msgmail=" + messages);
 			}
 			if (_trace.isActivated())
 			{
@@ -211,12 +211,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			}
 			if (_trace.isActivated())
 			{
-				_trace.println("right: " + vector2);
+				_trace.println("right: " + rights);
 			}
 			try
 			{
-				ENOVMailLauncher eNOVMailLauncher = new ENOVMailLauncher(email, vector, message, iDialog.getSession());
-				eNOVMailLauncher.sendmail();
+				ENOVMailLauncher mailLauncher = new ENOVMailLauncher(email, messages, subject, iDialog.getSession());
+				mailLauncher.sendmail();
 			}
 			catch (java.io.IOException e)
 			{

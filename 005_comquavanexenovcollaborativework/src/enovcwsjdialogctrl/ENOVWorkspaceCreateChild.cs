@@ -154,12 +154,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					// Runs even after an IOException, so the parent is refreshed whether or not
 					// creation finished.
 					PortalUID FatherWorkspaceUID = PortalUIDServices.convertToUID(WID_FATHER);
-					java.util.Vector vector = new java.util.Vector();
+					java.util.Vector payload = new java.util.Vector();
 					// Title is always the empty string here; the payload is that string then the
 					// parent UID as text.
-					vector.addElement(Title);
-					vector.addElement(FatherWorkspaceUID.ToString());
-					CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(vector));
+					payload.addElement(Title);
+					payload.addElement(FatherWorkspaceUID.ToString());
+					CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(payload));
 					// The list notification goes out before the tree notification.
 					CATHookup.getHookup(iDialog.getSession()).sendNotification(new LORDELORTreeNotification(FatherWorkspaceUID, 1));
 					if (_trace.isActivated())
@@ -181,14 +181,14 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		/// </summary>
 		public void mailLaunch(CATDialog iDialog)
 		{
-			java.util.Vector vector = new java.util.Vector();
-			java.util.Vector vector2 = new java.util.Vector();
+			java.util.Vector messages = new java.util.Vector();
+			java.util.Vector rights = new java.util.Vector();
 			java.util.Enumeration enumeration = _acl.getEntries();
 
 			while (enumeration.hasMoreElements())
 			{
 				CATACL.Entry entry = (CATACL.Entry)enumeration.nextElement();
-				vector2.addElement(entry._st.getName());
+				rights.addElement(entry._st.getName());
 
 				String userName = entry._sid;
 
@@ -197,22 +197,22 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				// The email field is never cleared, so repeated calls add duplicate addresses.
 				email.addElement(mailOfUsers);
 			}
-			String nLS = _Frame.getNLS("msg1", "");
-			String nLS2 = _Frame.getNLS("msg2", "");
-			String nLS3 = _Frame.getNLS("msg22", "");
-			String nLS4 = _Frame.getNLS("msg23", "");
-			String nLS5 = _Frame.getNLS("msg24", "");
-			String str = nLS + subjectInTextField + nLS2 + "" + _Frame.getSession().getUserID() + nLS3 + " ";
-			String str2 = nLS4 + CATServletManager.getURI(iDialog.getSession(), "portal") + nLS5;
-			for (int i = 0; i < vector2.size(); i++)
+			String beforeName = _Frame.getNLS("msg1", "");
+			String beforeCreator = _Frame.getNLS("msg2", "");
+			String beforeRight = _Frame.getNLS("msg22", "");
+			String beforePortal = _Frame.getNLS("msg23", "");
+			String afterPortal = _Frame.getNLS("msg24", "");
+			String head = beforeName + subjectInTextField + beforeCreator + "" + _Frame.getSession().getUserID() + beforeRight + " ";
+			String tail = beforePortal + CATServletManager.getURI(iDialog.getSession(), "portal") + afterPortal;
+			for (int i = 0; i < rights.size(); i++)
 			{
-				vector.addElement(str + vector2.elementAt(i) + str2);
+				messages.addElement(head + rights.elementAt(i) + tail);
 			}
-			String nLS6 = _Frame.getNLS("msg3", "");
-			String message = nLS6 + subjectInTextField;
+			String subjectPrefix = _Frame.getNLS("msg3", "");
+			String subject = subjectPrefix + subjectInTextField;
 			if (_trace.isActivated())
 			{
-				_trace.println("vector msgmail=" + vector);
+				_trace.println("vector msgmail=" + messages);
 			}
 			if (_trace.isActivated())
 			{
@@ -220,12 +220,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			}
 			if (_trace.isActivated())
 			{
-				_trace.println("right: " + vector2);
+				_trace.println("right: " + rights);
 			}
 			try
 			{
-				ENOVMailLauncher eNOVMailLauncher = new ENOVMailLauncher(email, vector, message, iDialog.getSession());
-				eNOVMailLauncher.sendmail();
+				ENOVMailLauncher mailLauncher = new ENOVMailLauncher(email, messages, subject, iDialog.getSession());
+				mailLauncher.sendmail();
 			}
 			catch (java.io.IOException e)
 			{
