@@ -45,50 +45,49 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				debug = true;
 			}
 			CATSession session = iSource.getSession();
-			PortalUID[] array = (PortalUID[])session.getVolatileProperty("DeletedBoomarkObjects");
+			PortalUID[] uids = (PortalUID[])session.getVolatileProperty("DeletedBoomarkObjects");
 			_TabWsToDelete.setSelectionMode(0);
-			_TabWsToDelete.setModel(new WSTableModel(this, array));
+			_TabWsToDelete.setModel(new WSTableModel(this, uids));
 		}
 
 		public virtual void onButtonYes(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
-			ENOVWorkspaceDeleteConfirm eNOVWorkspaceDeleteConfirm = this;
-			WSTableModel wSTableModel = (WSTableModel)_TabWsToDelete.getModel();
-			PortalUID[] array = wSTableModel.getURI();
+			WSTableModel model = (WSTableModel)_TabWsToDelete.getModel();
+			PortalUID[] uids = model.getURI();
 			// With no items nothing is deleted and the dialog stays unchanged.
-			if (array != null)
+			if (uids != null)
 			{
-				int num = array.Length;
-				_parentRefresh = new java.util.Vector(num);
-				String[] array2 = new String[num];
+				int count = uids.Length;
+				_parentRefresh = new java.util.Vector(count);
+				String[] statuses = new String[count];
 				// Dispatch goes by id prefix: Workspace, then Document, and anything else is
 				// treated as a bookmark. Each call's result is kept as that row's status.
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < count; i++)
 				{
-					if (array[i].getID().StartsWith("Workspace"))
+					if (uids[i].getID().StartsWith("Workspace"))
 					{
-						array2[i] = eNOVWorkspaceDeleteConfirm.deleteContainer(iDialog.getSession(), array[i]);
+						statuses[i] = this.deleteContainer(iDialog.getSession(), uids[i]);
 					}
-					else if (array[i].getID().StartsWith("Document"))
+					else if (uids[i].getID().StartsWith("Document"))
 					{
-						array2[i] = eNOVWorkspaceDeleteConfirm.deleteDocument(iDialog.getSession(), array[i]);
+						statuses[i] = this.deleteDocument(iDialog.getSession(), uids[i]);
 					}
 					else
 					{
-						array2[i] = eNOVWorkspaceDeleteConfirm.deleteBookmark(iDialog.getSession(), array[i]);
+						statuses[i] = this.deleteBookmark(iDialog.getSession(), uids[i]);
 					}
 				}
 				// Sent once after all deletions with the _parentRefresh vector, which is created
 				// here and filled only by the delete calls.
 				CATHookup.getHookup(iDialog.getSession()).sendNotification(new ENOVWorkspaceNotification(_parentRefresh));
-				wSTableModel.setStatus(array2);
+				model.setStatus(statuses);
 				// After deletion the dialog only shows results: Yes is hidden and No becomes the
 				// cancel button.
 				_buttonYes.setVisibility(false);
 				CATMessageCatalog messageCatalog = iDialog.getSession().getMessageCatalog();
 				_buttonNo.setTitle(messageCatalog.@get("WorkspaceDeleteConfirm", "buttons.ButtonCancel.Title"));
 				_msg.setVisibility(false);
-				wSTableModel.refreshContent();
+				model.refreshContent();
 			}
 		}
 
@@ -137,11 +136,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				{
 				case 1:
 				{
-					java.util.Hashtable hashtable4 = _uris[iRow].extractParameters();
-					String key = null;
+					java.util.Hashtable parameters = _uris[iRow].extractParameters();
+					String nickname = null;
 					// A UID without parameters shows an empty name.
-					key = (hashtable4 == null) ? "" : (String)hashtable4.@get("Nickname");
-					return key;
+					nickname = (parameters == null) ? "" : (String)parameters.@get("Nickname");
+					return nickname;
 				}
 				case 2:
 					// Status stays empty until setStatus has been called after deletion.
@@ -157,16 +156,16 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			public String getImage(String iKey, int iColumn)
 			{
 				// The key is the row index as text, for example "2" is the third UID.
-				int num = java.lang.Integer.parseInt(iKey);
+				int row = java.lang.Integer.parseInt(iKey);
 				if (iColumn == 0)
 				{
 					// The icon from the extension wins; a "Reference" id without an extension gets
 					// the favourite-reference icon, and anything else gets none.
-					if (_uris[num].getExtension() != null && _uris[num].getExtension().Length > 0)
+					if (_uris[row].getExtension() != null && _uris[row].getExtension().Length > 0)
 					{
-						return IconsServices.getIconName(CATSession.getCurrentSession(), _uris[num].getExtension());
+						return IconsServices.getIconName(CATSession.getCurrentSession(), _uris[row].getExtension());
 					}
-					if (_uris[num].getID().StartsWith("Reference"))
+					if (_uris[row].getID().StartsWith("Reference"))
 					{
 						return "icons/small/I_PNRFavRef.gif";
 					}
