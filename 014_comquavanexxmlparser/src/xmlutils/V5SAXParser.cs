@@ -33,17 +33,17 @@ namespace com.quavanex.xmlparser.xmlutils
                 java.lang.reflect.Method method = this._parserClass.getMethod("setErrorHandler", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.ErrorHandler)) });
                 method.invoke(this._parser, new object[] { iHandler });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -52,29 +52,29 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             // Stays null when the parser has no such method, the call fails, or the parser returns
             // null.
-            org.xml.sax.ErrorHandler handler1 = null;
+            org.xml.sax.ErrorHandler handler = null;
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("getErrorHandler", new java.lang.Class[0]);
-                object objA = method.invoke(this._parser, new object[0]);
-                if (objA != null)
+                object result = method.invoke(this._parser, new object[0]);
+                if (result != null)
                 {
-                    handler1 = (org.xml.sax.ErrorHandler)objA;
+                    handler = (org.xml.sax.ErrorHandler)result;
                 }
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
-            return handler1;
+            return handler;
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -85,17 +85,17 @@ namespace com.quavanex.xmlparser.xmlutils
                 java.lang.reflect.Method method = this._parserClass.getMethod("setEntityResolver", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.EntityResolver)) });
                 method.invoke(this._parser, new object[] { iResolver });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -104,29 +104,29 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             // Stays null when the parser has no such method, the call fails, or the parser returns
             // null.
-            org.xml.sax.EntityResolver resolver1 = null;
+            org.xml.sax.EntityResolver resolver = null;
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("getEntityResolver", new java.lang.Class[0]);
-                object objA = method.invoke(this._parser, new object[0]);
-                if (objA != null)
+                object result = method.invoke(this._parser, new object[0]);
+                if (result != null)
                 {
-                    resolver1 = (org.xml.sax.EntityResolver)objA;
+                    resolver = (org.xml.sax.EntityResolver)result;
                 }
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
-            return resolver1;
+            return resolver;
         }
 
         /// <summary>
@@ -141,17 +141,17 @@ namespace com.quavanex.xmlparser.xmlutils
                 java.lang.reflect.Method method = this._parserClass.getMethod("setFeature", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)), java.lang.Boolean.TYPE });
                 method.invoke(this._parser, new object[] { iFeatureId, new java.lang.Boolean(iState) });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -160,28 +160,28 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             // Starts as FALSE, so a missing method or failed call reports the feature as off
             // rather than throwing.
-            java.lang.Boolean boolean1 = java.lang.Boolean.FALSE;
+            java.lang.Boolean state = java.lang.Boolean.FALSE;
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("getFeature", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)) });
-                object objA = method.invoke(this._parser, new object[] { iFeatureId });
+                object result = method.invoke(this._parser, new object[] { iFeatureId });
                 // A null result from the parser would make booleanValue below throw; only the
                 // three caught reflection exceptions fall back to FALSE.
-                boolean1 = (java.lang.Boolean)objA;
+                state = (java.lang.Boolean)result;
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
-            return boolean1.booleanValue();
+            return state.booleanValue();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4), com.ms.vjsharp.cor.JavaThrownExceptions("2;org/xml/sax/SAXNotRecognizedException;org/xml/sax/SAXNotSupportedException;")]
@@ -194,17 +194,17 @@ namespace com.quavanex.xmlparser.xmlutils
                 java.lang.reflect.Method method = this._parserClass.getMethod("setProperty", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)), java.lang.Class.FromType(typeof(object)) });
                 method.invoke(this._parser, new object[] { iName, iValue });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -213,26 +213,25 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             // Stays null when the parser has no such method or the call fails, so null cannot tell
             // an unset property from a failed lookup.
-            object obj2 = null;
+            object value = null;
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("getProperty", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)) });
-                object objA = method.invoke(this._parser, new object[] { iName });
-                obj2 = objA;
+                value = method.invoke(this._parser, new object[] { iName });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
-            return obj2;
+            return value;
         }
 
         /// <summary>
@@ -244,41 +243,41 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             try
             {
-                object objA = this._parserClass.getMethod("parse", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.InputSource)) }).invoke(this._parser, new object[] { iInput });
+                this._parserClass.getMethod("parse", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.InputSource)) }).invoke(this._parser, new object[] { iInput });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
                 // Reflection wraps whatever the parser threw, so the real exception is taken out
                 // before it is tested.
-                java.lang.Throwable obj2 = exception3.getTargetException();
-                java.lang.Class class1 = com.ms.vjsharp.lang.ObjectImpl.getClass(obj2);
+                java.lang.Throwable cause = e.getTargetException();
+                java.lang.Class causeClass = com.ms.vjsharp.lang.ObjectImpl.getClass(cause);
                 // A SAXStoppingException is swallowed with no trace, so a handler can end the
                 // parse early and the call still returns normally.
-                if (!(obj2 is SAXStoppingException))
+                if (!(cause is SAXStoppingException))
                 {
                     // Other SAX exceptions and I/O errors are thrown on in their own type so callers
                     // can catch them. Any other exception is passed on wrapped in a SAXException.
-                    if (java.lang.Class.FromType(typeof(org.xml.sax.SAXException)).isAssignableFrom(class1))
+                    if (java.lang.Class.FromType(typeof(org.xml.sax.SAXException)).isAssignableFrom(causeClass))
                     {
-                        throw (org.xml.sax.SAXException) obj2;
+                        throw (org.xml.sax.SAXException) cause;
                     }
-                    if (obj2 is java.io.IOException)
+                    if (cause is java.io.IOException)
                     {
-                        throw (java.io.IOException) obj2;
+                        throw (java.io.IOException) cause;
                     }
-                    if (obj2 is java.lang.Exception)
+                    if (cause is java.lang.Exception)
                     {
-                        throw new org.xml.sax.SAXException((java.lang.Exception) obj2);
+                        throw new org.xml.sax.SAXException((java.lang.Exception) cause);
                     }
-                    exception3.printStackTrace();
+                    e.printStackTrace();
                 }
             }
         }
@@ -292,19 +291,19 @@ namespace com.quavanex.xmlparser.xmlutils
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("setDocumentHandler", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.DocumentHandler)) });
-                object obj2 = method.invoke(this._parser, new object[] { iHandler });
+                method.invoke(this._parser, new object[] { iHandler });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -313,19 +312,19 @@ namespace com.quavanex.xmlparser.xmlutils
             try
             {
                 java.lang.reflect.Method method = this._parserClass.getMethod("setContentHandler", new java.lang.Class[] { java.lang.Class.FromType(typeof(org.xml.sax.ContentHandler)) });
-                object obj2 = method.invoke(this._parser, new object[] { iHandler });
+                method.invoke(this._parser, new object[] { iHandler });
             }
-            catch (java.lang.NoSuchMethodException exception1)
+            catch (java.lang.NoSuchMethodException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.IllegalAccessException exception2)
+            catch (java.lang.IllegalAccessException e)
             {
-                exception2.printStackTrace();
+                e.printStackTrace();
             }
-            catch (java.lang.reflect.InvocationTargetException exception3)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
-                exception3.printStackTrace();
+                e.printStackTrace();
             }
         }
 
