@@ -11,8 +11,8 @@ namespace com.quavanex.xmlparser.xmlutils
         {
             try
             {
-                java.lang.Class class1 = java.lang.Class.forName("org.apache.xerces.parsers.SAXParser");
-                _parser = new V5SAXParser(class1.newInstance());
+                java.lang.Class parserClass = java.lang.Class.forName("org.apache.xerces.parsers.SAXParser");
+                _parser = new V5SAXParser(parserClass.newInstance());
                 _parserType = PARSER_OLDXERCES;
             }
             catch (java.lang.ClassNotFoundException e)

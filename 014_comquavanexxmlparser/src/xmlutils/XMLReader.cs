@@ -51,16 +51,16 @@ namespace com.quavanex.xmlparser.xmlutils
 
         public virtual org.xml.sax.ErrorHandler getErrorHandler()
         {
-            org.xml.sax.ErrorHandler handler1 = null;
+            org.xml.sax.ErrorHandler handler = null;
             if (this._parser == null)
             {
-                handler1 = this._errorHandler;
+                handler = this._errorHandler;
             }
             else
             {
-                handler1 = this._parser.getErrorHandler();
+                handler = this._parser.getErrorHandler();
             }
-            return handler1;
+            return handler;
         }
 
         /// <summary>
@@ -77,16 +77,16 @@ namespace com.quavanex.xmlparser.xmlutils
 
         public virtual org.xml.sax.EntityResolver getEntityResolver()
         {
-            org.xml.sax.EntityResolver resolver1 = null;
+            org.xml.sax.EntityResolver resolver = null;
             if (this._parser == null)
             {
-                resolver1 = this._entityResolver;
+                resolver = this._entityResolver;
             }
             else
             {
-                resolver1 = this._parser.getEntityResolver();
+                resolver = this._parser.getEntityResolver();
             }
-            return resolver1;
+            return resolver;
         }
 
         public virtual void setNodeExpansion(int mode)
@@ -100,33 +100,33 @@ namespace com.quavanex.xmlparser.xmlutils
                 setFeature("http://apache.org/xml/features/dom/defer-node-expansion",
 deferredFlag);
             }
-            catch (org.xml.sax.SAXException exception1)
+            catch (org.xml.sax.SAXException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
         }
 
         public virtual bool getValidation()
         {
-            bool flag1 = false;
+            bool validation = false;
             // Only the old Xerces parser is asked directly; for other kinds the stored flag is
             // returned, even after the parser exists.
             if (this._parserType == PARSER_OLDXERCES)
             {
                 try
                 {
-                    flag1 = this._parser.getFeature("http://xml.org/sax/features/validation");
+                    validation = this._parser.getFeature("http://xml.org/sax/features/validation");
                 }
-                catch (org.xml.sax.SAXException exception1)
+                catch (org.xml.sax.SAXException e)
                 {
-                    exception1.printStackTrace();
+                    e.printStackTrace();
                 }
             }
             else
             {
-                flag1 = this._validation;
+                validation = this._validation;
             }
-            return flag1;
+            return validation;
         }
 
         public virtual void setValidation(bool iFlag)
@@ -139,9 +139,9 @@ deferredFlag);
                 {
                    this._parser.setFeature("http://xml.org/sax/features/validation", iFlag);
                 }
-                catch (org.xml.sax.SAXException exception1)
+                catch (org.xml.sax.SAXException e)
                 {
-                    exception1.printStackTrace();
+                    e.printStackTrace();
                 }
             }
             else
@@ -152,16 +152,16 @@ deferredFlag);
 
         public virtual bool getAllowJavaEncodingName()
         {
-            bool flag1 = false;
+            bool allowed = false;
             try
             {
-                flag1 = this.getFeature("http://apache.org/xml/features/allow-java-encodings");
+                allowed = this.getFeature("http://apache.org/xml/features/allow-java-encodings");
             }
-            catch (org.xml.sax.SAXException exception1)
+            catch (org.xml.sax.SAXException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            return flag1;
+            return allowed;
         }
 
         public virtual void setAllowJavaEncodingName(bool flag)
@@ -170,24 +170,24 @@ deferredFlag);
             {
                 setFeature("http://apache.org/xml/features/allow-java-encodings", flag);
             }
-            catch (org.xml.sax.SAXException exception1)
+            catch (org.xml.sax.SAXException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
         }
 
         public virtual bool getContinueAfterFatalError()
         {
-            bool flag1 = false;
+            bool continues = false;
             try
             {
-                flag1 = this.getFeature("http://apache.org/xml/features/continue-after-fatal-error");
+                continues = this.getFeature("http://apache.org/xml/features/continue-after-fatal-error");
             }
-            catch (org.xml.sax.SAXException exception1)
+            catch (org.xml.sax.SAXException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
-            return flag1;
+            return continues;
         }
 
         public virtual void setContinueAfterFatalError(bool flag)
@@ -196,9 +196,9 @@ deferredFlag);
             {
                 setFeature("http://apache.org/xml/features/continue-after-fatal-error", flag);
             }
-            catch (org.xml.sax.SAXException exception1)
+            catch (org.xml.sax.SAXException e)
             {
-                exception1.printStackTrace();
+                e.printStackTrace();
             }
         }
 
@@ -209,8 +209,8 @@ deferredFlag);
             // up here.
             if (this._parserType == PARSER_JAXP)
             {
-                java.lang.Boolean boolean1 = iState ? java.lang.Boolean.TRUE : java.lang.Boolean.FALSE;
-                this._features.put(iFeatureId, boolean1);
+                java.lang.Boolean value = iState ? java.lang.Boolean.TRUE : java.lang.Boolean.FALSE;
+                this._features.put(iFeatureId, value);
             }
             else
             {
@@ -223,22 +223,22 @@ deferredFlag);
         [com.ms.vjsharp.cor.JavaThrownExceptions("2;org/xml/sax/SAXNotRecognizedException;org/xml/sax/SAXNotSupportedException;")]
         public virtual bool getFeature(string iFeatureId)
         {
-            bool flag1 = false;
+            bool state = false;
             // Other kinds read the stored table, so a feature never set reads as false.
             if (this._parserType == PARSER_OLDXERCES)
             {
-                flag1 = this._parser.getFeature(iFeatureId);
+                state = this._parser.getFeature(iFeatureId);
             }
             else
             {
-                object obj2 = this._features.get(iFeatureId);
-                if (obj2 != null)
+                object stored = this._features.get(iFeatureId);
+                if (stored != null)
                 {
-                    java.lang.Boolean boolean1 = (java.lang.Boolean)obj2;
-                    flag1 = boolean1.booleanValue();
+                    java.lang.Boolean storedState = (java.lang.Boolean)stored;
+                    state = storedState.booleanValue();
                 }
             }
-            return flag1;
+            return state;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -252,17 +252,16 @@ deferredFlag);
         [MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaThrownExceptions("2;org/xml/sax/SAXException;java/io/IOException;")]
         public virtual void parse(java.io.InputStream inputStream)
         {
-            org.xml.sax.InputSource source1 = new org.xml.sax.InputSource(inputStream);
-            parse(source1);
+            org.xml.sax.InputSource source = new org.xml.sax.InputSource(inputStream);
+            parse(source);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaThrownExceptions("2;org/xml/sax/SAXException;java/io/IOException;")]
         public virtual void parse(org.xml.sax.InputSource inputSource)
         {
-            XMLReader reader1 = this;
             // The parser is made again on each parse, so handlers and feature settings must be on
             // this reader beforehand to be used.
-            reader1.createDOMParser();
+            this.createDOMParser();
             this._parser.parse(inputSource);
         }
 

@@ -32,39 +32,39 @@ namespace com.quavanex.xmlparser.xmlutils
                     this._factoryClass = java.lang.Class.forName("javax.xml.parsers.DocumentBuilderFactory");
                     this._jaxpFactory = this._factoryClass.getMethod("newInstance", new java.lang.Class[0]).invoke(null, new object[0]);
                 }
-                java.lang.Class class1 = com.ms.vjsharp.lang.ObjectImpl.getClass(this._jaxpFactory);
-                class1.getMethod("setValidating", new java.lang.Class[] { java.lang.Boolean.TYPE }).invoke(this._jaxpFactory, new object[] { new java.lang.Boolean(this._validation) });
-                java.lang.reflect.Method method = class1.getMethod("setFeature", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)), java.lang.Boolean.TYPE });
+                java.lang.Class jaxpFactoryClass = com.ms.vjsharp.lang.ObjectImpl.getClass(this._jaxpFactory);
+                jaxpFactoryClass.getMethod("setValidating", new java.lang.Class[] { java.lang.Boolean.TYPE }).invoke(this._jaxpFactory, new object[] { new java.lang.Boolean(this._validation) });
+                java.lang.reflect.Method method = jaxpFactoryClass.getMethod("setFeature", new java.lang.Class[] { java.lang.Class.FromType(typeof(string)), java.lang.Boolean.TYPE });
                 for (java.util.Enumeration enumeration = this._features.keys(); enumeration.hasMoreElements(); )
                 {
-                    object objA = enumeration.nextElement();
-                    method.invoke(this._jaxpFactory, new object[] { objA, this._features.get(objA) });
+                    object feature = enumeration.nextElement();
+                    method.invoke(this._jaxpFactory, new object[] { feature, this._features.get(feature) });
                 }
-                object builder = class1.getMethod("newDocumentBuilder", new java.lang.Class[0]).invoke(this._jaxpFactory, new object[0]);
+                object builder = jaxpFactoryClass.getMethod("newDocumentBuilder", new java.lang.Class[0]).invoke(this._jaxpFactory, new object[0]);
                 this._parser = new V5DOMParser(builder);
             }
-            catch (java.lang.ClassNotFoundException exception1)
+            catch (java.lang.ClassNotFoundException e)
             {
-                throw new org.xml.sax.SAXException(exception1);
+                throw new org.xml.sax.SAXException(e);
             }
-            catch (java.lang.NoSuchMethodException exception2)
+            catch (java.lang.NoSuchMethodException e)
             {
-                throw new org.xml.sax.SAXException(exception2);
+                throw new org.xml.sax.SAXException(e);
             }
-            catch (java.lang.IllegalAccessException exception3)
+            catch (java.lang.IllegalAccessException e)
             {
-                throw new org.xml.sax.SAXException(exception3);
+                throw new org.xml.sax.SAXException(e);
             }
-            catch (java.lang.reflect.InvocationTargetException exception4)
+            catch (java.lang.reflect.InvocationTargetException e)
             {
                 // The factory's own error, a ParserConfigurationException for a feature it does not
                 // know, is passed on inside a SAXException.
-                java.lang.Throwable obj2 = exception4.getTargetException();
-                if (obj2 is org.xml.sax.SAXException)
+                java.lang.Throwable cause = e.getTargetException();
+                if (cause is org.xml.sax.SAXException)
                 {
-                    throw (org.xml.sax.SAXException)obj2;
+                    throw (org.xml.sax.SAXException)cause;
                 }
-                throw new org.xml.sax.SAXException(obj2 as java.lang.Exception ?? exception4);
+                throw new org.xml.sax.SAXException(cause as java.lang.Exception ?? e);
             }
             if (this._errorHandler != null)
             {
