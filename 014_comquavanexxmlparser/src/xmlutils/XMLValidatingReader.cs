@@ -77,13 +77,12 @@ namespace com.quavanex.xmlparser.xmlutils
 
             public virtual org.xml.sax.InputSource resolveEntity(string publicID, string systemID)
             {
-                XMLValidatingReader.XMLEntityResolver resolver1 = this;
                 // Matches on the end of the system ID, so any path or URL ending in workshop.dtd
                 // is sent to the local copy. A null systemID is not guarded against here.
                 if (com.ms.vjsharp.lang.StringImpl.endsWith(systemID, "workshop.dtd"))
                 {
                     java.lang.System.@out.println("Reading DTD from file workshop.dtd");
-                    return resolver1.readDocument("workshop.dtd");
+                    return this.readDocument("workshop.dtd");
                 }
                 // Returning null tells the parser to resolve the entity itself as usual.
                 return null;
