@@ -391,8 +391,8 @@ namespace com
                             // The start tag is not written here. It waits in the stack, with
                             // ELEMENT_START_ONSTACK set, until the next output flushes it with the
                             // buffered attributes.
-                            StackElement element2 = new StackElement(localName, uri, prefixes);
-                            _stack.push(element2);
+                            StackElement newElement = new StackElement(localName, uri, prefixes);
+                            _stack.push(newElement);
                             _setTrue(ELEMENT_START_ONSTACK);
                             // After the first element starts, neither the declaration nor the
                             // document type may be written any more.
