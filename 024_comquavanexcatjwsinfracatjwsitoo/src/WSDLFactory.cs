@@ -36,61 +36,60 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 			type = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.BOOLEAN_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("boolean", "false", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.BOOLEAN_QNAME, type);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localByteType;
-			type = localByteType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.BYTE_QNAME);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType byteType;
+			type = byteType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.BYTE_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("byte", "(byte)0", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.BYTE_QNAME, type);
 			// Unsigned and unbounded integer types reuse the narrower signed type, so values above
 			// that signed range do not fit the generated Java type.
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedByte"), localByteType);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localShortType;
-			type = localShortType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.SHORT_QNAME);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedByte"), byteType);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType shortType;
+			type = shortType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.SHORT_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("short", "(short)0", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.SHORT_QNAME, type);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedShort"), localShortType);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localIntType;
-			type = localIntType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.INT_QNAME);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedShort"), shortType);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType intType;
+			type = intType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.INT_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("int", "0", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.INT_QNAME, type);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "integer"), localIntType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "positiveInteger"), localIntType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "negativeInteger"), localIntType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "nonPositiveInteger"), localIntType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "nonNegativeInteger"), localIntType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedInt"), localIntType);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localLongType;
-			type = localLongType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.LONG_QNAME);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "integer"), intType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "positiveInteger"), intType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "negativeInteger"), intType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "nonPositiveInteger"), intType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "nonNegativeInteger"), intType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedInt"), intType);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType longType;
+			type = longType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.LONG_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("long", "0", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.LONG_QNAME, type);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedLong"), localLongType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "unsignedLong"), longType);
 			type = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.FLOAT_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("float", "0.0f", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.FLOAT_QNAME, type);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localDoubleType;
-			type = localDoubleType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.DOUBLE_QNAME);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType doubleType;
+			type = doubleType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.DOUBLE_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("double", "0.0", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.DOUBLE_QNAME, type);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "decimal"), localDoubleType);
-			com.quavanex.catjwsinfra.catjwsitools.model.IType localStringType;
-			type = localStringType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.STRING_QNAME);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "decimal"), doubleType);
+			com.quavanex.catjwsinfra.catjwsitools.model.IType stringType;
+			type = stringType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.STRING_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("java.lang.String", "null", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.STRING_QNAME, type);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "normalizedString"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "NMTOKEN"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "NMTOKENS"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ID"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "IDREF"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "IDREFS"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ENTITY"), localStringType);
-			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ENTITIES"), localStringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "normalizedString"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "NMTOKEN"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "NMTOKENS"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ID"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "IDREF"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "IDREFS"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ENTITY"), stringType);
+			_types.put(new javax.xml.@namespace.QName("http://www.w3.org/2001/XMLSchema", "ENTITIES"), stringType);
 			// Convert any date type into java.util.GregorianCalendar
 			type = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.TypeBase(com.quavanex.catjwsinfra.catjwsitools.model.IType.DATETYPE_QNAME);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("java.util.GregorianCalendar", "null", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IType.DATETYPE_QNAME, type);
 			// Convert any untyped WSDL element into a Replica Java object
-			com.quavanex.catjwsinfra.catjwsitools.model.IReplicaType UntypedType;
 			// Elements without a type map to Replica.
-			type = UntypedType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.ReplicaType(com.quavanex.catjwsinfra.catjwsitools.model.IReplicaType.UNTYPED_QNAME, null, null);
+			type = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.ReplicaType(com.quavanex.catjwsinfra.catjwsitools.model.IReplicaType.UNTYPED_QNAME, null, null);
 			type.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("com.quavanex.catjsystem.catjsyreplica.Replica", "null", type));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IReplicaType.UNTYPED_QNAME, type);
 			// Default types
@@ -99,7 +98,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 			// createType stores for maxOccurs "unbounded".
 			arraydim.add(new java.lang.Integer(java.lang.Integer.MAX_VALUE));
 			com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.ArrayType byteArrayType = new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.ArrayType(com.quavanex.catjwsinfra.catjwsitools.model.IArrayType.BYTEARRAY_QNAME, arraydim, "");
-			byteArrayType.setElementType(localByteType);
+			byteArrayType.setElementType(byteType);
 			byteArrayType.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType("byte[]", "null", byteArrayType));
 			_types.put(com.quavanex.catjwsinfra.catjwsitools.model.IArrayType.BYTEARRAY_QNAME, byteArrayType);
 		}
@@ -301,11 +300,11 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 		[JavaFlags(0)]
 		public override System.String xsdToJava(javax.xml.@namespace.QName qname)
 		{
-			System.String namespace_Renamed = qname.getNamespaceURI();
+			System.String namespaceURI = qname.getNamespaceURI();
 			// A mapped namespace gives "package.LocalName". Any other namespace falls back to
 			// MainUtils.
-			if (_namespacePackageMap.containsKey(namespace_Renamed))
-				return ((System.String) (_namespacePackageMap.get(namespace_Renamed))) + "." + qname.getLocalPart();
+			if (_namespacePackageMap.containsKey(namespaceURI))
+				return ((System.String) (_namespacePackageMap.get(namespaceURI))) + "." + qname.getLocalPart();
 			else
 				return com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl.MainUtils.xsdToJava(qname);
 		}
