@@ -70,14 +70,13 @@ namespace com.quavanex.pprgenericws.pprreplica
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyxmlparser/ParserException;")]
         public override void startElement(System.String uri, System.String localName, System.String qName, com.quavanex.catjsystem.catjsyxmlparser.ParserAttributes attributes)
         {
-            ReplicaParser self = this;
             ReplicaParser.Xml xml = _xmlstack.getCurrentXml();
             ReplicaParser.LightStack stack = xml.getStackppr();
             if (xml.isSchema())
             {
                 if (!xml.isAppInfo() && uri != "http://www.w3.org/2001/XMLSchema")
                     throw new com.quavanex.catjsystem.catjsyxmlparser.ParserException("expected xsd tag");
-                int token = self.getSchemaToken(localName);
+                int token = this.getSchemaToken(localName);
                 System.Object top = stack.peek();
                 switch(token)
                 {
@@ -126,7 +125,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                             }
                         }
                         else
-                            self.processAttribute(self.getXmlAttributeValue("name", attributes), self.getXmlAttributeValue("type", attributes), self.getXmlAttributeValue("use", attributes), self.getXmlAttributeValue("fixed", attributes));
+                            this.processAttribute(this.getXmlAttributeValue("name", attributes), this.getXmlAttributeValue("type", attributes), this.getXmlAttributeValue("use", attributes), this.getXmlAttributeValue("fixed", attributes));
                         break;
                     case 7:
                     case 8:
@@ -137,19 +136,19 @@ namespace com.quavanex.pprgenericws.pprreplica
                         {
                             if (top == this)
                                 stack.push(getModels());
-                            System.String className = self.getXmlAttributeValue("name", attributes);
+                            System.String className = this.getXmlAttributeValue("name", attributes);
                             com.quavanex.pprgenericws.pprreplica.ClassDef classDef = new com.quavanex.pprgenericws.pprreplica.ClassDef(className);
-                            classDef.setXsdNumber(self.getXmlIndex());
+                            classDef.setXsdNumber(this.getXmlIndex());
                             xml.getTabClass().put(className, classDef);
                             stack.push(classDef.getAttributes());
                         }
                         else if (top == this)
                         {
-                            System.String typeName = self.getXmlAttributeValue("name", attributes);
-                            com.quavanex.pprgenericws.pprreplica.ClassDef existing = (com.quavanex.pprgenericws.pprreplica.ClassDef)((System.Object)xml.getTabClass().get(typeName));
+                            System.String typeName = this.getXmlAttributeValue("name", attributes);
+                            com.quavanex.pprgenericws.pprreplica.ClassDef existing = (com.quavanex.pprgenericws.pprreplica.ClassDef)xml.getTabClass().get(typeName);
                             if (existing != null)
                             {
-                                System.String isAbstract = self.getXmlAttributeValue("abstract", attributes);
+                                System.String isAbstract = this.getXmlAttributeValue("abstract", attributes);
                                 if (isAbstract != null)
                                     existing.setAbstract((System.String.Compare(isAbstract, "true", true) == 0));
                                 stack.push(existing.getAttributes());
@@ -161,7 +160,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                     case 11:
                         break;
                     case 12:
-                        System.String elementName = self.getXmlAttributeValue("name", attributes);
+                        System.String elementName = this.getXmlAttributeValue("name", attributes);
                         if (top == this)
                         {
                             if (elementName == null || elementName != xml.getId())
@@ -171,7 +170,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                         else if (top == getModels())
                         {
                             com.quavanex.pprgenericws.pprreplica.ClassDef classDef = new com.quavanex.pprgenericws.pprreplica.ClassDef(elementName);
-                            classDef.setXsdNumber(self.getXmlIndex());
+                            classDef.setXsdNumber(this.getXmlIndex());
                             xml.getTabClass().put(elementName, classDef);
                             stack.push(classDef.getAttributes());
                         }
@@ -179,7 +178,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                         {
                             if (xml.isSoapXsd())
                             {
-                                System.String typeName = self.getXmlAttributeValue("type", attributes);
+                                System.String typeName = this.getXmlAttributeValue("type", attributes);
                                 if (typeName == null)
                                     typeName = "string";
                                 if (typeName == "soapenc:base64")
@@ -189,9 +188,9 @@ namespace com.quavanex.pprgenericws.pprreplica
                                 if (attributeType != null)
                                 {
                                     attributeDef = new com.quavanex.pprgenericws.pprreplica.AttributeDef(elementName, attributeType);
-                                    System.String minOccurs = self.getXmlAttributeValue("minOccurs", attributes);
+                                    System.String minOccurs = this.getXmlAttributeValue("minOccurs", attributes);
                                     attributeDef.setMandatory((minOccurs == "1"));
-                                    System.String maxOccurs = self.getXmlAttributeValue("maxOccurs", attributes);
+                                    System.String maxOccurs = this.getXmlAttributeValue("maxOccurs", attributes);
                                     attributeDef.setMultiValuation((maxOccurs == "unbounded"));
                                 }
                                 else
@@ -214,17 +213,17 @@ namespace com.quavanex.pprgenericws.pprreplica
                                     stack.push(((com.quavanex.pprgenericws.pprreplica.AttributeDefList)top).getClassDef());
                                 else
                                 {
-                                    System.String typeName = self.getXmlAttributeValue("type", attributes);
+                                    System.String typeName = this.getXmlAttributeValue("type", attributes);
                                     if (typeName == null)
                                         typeName = "xs:string";
                                     com.quavanex.pprgenericws.pprreplica.AttributeType attributeType = com.quavanex.pprgenericws.pprreplica.AttributeType.getAttributeTypeFromXsd(typeName);
                                     com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = new com.quavanex.pprgenericws.pprreplica.AttributeDef(elementName, ((attributeType == null) ? com.quavanex.pprgenericws.pprreplica.AttributeType.String : attributeType));
                                     ((com.quavanex.pprgenericws.pprreplica.AttributeDefList)top).add(attributeDef);
                                     if (attributeType == null)
-                                        self.addDeferTypeSetting(typeName, attributeDef);
-                                    System.String minOccurs = self.getXmlAttributeValue("minOccurs", attributes);
+                                        this.addDeferTypeSetting(typeName, attributeDef);
+                                    System.String minOccurs = this.getXmlAttributeValue("minOccurs", attributes);
                                     attributeDef.setMandatory((minOccurs == "1"));
-                                    System.String maxOccurs = self.getXmlAttributeValue("maxOccurs", attributes);
+                                    System.String maxOccurs = this.getXmlAttributeValue("maxOccurs", attributes);
                                     attributeDef.setMultiValuation((maxOccurs == "unbounded"));
                                     stack.push(attributeDef);
                                 }
@@ -243,7 +242,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                     case 13:
                         break;
                     case 14:
-                        System.String baseName = self.getXmlAttributeValue("base", attributes);
+                        System.String baseName = this.getXmlAttributeValue("base", attributes);
                         if (top is com.quavanex.pprgenericws.pprreplica.AttributeDefList)
                         {
                             com.quavanex.pprgenericws.pprreplica.AttributeDefList attributeList = (com.quavanex.pprgenericws.pprreplica.AttributeDefList)top;
@@ -261,7 +260,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                                     attributeDef.setAggregationType(com.quavanex.pprgenericws.pprreplica.AggregationType.Shared);
                             }
                             else
-                                self.addDeferTypeSetting(baseName, attributeDef);
+                                this.addDeferTypeSetting(baseName, attributeDef);
                         }
                         break;
                     case 15:
@@ -270,8 +269,8 @@ namespace com.quavanex.pprgenericws.pprreplica
                     case 18:
                         if (xml.isSoapXsd())
                         {
-                            System.String importNamespace = self.getXmlAttributeValue("namespace", attributes);
-                            System.String importLocation = self.getXmlAttributeValue("schemaLocation", attributes);
+                            System.String importNamespace = this.getXmlAttributeValue("namespace", attributes);
+                            System.String importLocation = this.getXmlAttributeValue("schemaLocation", attributes);
                             if (importNamespace != null && importLocation != null)
                             {
                                 if (importNamespace == DSATTRIBUTES)
@@ -296,7 +295,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                         }
                         break;
                     case 19:
-                        System.String includeLocation = self.getXmlAttributeValue("schemaLocation", attributes);
+                        System.String includeLocation = this.getXmlAttributeValue("schemaLocation", attributes);
                         processXsdInclude(includeLocation);
                         break;
                     case 20:
@@ -310,8 +309,8 @@ namespace com.quavanex.pprgenericws.pprreplica
                         System.String globalName = xml.getGlobalName();
                         if (top == this && globalName != null)
                         {
-                            globalName = globalName + "\t" + self.getXmlAttributeValue("value", attributes);
-                            self.resolveDeferTypeSetting(globalName);
+                            globalName = globalName + "\t" + this.getXmlAttributeValue("value", attributes);
+                            this.resolveDeferTypeSetting(globalName);
                             xml.setGlobalName(globalName);
                         }
                         break;
@@ -325,7 +324,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                     case 33:
                         if (xml.isSoapXsd())
                         {
-                            System.String baseType = self.getXmlAttributeValue("base", attributes);
+                            System.String baseType = this.getXmlAttributeValue("base", attributes);
                             if (baseType != null)
                             {
                                 int colon = baseType.IndexOf(':');
@@ -333,7 +332,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                                 {
                                     System.String prefix = baseType.Substring(0, (0) + (colon));
                                     System.String localType = baseType.Substring(colon + 1);
-                                    System.String namespaceUri = (System.String)((System.Object)_xmlstack.getCurrentXml().getNamespaces().get(prefix));
+                                    System.String namespaceUri = (System.String)_xmlstack.getCurrentXml().getNamespaces().get(prefix);
                                     if (namespaceUri == NSSOAPENC && localType == "Array")
                                     {
                                         com.quavanex.pprgenericws.pprreplica.AttributeDefList attributeList = (com.quavanex.pprgenericws.pprreplica.AttributeDefList)top;
@@ -350,7 +349,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                             System.String restrictedName = xml.getGlobalName();
                             if (top == this && restrictedName != null)
                             {
-                                restrictedName = restrictedName + "\t" + self.getXmlAttributeValue("base", attributes);
+                                restrictedName = restrictedName + "\t" + this.getXmlAttributeValue("base", attributes);
                                 xml.setGlobalName(restrictedName);
                             }
                         }
@@ -361,7 +360,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                         break;
                     case 38:
                         if (top == this)
-                            xml.setGlobalName(self.getXmlAttributeValue("name", attributes));
+                            xml.setGlobalName(this.getXmlAttributeValue("name", attributes));
                         break;
                     case 39:
                         break;
@@ -381,7 +380,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 {
                     xml.setSchema(true);
                     xml.getStackinst().push(new java.lang.Integer(34));
-                    System.String schemaId = self.getXmlAttributeValue("id", attributes);
+                    System.String schemaId = this.getXmlAttributeValue("id", attributes);
                     xml.setId(schemaId);
                     if (schemaId == null)
                         xml.setSoapXsd();
@@ -407,7 +406,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 else if (uri.Length != 0)
                 {
                     System.String schemaFile = null;
-                    System.String schemaLocations = self.getXmlAttributeValue("xsi:schemaLocation", attributes);
+                    System.String schemaLocations = this.getXmlAttributeValue("xsi:schemaLocation", attributes);
                     if (schemaLocations != null)
                     {
                         java.util.StringTokenizer tokenizer = new java.util.StringTokenizer(schemaLocations);
@@ -447,23 +446,23 @@ namespace com.quavanex.pprgenericws.pprreplica
                 {
                     com.quavanex.pprgenericws.pprreplica.Instance instance = getModels().getItem(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName(localName)).createInstance(true);
                     stack.push(new ReplicaParser.InstanceValues(this, instance));
-                    System.String id = self.getXmlAttributeValue("id", attributes);
+                    System.String id = this.getXmlAttributeValue("id", attributes);
                     if (id != null)
                     {
                         if (xml.getPointedInstances() == null)
                             xml.setPointedInstances(new java.util.Hashtable());
                         xml.getPointedInstances().put(id, instance);
                     }
-                    System.String state = self.getXmlAttributeValue("state", attributes);
+                    System.String state = this.getXmlAttributeValue("state", attributes);
                     if (state != null)
                     {
                         sbyte stateValue = unchecked((sbyte)java.lang.Integer.parseInt(state));
                         instance.setState(stateValue);
                     }
-                    System.String idString = self.getXmlAttributeValue("idString", attributes);
+                    System.String idString = this.getXmlAttributeValue("idString", attributes);
                     if (idString != null)
                         instance.setID(idString);
-                    System.String idBinary = self.getXmlAttributeValue("idBinary", attributes);
+                    System.String idBinary = this.getXmlAttributeValue("idBinary", attributes);
                     if (idBinary != null)
                         instance.setID(com.quavanex.catjsystem.catjsyxmlparser.Util.base64(idBinary));
                 }
@@ -485,17 +484,17 @@ namespace com.quavanex.pprgenericws.pprreplica
                         com.quavanex.pprgenericws.pprreplica.Model model = getModels().getItem(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName(localName));
                         com.quavanex.pprgenericws.pprreplica.Instance child = model.createInstance(true);
                         model.getInstances().removeInternal(child);
-                        System.String childId = self.getXmlAttributeValue("id", attributes);
+                        System.String childId = this.getXmlAttributeValue("id", attributes);
                         if (childId != null)
                         {
                             if (xml.getPointedInstances() == null)
                                 xml.setPointedInstances(new java.util.Hashtable());
                             xml.getPointedInstances().put(childId, child);
                         }
-                        System.String childIdString = self.getXmlAttributeValue("idString", attributes);
+                        System.String childIdString = this.getXmlAttributeValue("idString", attributes);
                         if (childIdString != null)
                             child.setID(childIdString);
-                        System.String childIdBinary = self.getXmlAttributeValue("idBinary", attributes);
+                        System.String childIdBinary = this.getXmlAttributeValue("idBinary", attributes);
                         if (childIdBinary != null)
                             child.setID(com.quavanex.catjsystem.catjsyxmlparser.Util.base64(childIdBinary));
                         attributeValues.setAttributeValue(child);
@@ -524,13 +523,13 @@ namespace com.quavanex.pprgenericws.pprreplica
             int colon = type.IndexOf(':');
             if (colon != -1)
             {
-                System.String namespaceUri = (System.String)((System.Object)_xmlstack.getCurrentXml().getNamespaces().get(type.Substring(0, (0) + (colon))));
+                System.String namespaceUri = (System.String)_xmlstack.getCurrentXml().getNamespaces().get(type.Substring(0, (0) + (colon)));
                 if (namespaceUri != NSPPRREPLICA)
                     throw new com.quavanex.catjsystem.catjsyxmlparser.ParserException("cannot resolve type " + type);
                 localType = type.Substring(colon + 1);
             }
             ReplicaParser.Xml xml = _xmlstack.getCurrentXml();
-            java.util.Vector pending = (java.util.Vector)((System.Object)xml.getDeferAttributeType().get(localType));
+            java.util.Vector pending = (java.util.Vector)xml.getDeferAttributeType().get(localType);
             if (pending == null)
             {
                 pending = new java.util.Vector();
@@ -542,7 +541,6 @@ namespace com.quavanex.pprgenericws.pprreplica
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyxmlparser/ParserException;")]
         private void processAttribute(System.String name, System.String type, System.String use, System.String @fixed)
         {
-            ReplicaParser self = this;
             com.quavanex.pprgenericws.pprreplica.ClassDef classDef = null;
             com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = null;
             bool isRoot = false;
@@ -593,7 +591,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 {
                     System.String prefix = type.Substring(0, (0) + (colon));
                     localType = type.Substring(colon + 1);
-                    System.String namespaceUri = (System.String)((System.Object)xml.getNamespaces().get(prefix));
+                    System.String namespaceUri = (System.String)xml.getNamespaces().get(prefix);
                     if (namespaceUri == null || namespaceUri != DSATTRIBUTES)
                         throw new com.quavanex.catjsystem.catjsyxmlparser.ParserException("invalid attribute type " + type);
                 }
@@ -637,7 +635,7 @@ namespace com.quavanex.pprgenericws.pprreplica
             else if (isRoot && xml.getGlobalName() != null && name == "MapAttributeType")
             {
                 System.String mapped = xml.getGlobalName() + "\t" + @fixed;
-                self.resolveDeferTypeSetting(mapped);
+                this.resolveDeferTypeSetting(mapped);
                 xml.setGlobalName(mapped);
             }
         }
@@ -645,7 +643,6 @@ namespace com.quavanex.pprgenericws.pprreplica
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyxmlparser/ParserException;")]
         public override void endElement(System.String uri, System.String localName, System.String qName)
         {
-            ReplicaParser self = this;
             ReplicaParser.Xml xml = _xmlstack.getCurrentXml();
             ReplicaParser.LightStack stack = xml.getStackppr();
             if (xml.isSchema())
@@ -660,20 +657,20 @@ namespace com.quavanex.pprgenericws.pprreplica
                     while (keys.hasMoreElements())
                     {
                         System.Object key = keys.nextElement();
-                        System.String importedName = (System.String)((System.Object)_importedGlobalNames.get(key));
-                        self.resolveDeferTypeSetting(importedName);
+                        System.String importedName = (System.String)_importedGlobalNames.get(key);
+                        this.resolveDeferTypeSetting(importedName);
                     }
                     keys = xml.getDeferAttributeType().keys();
                     if (keys.hasMoreElements())
                     {
                         while (keys.hasMoreElements())
                         {
-                            System.String typeName = (System.String)((System.Object)keys.nextElement());
-                            java.util.Vector pending = (java.util.Vector)((System.Object)xml.getDeferAttributeType().get(typeName));
+                            System.String typeName = (System.String)keys.nextElement();
+                            java.util.Vector pending = (java.util.Vector)xml.getDeferAttributeType().get(typeName);
                             java.util.Enumeration defs = pending.elements();
                             while (defs.hasMoreElements())
                             {
-                                com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = (com.quavanex.pprgenericws.pprreplica.AttributeDef)((System.Object)defs.nextElement());
+                                com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = (com.quavanex.pprgenericws.pprreplica.AttributeDef)defs.nextElement();
                                 System.Console.Error.WriteLine("AttributeDef " + attributeDef.getAttributeName() + " has an unresolved type " + typeName);
                             }
                         }
@@ -716,7 +713,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                     System.Object value = attributeValues.getAttributeValue();
                     ReplicaParser.InstanceValues owner = (ReplicaParser.InstanceValues)stack.elementAt(stack.size() - 2);
                     java.util.Hashtable values = owner.getInstanceValues();
-                    java.util.Vector valueList = (java.util.Vector)((System.Object)values.get(attributeName));
+                    java.util.Vector valueList = (java.util.Vector)values.get(attributeName);
                     if (valueList == null)
                     {
                         valueList = new java.util.Vector();
@@ -734,10 +731,10 @@ namespace com.quavanex.pprgenericws.pprreplica
                         java.util.Enumeration names = values.keys();
                         while (names.hasMoreElements())
                         {
-                            System.String attributeName = (System.String)((System.Object)names.nextElement());
+                            System.String attributeName = (System.String)names.nextElement();
                             com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = instance.getClassDef().getAttributes().getItem(attributeName);
                             com.quavanex.pprgenericws.pprreplica.AttributeType attributeType = attributeDef.getAttributeType();
-                            java.util.Vector valueList = (java.util.Vector)((System.Object)values.get(attributeName));
+                            java.util.Vector valueList = (java.util.Vector)values.get(attributeName);
                             if (attributeDef.isMandatory())
                                 if (valueList == null || valueList.size() <= 0)
                                     throw new com.quavanex.catjsystem.catjsyxmlparser.ParserException("AttributeDef " + attributeName + " must be valuated");
@@ -766,7 +763,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                                     instance.setValue(attributeName, attributeType.getObjectFromStrings(strings), true);
                                 }
                                 else
-                                    instance.setValue(attributeName, attributeType.getObjectFromString((System.String)((System.Object)valueList.elementAt(0))), true);
+                                    instance.setValue(attributeName, attributeType.getObjectFromString((System.String)valueList.elementAt(0)), true);
                         }
                     }
                     else if (top == this)
@@ -776,7 +773,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                         java.util.Enumeration pointers = xml.getDeferInstancePointers().elements();
                         while (pointers.hasMoreElements())
                         {
-                            System.Object[] pointer = (System.Object[])((System.Object)pointers.nextElement());
+                            System.Object[] pointer = (System.Object[])pointers.nextElement();
                             com.quavanex.pprgenericws.pprreplica.Instance instance = (com.quavanex.pprgenericws.pprreplica.Instance)pointer[0];
                             System.String attributeName = (System.String)pointer[1];
                             java.util.Vector refs = (java.util.Vector)pointer[2];
@@ -785,11 +782,11 @@ namespace com.quavanex.pprgenericws.pprreplica
                                 int count = refs.size();
                                 com.quavanex.pprgenericws.pprreplica.Instance[] targets = new com.quavanex.pprgenericws.pprreplica.Instance[count];
                                 for (int index = 0; index < targets.Length; index++)
-                                    targets[index] = (com.quavanex.pprgenericws.pprreplica.Instance)((System.Object)xml.getPointedInstances().get(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName((System.String)((System.Object)refs.elementAt(index)))));
+                                    targets[index] = (com.quavanex.pprgenericws.pprreplica.Instance)xml.getPointedInstances().get(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName((System.String)refs.elementAt(index)));
                                 instance.setValue(attributeName, targets, true);
                             }
                             else
-                                instance.setValue(attributeName, xml.getPointedInstances().get(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName((System.String)((System.Object)refs.elementAt(0)))), true);
+                                instance.setValue(attributeName, xml.getPointedInstances().get(com.quavanex.catjsystem.catjsyxmlparser.Util.decodeName((System.String)refs.elementAt(0))), true);
                         }
                         xml.setPointedInstances(null);
                     }
@@ -820,7 +817,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                     else if (token == 44)
                         xml.setVersion(text);
                     else if (token == 45)
-                        xml.setDate((java.util.Date)((System.Object)com.quavanex.pprgenericws.pprreplica.AttributeType.Date.getObjectFromString(text)));
+                        xml.setDate((java.util.Date)com.quavanex.pprgenericws.pprreplica.AttributeType.Date.getObjectFromString(text));
                 }
                 else
                 {
@@ -841,7 +838,7 @@ namespace com.quavanex.pprgenericws.pprreplica
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/catjsystem/catjsyxmlparser/ParserException;")]
         private int getSchemaToken(System.String name)
         {
-            int[] parents = (int[])((System.Object)com.quavanex.catjsystem.catjsyxmlparser.Schema.schemaTree.get(name));
+            int[] parents = (int[])com.quavanex.catjsystem.catjsyxmlparser.Schema.schemaTree.get(name);
             ReplicaParser.Xml xml = _xmlstack.getCurrentXml();
             int parentToken = ((java.lang.Integer)xml.getStackinst().peek()).intValue();
             if (parents == null)
@@ -926,8 +923,7 @@ namespace com.quavanex.pprgenericws.pprreplica
         public override void readObject(com.quavanex.catjsystem.binarystream.ObjectInputStream stream)
         {
             int count = stream.readInt();
-            ReplicaParser self = this;
-            self._xmls = new ReplicaParser.Xml[count];
+            this._xmls = new ReplicaParser.Xml[count];
             for (int index = 0; index < _xmls.Length; index++)
             {
                 _xmls[index] = new ReplicaParser.Xml(this);
@@ -1042,7 +1038,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 ReplicaParser.Xml[] merged = new ReplicaParser.Xml[@ref._xmls.Length + missing.size()];
                 System.Array.Copy(@ref._xmls, 0, merged, 0, @ref._xmls.Length);
                 for (int index = 0; index < missing.size(); index++)
-                    merged[@ref._xmls.Length + index] = (ReplicaParser.Xml)((System.Object)missing.elementAt(index));
+                    merged[@ref._xmls.Length + index] = (ReplicaParser.Xml)missing.elementAt(index);
                 @ref._xmls = merged;
             }
         }
@@ -1055,8 +1051,7 @@ namespace com.quavanex.pprgenericws.pprreplica
         public ReplicaParser()
         {
             _xmlstack = new ReplicaParser.XmlStack(this);
-            ReplicaParser self = this;
-            self._xmls = new ReplicaParser.Xml[0];
+            this._xmls = new ReplicaParser.Xml[0];
             _importedGlobalNames = new java.util.Hashtable();
         }
 
@@ -1396,8 +1391,7 @@ namespace com.quavanex.pprgenericws.pprreplica
             public LightStack()
             {
                 _cursor = -1;
-                ReplicaParser.LightStack self = this;
-                self._elts = new System.Object[10];
+                this._elts = new System.Object[10];
             }
         }
     }
