@@ -132,11 +132,11 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         public virtual Status sessionLogin(UserNamePassword iUserIdentity, Replica iSelectedEnvironment, SessionTokenHolder oSessionId)
         {
             String pass = CryptBlackBox.cryptPassword(iUserIdentity.getUserPassword());
-            String test = getProtocol() + "://" + getServer() + ":" +
+            String command = getProtocol() + "://" + getServer() + ":" +
                 getPort() + "/Logon?User=" +
                 java.net.URLEncoder.encode(iUserIdentity.getUserName()) + "&Pwd=" + pass + "&ImplId=rft";
 
-            CATXMLNode rootNode = sendRequest(test);
+            CATXMLNode rootNode = sendRequest(command);
 
             Status err_status = getErrorStatus(rootNode);
             if (err_status != null)
@@ -218,11 +218,11 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         {
             if (iSessionId != null)
             {
-                String test2 = getProtocol() + "://" + getServer() + ":" +
+                String command = getProtocol() + "://" + getServer() + ":" +
                     getPort() + "/Logout?SessionID=" +
                     iSessionId.getSessionId();
 
-                CATXMLNode rootNode = sendRequest(test2);
+                CATXMLNode rootNode = sendRequest(command);
 
                 Status err_status = getErrorStatus(rootNode);
                 if (err_status != null)
@@ -801,10 +801,10 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                         else 							 // but not greater than max
                             arg.append("&Max=" + java.lang.Math.min(iMaxQueryResult, EndRange + 1));
                     }
-                    String test = getProtocol() + "://" + getServer() + ":" +
+                    String command = getProtocol() + "://" + getServer() + ":" +
                         getPort() + "/GetChildren?SessionID=" +
                         iSessionId.getSessionId() + "&" + arg.ToString();
-                    CATXMLNode rootNode = sendRequest(test);
+                    CATXMLNode rootNode = sendRequest(command);
 
                     Status err_status = getErrorStatus(rootNode);
                     if (err_status != null)
