@@ -77,16 +77,16 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 			if (_parameters == null)
 				return null;
 			int i = _parameters.size();
-			System.String[] as1 = new System.String[i];
+			System.String[] names = new System.String[i];
 			int j = 0;
 			// Key order follows the Hashtable and is not the order of the input string.
 			Enumeration enumeration = _parameters.keys();
 			while (enumeration.hasMoreElements()) 
 			{
 				System.Console.Out.WriteLine(new System.Text.StringBuilder().Append("*******BOparameters getListOfParameters bc=").Append(j).ToString());
-				as1[j++] = (System.String) enumeration.nextElement();
+				names[j++] = (System.String) enumeration.nextElement();
 			}
-			return as1;
+			return names;
 		}
 
         public virtual System.String getXMLDescription()
