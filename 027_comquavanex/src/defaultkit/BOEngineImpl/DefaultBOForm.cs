@@ -428,9 +428,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 							// The file is read in one call, sized by available(). The string holds
 							// only what the stream reports as ready, which may be less than the
 							// whole file.
-							int n1 = bIPS.available();
-							sbyte[] file_buff = new sbyte[n1];
-							bIPS.read(file_buff, 0, n1);
+							int available = bIPS.available();
+							sbyte[] file_buff = new sbyte[available];
+							bIPS.read(file_buff, 0, available);
 							bIPS.close();
 							return com.ms.vjsharp.lang.StringImpl.createString(file_buff);
 						}
