@@ -41,10 +41,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 			// A prefixed name missing from the table is an error rather than an empty string.
 			if (com.ms.vjsharp.lang.StringImpl.startsWith(v, "BOColumn.") || com.ms.vjsharp.lang.StringImpl.startsWith(v, "BOVariable.") || com.ms.vjsharp.lang.StringImpl.startsWith(v, "BO."))
 			{
-				System.String value_Renamed = (System.String) pgm.get(v);
-				if (value_Renamed == null)
+				System.String bound = (System.String) pgm.get(v);
+				if (bound == null)
 					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(new System.Text.StringBuilder().Append(v).Append(" is undefined").ToString());
-				return value_Renamed;
+				return bound;
 			}
 			else
 				return v;
@@ -58,10 +58,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 			// string, and a prefixed one is typed by the runtime class of its bound value.
 			if (com.ms.vjsharp.lang.StringImpl.startsWith(v, "BOColumn.") || com.ms.vjsharp.lang.StringImpl.startsWith(v, "BOVariable.") || com.ms.vjsharp.lang.StringImpl.startsWith(v, "BO."))
 			{
-				System.Object value_Renamed = pgm.get(v);
-				if (value_Renamed == null)
+				System.Object bound = pgm.get(v);
+				if (bound == null)
 					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(new System.Text.StringBuilder().Append(v).Append(" is undefined").ToString());
-				if (value_Renamed is System.String)
+				if (bound is System.String)
 					return 1;
 			}
 			else
@@ -75,10 +75,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 		{
 			// Unlike stringValue, this looks the name up with no prefix check, and the cast fails
 			// if the bound value is not a java.lang.Double.
-			java.lang.Double value_Renamed = (java.lang.Double) pgm.get(v);
-			if (value_Renamed == null)
+			java.lang.Double bound = (java.lang.Double) pgm.get(v);
+			if (bound == null)
 				throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(new System.Text.StringBuilder().Append(v).Append(" is undefined").ToString());
-			return value_Renamed.doubleValue();
+			return bound.doubleValue();
 		}
 		
 		public override System.String unparse()
