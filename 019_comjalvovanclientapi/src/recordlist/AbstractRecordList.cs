@@ -58,11 +58,11 @@ namespace com.jalvovan.client.api.recordlist
                 // Copy-on-write: the fire methods iterate whichever vector they read, so a
                 // listener added or removed during dispatch does not disturb a loop already
                 // running. Duplicates are ignored.
-                Vector vector = (this.recordListChangeListeners != null) ? ((Vector) this.recordListChangeListeners.MemberwiseClone()) : new Vector(2);
-                if (!vector.contains(l))
+                Vector listeners = (this.recordListChangeListeners != null) ? ((Vector) this.recordListChangeListeners.MemberwiseClone()) : new Vector(2);
+                if (!listeners.contains(l))
                 {
-                    vector.addElement(l);
-                    this.recordListChangeListeners = vector;
+                    listeners.addElement(l);
+                    this.recordListChangeListeners = listeners;
                 }
             }
         }
@@ -74,9 +74,9 @@ namespace com.jalvovan.client.api.recordlist
                 // Removing a listener that is not registered leaves the vector untouched.
                 if ((this.recordListChangeListeners != null) && this.recordListChangeListeners.contains(l))
                 {
-                    Vector vector = (Vector) this.recordListChangeListeners.MemberwiseClone();
-                    vector.removeElement(l);
-                    this.recordListChangeListeners = vector;
+                    Vector listeners = (Vector) this.recordListChangeListeners.MemberwiseClone();
+                    listeners.removeElement(l);
+                    this.recordListChangeListeners = listeners;
                 }
             }
         }
@@ -88,11 +88,11 @@ namespace com.jalvovan.client.api.recordlist
             {
                 // Take a local reference so a concurrent add or remove, which swaps in a new
                 // vector, does not change the list mid-loop.
-                Vector vector = this.recordListChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListChangeListener) vector.elementAt(i)).afterAdd(e);
+                    ((RecordListChangeListener) listeners.elementAt(i)).afterAdd(e);
                 }
             }
         }        
@@ -102,11 +102,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             if (this.recordListChangeListeners != null)
             {
-                Vector vector = this.recordListChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListChangeListener) vector.elementAt(i)).afterRemove(e);
+                    ((RecordListChangeListener) listeners.elementAt(i)).afterRemove(e);
                 }
             }
         }      
@@ -120,11 +120,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             if (this.recordListChangeListeners != null)
             {
-                Vector vector = this.recordListChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListChangeListener) vector.elementAt(i)).beforeAdd(e);
+                    ((RecordListChangeListener) listeners.elementAt(i)).beforeAdd(e);
                     if (e.isStopped())
                     {
                         return false;
@@ -142,11 +142,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             if (this.recordListChangeListeners != null)
             {
-                Vector vector = this.recordListChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListChangeListener) vector.elementAt(i)).beforeRemove(e);
+                    ((RecordListChangeListener) listeners.elementAt(i)).beforeRemove(e);
                     if (e.isStopped())
                     {
                         return false;
@@ -163,9 +163,9 @@ namespace com.jalvovan.client.api.recordlist
             {
                 if ((this.recordListValueChangeListeners != null) && this.recordListValueChangeListeners.contains(l))
                 {
-                    Vector vector = (Vector) this.recordListValueChangeListeners.MemberwiseClone();
-                    vector.removeElement(l);
-                    this.recordListValueChangeListeners = vector;
+                    Vector listeners = (Vector) this.recordListValueChangeListeners.MemberwiseClone();
+                    listeners.removeElement(l);
+                    this.recordListValueChangeListeners = listeners;
                 }
             }
         }
@@ -174,11 +174,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             lock(this)
             {
-                Vector vector = (this.recordListValueChangeListeners != null) ? ((Vector) this.recordListValueChangeListeners.MemberwiseClone()) : new Vector(2);
-                if (!vector.contains(l))
+                Vector listeners = (this.recordListValueChangeListeners != null) ? ((Vector) this.recordListValueChangeListeners.MemberwiseClone()) : new Vector(2);
+                if (!listeners.contains(l))
                 {
-                    vector.addElement(l);
-                    this.recordListValueChangeListeners = vector;
+                    listeners.addElement(l);
+                    this.recordListValueChangeListeners = listeners;
                 }
             }
         }
@@ -188,11 +188,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             if (this.recordListValueChangeListeners != null)
             {
-                Vector vector = this.recordListValueChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListValueChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListValueChangeListener) vector.elementAt(i)).afterChange(e);
+                    ((RecordListValueChangeListener) listeners.elementAt(i)).afterChange(e);
                 }
             }
         }        
@@ -206,11 +206,11 @@ namespace com.jalvovan.client.api.recordlist
         {
             if (this.recordListValueChangeListeners != null)
             {
-                Vector vector = this.recordListValueChangeListeners;
-                int num = vector.size();
-                for (int i = 0; i < num; i++)
+                Vector listeners = this.recordListValueChangeListeners;
+                int count = listeners.size();
+                for (int i = 0; i < count; i++)
                 {
-                    ((RecordListValueChangeListener) vector.elementAt(i)).beforeChange(e);
+                    ((RecordListValueChangeListener) listeners.elementAt(i)).beforeChange(e);
                 }
             }
         }        
