@@ -102,15 +102,15 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		} // End of method displayRightErrorMessage
 		private bool isBookmarkUid(PortalUID uid)
 		{
-			bool flag = false;
+			bool isBookmark = false;
 			// A UID counts as a bookmark only when its adapter is "Workspace" and its id starts
 			// with "Bookmark"; a null id or a null UID gives false.
 			if (uid != null && "Workspace".Equals(uid.getAdapter()))
 			{
 				String uidId = uid.getID();
-				flag = uidId != null && uidId.StartsWith("Bookmark") ? true : false;
+				isBookmark = uidId != null && uidId.StartsWith("Bookmark") ? true : false;
 			}
-			return flag;
+			return isBookmark;
 		} // End of method isBookmarkUid
 		/**
 		 * From a bookmark UID, get all the document properties on the Bookmark object,
