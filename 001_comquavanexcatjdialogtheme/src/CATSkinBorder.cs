@@ -42,12 +42,11 @@ public CATSkinBorder(CATIColor iColor, CATIImage iLeftTop, CATIImage iTop, CATII
 }
 
 public override CATSize getPreferredSize () { 
- CATSkinBorder s = this;
  // Each border band takes the widest or tallest of its three images, so corners and edges line up.
- int w = s.maxW (_left,_leftTop,_bottomLeft);
- int e = s.maxW (_right,_topRight,_rightBottom);
- int hn = s.maxH (_top,_leftTop,_topRight);
- int hs = s.maxH (_bottom,_bottomLeft,_rightBottom);
+ int w = this.maxW (_left,_leftTop,_bottomLeft);
+ int e = this.maxW (_right,_topRight,_rightBottom);
+ int hn = this.maxH (_top,_leftTop,_topRight);
+ int hs = this.maxH (_bottom,_bottomLeft,_rightBottom);
  // The result is never smaller than the margins, even when there are no images.
  return new CATSize (java.lang.Math.max (w+e,_margins.x+_margins.w),java.lang.Math.max (hs+hn,_margins.y+_margins.h));
 }
@@ -55,13 +54,12 @@ public override CATSize getPreferredSize () {
 public virtual CATIColor getCenterColor () => _color;
 
 public override void paint(CATIGraphicContext iG, int x, int y, int w, int h) {
- CATSkinBorder s = this;
 
  // If left is 4 wide and leftTop is 6, the whole left band is 6 wide.
- int iw = s.maxW (_left,_leftTop,_bottomLeft);
- int ie = s.maxW (_right,_topRight,_rightBottom); 
- int ih = s.maxH (_top,_leftTop,_topRight);
- int id = s.maxH (_bottom,_bottomLeft,_rightBottom);  
+ int iw = this.maxW (_left,_leftTop,_bottomLeft);
+ int ie = this.maxW (_right,_topRight,_rightBottom); 
+ int ih = this.maxH (_top,_leftTop,_topRight);
+ int id = this.maxH (_bottom,_bottomLeft,_rightBottom);  
 
  // The centre is filled first so the edge images are drawn over it.
  iG.fillRect (_color,x+iw,y+ih,w-iw-ie,h-ih-id);
