@@ -25,7 +25,6 @@ namespace com.quavanex.catjsystem.catjsyadmin
         private Vector _thematics;
         public void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
-            CATEventLogAdmin aThis = this;
             // The connection settings come as a positional array: URL, user, password, driver.
             // Shorter arrays leave the later fields untouched.
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
@@ -52,7 +51,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             _DefaultWarningActivity.setState(aTherapeuticsMgr.getDefaultThematicsActivity(4));
             _DefaultInfoActivity.setState(aTherapeuticsMgr.getDefaultThematicsActivity(2));
             _DefaultStatsActivity.setState(aTherapeuticsMgr.getDefaultThematicsActivity(8));
-            aThis.updateButtons();
+            this.updateButtons();
 
             (_ThematicsTable).setKeyModel(this);
             (_ThematicsTable).setSelectionMode(0);
@@ -69,17 +68,15 @@ namespace com.quavanex.catjsystem.catjsyadmin
         }
         public void onStart(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
-            CATEventLogAdmin aThis = this;
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.setActive(true);
-            aThis.updateButtons();
+            this.updateButtons();
         }
         public void onStop(CATDialog iDialog, CATNotification iNotification, Object iData)
         {
-            CATEventLogAdmin aThis = this;
             CATEventManagerImpl aTherapeuticsMgr = CATEventManager.getImpl((iDialog).getSession().getEnv());
             aTherapeuticsMgr.setActive(false);
-            aThis.updateButtons();
+            this.updateButtons();
         }
         public void onSetDriver(CATDialog iDialog, CATNotification iNotification, Object iData)
         {

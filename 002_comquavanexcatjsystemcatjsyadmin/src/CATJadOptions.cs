@@ -40,23 +40,21 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
     public void onCategorySelected(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadOptions catJadOptions = this;
       string selectedKey = this._categoryTree.getSelectedKey();
       // The current panel is flushed and destroyed before a new category is shown; a category with
       // no option info or no command name leaves the frame hidden.
-      catJadOptions.cleanCurOption();
-      CATCommandDescriptionServer.OptionInfo option = catJadOptions.getCDS().getOptions(iDialog.getSession(), selectedKey);
+      this.cleanCurOption();
+      CATCommandDescriptionServer.OptionInfo option = this.getCDS().getOptions(iDialog.getSession(), selectedKey);
       if (option == null)
         return;
       string commandName = option._commandname;
       if (commandName == null)
         return;
-      catJadOptions.activateOption(commandName);
+      this.activateOption(commandName);
     }
 
     public override void onCreate(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadOptions catJadOptions = this;
       CATSecurityManager catSecurityManager = (CATSecurityManager) CATServerManager.getServer(iDialog.getSession().getEnv(), "CATSecurityManager");
       bool administrator = catSecurityManager.isAdministrator(iDialog.getSession());
       this.isAdmin = administrator;
@@ -65,7 +63,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       this.resetSettings(iDialog.getSession().getEnv(), this.isAdmin);
       // Top-level mode is when the document manager holds at most one child; Save and Discard then
       // stay in place and reset state instead of unstacking the dialog.
-      this.n = catJadOptions.isTopCommand();
+      this.n = this.isTopCommand();
       if (this.n)
       {
         this._jadOptions.setStyle(1);
@@ -89,13 +87,13 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       // admin-only option gets the frame hidden instead of the panel.
       if (document != null && document.Length > 0)
       {
-        CATCommandDescriptionServer cds = catJadOptions.getCDS();
+        CATCommandDescriptionServer cds = this.getCDS();
         if (!this.isAdmin && cds.isOptionAdmin(iDialog.getSession(), document))
           this._optionsFrame.setVisibility(false);
         else
         {
           this._categoryModel.selectAndExpand(document, this._categoryTree);
-          catJadOptions.activateOption(document);
+          this.activateOption(document);
         }
       }
       else
@@ -144,8 +142,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
     public void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadOptions catJadOptions = this;
-      catJadOptions.cleanCurOption();
+      this.cleanCurOption();
       try
       {
         this._optionsSetting.resetAll();
@@ -163,7 +160,6 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
     public void onOk(CATDialog iDialog, CATNotification iNotification, object iData)
     {
-      CATJadOptions catJadOptions = this;
       this.sendNotification(CATJadOptions._beforesubmit);
       try
       {
@@ -182,7 +178,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       // Unlike Apply, OK in top-level mode also drops the current panel and resets state.
       if (this.n)
       {
-        catJadOptions.cleanCurOption();
+        this.cleanCurOption();
         this.resetSettings(iDialog.getSession().getEnv(), this.isAdmin);
       }
       else
