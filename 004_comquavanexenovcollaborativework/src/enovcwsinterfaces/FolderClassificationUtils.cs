@@ -15,9 +15,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// any free root is handed out.
         /// </summary>
         private FolderClassificationUtils(com.quavanex.catjsystem.catjsyenv.CATEnvironment env) {
-            FolderClassificationUtils a = this;
             settings = new com.quavanex.catjsystem.CATSetting(env, true);
-            a.initWithCompatibilityContent();
+            this.initWithCompatibilityContent();
         }
         public static FolderClassificationUtils getInstance(com.quavanex.catjsystem.CATSession session) {
             // The instance is created lazily without locking, and it keeps the environment of the
@@ -26,17 +25,16 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             return singleton;
         }
         private void initWithCompatibilityContent() {
-            FolderClassificationUtils a = this;
             // Each call only writes when the category is missing, so repeating this at every start
             // leaves earlier assignments as they are.
-            a.declareCategory("root", 0);
-            a.declareCategory("userdefault", 1);
-            a.declareCategory("network", 2);
-            a.declareCategory("search", 3);
-            a.declareCategory("mynetwork", 4);
-            a.declareCategory("mysearch", 5);
-            a.declareCategory("history", 6);
-            a.declareCategory("admindefault", 7);
+            this.declareCategory("root", 0);
+            this.declareCategory("userdefault", 1);
+            this.declareCategory("network", 2);
+            this.declareCategory("search", 3);
+            this.declareCategory("mynetwork", 4);
+            this.declareCategory("mysearch", 5);
+            this.declareCategory("history", 6);
+            this.declareCategory("admindefault", 7);
         }
         /// <summary>
         /// Hands out the next unused root number. The first value is 8, just after the fixed
@@ -62,14 +60,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// root and the given root is ignored.
         /// </summary>
         public virtual int declareType(string type, int root) {
-            FolderClassificationUtils e = this;
             if ((object)type == null) return -1;
             // Names are lowercased, so "Part" and "part" share one entry.
             type = com.ms.vjsharp.lang.StringImpl.toLowerCase(type);
             try {
                 int a = settings.getInt(TYPE2ROOT_REP, type, -1);
                 if (a < 0) {
-                    if (root < 0) root = e.getAFreeRoot();
+                    if (root < 0) root = this.getAFreeRoot();
                     settings.setInt(TYPE2ROOT_REP, type, root);
                     settings.saveRepo(TYPE2ROOT_REP);
                     return root;
@@ -81,21 +78,19 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             }
         }
         public virtual int declareCategory(string category) {
-            FolderClassificationUtils a = this;
-            return a.declareCategory(category, -1);
+            return this.declareCategory(category, -1);
         }
         /// <summary>
         /// Works the same way as declareType, but on the category map. It is private with a root
         /// argument so that only the fixed categories can pick their number.
         /// </summary>
         private int declareCategory(string category, int root) {
-            FolderClassificationUtils e = this;
             if ((object)category == null) return -1;
             category = com.ms.vjsharp.lang.StringImpl.toLowerCase(category);
             try {
                 int a = settings.getInt(CATEGORY2ROOT_REP, category, -1);
                 if (a < 0) {
-                    if (root < 0) root = e.getAFreeRoot();
+                    if (root < 0) root = this.getAFreeRoot();
                     settings.setInt(CATEGORY2ROOT_REP, category, root);
                     settings.saveRepo(CATEGORY2ROOT_REP);
                     return root;

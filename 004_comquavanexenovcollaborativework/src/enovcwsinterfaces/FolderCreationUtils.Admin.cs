@@ -14,14 +14,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// </summary>
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual void createAdminContent(com.quavanex.catjsystem.CATSession iSession) {
-            FolderCreationUtils a = this;
             LORDELORAccess b = LORDELORAccessFactory.getAccess(iSession);
             string c = b.getWIDFromTypeWorkspace("Network", "Administrator");
             if ((object)c == null) {
                 c = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("Workspace", "default", "Workspace#Workspace_ID#" + com.quavanex.enovcollaborativeworkspace.enovcwsutils.GUIDGenerator.generate(), "AdminWorkspace").ToString();
                 b.CreateAdminFolder("Network", "Administrator", c, "" + FolderClassificationUtils.getInstance(iSession).declareCategory("network"));
             }
-            a.scanDeclarationFiles(iSession, true, c);
+            this.scanDeclarationFiles(iSession, true, c);
         }
 
         /// <summary>

@@ -21,18 +21,16 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             this.userId = userId;
         }
         public virtual void createUserContent(com.quavanex.catjsystem.CATSession iSession, string rootId) {
-            FolderCreationUtils a = this;
             // No content is built without a user or a root, or for the Administrator, whose
             // content is built elsewhere.
             if ((object)userId == null || (object)rootId == null || com.ms.vjsharp.lang.StringImpl.equals(userId, (object)"Administrator")) return;
-            a.scanDeclarationFiles(iSession, false, rootId);
+            this.scanDeclarationFiles(iSession, false, rootId);
         }
         /// <summary>
         /// Walks one declaration node in depth order. Each folder that is created becomes the
         /// parent id for its own child nodes.
         /// </summary>
         private void processFolderContent(com.quavanex.catjsystem.CATSession iSession, com.quavanex.catjsystem.CATXMLNode currentnode, string currentnodeId, string catalogName, bool isAdmin) {
-            FolderCreationUtils l = this;
             java.util.Enumeration a = ((com.quavanex.catjsystem.catjsyxmlapp.CATXmlDefaultNode)currentnode).getChildren();
             while (a.hasMoreElements()) {
                 com.quavanex.catjsystem.CATXMLNode b = (com.quavanex.catjsystem.CATXMLNode)(object)a.nextElement();
@@ -51,13 +49,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                     string e = b.getAttr("TypesContainer", (string)null);
                     // The types are a comma-separated list. When it is missing, the result is
                     // null, not an empty array.
-                    string[] f = l.parseTypes(e);
+                    string[] f = this.parseTypes(e);
                     string g = b.getAttr("Category", (string)null);
                     string h = null;
-                    if (isAdmin) h = l.createAdminFolder(iSession, currentnodeId, catalogName, c, g, f); else h = l.createUserFolder(iSession, currentnodeId, catalogName, c, g, f);
+                    if (isAdmin) h = this.createAdminFolder(iSession, currentnodeId, catalogName, c, g, f); else h = this.createUserFolder(iSession, currentnodeId, catalogName, c, g, f);
                     // Recursion goes on only when the folder returned an id, so the children of a
                     // folder that was not created are skipped.
-                    if ((object)h != null) l.processFolderContent(iSession, b, h, catalogName, isAdmin);
+                    if ((object)h != null) this.processFolderContent(iSession, b, h, catalogName, isAdmin);
                 }
                 if (b.tagIs("Document")) {
                     string i = b.getAttr("Name", (string)null);
@@ -74,12 +72,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                     }
                     // A document needs a name, a UID and a type. If any of them is missing, the
                     // document is skipped with no error.
-                    l.createdocument(iSession, catalogName, i, j, currentnodeId, k, isAdmin);
+                    this.createdocument(iSession, catalogName, i, j, currentnodeId, k, isAdmin);
                 }
             }
         }
         private void scanDeclarationFiles(com.quavanex.catjsystem.CATSession iSession, bool isAdmin, string rootId) {
-            FolderCreationUtils h = this;
             // This trace line is written without checking whether tracing is active, unlike the
             // other trace calls.
             _trace.println("FolderCreationUtils.init()");
@@ -97,7 +94,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                 int f = com.ms.vjsharp.lang.StringImpl.indexOf(e, 46);
                 if (f > 0) e = com.ms.vjsharp.lang.StringImpl.substring(e, 0, f);
                 com.quavanex.catjsystem.CATXMLNode g = com.quavanex.catjsystem.CATXMLNode.createNode(c[d]);
-                h.processFolderContent(iSession, g, rootId, e, isAdmin);
+                this.processFolderContent(iSession, g, rootId, e, isAdmin);
             }
         }
         private string createAdminFolder(com.quavanex.catjsystem.CATSession iSession, string parentWSId, string catalogName, string name, string category, string[] types) {

@@ -127,19 +127,17 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// Return a ENOVContainer of authorized Workspaces
         /// </summary>
         public virtual com.quavanex.enovfederationaccess.enovfedeutils.ENOVContainer GetAllWSAuthorized(com.quavanex.catjsystem.catjsypo.CATIUser sid) {
-            JDBCCalls b = this;
             // The string "null" is passed as the parent id to select the top-level workspaces.
             com.quavanex.enovfederationaccess.enovfedeutils.ENOVContainer a = getAllWSChild("null");
-            return b.GetAuthorizedWS(a, sid);
+            return this.GetAuthorizedWS(a, sid);
         }
 
         /// <summary>
         /// Return all the children of the Workspace WID
         /// </summary>
         public virtual java.util.Vector getAllChildren(string WID) {
-            JDBCCalls b = this;
             java.util.Vector a = new java.util.Vector();
-            b.getAllChildrenRec(WID, a);
+            this.getAllChildrenRec(WID, a);
             return a;
         }
 

@@ -104,18 +104,16 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// Return a ENOVContainer of authorized Workspaces
         /// </summary>
         public virtual com.quavanex.enovfederationaccess.enovfedeutils.ENOVContainer GetAllWSAuthorized(com.quavanex.catjsystem.catjsypo.CATIUser sid) {
-            OracleJDBCCalls b = this;
             com.quavanex.enovfederationaccess.enovfedeutils.ENOVContainer a = getAllWSChild("null");
-            return b.GetAuthorizedWS(a, sid);
+            return this.GetAuthorizedWS(a, sid);
         }
 
         /// <summary>
         /// Return all the children of the Workspace WID
         /// </summary>
         public virtual java.util.Vector getAllChildren(string WID) {
-            OracleJDBCCalls b = this;
             java.util.Vector a = new java.util.Vector();
-            b.getAllChildrenRec(WID, a);
+            this.getAllChildrenRec(WID, a);
             return a;
         }
 
