@@ -56,8 +56,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		
 		public virtual void onActivateVault(CATDialog iDialog, CATNotification iNotification, Object iData)
 		{
-			ENOVFavoritesConfig config = this;
-			config.activateVaulParameters(iDialog.getSession(), _cbActivateVault.getState());
+			this.activateVaulParameters(iDialog.getSession(), _cbActivateVault.getState());
 		}
 		
 		public virtual void onTestConnection(CATDialog iDialog, CATNotification iNotification, Object iData)
