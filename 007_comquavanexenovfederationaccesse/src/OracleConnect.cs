@@ -106,7 +106,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         {
             // The select list and every condition name pass through getArgs, so a name missing
             // from Equivalence is written out as "null".
-            OracleConnect _this = this;
             if (_trace.isTracing(0))
             {
                 _trace.traceText(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Called genericGet(").append(table).ToString()).append(",").ToString()).append((object)tabCondition).ToString()).append(",").ToString()).append((object)output).ToString()).append(")").ToString());
@@ -121,41 +120,41 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 {
                     // The WSCHILDF view renames WSCHILDID to WCID, so the hierarchy's column names
                     // are swapped for the view's own names.
-                    if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSCHILDID"))
+                    if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(this.getArgs(output[i]), "WSCHILDID"))
                     {
                         stringbuffer.append(" WCID,");
                     }
-                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSFATHERID"))
+                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(this.getArgs(output[i]), "WSFATHERID"))
                     {
                         stringbuffer.append(" WFID,");
                     }
                     else
                     {
                         stringbuffer.append(' ');
-                        stringbuffer.append(_this.getArgs(output[i]));
+                        stringbuffer.append(this.getArgs(output[i]));
                         stringbuffer.append(',');
                     }
                 }
                 if (output.Length == i + 1)
                 {
-                    if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSCHILDID"))
+                    if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(this.getArgs(output[i]), "WSCHILDID"))
                     {
                         stringbuffer.append(" WCID ");
                     }
-                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(_this.getArgs(output[i]), "WSFATHERID"))
+                    else if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equalsIgnoreCase(this.getArgs(output[i]), "WSFATHERID"))
                     {
                         stringbuffer.append(" WFID ");
                     }
                     else
                     {
                         stringbuffer.append(' ');
-                        stringbuffer.append(_this.getArgs(output[i]));
+                        stringbuffer.append(this.getArgs(output[i]));
                         stringbuffer.append(' ');
                     }
                 }
             }
             stringbuffer.append("from ");
-            stringbuffer.append(_this.getArgsTable(table));
+            stringbuffer.append(this.getArgsTable(table));
             // An empty condition array produces a query with no where clause, which returns every
             // row.
             if (tabCondition.Length > 0)
@@ -165,10 +164,10 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 {
                     // The condition is appended directly after the name, so it must carry its own
                     // operator text and spacing, such as "=".
-                    System.String condition = _this.getArgs(tabCondition[i].getCondition());
+                    System.String condition = this.getArgs(tabCondition[i].getCondition());
                     if (tabCondition.Length > i + 1)
                     {
-                        System.String name = _this.getArgs(tabCondition[i].getName());
+                        System.String name = this.getArgs(tabCondition[i].getName());
                         // In WSCHILDF, WSFATHERID is exposed as WFID and WSCHILDID as WCID,
                         // matching the column list in createViewWS.
                         if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equals(name, "WSFATHERID"))
@@ -196,7 +195,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     }
                     if (tabCondition.Length == i + 1)
                     {
-                        System.String name = _this.getArgs(tabCondition[i].getName());
+                        System.String name = this.getArgs(tabCondition[i].getName());
                         if (StringImpl.equals(table, "WSCHILDF") && StringImpl.equals(name, "WSFATHERID"))
                         {
                             stringbuffer.append("WFID ");
@@ -257,7 +256,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         [JavaThrownExceptions(new string[] { "1;java/sql/SQLException;" })]
         public virtual void createTableWS()
         {
-            OracleConnect _this = this;
             _trace.traceText("Called createTableWS()");
             java.sql.SQLException ex = null;
             try
@@ -290,11 +288,11 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 
                 // Statements run in this order, and the first failure skips the rest, for example
                 // when WORKSPACE already exists.
-                _this.ExecRequest(createtable_workspace);
-                _this.ExecRequest(createtable_document);
-                _this.ExecRequest(createtable_contain);
-                _this.ExecRequest(createtable_wsuser);
-                _this.ExecRequest(createtable_wshierar);
+                this.ExecRequest(createtable_workspace);
+                this.ExecRequest(createtable_document);
+                this.ExecRequest(createtable_contain);
+                this.ExecRequest(createtable_wsuser);
+                this.ExecRequest(createtable_wshierar);
 
             }
             catch (java.sql.SQLException ex1)
@@ -315,10 +313,10 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 System.String alterdocument_drop2 = new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("ALTER TABLE ").append(ODTPREFIX).ToString()).append("DOCUMENT ").ToString()).append("DROP COLUMN \"V4DEST\"").ToString();
                 System.String alterdocument_drop3 = new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("ALTER TABLE ").append(ODTPREFIX).ToString()).append("DOCUMENT ").ToString()).append("DROP COLUMN \"CSSLEVEL\"").ToString();
                 System.String alterdocument_drop4 = new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("ALTER TABLE ").append(ODTPREFIX).ToString()).append("DOCUMENT ").ToString()).append("DROP COLUMN \"URL_ENCODED\"").ToString();
-                _this.ExecRequest(alterdocument_drop1);
-                _this.ExecRequest(alterdocument_drop2);
-                _this.ExecRequest(alterdocument_drop3);
-                _this.ExecRequest(alterdocument_drop4);
+                this.ExecRequest(alterdocument_drop1);
+                this.ExecRequest(alterdocument_drop2);
+                this.ExecRequest(alterdocument_drop3);
+                this.ExecRequest(alterdocument_drop4);
             }
             catch (java.sql.SQLException)
             {
@@ -330,7 +328,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 // if it already exists, its error replaces any earlier one.
                 System.String createtable_docmeta = new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("CREATE TABLE ").append(ODTPREFIX).ToString()).append("DOCMETA ")
                     .append(" (").ToString()).append("\"DID\" VARCHAR(512) NOT NULL, ").ToString()).append("\"DMETA\" VARCHAR(512) NOT NULL )").ToString();
-                _this.ExecRequest(createtable_docmeta);
+                this.ExecRequest(createtable_docmeta);
                 java.lang.System.@out.println("...tables successfully migrated");
 
             }
@@ -350,7 +348,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         [JavaThrownExceptions(new string[] { "1;java/sql/SQLException;" })]
         public virtual void createViewWS()
         {
-            OracleConnect _this = this;
             _trace.traceText("Called createViewWS()");
     java.sql.SQLException ex = null;
     try
@@ -373,9 +370,9 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 
         // The first failing CREATE VIEW, for example one for a view that already exists, skips the
         // views after it.
-        _this.ExecRequest(createview_wschildf);
-        _this.ExecRequest(createview_docf);
-        _this.ExecRequest(createview_wsuf);
+        this.ExecRequest(createview_wschildf);
+        this.ExecRequest(createview_docf);
+        this.ExecRequest(createview_wsuf);
 
     }
     catch (java.sql.SQLException ex1)

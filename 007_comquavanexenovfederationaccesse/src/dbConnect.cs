@@ -411,7 +411,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 		//@throws SQLException
 		public virtual void  createTableWS()
 		{
-            dbConnect obj = this;
 
             _trace.traceText("Called createTableWS()");
 
@@ -424,11 +423,11 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 System.String createtablewsuser = "CREATE TABLE " + ODTPREFIX + "WSUSER  (" + "\"WID\" VARCHAR(512) NOT NULL, " + "\"UID\" VARCHAR(512) NOT NULL )";
                 System.String createtablewsheriar = "CREATE TABLE " + ODTPREFIX + "WSHIERAR  (" + "\"WSFATHERID\" VARCHAR(512) NOT NULL, " + "\"WSCHILDID\" VARCHAR(512) NOT NULL )";
 
-                obj.ExecRequest(createtabledocument);
-                obj.ExecRequest(createtableworkspace);
-                obj.ExecRequest(createtablecontain);
-                obj.ExecRequest(createtablewsuser);
-                obj.ExecRequest(createtablewsheriar);
+                this.ExecRequest(createtabledocument);
+                this.ExecRequest(createtableworkspace);
+                this.ExecRequest(createtablecontain);
+                this.ExecRequest(createtablewsuser);
+                this.ExecRequest(createtablewsheriar);
             }
 			catch(java.sql.SQLException sqle) {
 				sqle.printStackTrace();
@@ -446,10 +445,10 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 System.String deletedocurlencoded = "ALTER TABLE " + ODTPREFIX + "DOCUMENT " + "DROP COLUMN \"URL_ENCODED\"";
 
 
-                obj.ExecRequest(deletedocdriver);
-                obj.ExecRequest(deletedocv4dest);
-                obj.ExecRequest(deletedoccsslevel);
-                obj.ExecRequest(deletedocurlencoded);
+                this.ExecRequest(deletedocdriver);
+                this.ExecRequest(deletedocv4dest);
+                this.ExecRequest(deletedoccsslevel);
+                this.ExecRequest(deletedocurlencoded);
 
             }
             catch (java.sql.SQLException)
@@ -463,7 +462,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 // tables also get it.
                 System.String createtabledocmeta = "CREATE TABLE " + ODTPREFIX + "DOCMETA  (" + "\"DID\" VARCHAR(512) NOT NULL, " + "\"DMETA\" VARCHAR(512) NOT NULL )";
                                 
-                obj.ExecRequest(createtabledocmeta);
+                this.ExecRequest(createtabledocmeta);
 
                 java.lang.System.@out.println("...tables successfully migrated");
             }
@@ -485,7 +484,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         /// </summary>
         virtual public void createViewWS()
         {
-            dbConnect obj = this;
             _trace.traceText("Called createViewWS()");
 
             java.sql.SQLException sqlexcep = null;
@@ -497,9 +495,9 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 System.String createviewwsuser = "create view " + ODTPREFIX + "wsuf (WFID,WCID,WNAME,WOWNERID,WCREATEDATE,ACL,URL,ICONPATH,ISEXPOSED,SHORT_DESC,LONG_DESC) " + "as select WSFATHERID,WSCHILDID,WNAME,WOWNERID,WCREATEDATE,ACL,URL,ICONPATH,ISEXPOSED,SHORT_DESC,LONG_DESC " + "from " + ODTPREFIX + "wshierar wsh," + ODTPREFIX + "workspace ws where wsh.WSCHILDID=ws.wid";
 
 
-                obj.ExecRequest(createviewwschilld);
-                obj.ExecRequest(createviewdocumentf);
-                obj.ExecRequest(createviewwsuser);
+                this.ExecRequest(createviewwschilld);
+                this.ExecRequest(createviewdocumentf);
+                this.ExecRequest(createviewwsuser);
             }
             catch (java.sql.SQLException sqle)
             {
