@@ -165,7 +165,6 @@ namespace com.quavanex.PPRNBSDMViewer.widget.html
 		
 		public override void  render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATSDMViewer_html _this = this;
 			
 			CATSDMViewer dlg =(CATSDMViewer)iDialog;
 			
@@ -175,7 +174,7 @@ namespace com.quavanex.PPRNBSDMViewer.widget.html
 			SDMViewerModel model = dlg.getSDMDocumentModel();
 			if (model != null)
 				if (model.needToLoadDocument())
-				_this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
+				this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
 			else
 				iDocumentWriter.writeln("<table style='background: #FFFFFF;' width=" + iPosition.w + " height=" + iPosition.h + "><tr><td align=center><img border=0 src='" + iRenderer.getIconURI("CATJDialogViewerLogo.jpg") + "'></td></tr></table>");
 			else
@@ -186,7 +185,6 @@ namespace com.quavanex.PPRNBSDMViewer.widget.html
 		
 		private void  renderApplet(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATSDMViewer_html _this = this;
 			// HTML 3.2 => <Applet
 			// HTML 4   => <Object
 			// Choix fait: migration de applet vers object.
@@ -195,7 +193,7 @@ namespace com.quavanex.PPRNBSDMViewer.widget.html
 			// Jars are served under the "file" servlet URI plus "/docs/java/", the codebase placed
 			// before each archive entry.
 			System.String aURI = CATServletManager.getURI(iDialog.getSession(), "file") + "/docs/java/";
-			_this.jdkApplet(jars, aURI, iDialog, iRenderer, iDocumentWriter, iPosition);
+			this.jdkApplet(jars, aURI, iDialog, iRenderer, iDocumentWriter, iPosition);
 			
 		}
 		

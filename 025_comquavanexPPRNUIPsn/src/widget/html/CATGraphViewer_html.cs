@@ -58,7 +58,6 @@ namespace com.quavanex.PPRNUIPsn.widget.html
         /// </summary>
         public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
         {
-            CATGraphViewer_html _this = this;
 
             CATGraphViewer gv = (CATGraphViewer)iDialog;
             
@@ -81,13 +80,13 @@ namespace com.quavanex.PPRNUIPsn.widget.html
                     // Check if the roots vector exists and is initialized or not
                     if (model.getRoots() != null)
                     {
-                        _this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
+                        this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
                     }
                     else
                     {
                         // A loose position fills the container at 100%; otherwise the table takes
                         // the exact pixel width and height of the position.
-                        if (_this.isPositionLoose(iRenderer, iPosition))
+                        if (this.isPositionLoose(iRenderer, iPosition))
                         {
                             iDocumentWriter.writeln("<table style='background: #FFFFFF;' width='100%' height='100%'><tr><td align=center><img border=0 src='" + iRenderer.getIconURI("CATJDialogViewerLogo.jpg") + "'></td></tr></table>");
                         }
@@ -101,11 +100,11 @@ namespace com.quavanex.PPRNUIPsn.widget.html
                 {                                      
                     if (model.getRoot() != null)
                     {
-                        _this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
+                        this.renderApplet(iRenderer, iDocumentWriter, iDialog, iPosition);
                     }
                     else
                     {
-                        if (_this.isPositionLoose(iRenderer, iPosition))
+                        if (this.isPositionLoose(iRenderer, iPosition))
                         {
                             iDocumentWriter.writeln("<table style='background: #FFFFFF;' width='100%' height='100%'><tr><td align=center><img border=0 src='" + iRenderer.getIconURI("CATJDialogViewerLogo.jpg") + "'></td></tr></table>");
                         }
@@ -118,7 +117,7 @@ namespace com.quavanex.PPRNUIPsn.widget.html
             }
             else
             {
-                if (_this.isPositionLoose(iRenderer, iPosition))
+                if (this.isPositionLoose(iRenderer, iPosition))
                 {
                     iDocumentWriter.writeln("<table style='background: #FFFFFF;' width='100%' height='100%'><tr><td align=center><img border=0 src='" + iRenderer.getIconURI("CATJDialogViewerLogo.jpg") + "'></td></tr></table>");
                 }
@@ -131,7 +130,6 @@ namespace com.quavanex.PPRNUIPsn.widget.html
 
         private void renderApplet(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
         {
-            CATGraphViewer_html _this = this;
 
             // Shared jars come from the generic docs/java folder, while the graph applet jar comes
             // from a per-OS folder chosen by getOSDirectory.
@@ -140,21 +138,20 @@ namespace com.quavanex.PPRNUIPsn.widget.html
           System.String fullcodebase = CATServletManager.getURI(iDialog.getSession(), "file") + "/multios/" + getOSDirectory() + "/jar/" ;
           System.String[] jarsTab = { codebase + "CATJSystem.jar", codebase + "xmlapi.jar",fullcodebase+"ENOVIAGraphApplet.jar",codebase+"graphlayout.jar"};
             
-            _this.jdkApplet(jarsTab, codebase, iDialog, iRenderer, iDocumentWriter, iPosition);
+            this.jdkApplet(jarsTab, codebase, iDialog, iRenderer, iDocumentWriter, iPosition);
         }
 
         private void jdkApplet(System.String[] jarsTab, System.String codebase, CATDialog iDialog, CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATRect iPosition)
         {
-            CATGraphViewer_html _this = this;
 
             iDocumentWriter.includeScript("CATGraphViewer.js");
 
             CATGraphViewer gv = (CATGraphViewer)iDialog;
-            System.Collections.Hashtable ht = _this.buildParameterTable(jarsTab, codebase, iDialog, iRenderer, iDocumentWriter, iPosition);
+            System.Collections.Hashtable ht = this.buildParameterTable(jarsTab, codebase, iDialog, iRenderer, iDocumentWriter, iPosition);
             // The viewer's hash code forms the element ID, and it is also passed as the hID applet
             // parameter, so the two stay matched for the same viewer.
             System.String id = "viewer" + gv.GetHashCode();
-            bool isLoose = _this.isPositionLoose(iRenderer, iPosition);
+            bool isLoose = this.isPositionLoose(iRenderer, iPosition);
             // For a fixed position, only an empty table placeholder is written and the applet is
             // built client side by graphViewerRender on load and on resize.
             if (!isLoose)                   
@@ -213,12 +210,12 @@ namespace com.quavanex.PPRNUIPsn.widget.html
                 else
                     iDocumentWriter.writeln("document.writeln(\"<object classid='\"+graphViewerWinDynamicClsid()+\"' id='viewer" + gv.GetHashCode() + "' width='" + iPosition.w + "' height='" + iPosition.h + "' codebase='\"+graphViewerWinJavaPluginURL()+\"'>\");");
 
-                _this.renderJavaObjectTagContent(iDocumentWriter, ht);
+                this.renderJavaObjectTagContent(iDocumentWriter, ht);
                 // The EMBED inside COMMENT is the fallback for browsers that ignore the object
                 // tag; the plugin page comes from settings.
                 iDocumentWriter.writeln("document.writeln(\"<COMMENT>\");");
                 iDocumentWriter.writeln("document.writeln(\"<EMBED\");");
-                _this.renderJavaEmbedTagContent(iDocumentWriter, ht);
+                this.renderJavaEmbedTagContent(iDocumentWriter, ht);
                 bool isWindows = iRenderer.getBrowser().isWindows();
                 System.String pluginLocation = CATGraphViewer_html.getJavaPlugInSettings(iDialog.getSession(), isWindows);
                 if (isLoose)
@@ -327,10 +324,9 @@ namespace com.quavanex.PPRNUIPsn.widget.html
 
         private void jViewsApplet(System.String[] jarsTab, System.String codebase, CATDialog iDialog, CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATRect iPosition)
         {
-            CATGraphViewer_html _this = this;
 
             CATGraphViewer gv = (CATGraphViewer)iDialog;
-            if (_this.isPositionLoose(iRenderer, iPosition))
+            if (this.isPositionLoose(iRenderer, iPosition))
                 iDocumentWriter.writeln("<Applet codebase='" + codebase + "' width='100%' height='100%' code=com.quavanex.PPRNBGraphApplet.applet.GraphViewerApplet");
             else
             {
