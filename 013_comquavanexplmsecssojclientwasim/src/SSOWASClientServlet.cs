@@ -105,13 +105,12 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         [JavaThrownExceptions("1;java/io/IOException;")]
         private void login(CATServletRequest iRequest, Req req, Res res)
         {
-            SSOWASClientServlet servlet = this;
             // The decrypted token must hold at least two pipe-separated parts, user then password;
             // with fewer, nextToken throws and no response is written.
             StringTokenizer stringTokenizer = new StringTokenizer(cryptBlackBox.uncrypt(req._token), "|");
             string user = stringTokenizer.nextToken("|");
             string password = stringTokenizer.nextToken("|");
-            string ltpaTokenFromUserPassword = servlet.getLtpaTokenFromUserPassword(user, password);
+            string ltpaTokenFromUserPassword = this.getLtpaTokenFromUserPassword(user, password);
             if (ltpaTokenFromUserPassword != null)
             {
                 // Only on success is the request token replaced, so the reply carries the
@@ -129,10 +128,9 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         [JavaThrownExceptions("1;java/io/IOException;")]
         private void check(CATServletRequest iRequest, Req req, Res res)
         {
-            SSOWASClientServlet servlet = this;
-            string ltpaTokenFromRequest = servlet.getLtpaTokenFromRequest(req);
-            string usernameFromRequest = servlet.getUsernameFromRequest(req);
-            string userFromLtpa = servlet.getUserFromLtpa(ltpaTokenFromRequest);
+            string ltpaTokenFromRequest = this.getLtpaTokenFromRequest(req);
+            string usernameFromRequest = this.getUsernameFromRequest(req);
+            string userFromLtpa = this.getUserFromLtpa(ltpaTokenFromRequest);
             if (userFromLtpa != null)
             {
                 // An empty user name counts as a failure even when it matches the name in the
@@ -157,22 +155,21 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         [JavaThrownExceptions("1;java/io/IOException;")]
         private void isAuthorized(CATServletRequest iRequest, Req req, Res res)
         {
-            SSOWASClientServlet servlet = this;
             bool authorized = false;
             string user = null;
             if (SSOWASClientServlet.debug)
             {
                 trace.println("Call of isAuthorised ...");
             }
-            string ltpaTokenFromRequest = servlet.getLtpaTokenFromRequest(req);
-            user = servlet.getUserFromLtpa(ltpaTokenFromRequest);
+            string ltpaTokenFromRequest = this.getLtpaTokenFromRequest(req);
+            user = this.getUserFromLtpa(ltpaTokenFromRequest);
             if (user != null)
             {
-                SecuritySSOIJClient sSOClient = servlet.getSSOClient();
+                SecuritySSOIJClient sSOClient = this.getSSOClient();
                 // isAuthorized runs on a fresh client, because getUserFromLtpa disposed the one it
                 // used; the request's LTPA token, which that call left in the session, decides.
                 authorized = sSOClient.isAuthorized(req._applicationName);
-                servlet.disposeSSOClient();
+                this.disposeSSOClient();
             }
             else
             {
@@ -191,20 +188,19 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         [JavaThrownExceptions("1;java/io/IOException;")]
         private void getAppliInfo(CATServletRequest iRequest, Req req, Res res)
         {
-            SSOWASClientServlet servlet = this;
             // R13Repository selects a directory lookup in place of the SSO client's stored
             // credentials; the flag is static and shared by every request.
             if (SSOWASClientServlet.R13Repository)
             {
-                servlet.getAppliInfoR13(iRequest, req, res);
+                this.getAppliInfoR13(iRequest, req, res);
                 return;
             }
             string appliInfo = "";
-            string ltpaTokenFromRequest = servlet.getLtpaTokenFromRequest(req);
-            SecuritySSOIJClient sSOClient = servlet.getSSOClient();
+            string ltpaTokenFromRequest = this.getLtpaTokenFromRequest(req);
+            SecuritySSOIJClient sSOClient = this.getSSOClient();
             // getUserFromLtpa disposes the client obtained on the line above and leaves _client
             // null, so the isAuthorized call below works on another newly created client.
-            string userFromLtpa = servlet.getUserFromLtpa(ltpaTokenFromRequest);
+            string userFromLtpa = this.getUserFromLtpa(ltpaTokenFromRequest);
             // Authorization is asked before the user check and whatever its result, so the client
             // is always created here and must be disposed on both exits below.
             bool authorized = sSOClient.isAuthorized(req._applicationName);
@@ -228,12 +224,12 @@ namespace com.quavanex.plmsecssojclient.wasimpl
                         appliInfo = cryptBlackBox.crypt(new StringBuffer().append(new StringBuffer().append(req._applicationInfo).append("|").ToString()).append(allCredentialsForApplication[i].getCredentialValue()).ToString());
                         break;
                     }
-                    servlet.disposeSSOClient();
+                    this.disposeSSOClient();
                     sendResponse(iRequest, res, "0", cryptBlackBox.crypt(ltpaTokenFromRequest), appliInfo);
                     return;
                 }
             }
-            servlet.disposeSSOClient();
+            this.disposeSSOClient();
             sendResponse(iRequest, res, "1", cryptBlackBox.crypt(ltpaTokenFromRequest), "Application data query KO");
         }
 
@@ -279,11 +275,10 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         /// </summary>
         private string getUserFromLtpa(string ltpa)
         {
-            SSOWASClientServlet servlet = this;
-            SecuritySSOIJClient sSOClient = servlet.getSSOClient();
-            sSOClient.setAuthenticationCredential(servlet.buildSSOCredential(ltpa));
+            SecuritySSOIJClient sSOClient = this.getSSOClient();
+            sSOClient.setAuthenticationCredential(this.buildSSOCredential(ltpa));
             string authenticatedUsername = sSOClient.getAuthenticatedUsername();
-            servlet.disposeSSOClient();
+            this.disposeSSOClient();
             return authenticatedUsername;
         }
 
@@ -310,10 +305,9 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         [JavaThrownExceptions("1;java/io/IOException;")]
         private void getAppliInfoR13(CATServletRequest iRequest, Req req, Res res)
         {
-            SSOWASClientServlet servlet = this;
-            string usernameFromRequest = servlet.getUsernameFromRequest(req);
-            string ltpaTokenFromRequest = servlet.getLtpaTokenFromRequest(req);
-            string userFromLtpa = servlet.getUserFromLtpa(ltpaTokenFromRequest);
+            string usernameFromRequest = this.getUsernameFromRequest(req);
+            string ltpaTokenFromRequest = this.getLtpaTokenFromRequest(req);
+            string userFromLtpa = this.getUserFromLtpa(ltpaTokenFromRequest);
             // Same rule as check: the LTPA user must be non-null, non-empty and equal to the user
             // name carried in the request token.
             if (userFromLtpa == null || userFromLtpa.Equals("") || !userFromLtpa.Equals(usernameFromRequest))
