@@ -489,10 +489,9 @@ namespace  com.jalvovan.client.api.recordlist
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/jalvovan/client/exceptions/VetoException;")]
 		public virtual IMutableRecord  addRecord()
 		{
-			GroupMutableRecordList self = this;
 			// The new source record is wrapped and cached at once, so the caller and later events
 			// share the same wrapper.
-			return self.getRecordFromWR(this.source.addRecord());
+			return this.getRecordFromWR(this.source.addRecord());
 		}
 
 

@@ -203,7 +203,6 @@ namespace com.jalvovan.client.api.recordlist
 	
 		public virtual void afterAdd(RecordListChangeEvent e)
 		{
-			GroupRecordList self = this;
 			if (this.recordListEvents)
 			{
 				// A null event is passed on as null, which lets a summary notification with no
@@ -214,7 +213,7 @@ namespace com.jalvovan.client.api.recordlist
 				}
 				else
 				{
-					this.fireAfterAdd(new RecordListChangeEvent(this, self.getRecordFromWR((IRecord) e.getRecordChanged())));
+					this.fireAfterAdd(new RecordListChangeEvent(this, this.getRecordFromWR((IRecord) e.getRecordChanged())));
 				}
 			}
 			else
@@ -226,7 +225,6 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual void afterRemove(RecordListChangeEvent e)
 		{
-			GroupRecordList self = this;
 			if (this.recordListEvents)
 			{
 				if (e == null)
@@ -236,7 +234,7 @@ namespace com.jalvovan.client.api.recordlist
 				else
 				{
 					this.fireAfterRemove(new RecordListChangeEvent(this, 
-						self.getRecordFromWR((IRecord) e.getRecordChanged())));
+						this.getRecordFromWR((IRecord) e.getRecordChanged())));
 				}
 			}
 			else
@@ -251,17 +249,15 @@ namespace com.jalvovan.client.api.recordlist
 		/// </summary>
 		public virtual void beforeAdd(RecordListChangeEvent e)
 		{
-			GroupRecordList self = this;
 			this.fireBeforeAdd(new RecordListChangeEvent(this, 
-				self.getRecordFromWR((IRecord) e.getRecordChanged())));
+				this.getRecordFromWR((IRecord) e.getRecordChanged())));
 		}
 
 
 		public virtual void beforeRemove(RecordListChangeEvent e)
 		{
-			GroupRecordList self = this;
 			this.fireBeforeRemove(new RecordListChangeEvent(this, 
-				self.getRecordFromWR((IRecord) e.getRecordChanged())));
+				this.getRecordFromWR((IRecord) e.getRecordChanged())));
 		}
 
 
@@ -270,11 +266,10 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual void afterChange(RecordListValueChangeEvent e)
 		{
-			GroupRecordList self = this;
 			if (this.recordListEvents)
 			{
 				this.fireAfterChange(new RecordListValueChangeEvent(this, 
-					self.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
 			}
 			else
 			{
@@ -285,11 +280,10 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual void beforeChange(RecordListValueChangeEvent e)
 		{
-			GroupRecordList self = this;
 			if (this.recordListEvents)
 			{
 				this.fireBeforeChange(new RecordListValueChangeEvent(this, 
-					self.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
 			}
 		}
 	}

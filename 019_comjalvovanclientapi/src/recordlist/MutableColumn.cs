@@ -22,11 +22,10 @@ namespace com.jalvovan.client.api.recordlist
 		/// </summary>
 		public MutableColumn(System.String nName, java.lang.Class nClassType)
 		{
-			MutableColumn self = this;
 			this.column = null;
 			this.name = nName;
 			this.displayName = String.Empty;
-			self.setType(nClassType);
+			this.setType(nClassType);
 		}
 
 

@@ -65,7 +65,6 @@ namespace com.jalvovan.client.api.recordlist
 			{
 				// /!\ to lost curent condition
 				// /!\ to override ICondition filter.
-				MutableRecordList.RecordListIterator thisRC = this;
 				// The condition is kept so findNext can reuse it; a new call to find replaces it.
 				this.condition = condition;
 				while (this.hasNext())
@@ -75,7 +74,7 @@ namespace com.jalvovan.client.api.recordlist
 					{
 						// Steps back so the matching record is the one the next call to next
 						// returns.
-						thisRC.previous();
+						this.previous();
 						return true;
 					}
 				}
@@ -411,12 +410,11 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual IMutableRecord addRecord()
 		{
 			// @here
-			MutableRecordList thisList = this;
 			// *@*VJR201 Replaced | *@*VJR004 genCastAllocations
 			java.util.List values = new ArrayList(columns.size() + 1);
 
 			//#* @here / @replaced /    *#//
-			IMutableRecord record = thisList.getRecordFromValues(values);
+			IMutableRecord record = this.getRecordFromValues(values);
 
 			RecordListChangeEvent e = new RecordListChangeEvent(this, record);
 

@@ -18,13 +18,12 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
          /// </summary>
          public ConnectionModel(string targetURL) 
          {
-            ConnectionModel _ConnectionModelthis = this;
              targetObjectURI = null;
              url = null;
              JalvovanContextID = null;
              serverObjectName = "SmartESEngine";
              methodNameNSURI = "http://www.jalvovan.com/dev/ns/iplatform/embeddedscripts";
-             _ConnectionModelthis.setTargetURL(
+             this.setTargetURL(
 				new StringBuffer().append(targetURL).append(SOAPConstants.URL_EMBEDDEDSCRIPTS).ToString());
 			 UploadManagerURL =
 			 	new StringBuffer().append(targetURL).append(SOAPConstants.URL_UPLOAD).ToString();

@@ -28,14 +28,13 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// </summary>
 		public virtual System.Object invoke(java.net.URL serverURL, System.String serverObjectName, System.String methodName, System.String methodNameNSURI, java.util.Hashtable @params)
 		{
-			SOAPCall call = this;
 			if ((_trace.isTracing(1)))
 				_trace.traceText("serverURL = " + serverURL + "\nserverObjectName = " + serverObjectName + "\nmethodName = " + methodName + "\nmethodNameNSURI = " + methodNameNSURI + "\nparams = " + @params);
 			
 			this.serverURL = serverURL;
 			this.serverObjectName = serverObjectName;
-			Document doc = call.createPayloadXML(methodName, methodNameNSURI, @params);
-			System.String soapAPIRequest = call.marshal(doc);
+			Document doc = this.createPayloadXML(methodName, methodNameNSURI, @params);
+			System.String soapAPIRequest = this.marshal(doc);
 			ServerConnector serverConnector = new ServerConnector();
 			serverConnector.setRequestContent(soapAPIRequest);
 			SOAPResponse response = serverConnector.postSOAPRequest(serverObjectName, serverURL, methodName);
