@@ -35,7 +35,6 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
         /// @roseuid 40F374A602E8
         /// @exception com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException
         public override IModel parse(String[] inputs) {
-            WSDLFrontend frontend = this;
             Set interfaces = new HashSet();
             // The holder map is rebuilt on every parse call, so entries never carry over between
             // runs.
@@ -98,7 +97,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
                     PortTypeCollection portTypes = serviceDescription.PortTypes;
                     for (int j = 0; j < portTypes.Count; j++) {
                         PortType portType = portTypes[j];
-                        interfaces.add(frontend.processInterface(portType));
+                        interfaces.add(this.processInterface(portType));
                     }
                 }
                 catch (System.Exception cause) {
@@ -170,9 +169,8 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
 
         /// @roseuid 41CEEB81004B
         private Map getPartNamesForMessage(Operation operation, int operationKind) {
-            WSDLFrontend frontend = this;
             Map partMap = new HashMap();
-            MessagePartCollection parts = frontend.getPartsForMessage(operation, operationKind);
+            MessagePartCollection parts = this.getPartsForMessage(operation, operationKind);
             if (parts != null) {
                 for (int i = 0; i < parts.Count; i++) {
                     MessagePart part = (MessagePart)parts[i];
