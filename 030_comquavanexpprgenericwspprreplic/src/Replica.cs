@@ -84,12 +84,11 @@ namespace com.quavanex.pprgenericws.pprreplica
         public override void marshall(Writer iWriter, bool bSchema,  bool bFirstline, 
                                       NamespaceRegistry registry)
         {
-            Replica rep = this;
             // Reference ids are rebuilt before each run, so instances added since the last
             // marshall get ids. They are cleared again at the end so getReferenceID returns null
             // outside marshalling.
-            rep.pointedInstances = null;
-            rep.getPointedInstances();
+            this.pointedInstances = null;
+            this.getPointedInstances();
 
             if (bFirstline)
                 iWriter.write(StringImpl.substring(
@@ -109,7 +108,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 iWriter.write('>');
                 // true expands the schema: imported ClassDefs and types are defined inline instead
                 // of being included from other xsd files.
-                rep.appendSchema(iWriter, true);
+                this.appendSchema(iWriter, true);
             }
             else
             {
@@ -138,13 +137,12 @@ namespace com.quavanex.pprgenericws.pprreplica
             iWriter.write(
                 new StringBuffer().append(Util.encodeName(_name)).
                     append(">").ToString());
-            rep.pointedInstances = null;
+            this.pointedInstances = null;
         }
 
         // get XSD schema String
         public override string getXsd()
         {
-            Replica rep = this;
             StringWriter writer = new java.io.StringWriter();
             Writer iWriter = new HttpSoapXmlFormatter(writer);
             try
@@ -154,7 +152,7 @@ namespace com.quavanex.pprgenericws.pprreplica
                 writer.write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n");
                 // false writes a standalone schema that includes the xsd files of imported
                 // replicas instead of expanding them.
-                rep.appendSchema(iWriter, false);
+                this.appendSchema(iWriter, false);
             }
             catch (IOException e)
             {
