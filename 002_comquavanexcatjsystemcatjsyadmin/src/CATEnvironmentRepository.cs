@@ -41,13 +41,13 @@ namespace com.quavanex.catjsystem.catjsyadmin
         public void setValue(String iKey, String iValue)
         {
             _manager.setValue(iKey, iValue);
-            (this).sendNotification(getValueChangedNotification());
+            this.sendNotification(getValueChangedNotification());
         }
         public String[] getVariables() => _manager.getVariables();
         public void delVariable(String ikey)
         {
             _manager.delVariable(ikey);
-            (this).sendNotification(getValueChangedNotification());
+            this.sendNotification(getValueChangedNotification());
         }
     }
 }

@@ -120,7 +120,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             int aCol = ((CATCellActionNotification)iNotification).getSelection()._column;
             int aRow = ((CATCellActionNotification)iNotification).getSelection()._row;
             String aKey = Integer.toString(aRow);
-            (this).setState(aKey, aCol, (this).getState(aKey, aCol) ^ aval);
+            this.setState(aKey, aCol, this.getState(aKey, aCol) ^ aval);
         }
         public void onCellMenu(CATDialog iDialog, CATNotification iNotification, Object iData) { }
         public void onDfltThemActivity(CATDialog iDialog, CATNotification iNotification, Object iData) => CATEventManager.getImpl((iDialog).getSession().getEnv()).setDefaultThematicsGlobalActivity(_DefaultThemActivity.getState());

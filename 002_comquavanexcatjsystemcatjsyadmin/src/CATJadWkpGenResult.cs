@@ -35,8 +35,8 @@ public class CATJadWkpGenResult : CATUserDialog {
         aa = CATDocumentManager.getDocument(iDialog);
         aa = CATUtilities.decodeFromHexString(aa);
         if (aa != null)
-            (this)._resultGen.setText(aa);
-        else (this)._resultGen.setText("No information!");
+            this._resultGen.setText(aa);
+        else this._resultGen.setText("No information!");
     }
     [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
     [JavaFlags(4227076)]
