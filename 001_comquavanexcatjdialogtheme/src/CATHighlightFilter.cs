@@ -143,7 +143,7 @@ private CATIColor ConvertHSLtoRGB (CATHighlightFilter.HSLColor iHSL) {
   } 
  }
  // Channels are truncated, not rounded, when scaled back to 0..255.
- return new CATHighlightFilter.RGBColor (this, java.lang.Integer.valueOf ((int)(com.ms.vjsharp.util.Utilities.floatToInt(255f*r))).intValue (), java.lang.Integer.valueOf ((int)(com.ms.vjsharp.util.Utilities.floatToInt(255f*g))).intValue (), java.lang.Integer.valueOf ((int)(com.ms.vjsharp.util.Utilities.floatToInt(255f*b))).intValue ());
+ return new CATHighlightFilter.RGBColor (this, java.lang.Integer.valueOf (com.ms.vjsharp.util.Utilities.floatToInt(255f*r)).intValue (), java.lang.Integer.valueOf (com.ms.vjsharp.util.Utilities.floatToInt(255f*g)).intValue (), java.lang.Integer.valueOf (com.ms.vjsharp.util.Utilities.floatToInt(255f*b)).intValue ());
  
 }
 

@@ -15,7 +15,7 @@ public partial class CATImageFactory {
     /// Shorthand for a buffered image with no colour passed. Any fill is up to the three-argument
     /// overload.
     /// </summary>
-    public static CATIImage getBufferedImage(int w, int h) => getBufferedImage(w, h, (CATIColor)null);
+    public static CATIImage getBufferedImage(int w, int h) => getBufferedImage(w, h, null);
 
     /// <summary>
     /// A w x h image of the image class, filled with the colour, transparent without one.

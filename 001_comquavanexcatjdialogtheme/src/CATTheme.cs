@@ -55,7 +55,7 @@ namespace com.quavanex.catjdialog.theme
             _integer = new java.util.Hashtable();
             // Made before the XML is read, so getSkin has a skin to return even when no name in
             // the chain is defined.
-            _defaultSkin = (CATSkin) new CATSkinDefault(this, null);
+            _defaultSkin = new CATSkinDefault(this, null);
 
             // xmlApplication is static, so its location is set on every load rather than left from
             // an earlier theme.
@@ -75,7 +75,7 @@ namespace com.quavanex.catjdialog.theme
             _filters = new java.util.Hashtable();
             _fonts = new java.util.Hashtable();
             _integer = new java.util.Hashtable();
-            _defaultSkin = (CATSkin) new CATSkinDefault(this, null);
+            _defaultSkin = new CATSkinDefault(this, null);
 
             // A stream has no directory, so the location on the shared xmlApplication is cleared
             // rather than kept from an earlier file-based load.
