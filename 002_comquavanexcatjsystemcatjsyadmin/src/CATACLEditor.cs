@@ -178,7 +178,7 @@ public class CATACLEditor: CATUserDialog
       }
       // The selection is cleared after every command because the keys of changed rows no longer
       // exist.
-      _list.setSelectedKeys((String[])null);
+      _list.setSelectedKeys(null);
    }
    private class ModelContextuel: CATMenuModel
    {
@@ -478,7 +478,7 @@ public class CATACLEditor: CATUserDialog
                 for (Enumeration e = editor._po.getGroups(); e.hasMoreElements(); )
                 {
                     CATIGroup u = (CATIGroup) e.nextElement();
-                    if (String.CompareOrdinal(((CATSecurityID)u).getID(), iLogin) == 0)
+                    if (String.CompareOrdinal(u.getID(), iLogin) == 0)
                     {
                         CATSecurityToken s = CATSecurityToken.get(iToken);
                         if (s != null)
@@ -486,13 +486,13 @@ public class CATACLEditor: CATUserDialog
                            for (Enumeration e2 = editor._acl.getEntries(); e2.hasMoreElements(); )
                            {
                                CATACL.Entry e1 = (CATACL.Entry) e2.nextElement();
-                               if (e1._sid.Equals(((CATSecurityID)u).getID()))
+                               if (e1._sid.Equals(u.getID()))
                                {
-                                   editor._acl.remove((CATSecurityID)u, e1._st);
+                                   editor._acl.remove(u, e1._st);
                                    break;
                                }
                             }
-                            editor._acl.add((CATSecurityID)u, s);
+                            editor._acl.add(u, s);
                             refreshContent();
                             editor.sendNotification(_modified);
                             // Returns so the "not found" message is shown only when no group

@@ -51,7 +51,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 
 		public void onCancel(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
-			((CATDocumentManager) CATDocumentManager.getDocumentManager(_Wizard)).unstack();
+			CATDocumentManager.getDocumentManager(_Wizard).unstack();
 		}
 
 		public void onNext(CATDialog iDialog, CATNotification iNotification, object iData)
@@ -71,7 +71,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 		{
 			if (StringImpl.equals(_Wizard.getPosition(), "Workspace"))
 			{
-				string installPath = ((CATDialog) _Wizard).getSession().getEnv().getValue("CATInstallPath", "").Replace(";", java.io.File.pathSeparator);
+				string installPath = _Wizard.getSession().getEnv().getValue("CATInstallPath", "").Replace(";", java.io.File.pathSeparator);
 				// CATInstallPath may hold several paths, split by ';' or the path separator. Only the
 				// part before the first separator is used, and a separator at index 0 leaves the
 				// value whole. The workspace defaults to the parent directory of that path.
@@ -92,10 +92,10 @@ namespace com.quavanex.catjsystem.catjsyadmin
 					if (!StringImpl.endsWith(fileArray[i], ".tst"))
 						continue;
 					java.io.File curFile = new java.io.File(workspace, fileArray[i]);
-					if (!((java.io.File)curFile).isDirectory())
+					if (!curFile.isDirectory())
 						continue;
 					java.io.File idCardFile = new java.io.File(curFile, "IdentityCard");
-					if (((java.io.File)idCardFile).isDirectory())
+					if (idCardFile.isDirectory())
 						validFrameworks.addElement(fileArray[i]);
 				}
 				_FrameworkList.setItems(validFrameworks.elements());
@@ -108,14 +108,14 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			{
 				java.io.File workspace = new java.io.File(_Workspace.getText());
 				java.io.File framework = new java.io.File(workspace, _FrameworkList.getSelection());
-				string[] fileArray = ((java.io.File)framework).list((java.io.FilenameFilter)new CATCreateODT.ModulesFilter());
+				string[] fileArray = framework.list(new CATCreateODT.ModulesFilter());
 				_ModuleList.setItems(fileArray);
 			}
 			else if (StringImpl.equals(_Wizard.getPosition(), "Package"))
 			{
 				java.io.File srcRootDir = new java.io.File(_Workspace.getText() + java.io.File.separator + _FrameworkList.getSelection() + java.io.File.separator + _ModuleList.getSelection() + java.io.File.separator + "src");
 				_PackageList.setItems(new String[0]);
-				fillPackages(srcRootDir, (string) null);
+				fillPackages(srcRootDir, null);
 			}
 			else if (StringImpl.equals(_Wizard.getPosition(), "Environment"))
 			{
@@ -140,7 +140,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 				java.io.File ft = new java.io.File(framework, "FunctionTests");
 				java.io.File input = new java.io.File(ft, "InputData");
 				java.io.File po = new java.io.File(input, "PO");
-				string[] fileArray = ((java.io.File)po).list() ?? new string[0];
+				string[] fileArray = po.list() ?? new string[0];
 				var validPO = new java.util.Vector();
 				for (int i = 0; i < fileArray.Length; i++)
 					if (StringImpl.endsWith(fileArray[i], ".xml"))
@@ -208,7 +208,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			java.io.File path = (iSubDir != null)
 				? new java.io.File(srcRootDir + java.io.File.separator + iSubDir)
 				: srcRootDir;
-			string[] dirs = path.list((java.io.FilenameFilter)new CATCreateODT.DirsFilter()) ?? new string[0];
+			string[] dirs = path.list(new CATCreateODT.DirsFilter()) ?? new string[0];
 			if (dirs.Length == 0)
 			{
 				if (iSubDir != null)
@@ -227,7 +227,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			java.io.File framework = new java.io.File(workspace, _FrameworkList.getSelection());
 			java.io.File ft = new java.io.File(framework, "FunctionTests");
 			java.io.File input = new java.io.File(ft, "InputData");
-			string[] fileArray = ((java.io.File)input).list() ?? new string[0];
+			string[] fileArray = input.list() ?? new string[0];
 			var validDB = new java.util.Vector();
 			for (int i = 0; i < fileArray.Length; i++)
 				if (StringImpl.endsWith(fileArray[i], ".JSYSTEMDB.zip"))
@@ -266,76 +266,76 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			java.io.File workspace = new java.io.File(iWorkspace);
 			java.io.File framework = new java.io.File(workspace, iFramework);
 			java.io.File ft = new java.io.File(framework, "FunctionTests");
-			((java.io.File)ft).mkdir();
+			ft.mkdir();
 			java.io.File input = new java.io.File(ft, "InputData");
-			((java.io.File)input).mkdir();
+			input.mkdir();
 			java.io.File tests = new java.io.File(ft, "TestCases");
-			((java.io.File)tests).mkdir();
+			tests.mkdir();
 			java.io.File poDir = new java.io.File(input, "PO");
-			((java.io.File)poDir).mkdir();
+			poDir.mkdir();
 			java.io.File sh = new java.io.File(tests, iODTName + ".sh");
 			// The script is always overwritten. Its lines follow a fixed order: header, optional
 			// remote parameter, optional PO copy, then a single CATJRunOdt command line.
 			var script = new java.io.FileWriter(sh);
-			((java.io.Writer)script).write("# CATJDialog Record ODT - generated file\n");
+			script.write("# CATJDialog Record ODT - generated file\n");
 			if (_Remote.getState())
-				((java.io.Writer)script).write("SetOdtParam TYPE=WAS\n\n");
+				script.write("SetOdtParam TYPE=WAS\n\n");
 			if (_PO.getState())
-				((java.io.Writer)script).write("cp -rp $ADL_ODT_IN/PO/" + iPO + ".xml $ADL_ODT_TMP/po.xml\n");
-			((java.io.Writer)script).write("CATJRunOdt");
+				script.write("cp -rp $ADL_ODT_IN/PO/" + iPO + ".xml $ADL_ODT_TMP/po.xml\n");
+			script.write("CATJRunOdt");
 			if (_environment != null && _environment.size() > 0)
 			{
-				((java.io.Writer)script).write(" -DODTEnv=");
+				script.write(" -DODTEnv=");
 				for (int i = 0; i < _environment.size(); i++)
 				{
 					// A comma goes only between keys, for example "-DODTEnv=A,B,C".
 					if (i > 0)
-						((java.io.Writer)script).write(",");
-					((java.io.Writer)script).write((string) _environment.elementAt(i));
+						script.write(",");
+					script.write((string) _environment.elementAt(i));
 				}
 			}
 			if (_Database.getState())
-				((java.io.Writer)script).write(" -DdatabaseName=" + iDatabase + ".JSYSTEMDB.zip");
+				script.write(" -DdatabaseName=" + iDatabase + ".JSYSTEMDB.zip");
 			if (_PO.getState())
-				((java.io.Writer)script).write(" -Duser=" + documentmanager.getSession().getUserID());
+				script.write(" -Duser=" + documentmanager.getSession().getUserID());
 			CATRecord recordSupport = null;
 			// Mode 0 replays a .jdr file kept under InputData. Any other mode runs a Java class
 			// named package.ODTName, whose source path is built from the module's src tree.
 			if (iMode == 0)
 			{
 				string jdrFile = iODTName + ".jdr";
-				((java.io.Writer)script).write(" com.quavanex.catjdialog.CATReplay ");
-				((java.io.Writer)script).write(jdrFile);
+				script.write(" com.quavanex.catjdialog.CATReplay ");
+				script.write(jdrFile);
 				java.io.File jdr = new java.io.File(input, jdrFile);
 				recordSupport = new CATRecord(jdr, _ExternWidgetPaths.getState(), _ExternKeys.getState(), false);
 			}
 			else
 			{
 				string fullODT = iPackage + "." + iODTName;
-				((java.io.Writer)script).write(" ");
-				((java.io.Writer)script).write(fullODT);
+				script.write(" ");
+				script.write(fullODT);
 				string controlFileName = framework.getPath() + java.io.File.separator + iModule + java.io.File.separator + "src" + java.io.File.separator + StringImpl.replace(iPackage, '.', java.io.File.separatorChar) + java.io.File.separator + iODTName + ".java";
 				var controlFile = new java.io.File(controlFileName);
 				recordSupport = new CATRecord(iODTName, iPackage, controlFile, input, _ExternWidgetPaths.getState(), _ExternKeys.getState(), false);
 			}
-			((java.io.Writer)script).write("\n");
-			((java.io.OutputStreamWriter)script).close();
+			script.write("\n");
+			script.close();
 			CATPO po = documentmanager.getSession().getPO();
 			documentmanager.getSession().getEnv();
 			// iPO is passed even when the PO page was skipped.
 			po.switchODTMode(poDir + java.io.File.separator + iPO + ".xml", documentmanager.getSession().getEnv());
-			CATSessionManager sessionmanager = CATSessionManager.getSessionManager(((CATDialog) _Wizard).getSession());
+			CATSessionManager sessionmanager = CATSessionManager.getSessionManager(_Wizard.getSession());
 			// The new command window is created before this dialog is unstacked. The record
 			// support is then set on the manager that was unstacked, and "portal" documents get
 			// the portal control.
-			CATDocumentManager docmanager = sessionmanager.newCommandWindow((string) null, true);
+			CATDocumentManager docmanager = sessionmanager.newCommandWindow(null, true);
 			string s = CATDocumentManager.getDocument(_Wizard);
 			documentmanager.unstack();
 			documentmanager._internalSetRecordSupport(recordSupport);
 			if (s != null && StringImpl.equals(s, "portal"))
-				docmanager.activate("ODTPortalControl", ((CATDialog) documentmanager).getName());
+				docmanager.activate("ODTPortalControl", documentmanager.getName());
 			else
-				docmanager.activate("ODTControl", ((CATDialog) documentmanager).getName());
+				docmanager.activate("ODTControl", documentmanager.getName());
 		}
 
 		[JavaFlags(34)]
@@ -378,9 +378,9 @@ namespace com.quavanex.catjsystem.catjsyadmin
             public override string getColumnTitle(int iColumn)
             {
                 if (iColumn == 0)
-                    return ((CATDialog) c._EnvTable).getNLS("Name", "_name_");
+                    return c._EnvTable.getNLS("Name", "_name_");
                 else
-                    return ((CATDialog) c._EnvTable).getNLS("Description", "_desc_");
+                    return c._EnvTable.getNLS("Description", "_desc_");
             }
 
             public override int getKeyCount()
@@ -400,14 +400,14 @@ namespace com.quavanex.catjsystem.catjsyadmin
             {
                 // The check state comes from the dialog's _environment, so the table reflects
                 // every toggle made in onSelectEnv.
-                return ((java.util.Vector) c._environment).contains(iKey);
+                return c._environment.contains(iKey);
             }
 
             public override void start(CATSession iSession)
             {
                 // The names are loaded in start and cleared in stop, so getKeyCount and getKeys
                 // work only while the model is started.
-                _mgr = (CATOdtInitManager) CATServerManager.getServer(((CATDialog) c._EnvTable).getSession().getEnv(), "CATJsyOdtInit");
+                _mgr = (CATOdtInitManager) CATServerManager.getServer(c._EnvTable.getSession().getEnv(), "CATJsyOdtInit");
                 _names = _mgr.getInitServiceNames();
             }
 
@@ -436,7 +436,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 				if (!StringImpl.endsWith(name, ".mj"))
 					return false;
 				java.io.File subDir = new java.io.File(dir, name);
-				return ((java.io.File)subDir).isDirectory();
+				return subDir.isDirectory();
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
 			public virtual bool accept(java.io.File dir, string name)
 			{
 				java.io.File subDir = new java.io.File(dir, name);
-				return ((java.io.File)subDir).isDirectory();
+				return subDir.isDirectory();
 			}
 		}
 	}

@@ -16,7 +16,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             }
             catch (CATEnvException aException)
             {
-                ((java.lang.Throwable)aException).printStackTrace();
+                aException.printStackTrace();
                 throw;
             }
         }
@@ -28,7 +28,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             }
             catch (CATEnvException aException)
             {
-                ((java.lang.Throwable)aException).printStackTrace();
+                aException.printStackTrace();
             }
         }
         public void cancel(CATSession iSession, bool isAdmin) { }

@@ -153,7 +153,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             int aKey = Integer.parseInt(iKey);
             // The thematic is looked up again by name on each call, so changes go to the live
             // manager object.
-            CATEventThematics aThematics = (CATEventThematics)CATEventManager.getThematics((_ThematicsTable).getSession().getEnv(), (String)_thematics.elementAt(aKey));
+            CATEventThematics aThematics = CATEventManager.getThematics((_ThematicsTable).getSession().getEnv(), (String)_thematics.elementAt(aKey));
             // Column 0 switches the thematic as a whole, and columns 1 to 4 switch error, warning,
             // info and stats. Any other column is ignored.
             if (iCol == 0)
@@ -172,7 +172,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
         public override Boolean getState(String iKey, int iCol)
         {
             int aKey = Integer.parseInt(iKey);
-            CATEventThematics aThematics = (CATEventThematics)CATEventManager.getThematics((_ThematicsTable).getSession().getEnv(), (String)_thematics.elementAt(aKey));
+            CATEventThematics aThematics = CATEventManager.getThematics((_ThematicsTable).getSession().getEnv(), (String)_thematics.elementAt(aKey));
             switch (iCol)
             {
                 case 0:

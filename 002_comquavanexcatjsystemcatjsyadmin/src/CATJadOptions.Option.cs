@@ -10,16 +10,16 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     /// </summary>
     private void activateOption(string iCommandName)
     {
-      for (java.util.Enumeration e = ((CATDialog) this._optionsFrame).getChildren(); e.hasMoreElements(); )
+      for (java.util.Enumeration e = this._optionsFrame.getChildren(); e.hasMoreElements(); )
         ((CATDialog) e.nextElement()).requestDestruction();
-      CATDialog option = ((CATDialog) this._optionsFrame).instanciate(iCommandName, iCommandName);
+      CATDialog option = this._optionsFrame.instanciate(iCommandName, iCommandName);
       this._curOption = findOptionPanel(option);
       if (this._curOption != null)
       {
         this._curOption.setSetting(this._optionsSetting);
         this._curOption.setOptionRepositories(this._catOptionHash);
       }
-      ((CATDialog) this._optionsFrame).setVisibility(true);
+      this._optionsFrame.setVisibility(true);
     }
 
     private static CATOptionPanel findOptionPanel(CATDialog iDialog)

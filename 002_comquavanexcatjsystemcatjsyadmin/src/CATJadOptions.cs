@@ -59,7 +59,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       bool administrator = catSecurityManager.isAdministrator(iDialog.getSession());
       this.isAdmin = administrator;
       if (this.isAdmin)
-        this._jadOptions.setTitle(((CATDialog) this._jadOptions).getNLS("AdminTitle", "Admin"));
+        this._jadOptions.setTitle(this._jadOptions.getNLS("AdminTitle", "Admin"));
       this.resetSettings(iDialog.getSession().getEnv(), this.isAdmin);
       // Top-level mode is when the document manager holds at most one child; Save and Discard then
       // stay in place and reset state instead of unstacking the dialog.
@@ -67,8 +67,8 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       if (this.n)
       {
         this._jadOptions.setStyle(1);
-        this._jadOptions.setOKTitle(((CATDialog) this._jadOptions).getNLS("Save", "Save"));
-        this._jadOptions.setCANCELTitle(((CATDialog) this._jadOptions).getNLS("Discard", "Discard"));
+        this._jadOptions.setOKTitle(this._jadOptions.getNLS("Save", "Save"));
+        this._jadOptions.setCANCELTitle(this._jadOptions.getNLS("Discard", "Discard"));
         // Buttons start disabled and are only enabled once a value changes.
         this._jadOptions.setOKEnable(false);
         this._jadOptions.setCANCELEnable(false);
@@ -79,7 +79,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         this._jadOptions.setAPPLYEnable(false);
       }
       this._categoryModel = new CATJadOptions.CATOptionsCategoryModel(iDialog.getSession(), this.isAdmin);
-      this._categoryTree.setKeyModel((CATKeyTreeModel) this._categoryModel);
+      this._categoryTree.setKeyModel(this._categoryModel);
       this._categoryTree.setDisplayRoot(false);
       this._categoryTree.expandKey(this._categoryModel.getRootKey());
       string document = CATDocumentManager.getDocument(iDialog);
@@ -103,8 +103,8 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     private bool isTopCommand()
     {
       int childCount = 0;
-      CATDocumentManager documentManager = CATDocumentManager.getDocumentManager((CATDialog) this._jadOptions);
-      java.util.Enumeration enumerator = ((CATDialog) documentManager).getChildren();
+      CATDocumentManager documentManager = CATDocumentManager.getDocumentManager(this._jadOptions);
+      java.util.Enumeration enumerator = documentManager.getChildren();
       if (enumerator != null)
       {
         while (enumerator.hasMoreElements())
@@ -122,7 +122,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       // The open panel is told to flush its edits first so its values reach the repositories
       // before they are written.
       if (this._curOption != null)
-        ((CATCallbackSource) this._curOption).sendNotification(this._curOption.getFlushChangesNotification());
+        this._curOption.sendNotification(this._curOption.getFlushChangesNotification());
       this.sendNotification(CATJadOptions._beforesubmit);
       try
       {
@@ -189,12 +189,12 @@ namespace com.quavanex.catjsystem.catjsyadmin {
     {
       if (this._curOption != null)
       {
-        ((CATCallbackSource) this._curOption).sendNotification(this._curOption.getFlushChangesNotification());
-        ((CATDialog) this._curOption).requestDestruction();
+        this._curOption.sendNotification(this._curOption.getFlushChangesNotification());
+        this._curOption.requestDestruction();
         this._curOption = null;
         this._categoryTree.unselectAll();
       }
-      ((CATDialog) this._optionsFrame).setVisibility(false);
+      this._optionsFrame.setVisibility(false);
     }
 
     public void onValueChanged(CATDialog iDialog, CATNotification iNotif, object iData)
@@ -312,8 +312,8 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       public override void setAttribute(string iRepo, string iName, object iValue, int iLock)
       {
         // Each repository is listed once, so saveAll saves it only once.
-        if (!this._touchedRepoList.contains((object) iRepo))
-          this._touchedRepoList.addElement((object) iRepo);
+        if (!this._touchedRepoList.contains(iRepo))
+          this._touchedRepoList.addElement(iRepo);
         this._owner._jadOptions.setOKEnable(true);
         this._owner._jadOptions.setAPPLYEnable(true);
         if (this._owner.n)
@@ -365,7 +365,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       public override object put(object key, object value)
       {
         CATOptionRepository catOptionRepository = (CATOptionRepository) value;
-        ((CATCallbackSource) catOptionRepository).addCallback(catOptionRepository.getValueChangedNotification(), (object) this._owner, "onValueChanged", (object) null);
+        catOptionRepository.addCallback(catOptionRepository.getValueChangedNotification(), this._owner, "onValueChanged", null);
         return base.put(key, value);
       }
     }

@@ -88,7 +88,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         // All workplaces start selected.
         this._lstWkp.setSelectedKeys(iKeys);
         this._lstWkp.setSelectionMode(1);
-        this._lstWkp.setKeyModel((CATKeyTableModel) this._modWkp);
+        this._lstWkp.setKeyModel(this._modWkp);
       }
     }
 

@@ -178,7 +178,7 @@ public abstract partial class CATJavaReqReplay : CATIOdt {
             this._owner = aa;
             ObjectImpl.getClass((Object)aa);
             this._ppty = new CATMessageCatalog.CATNlsProperties();
-            ((Properties)(this._ppty)).load(iInput);
+            this._ppty.load(iInput);
         }
         /// <summary>
         /// Headers come from keys name.h0, name.h1 and so on, then parameters from name.p0, name.p1
@@ -193,7 +193,7 @@ public abstract partial class CATJavaReqReplay : CATIOdt {
             aa = new Hashtable();
             String cc;
             // The post-increment uses the current index for the lookup and then advances it.
-            while ((cc = ((Properties)(this._ppty)).getProperty((new StringBuffer()).append((new StringBuffer()).append(iRequestName).append(".h").ToString()).append(bb++).ToString())) != null) {
+            while ((cc = this._ppty.getProperty((new StringBuffer()).append((new StringBuffer()).append(iRequestName).append(".h").ToString()).append(bb++).ToString())) != null) {
                 int dd;
                 dd = StringImpl.indexOf(cc,(int) '=');
                 aa.put(StringImpl.substring(cc, 0, dd), StringImpl.substring(cc, dd + 1));
@@ -202,7 +202,7 @@ public abstract partial class CATJavaReqReplay : CATIOdt {
             ee = new Hashtable();
             // Parameter numbering starts again from 0, independent of the header count.
             bb = 0;
-            while ((cc = ((Properties)(this._ppty)).getProperty((new StringBuffer()).append((new StringBuffer()).append(iRequestName).append(".p").ToString()).append(bb++).ToString())) != null) {
+            while ((cc = this._ppty.getProperty((new StringBuffer()).append((new StringBuffer()).append(iRequestName).append(".p").ToString()).append(bb++).ToString())) != null) {
                 int ff;
                 ff = StringImpl.indexOf(cc,(int) '=');
                 ee.put(StringImpl.substring(cc, 0, ff), StringImpl.substring(cc, ff + 1));

@@ -23,7 +23,7 @@ public class CATJdgQuickbarSetup : CATUserDialog {
     public override void onCreate(CATDialog iDialog, CATNotification iNotification, Object iData) {
     }
     public void onCancel(CATDialog iDialog, CATNotification iNotification, Object iData) {
-        CATDocumentManager.getDocumentManager((CATDialog)(this._Wizard)).unstack();
+        CATDocumentManager.getDocumentManager(this._Wizard).unstack();
     }
     public void onNext(CATDialog iDialog, CATNotification iNotification, Object iData) {
         this.movePage(true);
@@ -46,7 +46,7 @@ public class CATJdgQuickbarSetup : CATUserDialog {
     /// Does the same unstacking as onCancel, so nothing here keeps the wizard's choices.
     /// </summary>
     private void finish() {
-        CATDocumentManager.getDocumentManager((CATDialog)(this._Wizard)).unstack();
+        CATDocumentManager.getDocumentManager(this._Wizard).unstack();
     }
     private java.util.Vector _environment;
 

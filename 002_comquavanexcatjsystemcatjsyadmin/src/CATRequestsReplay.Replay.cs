@@ -78,7 +78,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       /// A value the record kept beside the request (its status, its answer); null when none.
       /// </summary>
       public virtual string getRecorded(string iKey) {
-        return ((java.util.Properties) _ppty).getProperty(iKey);
+        return _ppty.getProperty(iKey);
       }
     }
   }

@@ -111,7 +111,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         index = 0;
         // Reads consecutive indexes and stops at the first missing one, so a gap (h0, h2) silently
         // drops everything after it.
-        while ((line = ((java.util.Properties) _ppty).getProperty(iRequestName + ".h" + index++)) != null) {
+        while ((line = _ppty.getProperty(iRequestName + ".h" + index++)) != null) {
           equal = line.IndexOf('=');
           // Each line must hold '='; without it IndexOf gives -1 and Substring throws. Only the
           // first '=' splits, so "k=a=b" stores k -> "a=b".
@@ -119,7 +119,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         }
         parameters = new java.util.Hashtable();
         index = 0;
-        while ((line = ((java.util.Properties) _ppty).getProperty(iRequestName + ".p" + index++)) != null) {
+        while ((line = _ppty.getProperty(iRequestName + ".p" + index++)) != null) {
           equal = line.IndexOf('=');
           parameters.put(line.Substring(0, equal), line.Substring(equal + 1));
         }
@@ -168,7 +168,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
 
       private java.io.InputStream _input;
 
-      public CATFakeServletRequest(string iURI, java.util.Hashtable iParameters, java.util.Hashtable iHeaders, CATBrowserProperties iBrowser) : this(iURI, iParameters, iHeaders, iBrowser, (java.io.InputStream) null) {
+      public CATFakeServletRequest(string iURI, java.util.Hashtable iParameters, java.util.Hashtable iHeaders, CATBrowserProperties iBrowser) : this(iURI, iParameters, iHeaders, iBrowser, null) {
       }
 
       public CATFakeServletRequest(string iURI, java.util.Hashtable iParameters, java.util.Hashtable iHeaders, CATBrowserProperties iBrowser, java.io.InputStream iInput) {

@@ -27,11 +27,11 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _manager.setAttribute(_repositoryName, _Name.getText(), value, "true".Equals(_ComboLock.getSelection()) ? 1 : 0);
       }
       catch (java.lang.NumberFormatException) {
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Not a " + _ComboType.getSelection() + ": " + text);
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Not a " + _ComboType.getSelection() + ": " + text);
         return;
       }
       catch (com.quavanex.catjsystem.catjsysetting.CATSettingException) {
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Set Failed");
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Set Failed");
         return;
       }
       update();

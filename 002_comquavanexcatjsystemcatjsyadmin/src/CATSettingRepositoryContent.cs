@@ -35,7 +35,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       string document;
       string oldEnvName = _envName;
       string oldUserName = _userName;
-      document = com.quavanex.catjdialog.CATDocumentManager.getDocument((com.quavanex.catjdialog.CATDialog) _Frame);
+      document = com.quavanex.catjdialog.CATDocumentManager.getDocument(_Frame);
       // The document is read as "env/user/repository", e.g. "prod/joe/Web" gives env "prod", user
       // "joe", repository "Web". With fewer than two slashes the defaults below are used.
       if (null == document || document.IndexOf('/') < 0 || document.IndexOf('/') == document.LastIndexOf('/')) {
@@ -60,12 +60,12 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         }
         catch (com.quavanex.catjsystem.CATSystemException) {
           // On failure the manager stays null and update returns early, leaving the table empty.
-          new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Init failed");
+          new com.quavanex.catjdialog.CATMessageBox(_Frame, "Init failed");
         }
       }
       update();
       _Title.setTitle(_envName + " / " + _userName + " / " + _repositoryName);
-      _Content.setKeyModel((com.quavanex.catjdialog.CATKeyTableModel) this);
+      _Content.setKeyModel(this);
     }
 
     public override string getCell(string iKey, int iColumn) {
@@ -204,13 +204,13 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _ComboLock.setSelection("false");
       }
       if (selection._column == 2) {
-        onSet((com.quavanex.catjdialog.CATDialog) null, (com.quavanex.catjdialog.CATNotification) null, (object) null);
+        onSet(null, null, null);
       }
       _Content.getKeyModel().refreshContent();
     }
 
     public void onClose(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
-      com.quavanex.catjdialog.CATDocumentManager.getDocumentManager((com.quavanex.catjdialog.CATDialog) _Frame).unstack();
+      com.quavanex.catjdialog.CATDocumentManager.getDocumentManager(_Frame).unstack();
     }
 
     public void onRefresh(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, object iData) {
@@ -222,7 +222,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _manager.saveRepo(_repositoryName);
       }
       catch (com.quavanex.catjsystem.catjsysetting.CATSettingException) {
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Save Failed");
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Save Failed");
       }
       update();
     }
@@ -232,7 +232,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _manager.resetRepo(_repositoryName);
       }
       catch (com.quavanex.catjsystem.catjsysetting.CATSettingException) {
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Reset Failed");
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Reset Failed");
       }
       update();
     }
@@ -244,7 +244,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
         _manager.delete(_repositoryName, _Name.getText(), 1);
       }
       catch (com.quavanex.catjsystem.catjsysetting.CATSettingException) {
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Delete Failed");
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Delete Failed");
       }
       _Name.setText("");
       _Value.setText("");
@@ -320,7 +320,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       }
       catch (com.quavanex.catjsystem.catjsysetting.CATSettingException) {
         // Arrays may be partly filled here; the table is not refreshed.
-        new com.quavanex.catjdialog.CATMessageBox((com.quavanex.catjdialog.CATDialog) _Frame, "Init failed");
+        new com.quavanex.catjdialog.CATMessageBox(_Frame, "Init failed");
         return;
       }
       refreshContent();
