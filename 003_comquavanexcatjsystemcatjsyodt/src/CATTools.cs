@@ -107,7 +107,7 @@ namespace com.quavanex.catjsystem.catjsyodt
 		  int len = 0;
 		  while(st.hasMoreTokens())
 		  {
-				int len2 = ((System.String) st.nextToken()).Length;
+				int len2 = st.nextToken().Length;
 				if(len2 > len)
 					 len = len2;
 		  }
@@ -117,7 +117,7 @@ namespace com.quavanex.catjsystem.catjsyodt
 
 		  st = new java.util.StringTokenizer(""+(iMessage ?? "null"), "\n\r");
 		  while(st.hasMoreTokens())
-				printFramedLine((System.String) st.nextToken(), len, withRight);
+				printFramedLine(st.nextToken(), len, withRight);
 
 		  printLine(len);
 	 }
