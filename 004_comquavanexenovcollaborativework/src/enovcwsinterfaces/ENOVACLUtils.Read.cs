@@ -18,7 +18,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             if (iWorkspace == null || iWorkspace.isEmpty()) return false;
             LORDELORAccess access = LORDELORAccessFactory.getAccess(iSession);
             string user = "" + iSession.getUserID();
-            if (com.ms.vjsharp.lang.StringImpl.equals(user, (object)access.getArgs(iWorkspace, "Workspace_OwnerID"))) return true;
+            if (com.ms.vjsharp.lang.StringImpl.equals(user, access.getArgs(iWorkspace, "Workspace_OwnerID"))) return true;
             com.quavanex.catjsystem.CATACL acl = new com.quavanex.catjsystem.CATACL();
             try {
                 acl.unstream(new com.quavanex.enovcollaborativeworkspace.enovcwsutils.ENOVBLOBUtil(_trace.isActivated()).Decode_in_FileInputStream1Time(access.getArgs(iWorkspace, "Workspace_ACL")));

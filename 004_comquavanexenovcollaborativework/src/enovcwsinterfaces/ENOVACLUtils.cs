@@ -29,8 +29,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             bool a = false;
             // The trace line is built only when tracing is on, so the string is never assembled in
             // normal runs.
-            if (_trace.isActivated()) _trace.println(new java.lang.StringBuffer().append("ENOVACLUtils.canUserReadWorkspaceElement?=").append((object)iUid).ToString());
-            if ((object)iUid != null) {
+            if (_trace.isActivated()) _trace.println(new java.lang.StringBuffer().append("ENOVACLUtils.canUserReadWorkspaceElement?=").append(iUid).ToString());
+            if (iUid != null) {
                 string b = iUid.getID();
                 // The id prefix decides the kind of item. Roots and workspaces are checked
                 // directly, and other items are checked through the workspace that holds them.
@@ -53,7 +53,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                             com.quavanex.PPRNBbase.uid.PortalUID e = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID(iUid.toStringWithoutParameters());
                             // A bookmark whose extension differs from its type keeps the extension
                             // as a parameter, because it is part of how that bookmark is stored.
-                            if (com.ms.vjsharp.lang.StringImpl.startsWith(b, "Bookmark") && !com.ms.vjsharp.lang.StringImpl.equals(iUid.getType(), (object)iUid.getExtension())) {
+                            if (com.ms.vjsharp.lang.StringImpl.startsWith(b, "Bookmark") && !com.ms.vjsharp.lang.StringImpl.equals(iUid.getType(), iUid.getExtension())) {
                                 e.addParameter("Extension", iUid.getExtension());
                             }
                             string f = LORDELORAccessFactory.getAccess().getWSFatherIDWithDID(e.ToString());

@@ -23,7 +23,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         public virtual void createUserContent(com.quavanex.catjsystem.CATSession iSession, string rootId) {
             // No content is built without a user or a root, or for the Administrator, whose
             // content is built elsewhere.
-            if ((object)userId == null || (object)rootId == null || com.ms.vjsharp.lang.StringImpl.equals(userId, (object)"Administrator")) return;
+            if ((object)userId == null || (object)rootId == null || com.ms.vjsharp.lang.StringImpl.equals(userId, "Administrator")) return;
             this.scanDeclarationFiles(iSession, false, rootId);
         }
         /// <summary>
@@ -31,26 +31,26 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// parent id for its own child nodes.
         /// </summary>
         private void processFolderContent(com.quavanex.catjsystem.CATSession iSession, com.quavanex.catjsystem.CATXMLNode currentnode, string currentnodeId, string catalogName, bool isAdmin) {
-            java.util.Enumeration a = ((com.quavanex.catjsystem.catjsyxmlapp.CATXmlDefaultNode)currentnode).getChildren();
+            java.util.Enumeration a = currentnode.getChildren();
             while (a.hasMoreElements()) {
-                com.quavanex.catjsystem.CATXMLNode b = (com.quavanex.catjsystem.CATXMLNode)(object)a.nextElement();
+                com.quavanex.catjsystem.CATXMLNode b = (com.quavanex.catjsystem.CATXMLNode)a.nextElement();
                 if (b.tagIs("Folder")) {
-                    string c = b.getAttr("Name", (string)null);
+                    string c = b.getAttr("Name", null);
                     // A folder with no name is skipped along with all of its children.
                     if ((object)c == null) {
                         continue;
                     }
-                    string d = b.getAttr("Authorized", (string)null);
+                    string d = b.getAttr("Authorized", null);
                     // "Authorized" limits a folder to user or admin runs. When it is missing, the
                     // folder is built in both.
-                    if (!isAdmin && (object)d != null && !com.ms.vjsharp.lang.StringImpl.equals("User", (object)d) || isAdmin && (object)d != null && !com.ms.vjsharp.lang.StringImpl.equals("Admin", (object)d)) {
+                    if (!isAdmin && (object)d != null && !com.ms.vjsharp.lang.StringImpl.equals("User", d) || isAdmin && (object)d != null && !com.ms.vjsharp.lang.StringImpl.equals("Admin", d)) {
                         continue;
                     }
-                    string e = b.getAttr("TypesContainer", (string)null);
+                    string e = b.getAttr("TypesContainer", null);
                     // The types are a comma-separated list. When it is missing, the result is
                     // null, not an empty array.
                     string[] f = this.parseTypes(e);
-                    string g = b.getAttr("Category", (string)null);
+                    string g = b.getAttr("Category", null);
                     string h = null;
                     if (isAdmin) h = this.createAdminFolder(iSession, currentnodeId, catalogName, c, g, f); else h = this.createUserFolder(iSession, currentnodeId, catalogName, c, g, f);
                     // Recursion goes on only when the folder returned an id, so the children of a
@@ -58,15 +58,15 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
                     if ((object)h != null) this.processFolderContent(iSession, b, h, catalogName, isAdmin);
                 }
                 if (b.tagIs("Document")) {
-                    string i = b.getAttr("Name", (string)null);
+                    string i = b.getAttr("Name", null);
                     if ((object)i == null) {
                         continue;
                     }
-                    string j = b.getAttr("UID", (string)null);
+                    string j = b.getAttr("UID", null);
                     if ((object)j == null) {
                         continue;
                     }
-                    string k = b.getAttr("Type", (string)null);
+                    string k = b.getAttr("Type", null);
                     if ((object)k == null) {
                         continue;
                     }
@@ -81,7 +81,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             // other trace calls.
             _trace.println("FolderCreationUtils.init()");
             com.quavanex.catjsystem.CATMessageCatalog a = iSession.getMessageCatalog();
-            string b = iSession.getEnv().getValue("CATInstallPath", (string)null);
+            string b = iSession.getEnv().getValue("CATInstallPath", null);
             if ((object)b == null) {
                 _trace.println("Error: INSTALLPATH is null. Could not initialize service.");
                 return;

@@ -34,7 +34,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         public virtual bool testConnection(string DbUserId, string DbPasswd, string DbName) {
             // The credentials are not used. The result is the same as the no-argument test.
             com.quavanex.enovfederationaccess.enovfdasoap.dbConnect a = new com.quavanex.enovfederationaccess.enovfdasoap.dbConnect();
-            return ((com.quavanex.enovfederationaccess.enovfdasoap.GenericConnect)a).connection();
+            return a.connection();
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// </summary>
         public virtual bool testConnection() {
             com.quavanex.enovfederationaccess.enovfdasoap.dbConnect a = new com.quavanex.enovfederationaccess.enovfdasoap.dbConnect();
-            return ((com.quavanex.enovfederationaccess.enovfdasoap.GenericConnect)a).connection();
+            return a.connection();
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         }
 
         public virtual string CreateDoc(string DOCID, string DocName, string DocPath, string WSID, string WOwnerId, string DCheck, string mimetype, long iSize) {
-            return CreateDoc(DOCID, DocName, DocPath, WSID, WOwnerId, DCheck, mimetype, iSize, (string[])null);
+            return CreateDoc(DOCID, DocName, DocPath, WSID, WOwnerId, DCheck, mimetype, iSize, null);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap a = getAllFromWorkspace(WID);
             // The record is read without a null check, so the result is null when the map has no
             // name entry.
-            return (string)(object)a.@get((object)"RichAtt:Workspace_Name");
+            return (string)a.@get("RichAtt:Workspace_Name");
         }
         /// <summary>
         /// Delete the child Workspaces of the specified Workspace of the default user
@@ -115,10 +115,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             string a = "";
             // The caller's argument name is translated to a column key through the Equivalence
             // table. An unknown argument returns null here, not "".
-            if ((object)hash != null && !com.ms.vjsharp.lang.StringImpl.equals(arg, (object)"")) a = (string)(object)hash.@get((object)Equivalence.@get((object)arg)); else {
+            if (hash != null && !com.ms.vjsharp.lang.StringImpl.equals(arg, "")) a = (string)hash.@get(Equivalence.@get(arg)); else {
                 // When tracing is off and the argument is empty, the else branch still writes the
                 // "hash is null" message.
-                if (_trace.isActivated() && com.ms.vjsharp.lang.StringImpl.equals(arg, (object)"")) _trace.println("Dans getArgs, arg est null"); else _trace.println("Dans getArgs, hash est null");
+                if (_trace.isActivated() && com.ms.vjsharp.lang.StringImpl.equals(arg, "")) _trace.println("Dans getArgs, arg est null"); else _trace.println("Dans getArgs, hash est null");
                 return "";
             }
             return a;
@@ -148,14 +148,14 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             if (_trace.isActivated()) _trace.println(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Called deleteAllChildren(").append(WSID).ToString()).append(")").ToString());
             java.util.Vector a = getAllChildren(WSID);
             try {
-                if ((object)a != null) {
+                if (a != null) {
                     // The children are deleted first and the parent last. An error stops the loop,
                     // is only printed, and is not passed to the caller.
-                    for (int b = 0; b < a.size(); b++) deleteWS((string)(object)a.elementAt(b));
+                    for (int b = 0; b < a.size(); b++) deleteWS((string)a.elementAt(b));
                 }
                 deleteWS(WSID);
             } catch (com.quavanex.enovcollaborativeworkspace.exception.WkAccessException c) {
-                ((java.lang.Throwable)c).printStackTrace();
+                c.printStackTrace();
             }
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

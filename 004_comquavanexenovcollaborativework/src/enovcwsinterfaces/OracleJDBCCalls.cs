@@ -27,7 +27,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// </summary>
         public virtual bool testConnection() {
             com.quavanex.enovfederationaccess.enovfdasoap.OracleConnect a = new com.quavanex.enovfederationaccess.enovfdasoap.OracleConnect();
-            return ((com.quavanex.enovfederationaccess.enovfdasoap.GenericConnect)a).connection();
+            return a.connection();
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         }
 
         public virtual string CreateDoc(string DOCID, string DocName, string DocPath, string WSID, string WOwnerId, string DCheck, string mimetype, long iSize) {
-            return CreateDoc(DOCID, DocName, DocPath, WSID, WOwnerId, DCheck, mimetype, iSize, (string[])null);
+            return CreateDoc(DOCID, DocName, DocPath, WSID, WOwnerId, DCheck, mimetype, iSize, null);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// </summary>
         public virtual string getWNameFromWID(string WID) {
             com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap a = getAllFromWorkspace(WID);
-            return (string)(object)a.@get((object)"RichAtt:Workspace_Name");
+            return (string)a.@get("RichAtt:Workspace_Name");
         }
         /// <summary>
         /// Delete the child Workspaces of the specified Workspace of the default user
@@ -93,8 +93,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
         /// </summary>
         public virtual string getArgs(com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap hash, string arg) {
             string a = "";
-            if ((object)hash != null && !com.ms.vjsharp.lang.StringImpl.equals(arg, (object)"")) a = (string)(object)hash.@get((object)Equivalence.@get((object)arg)); else {
-                if (_trace.isActivated() && com.ms.vjsharp.lang.StringImpl.equals(arg, (object)"")) _trace.println("Dans getArgs, arg est null"); else _trace.println("Dans getArgs, hash est null");
+            if (hash != null && !com.ms.vjsharp.lang.StringImpl.equals(arg, "")) a = (string)hash.@get(Equivalence.@get(arg)); else {
+                if (_trace.isActivated() && com.ms.vjsharp.lang.StringImpl.equals(arg, "")) _trace.println("Dans getArgs, arg est null"); else _trace.println("Dans getArgs, hash est null");
                 return "";
             }
             // Unlike the generic version, a missing value is returned as "", never null.
@@ -124,12 +124,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             if (_trace.isActivated()) _trace.println(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Called deleteAllChildren(").append(WSID).ToString()).append(")").ToString());
             java.util.Vector a = getAllChildren(WSID);
             try {
-                if ((object)a != null) {
-                    for (int b = 0; b < a.size(); b++) deleteWS((string)(object)a.elementAt(b));
+                if (a != null) {
+                    for (int b = 0; b < a.size(); b++) deleteWS((string)a.elementAt(b));
                 }
                 deleteWS(WSID);
             } catch (com.quavanex.enovcollaborativeworkspace.exception.WkAccessException c) {
-                ((java.lang.Throwable)c).printStackTrace();
+                c.printStackTrace();
             }
         }
         /// <summary>

@@ -250,7 +250,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces {
             CATSecurityToken readAccess = CATSecurityToken.get("Read Access");
             for (int i = 0; i < workspaces.size(); i++) {
                 ENOVMap workspace = (ENOVMap)workspaces.elementAt(i);
-                bool owner = sid != null && com.ms.vjsharp.lang.StringImpl.equals(sid.getLogin(), (object)self().getArgs(workspace, "Workspace_OwnerID"));
+                bool owner = sid != null && com.ms.vjsharp.lang.StringImpl.equals(sid.getLogin(), self().getArgs(workspace, "Workspace_OwnerID"));
                 if (owner || readACL(self().getArgs(workspace, "Workspace_ACL")).isAuthorized(sid, readAccess)) result.addElement(workspace);
             }
             return result;
