@@ -35,9 +35,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			for (int i = 0; i < _HistoryNumberValue.getItemCount(); i++)
 				if (history.Equals(_HistoryNumberValue.getItem(i)))
 					_HistoryNumberValue.setSelection(i);
-			((CATDialog) _connectionImg).setVisibility(false);
-			((CATDialog) _adaptersImg).setVisibility(false);
-			((CATDialog) _noadaptersImg).setVisibility(false);
+			_connectionImg.setVisibility(false);
+			_adaptersImg.setVisibility(false);
+			_noadaptersImg.setVisibility(false);
 			activateVaulParameters(session, vault);
 		}
 
@@ -48,11 +48,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		{
 			_settings.setBoolean(REPOSITORY, "VaultActivation", iActivated, (sbyte) 0);
 			_settings.saveRepo(REPOSITORY);
-			((CATDialog) _onTestvaultConnect).setVisibility(iActivated);
-			((CATDialog) _vaultchoice).setVisibility(false);
-			((CATDialog) _Combo1).setVisibility(false);
-			((CATDialog) _vaultconnectionImg).setVisibility(false);
-			((CATDialog) _vaultconnectiontext).setVisibility(false);
+			_onTestvaultConnect.setVisibility(iActivated);
+			_vaultchoice.setVisibility(false);
+			_Combo1.setVisibility(false);
+			_vaultconnectionImg.setVisibility(false);
+			_vaultconnectiontext.setVisibility(false);
 		}
 	}
 }

@@ -86,21 +86,21 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					// Tables and views are created only after a successful test, so pressing this
 					// button also prepares the schema on a new source.
 					LORDELORAccessFactory.getAccess(iDialog.getSession()).createTableandViews();
-					_connectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Complete", "Db connection OK"));
+					_connectionImg.setTitle(_WorkspaceDBConfig.getNLS("Complete", "Db connection OK"));
 					_connectionImg.setImage("Complete.gif");
 				}
 				else
 				{
-					_connectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Incomplete", "Db connection failed"));
+					_connectionImg.setTitle(_WorkspaceDBConfig.getNLS("Incomplete", "Db connection failed"));
 					_connectionImg.setImage("IncompleteDB.gif");
 				}
 			}
 			else
 			{
-				_connectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Incomplete", "Db connection failed"));
+				_connectionImg.setTitle(_WorkspaceDBConfig.getNLS("Incomplete", "Db connection failed"));
 				_connectionImg.setImage("IncompleteDB.gif");
 			}
-			((CATDialog) _connectionImg).setVisibility(true);
+			_connectionImg.setVisibility(true);
 		}
 		
 		/// <summary>
@@ -121,21 +121,21 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					String sWID = access.getWIDFromTypeWorkspace("Network", "Administrator");
 					access.deleteContainWS(sWID);
 					LORDELORAccessFactory.getAccess(iDialog.getSession()).CreateContentAdmin();
-					_adaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("DSComplete", "Data sources update OK"));
+					_adaptersImg.setTitle(_WorkspaceDBConfig.getNLS("DSComplete", "Data sources update OK"));
 					_adaptersImg.setImage("Complete.gif");
 				}
 				else
 				{
-					_adaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("DSIncomplete", "Data sources update KO (check DB connection)"));
+					_adaptersImg.setTitle(_WorkspaceDBConfig.getNLS("DSIncomplete", "Data sources update KO (check DB connection)"));
 					_adaptersImg.setImage("IncompleteDB.gif");
 				}
 			}
 			else
 			{
-				_adaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("DSIncomplete", "Data sources update KO (check DB connection)"));
+				_adaptersImg.setTitle(_WorkspaceDBConfig.getNLS("DSIncomplete", "Data sources update KO (check DB connection)"));
 				_adaptersImg.setImage("IncompleteDB.gif");
 			}
-			((CATDialog) _adaptersImg).setVisibility(true);
+			_adaptersImg.setVisibility(true);
 		}
 		
 		/// <summary>
@@ -153,21 +153,21 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				{
 					FolderCreationUtils FCU = new FolderCreationUtils();
 					FCU.cleanAdminContent(iDialog.getSession());
-					_noadaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("NoDSComplete", "Data sources remove OK"));
+					_noadaptersImg.setTitle(_WorkspaceDBConfig.getNLS("NoDSComplete", "Data sources remove OK"));
 					_noadaptersImg.setImage("Complete.gif");
 				}
 				else
 				{
-					_noadaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("NoDSIncomplete", "Data sources remove KO (check DB connection)"));
+					_noadaptersImg.setTitle(_WorkspaceDBConfig.getNLS("NoDSIncomplete", "Data sources remove KO (check DB connection)"));
 					_noadaptersImg.setImage("IncompleteDB.gif");
 				}
 			}
 			else
 			{
-				_noadaptersImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("NoDSIncomplete", "Data sources remove KO (check DB connection)"));
+				_noadaptersImg.setTitle(_WorkspaceDBConfig.getNLS("NoDSIncomplete", "Data sources remove KO (check DB connection)"));
 				_noadaptersImg.setImage("IncompleteDB.gif");
 			}
-			((CATDialog) _noadaptersImg).setVisibility(true);
+			_noadaptersImg.setVisibility(true);
 		}
 		
 		public virtual void onCacheNotification(CATDialog iDialog, CATNotification iNotification, Object iData)
@@ -185,13 +185,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			if (!_CacheDirValue.getEnable())
 			{
 				_CacheDirValue.setEnable(true);
-				_CacheSetValue.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("SetCacheDirValue", "Set"));
+				_CacheSetValue.setTitle(_WorkspaceDBConfig.getNLS("SetCacheDirValue", "Set"));
 			}
 			else
 			{
 				_CacheDirValue.setEnable(false);
 				_settings.setString("WorkspaceDBConfig", "UploadCacheDir", _CacheDirValue.getText(), (sbyte) 0);
-				_CacheSetValue.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("EditCacheDirValue", "Edit"));
+				_CacheSetValue.setTitle(_WorkspaceDBConfig.getNLS("EditCacheDirValue", "Edit"));
 			}
 		}
 		
@@ -202,16 +202,16 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			// shrinks.
 			for (int i = _Combo1.getItemCount() - 1; i >= 0; i--)
 				_Combo1.removeItem(i);
-			((CATDialog) _onTestvaultConnect).setVisibility(true);
-			((CATDialog) _vaultconnectionImg).setVisibility(false);
-			((CATDialog) _vaultconnectiontext).setVisibility(false);
-			((CATDialog) _Combo1).setVisibility(false);
-			((CATDialog) _vaultchoice).setVisibility(false);
+			_onTestvaultConnect.setVisibility(true);
+			_vaultconnectionImg.setVisibility(false);
+			_vaultconnectiontext.setVisibility(false);
+			_Combo1.setVisibility(false);
+			_vaultchoice.setVisibility(false);
 			// With the box unchecked no lookup is attempted; the label explains how to activate
 			// the vault.
 			if (!_cbActivateVault.getState())
 			{
-				_vaultconnectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Vaultnotactivate", "Vault not activated, click on the ckeck box to activate it"));
+				_vaultconnectionImg.setTitle(_WorkspaceDBConfig.getNLS("Vaultnotactivate", "Vault not activated, click on the ckeck box to activate it"));
 				_vaultconnectionImg.setImage("IncompleteDB.gif");
 				_vaultconnectiontext.setTitle("");
 			}
@@ -228,8 +228,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					// path is reported.
 					if (vaultClientFile.Length > 0)
 					{
-						((CATDialog) _Combo1).setVisibility(true);
-						((CATDialog) _vaultchoice).setVisibility(true);
+						_Combo1.setVisibility(true);
+						_vaultchoice.setVisibility(true);
 						VaultClientPath = vaultClientFile[0].getAbsolutePath();
 						Enumeration vaultNamesEnum = VaultAccessFactory.getAccess().getVaultAliasNames();
 						while (vaultNamesEnum.hasMoreElements())
@@ -244,13 +244,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 						// Any status other than "ok", in any letter case, counts as not certified.
 						if (StringImpl.equalsIgnoreCase(configStatus.getStatus(), "ok"))
 						{
-							_vaultconnectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Vaultok1", "Vault connection certified on : ") + _Combo1.getSelection() + ((CATDialog) _WorkspaceDBConfig).getNLS("Vaultok2", " and VaultClient.properties found on : "));
+							_vaultconnectionImg.setTitle(_WorkspaceDBConfig.getNLS("Vaultok1", "Vault connection certified on : ") + _Combo1.getSelection() + _WorkspaceDBConfig.getNLS("Vaultok2", " and VaultClient.properties found on : "));
 							_vaultconnectionImg.setImage("Complete.gif");
 							_vaultconnectiontext.setTitle(VaultClientPath);
 						}
 						else
 						{
-							_vaultconnectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Vaultoknotcertif", "Vault not certified, but VaultClient.properties found on : "));
+							_vaultconnectionImg.setTitle(_WorkspaceDBConfig.getNLS("Vaultoknotcertif", "Vault not certified, but VaultClient.properties found on : "));
 							_vaultconnectionImg.setImage("IncompleteDB.gif");
 							// A failed check clears the check box; the flag saved at the end then
 							// turns vault use off in the settings.
@@ -260,15 +260,15 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					}
 					else
 					{
-						_vaultconnectionImg.setTitle(((CATDialog) _WorkspaceDBConfig).getNLS("Vaultko", "Vault connection KO, VaultClient.properties not found"));
+						_vaultconnectionImg.setTitle(_WorkspaceDBConfig.getNLS("Vaultko", "Vault connection KO, VaultClient.properties not found"));
 						_vaultconnectionImg.setImage("IncompleteDB.gif");
 						_cbActivateVault.setState(false);
 						_vaultconnectiontext.setTitle("");
 					}
 				}
 			}
-			((CATDialog) _vaultconnectionImg).setVisibility(true);
-			((CATDialog) _vaultconnectiontext).setVisibility(true);
+			_vaultconnectionImg.setVisibility(true);
+			_vaultconnectiontext.setVisibility(true);
 			// Saved on every run, so pressing the button always overwrites the stored activation
 			// with the current box state.
 			_settings.setBoolean("WorkspaceDBConfig", "VaultActivation", _cbActivateVault.getState(), (sbyte) 0);

@@ -200,7 +200,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 
       		_model = new TableModel(this);
 			_Content.setToolbar(_menu);
-			_Content.setModel((CATTableModel) _model);
+			_Content.setModel(_model);
 			
 			newmenumodel=new WSContextualMenu(this,_Content);
 
@@ -232,10 +232,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			// view; any other value pins WIDFirst as the top level for onBack.
 			if(WIDFirst.Equals("Home")) {	
 				WIDSet = false;
-				modeWorkspaceHome((CATDialog) _Content);
+				modeWorkspaceHome(_Content);
 			} else	{
 				WIDSet = true;
-				modeDocumentList((CATDialog) _Content, WIDFirst);
+				modeDocumentList(_Content, WIDFirst);
 			}
 
 	       if (_trace.isActivated())
@@ -262,7 +262,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				String NewWSID = ((ENOVWorkspaceNotification)iNotification).getWSid();
 				
 				if (NewWSID == null || NewWSID.Equals("") || NewWSID.Equals("ROOT")) {
-					modeWorkspaceHome((CATDialog) _Content);
+					modeWorkspaceHome(_Content);
 				} else {
 				// The raw id is converted to a PortalUID and reduced with extractRealPUID, and
 				// WSID stores the string form of the result.
@@ -276,7 +276,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				if (puid.getID().StartsWith("root")) 
 				mode = "Home"; else mode = "NotHome";
 				                                 		
-       	initializeTable((CATDialog) _Content);
+       	initializeTable(_Content);
 
 				}
 			}
@@ -347,7 +347,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			   	 if (_acl.isAuthorized(sid, _writeAccess) || WOWNER.Equals(UID) ){			   	 
 			   	 	if (document_id!=null && document_id.size()>0)
 			   	 	{
-			   	 		LORDELORAccessFactory.getAccess().deleteDocument((String) document_id.elementAt(_selectedIndex[i]- (int) workspace_size), WSID );
+			   	 		LORDELORAccessFactory.getAccess().deleteDocument((String) document_id.elementAt(_selectedIndex[i]- workspace_size), WSID );
 			   	 		Vector objwsParam = new Vector();
                 		objwsParam.addElement("");
                 		objwsParam.addElement(WSID);
@@ -360,7 +360,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			   	 
 			   	 }
 			   	 else {
-			   	 	manager.MessageBox(dSource.getNLS("TitleMessageBox", "Authorization warning"), dSource.getNLS("DeleteTitleMessageBox3", "You are not allowed to delete this document.") + " " + (String) document_name.elementAt(_selectedIndex[i]- (int) workspace_size), 0);	
+			   	 	manager.MessageBox(dSource.getNLS("TitleMessageBox", "Authorization warning"), dSource.getNLS("DeleteTitleMessageBox3", "You are not allowed to delete this document.") + " " + (String) document_name.elementAt(_selectedIndex[i]- workspace_size), 0);	
 			   		 
 			   	 }			   	 
 		 }					    	  
@@ -512,13 +512,13 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			} else
 			if (row-workspace_size >= 0) {
 				String s = "";
-				String spath = (String) document_path.elementAt(row-(int) workspace_size);
+				String spath = (String) document_path.elementAt(row-workspace_size);
 				
 				if (spath.StartsWith("http:") || spath.StartsWith("driver")  || spath.StartsWith("https://")||spath.StartsWith("\\\\")) {
-					s = (String) document_path.elementAt(row-(int) workspace_size);
+					s = (String) document_path.elementAt(row-workspace_size);
 					CATSessionManager.getSessionManager(_Frame.getSession()).newURLWindow("DOCUMENTS", s, new CATSize(800,600));
 				}else{
-				      PortalUID lPUIDPath = PortalUIDServices.convertToUID((String) document_id.elementAt(row-(int) workspace_size));
+				      PortalUID lPUIDPath = PortalUIDServices.convertToUID((String) document_id.elementAt(row-workspace_size));
 
         			// For a document with no direct path, a window opens only when the adapter is
         			// Workspace and the id starts with "Document"; otherwise the double-click does
@@ -531,7 +531,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					else
 						s = "";
 					s = s+"FFDocAccess?DOCID=";
-					s = s+EncodeDecodeString.encode((String) document_id.elementAt(row-(int) workspace_size));
+					s = s+EncodeDecodeString.encode((String) document_id.elementAt(row-workspace_size));
 
 					CATSessionManager.getSessionManager(_Frame.getSession()).newURLWindow("DOCUMENTS", s, new CATSize(800,600));
 				}

@@ -42,7 +42,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				for (int i=0;i<lengthUid && only_ref!=false; i++)
 				{
 					if (iUri[i].getID().StartsWith("Reference") == false ||
-						((String)iUri[i].getAdapter()).Equals("Workspace") == false)
+						iUri[i].getAdapter().Equals("Workspace") == false)
 					{
 						only_ref = false;
 					}	
@@ -94,7 +94,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
      				   
 					// An entry belongs here either through its own adapter or through a "source"
 					// parameter of "Workspace" in its UID.
-					if ( ((String)iUri[i].getAdapter()).Equals("Workspace") ||
+					if ( iUri[i].getAdapter().Equals("Workspace") ||
 						( source!=null && source.Equals("Workspace")) )
 					{
 						// Workspace entries are handled only in a mixed selection; when only_ref
@@ -107,8 +107,8 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
                             bool inSelection = true;
 							// Shared either by type "SharedWorkspace" or by a "SharedWS" parameter
 							// of "1".
-							if ((uri.getType() != null && ((((String)uri.getType()).Equals("SharedWorkspace"))) || 
-								(more != null && ((((String)more).Equals("1")))))) 
+							if ((uri.getType() != null && ((uri.getType().Equals("SharedWorkspace"))) || 
+								(more != null && ((more.Equals("1")))))) 
 							// shared ws
 							{
 								isSharedWS = true;
@@ -120,7 +120,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 								}
 							}
 
-							if (((String)"AdminWorkspace").Equals(uri.getType()))
+							if ("AdminWorkspace".Equals(uri.getType()))
 							{
 								noEditAll = false;
 							}
@@ -227,10 +227,10 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 					else 
 					{
 						// Entries from the "Collaboration" or "wec" adapters get no action here.
-						if (((((String)iUri[i].getAdapter()).Equals("Collaboration")) == false) &&
-							 ((((String)iUri[i].getAdapter()).Equals("wec")) == false)) 
+						if (((iUri[i].getAdapter().Equals("Collaboration")) == false) &&
+							 ((iUri[i].getAdapter().Equals("wec")) == false)) 
 						{
-							if (iUri[i].getType() != null || ((String)iUri[i].getType()).Equals(""))	
+							if (iUri[i].getType() != null || iUri[i].getType().Equals(""))	
 							{
 								if (actions_list.Contains("Bookmark") == false)
 									actions_list.Add("Bookmark");

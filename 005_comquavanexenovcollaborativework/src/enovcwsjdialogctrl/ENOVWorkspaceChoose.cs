@@ -147,11 +147,11 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		{
 			// The login is looked up from the session user ID, so sid is null-safe only as far as
 			// getUserFromLogin is.
-			UID = "" + ((CATDialog)_Frame).getSession().getUserID();
-			sid = ((CATDialog)_Frame).getSession().getPO().getUserFromLogin(UID);
+			UID = "" + _Frame.getSession().getUserID();
+			sid = _Frame.getSession().getPO().getUserFromLogin(UID);
 			// Clears the selection before the new model is set, so no stale row index points into
 			// the new data.
-			_Workspaces.setSelectedRow((int[])null);
+			_Workspaces.setSelectedRow(null);
 			_Workspaces.setModel(new WSTableModel(this));
 		}
 
@@ -178,7 +178,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				{
 				  // The state is compared as the text "true", so any stored value converts;
 				  // anything else shows as hide.
-				  if (((String)(""+_dialog.state.elementAt(iRow))).Equals("true"))
+				  if ((""+_dialog.state.elementAt(iRow)).Equals("true"))
 				    return _dialog._Workspaces.getNLS("show","show");
 				  else 
 				    return _dialog._Workspaces.getNLS("hide","hide");

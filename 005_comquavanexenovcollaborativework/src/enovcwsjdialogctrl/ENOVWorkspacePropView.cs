@@ -91,7 +91,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				_model.initialize();
 				// list_user receives display names from column 0, not logins.
 				for (int i = 0; i < _model.getRowCount(); i++)
-					list_user.addElement((String) _model.getCell(i, 0));
+					list_user.addElement(_model.getCell(i, 0));
 			}
 			catch(java.io.IOException IOe)
 			{
@@ -173,7 +173,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				{
 					CATACL.Entry entry = (CATACL.Entry) entries.nextElement();
 					System.String sid = entry._sid;
-					System.String _lgname = ((com.quavanex.catjdialog.CATDialog) f._Frame).getSession().getPO().getUserFromID(sid).getName();
+					System.String _lgname = f._Frame.getSession().getPO().getUserFromID(sid).getName();
 					f.long_name.addElement(_lgname);
 				}
 			}
@@ -204,9 +204,9 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 			public override System.String getColumnTitle(int iCol)
 			{
 				if (iCol == 0)
-					return ((com.quavanex.catjdialog.CATDialog) f._table).getNLS("Identity", "");
+					return f._table.getNLS("Identity", "");
 				else if (iCol == 1)
-					return ((com.quavanex.catjdialog.CATDialog) f._table).getNLS("Authorization", "");
+					return f._table.getNLS("Authorization", "");
 				else
 					return "";
 			}

@@ -97,7 +97,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				java.util.Vector list = new java.util.Vector();
 				list.addElement("");
 				ENOVWorkspaceNotification notification = new ENOVWorkspaceNotification(list);
-				((CATCallbackSource) CATHookup.getHookup(_session)).sendNotification(notification);
+				CATHookup.getHookup(_session).sendNotification(notification);
 			}
 		} // End of method displayRightErrorMessage
 		private bool isBookmarkUid(PortalUID uid)

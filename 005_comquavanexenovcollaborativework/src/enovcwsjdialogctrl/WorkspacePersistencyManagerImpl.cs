@@ -213,7 +213,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 				sendList.addElement(bookmarkId);
 
 				ENOVWorkspaceNotification notification = new ENOVWorkspaceNotification(sendList);
-				((CATCallbackSource) CATHookup.getHookup(iSession)).sendNotification(notification);
+				CATHookup.getHookup(iSession).sendNotification(notification);
 			}
 
 			return returnUID;

@@ -99,7 +99,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsjdialogctrl
 		// The callback is registered with an empty notification of the same class; matching relies
 		// on notification class, so every ENOVWorkspaceNotification reaches onHookup.
 		CATHookup hookup = CATHookup.getHookup(iDialog.getSession());
-		((CATCallbackSource) hookup).addCallback(new ENOVWorkspaceNotification(null), this, "onHookup", null);
+		hookup.addCallback(new ENOVWorkspaceNotification(null), this, "onHookup", null);
 
 }
 	public void onTreeSelect(CATDialog iDialog, CATNotification iNotification, Object iData) 
