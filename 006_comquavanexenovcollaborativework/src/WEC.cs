@@ -508,7 +508,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec
 
 								//Stored in array
 								resu.metadata = new String [v.size()];
-								v.copyInto ((Object[])resu.metadata);
+								v.copyInto (resu.metadata);
 							}
 						}
 					}				

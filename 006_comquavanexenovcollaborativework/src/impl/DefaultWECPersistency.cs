@@ -16,7 +16,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 			{
 				// Bookmark failures are wrapped with operation code 30, keeping the original
 				// exception as the cause.
-				throw new com.quavanex.PPRNBregistry.wec.WECException(30, (java.lang.Throwable) bookmarkEx);
+				throw new com.quavanex.PPRNBregistry.wec.WECException(30, bookmarkEx);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/PPRNBregistry/wec/WECException;")]
@@ -35,7 +35,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 			}
 			catch (com.quavanex.pprnbpersistency.exception.PersistencyException n_p)
 			{
-				throw new com.quavanex.PPRNBregistry.wec.WECException(20, (java.lang.Throwable) n_p);
+				throw new com.quavanex.PPRNBregistry.wec.WECException(20, n_p);
 			}
 			
 			sbyte[] docData = null;
@@ -70,7 +70,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 					{
 						// Streaming failures use the same operation code 20 as load failures, so
 						// callers cannot tell them apart.
-						throw new com.quavanex.PPRNBregistry.wec.WECException(20, (java.lang.Throwable) n_p);
+						throw new com.quavanex.PPRNBregistry.wec.WECException(20, n_p);
 					}
 				}
 				else
@@ -91,7 +91,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 			}
 			catch (com.quavanex.pprnbpersistency.exception.PersistencyException n_p)
 			{
-				throw new com.quavanex.PPRNBregistry.wec.WECException(40, (java.lang.Throwable) n_p);
+				throw new com.quavanex.PPRNBregistry.wec.WECException(40, n_p);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/PPRNBregistry/wec/WECException;")]
@@ -115,7 +115,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 			catch (com.quavanex.pprnbpersistency.exception.PersistencyException n_p)
 			{
 				// Upload failures are reported with operation code 10.
-				throw new com.quavanex.PPRNBregistry.wec.WECException(10, (java.lang.Throwable) n_p);
+				throw new com.quavanex.PPRNBregistry.wec.WECException(10, n_p);
 			}
 			
 			return retouid;
