@@ -108,7 +108,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
             // from Equivalence is written out as "null".
             if (_trace.isTracing(0))
             {
-                _trace.traceText(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Called genericGet(").append(table).ToString()).append(",").ToString()).append((object)tabCondition).ToString()).append(",").ToString()).append((object)output).ToString()).append(")").ToString());
+                _trace.traceText(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Called genericGet(").append(table).ToString()).append(",").ToString()).append(tabCondition).ToString()).append(",").ToString()).append(output).ToString()).append(")").ToString());
             }
             java.lang.StringBuffer stringbuffer = new java.lang.StringBuffer("Select");
             for (int i = 0; i < output.Length; i++)

@@ -90,7 +90,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         /// </summary>
         private java.lang.StringBuffer prepareGenericGet(System.String table, System.String tableInstName, ENOVCondition[] tabCondition, System.String[] output)
 		{
-            dbConnect odt0 = (dbConnect)this;
 
             if (_trace.isTracing(0))
             {
@@ -113,13 +112,13 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                     }
                     // For WSCHILDF the column is emitted as WCID, the name the wschildf view gives
                     // its WSCHILDID column.
-                    if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
+                    if ( table.Equals("WSCHILDF")	 && this.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WCID,");
-					else if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
+					else if ( table.Equals("WSCHILDF")	 && this.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WFID,");
 					else
 					{
-					     sqlrequest.append(odt0.getArgs(output[i]));
+					     sqlrequest.append(this.getArgs(output[i]));
 						 sqlrequest.append(',');
 					}
                 }
@@ -131,13 +130,13 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                         sqlrequest.append(tableInstName);
                         sqlrequest.append('.');
                     }
-					if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
+					if ( table.Equals("WSCHILDF")	 && this.getArgs(output[i]).Equals("WSCHILDID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WCID ");
-					else if ( table.Equals("WSCHILDF")	 && odt0.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
+					else if ( table.Equals("WSCHILDF")	 && this.getArgs(output[i]).Equals("WSFATHERID", StringComparison.OrdinalIgnoreCase))
 						sqlrequest.append("WFID ");
 					else
 					{
-					     sqlrequest.append(odt0.getArgs(output[i]));
+					     sqlrequest.append(this.getArgs(output[i]));
                          sqlrequest.append(' ');
 					}
                 }
@@ -145,7 +144,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
 
          
             sqlrequest.append("from ");
-            sqlrequest.append(odt0.getArgsTable(table));
+            sqlrequest.append(this.getArgsTable(table));
 
             if (containsTableInstName)
             {
@@ -165,11 +164,11 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 {
                     // The operator is looked up in Equivalence too, so every operator used must
                     // have an entry there.
-                    System.String condition = odt0.getArgs(tabCondition[i].getCondition());
+                    System.String condition = this.getArgs(tabCondition[i].getCondition());
                     if (tabCondition.Length > (i + 1))
                     {
 
-						System.String sql_name = odt0.getArgs(tabCondition[i].getName());
+						System.String sql_name = this.getArgs(tabCondition[i].getName());
 						
 						if(containsTableInstName)
 						{
@@ -212,7 +211,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                             sqlrequest.append('.');
                         }
 
-						System.String sql_name = odt0.getArgs(tabCondition[i].getName());
+						System.String sql_name = this.getArgs(tabCondition[i].getName());
 
 						if( table.Equals("WSCHILDF")	 && sql_name.Equals("WSFATHERID"))
 						{
@@ -264,7 +263,6 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
         /// </summary>
         public virtual void genericAdd(System.String table, java.util.Hashtable input)
 		{
-            dbConnect odt0 = (dbConnect)this;
 
             if (_trace.isTracing(0))
             {
@@ -279,7 +277,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
             {
 
                 System.Text.StringBuilder sqlrequest = new System.Text.StringBuilder("Insert into ");
-                sqlrequest.Append(odt0.getArgsTable(table));
+                sqlrequest.Append(this.getArgsTable(table));
                 sqlrequest.Append(" (");
                 System.String key;
 
@@ -289,7 +287,7 @@ namespace com.quavanex.enovfederationaccess.enovfdasoap
                 {
                     key = (System.String)nomcard.nextElement();
                     sqlrequest.Append(' ');
-                    sqlrequest.Append(odt0.getArgs(key));
+                    sqlrequest.Append(this.getArgs(key));
 
 
                     if (input.size() > (i + 1))
