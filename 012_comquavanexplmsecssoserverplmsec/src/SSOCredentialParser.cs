@@ -56,7 +56,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 		private void getChildForNode(CATXMLNode node, string iUser)
 		{
 			// Update parser state when reaching start of a node
-			string tag = ((CATXmlDefaultNode) node).getTag();
+			string tag = node.getTag();
 			// On a User node, the name is stored before the check, so later Application,
 			// ApplicationInstance and Credential nodes are tagged with this owner.
 			if (String.CompareOrdinal(tag, USER) == 0)
@@ -91,7 +91,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 				aCredential.setOwner(_currentUsername);
 
 				// The credential value is the node's text content, not an attribute.
-				string aValue = ((CATXmlDefaultNode) node).getContent();
+				string aValue = node.getContent();
 				aCredential.setCredentialValue(aValue);
 
 				// Find descriptor corresponding to credential set (from cache or load from .credentialSet)
@@ -120,7 +120,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 
 
 			// scan over children recursively
-			java.util.Enumeration aEnum = ((CATXmlDefaultNode) node).getChildren();
+			java.util.Enumeration aEnum = node.getChildren();
 			while (aEnum.hasMoreElements())
 			{
 				CATXMLNode aNode = (CATXMLNode) aEnum.nextElement();

@@ -53,7 +53,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 		private void getChildForNode(CATXMLNode node)
 		{
 			// Update parser state when reaching start of a node
-			string tag = ((CATXmlDefaultNode) node).getTag();
+			string tag = node.getTag();
 			if (String.CompareOrdinal(tag, CREDENTIAL_SET) == 0)
 				_currentApplicationType = node.getAttr(APPLICATION_TYPE, "");
 			else if (String.CompareOrdinal(tag, CREDENTIAL_DESCRIPTOR) == 0)
@@ -93,7 +93,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 			}
 
 			// scan over children recursively
-			java.util.Enumeration aEnum = ((CATXmlDefaultNode) node).getChildren();
+			java.util.Enumeration aEnum = node.getChildren();
 			while (aEnum.hasMoreElements())
 			{
 				CATXMLNode aNode = (CATXMLNode) aEnum.nextElement();
