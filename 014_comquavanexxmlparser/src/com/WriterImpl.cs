@@ -247,7 +247,7 @@ namespace com
                             _stack = new java.util.Stack();
                             // A sorted set writes the attributes in the order of their qualified
                             // names; the plain set keeps the order they were written in.
-                            _attributes = _sortAttributes ? (java.util.Set)new java.util.TreeSet() : new java.util.HashSet();
+                            _attributes = _sortAttributes ? new java.util.TreeSet() : new java.util.HashSet();
                             _state = CAN_WRITE_DECLARATION;
                         }
 

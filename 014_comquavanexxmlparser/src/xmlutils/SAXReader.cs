@@ -133,7 +133,7 @@ namespace com.quavanex.xmlparser.xmlutils
         /// </summary>
         public virtual bool getValidation()
         {
-            bool value = (bool) false;
+            bool value = false;
             if (_parserType == PARSER_OLDXERCES)
             {
                 {
@@ -185,7 +185,7 @@ namespace com.quavanex.xmlparser.xmlutils
         /// </summary>
         public virtual bool getAllowJavaEncodingName()
         {
-            bool allowJavaEncodings = (bool) false;
+            bool allowJavaEncodings = false;
             {
                 try
                 {
@@ -277,11 +277,11 @@ namespace com.quavanex.xmlparser.xmlutils
         /// <summary> Gets the state of a feature .</summary>
         public virtual bool getFeature(System.String iFeatureId)
         {
-            bool state = (bool) false;
+            bool state = false;
             // Outside old Xerces mode, a feature never set through setFeature reads as false.
             if (_parserType == PARSER_OLDXERCES)
             {
-                state = (bool) _parser.getFeature(iFeatureId);
+                state = _parser.getFeature(iFeatureId);
             }
             else
             {
