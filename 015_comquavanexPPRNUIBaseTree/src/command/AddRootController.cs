@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNUIBaseTree.command
 			if (iActionID == "AddNewRoot")
 			{
 				// Runs the BaseTreeAddNewRootCmd command in the JDialog context with no arguments.
-				result = new ActionCtrl("BaseTreeAddNewRootCmd", 2,1, "JDialog", (String[])null);
+				result = new ActionCtrl("BaseTreeAddNewRootCmd", 2,1, "JDialog", null);
 			}
 			return result;
 	   }
