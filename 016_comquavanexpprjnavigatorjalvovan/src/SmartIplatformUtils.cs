@@ -116,7 +116,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         start = 0;
         do
         {
-          stop = iInfo.IndexOf((System.Char)('#'), start);
+          stop = iInfo.IndexOf('#', start);
           if (stop != -1)
           {
             int length;
@@ -200,7 +200,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
           _trace.traceText("##### toLORDELORAttributesType(" + sdtType + ") Unknown type !");
           break;
       }
-      return (int)lordelorAttributeType;
+      return lordelorAttributeType;
     }
     /// <summary>
     /// Returns a string containing information on attribute
@@ -396,7 +396,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
     public static System.String getExtension(System.String fileName)
     {
       // delegate to LORDELOR services
-      return (System.String)com.quavanex.PPRNBregistry.services.document.LORDELORDocumentServices.getDocumentExtension(fileName);
+      return com.quavanex.PPRNBregistry.services.document.LORDELORDocumentServices.getDocumentExtension(fileName);
     }
     /// <summary>
     /// Returns the default operator for an attribute
