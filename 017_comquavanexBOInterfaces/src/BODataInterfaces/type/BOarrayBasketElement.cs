@@ -31,7 +31,7 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 		
 		public void  add(BOBasketElement element)
 		{
-			base.add((BOObject) element);
+			base.add(element);
 		}
 		
 		public void  addAll(BOBasketElement[] elements)

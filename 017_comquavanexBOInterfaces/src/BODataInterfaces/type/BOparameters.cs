@@ -27,7 +27,7 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 		private void  extractParameters(System.String parameters)
 		{
 			// Anything up to and including the first '?' is dropped, so "x?a=1" yields only a=1.
-			int i = parameters.IndexOf((System.Char) '?');
+			int i = parameters.IndexOf('?');
 			if (i != -1)
 				parameters = parameters.Substring(i + 1);
 			// Empty pieces between repeated '&' are skipped by the tokenizer.
@@ -35,7 +35,7 @@ namespace com.quavanex.BOInterfaces.BODataInterfaces.type
 			while (stringtokenizer.hasMoreTokens())
 			{
 				System.String s = stringtokenizer.nextToken();
-				i = s.IndexOf((System.Char) '=');
+				i = s.IndexOf('=');
 				// Splits on the first '=', so "a=b=c" gives name "a" and value "b=c"; a token
 				// without '=' is ignored.
 				if (i != -1)
