@@ -240,7 +240,7 @@ namespace com.quavanex.plmsecssobase
 					// Children that are not SSOCredential elements come back as null and are still
 					// stored. The array keeps one slot per child, in document order.
 					SSOCredential oSSOCredential = readFromXMLNode(node);
-					lstSSOCredential.addElement((System.Object) oSSOCredential);
+					lstSSOCredential.addElement(oSSOCredential);
 				}
 				
 				// The Vector is copied into a typed array because its elements are untyped
