@@ -82,7 +82,7 @@ namespace com.jalvovan.client.api.recordlist
 
 		public override IRecord getRecord()
 		{
-			return base.getRecord((IMutableRecord)this);
+			return base.getRecord(this);
 		}
 
 

@@ -59,7 +59,7 @@ namespace  com.jalvovan.client.api.recordlist
 
 			public virtual bool hasNext()
 			{
-				return ((java.util.Iterator)this.iterator).hasNext();
+				return this.iterator.hasNext();
 			}
 
 
@@ -73,13 +73,13 @@ namespace  com.jalvovan.client.api.recordlist
 			{
 				// Each source record is wrapped, or its cached wrapper is reused, so iterating
 				// twice gives the same wrapper objects.
-				return this.owner.getRecordFromWR((IMutableRecord)((java.util.Iterator)this.iterator).next());
+				return this.owner.getRecordFromWR((IMutableRecord)this.iterator.next());
 			}
 
 
 			public virtual void remove()
 			{
-				((java.util.Iterator)this.iterator).remove();
+				this.iterator.remove();
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace  com.jalvovan.client.api.recordlist
 		{
 			// The group length uses the trimmed name, while StartsWith tests the untrimmed name. A
 			// group with spaces around it is measured and matched differently.
-			IMutableRecordList c = (IMutableRecordList)super_clone((IMutableRecordList)this);
+			IMutableRecordList c = super_clone(this);
 			int groupLength = this.group.Trim().Length;
 			// An empty or all-blank group leaves the cloned column names unchanged.
 			if (groupLength != 0)
@@ -503,7 +503,7 @@ namespace  com.jalvovan.client.api.recordlist
 			{
 				// Record events come from cached wrappers, so e.getSource() is already the group
 				// record and needs no lookup. The index is the group index.
-				this.fireAfterChange(new RecordListValueChangeEvent(this,(Object) e.getSource(), e.getIndex()));
+				this.fireAfterChange(new RecordListValueChangeEvent(this,e.getSource(), e.getIndex()));
 			}
 			else
 			{
@@ -516,7 +516,7 @@ namespace  com.jalvovan.client.api.recordlist
 		{
 			if (this.enableEventsMode)
 			{
-				this.fireBeforeChange(new RecordListValueChangeEvent(this,(Object) e.getSource(), e.getIndex()));
+				this.fireBeforeChange(new RecordListValueChangeEvent(this,e.getSource(), e.getIndex()));
 			}
 		}
 

@@ -54,7 +54,7 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual bool hasNext()
 			{
-				return ((java.util.Iterator)this.iterator).hasNext();
+				return this.iterator.hasNext();
 			}
 
 
@@ -66,13 +66,13 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual Object next()
 			{
-				return this.owner.getRecordFromWR((IRecord)((java.util.Iterator)this.iterator).next());
+				return this.owner.getRecordFromWR((IRecord)this.iterator.next());
 			}
 
 
 			public virtual void remove()
 			{
-				((java.util.Iterator)this.iterator).remove();
+				this.iterator.remove();
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace com.jalvovan.client.api.recordlist
 			this.columns.enableMutableColumnsEvents(false);
 			// Only removals from the source list's own columns are handled. The group prefix is
 			// stripped to find the matching local name.
-			if ((System.Object) e.getSource() == (System.Object) this.source.getColumns())
+			if (e.getSource() == this.source.getColumns())
 			{
 				IColumn c = (IColumn) e.getColumnChanged();
 				System.String nCol = c.getName();

@@ -143,7 +143,7 @@ namespace com.jalvovan.client.api.recordlist
 				System.String c = this.displayName;
 				this.displayName = displayName;
 				this.firePropertyChange(new PropertyChangeEvent(this, 
-					"Display Name", (System.Object) c, (System.Object) displayName));
+					"Display Name", c, displayName));
 			}
 		}	   
 
@@ -157,7 +157,7 @@ namespace com.jalvovan.client.api.recordlist
 				System.String c = this.name;
 				this.name = name;
 				this.firePropertyChange(new PropertyChangeEvent(this, 
-					"Name", (System.Object) c, (System.Object) name));
+					"Name", c, name));
 			}
 		}
 

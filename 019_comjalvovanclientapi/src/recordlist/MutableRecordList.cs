@@ -573,7 +573,7 @@ namespace com.jalvovan.client.api.recordlist
 			// passes null.
 			if (records.size() < 1)
 			{
-				return new MutableRecordList.RecordListIterator(this, records, (object) null, synchronize);
+				return new MutableRecordList.RecordListIterator(this, records, null, synchronize);
 			}
 			else
 			{
