@@ -37,7 +37,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	public virtual Object getFather(Object iNode)
 	{
 		// The model instance is the only node with no parent.
-		if (iNode == (Object)this)
+		if (iNode == this)
 			return null;
 		else
 		{
@@ -56,7 +56,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	{
 		if (iNode is String && ((String)iNode).Equals("Shared directories"))
 			return "ShComp";
-		else if (iNode == (Object)this)
+		else if (iNode == this)
 			return "Computer";
 		
 		else
@@ -76,7 +76,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	*/
 	public virtual String getLabel(Object iNode)
 	{
-		if (iNode == (Object)this)
+		if (iNode == this)
 			return "Computer";
 		
 		File f_file =new File((String)iNode);
@@ -135,7 +135,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 		// directory.
 		if (iNode is String && ((String)iNode).Equals("Shared directories"))
 			return true;
-		if (iNode == (Object)this)
+		if (iNode == this)
 			return true;
 		
 		if (new File((String)iNode).isDirectory())
@@ -154,7 +154,7 @@ public class LocalFileTreeModel:CATTreeModel,CATTreeModelCtxMenuEx
 	*/
 	public virtual CATMenuModel getContextualMenu(Object iNode)
 	{		
-		if (iNode != (Object)this)
+		if (iNode != this)
 		{			
 			File f_file =new File((String)iNode);
 			String path=(String)iNode;

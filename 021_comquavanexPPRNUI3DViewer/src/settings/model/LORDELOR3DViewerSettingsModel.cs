@@ -32,7 +32,7 @@ namespace com.quavanex.PPRNUI3DViewer.settings.model
 			if(datas != null)
 			{
 				v_datas = new Vector();
-				Enumeration enum_LORDELORProperty = ((CATXmlDefaultNode)datas).getChildren();
+				Enumeration enum_LORDELORProperty = datas.getChildren();
 				while(enum_LORDELORProperty.hasMoreElements()) {
 					CATXMLNode lordelorProperty = (CATXMLNode)enum_LORDELORProperty.nextElement();
 					String type = lordelorProperty.getAttr("value", "");

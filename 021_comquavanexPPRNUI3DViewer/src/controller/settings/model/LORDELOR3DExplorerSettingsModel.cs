@@ -31,7 +31,7 @@ namespace com.quavanex.PPRNUI3DViewer.controller.settings.model
 			if (datas != null)
 			{
 				v_datas=new Vector();
-				Enumeration children=((CATXmlDefaultNode)datas).getChildren();
+				Enumeration children=datas.getChildren();
 				while (children.hasMoreElements())
 				{
 					CATXMLNode child=(CATXMLNode)children.nextElement();
