@@ -128,7 +128,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
                 XmlSchema schema = schemas[i];
                 // Schemas are compiled one at a time, and validation problems go to the trace
                 // instead of stopping the run.
-                schema.Compile(new ValidationEventHandler(this.XmlValidationEvent), (XmlResolver)new SchemaResolver(baseUri));
+                schema.Compile(new ValidationEventHandler(this.XmlValidationEvent), new SchemaResolver(baseUri));
                 java.lang.System.@out.println(schema.IsCompiled);
                 table = schema.SchemaTypes;
                 IDictionaryEnumerator enumerator = table.GetEnumerator();
@@ -173,7 +173,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl {
             MessagePartCollection parts = this.getPartsForMessage(operation, operationKind);
             if (parts != null) {
                 for (int i = 0; i < parts.Count; i++) {
-                    MessagePart part = (MessagePart)parts[i];
+                    MessagePart part = parts[i];
                     partMap.put(part.Name, part);
                 }
             }
