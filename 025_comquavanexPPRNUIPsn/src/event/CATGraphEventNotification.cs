@@ -45,7 +45,7 @@ public class CATGraphEventNotification : CATHookupNotification
 		// A null type gives an "Event" node with no Type attribute.
 		if (type != null)
 		{
-			((CATXmlDefaultNode)anode).setAttributeValue("Type", type);
+			anode.setAttributeValue("Type", type);
 		}
 		return anode;
 	}

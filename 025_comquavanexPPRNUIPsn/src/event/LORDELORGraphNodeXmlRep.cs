@@ -51,7 +51,7 @@ namespace com.quavanex.PPRNUIPsn.@event
 			if (node is LORDELORGraphNodeExtIF)
 			{
 				LORDELORGraphNodeExtIF nodeExt = (LORDELORGraphNodeExtIF) node;
-				for(int j=0;j < (int) nodeExt.getPropertiesSize();j++)
+				for(int j=0;j < nodeExt.getPropertiesSize();j++)
 				{
 					CATXmlDefaultNode xmlArg = new CATXmlDefaultNode("Property");
 					xmlArg.setAttributeValue("Name",nodeExt.getPropertyName(j));

@@ -211,7 +211,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// </summary>
         public virtual int getGraphNodeWidth()
         {
-            String value = getSession().getEnv().getValue(GRAPH_NODE_WIDTH, (String)null);
+            String value = getSession().getEnv().getValue(GRAPH_NODE_WIDTH, null);
             if (value != null)
             {
                 nodeWidth = Int32.Parse(value);
@@ -236,7 +236,7 @@ namespace com.quavanex.PPRNUIPsn.widget
         /// </summary>
         public virtual int getGraphNodeHeight()
         {
-            String value = getSession().getEnv().getValue(GRAPH_NODE_HEIGHT, (String)null);
+            String value = getSession().getEnv().getValue(GRAPH_NODE_HEIGHT, null);
             if (value != null)
             {
                 nodeHeight = Int32.Parse(value);
@@ -447,7 +447,7 @@ namespace com.quavanex.PPRNUIPsn.widget
 
         public virtual bool _internalSetUnSelectedAll(CATNotificationList iNotifications)
         {
-            return _internalSetSelectedKeys(iNotifications, (String[])null, false);
+            return _internalSetSelectedKeys(iNotifications, null, false);
         }
 
         /// <summary>
