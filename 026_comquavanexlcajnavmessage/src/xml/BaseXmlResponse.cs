@@ -180,7 +180,7 @@ public class BaseXmlResponse:BaseXmlMessage
     {
         // Prints the sample response built by LoadXmlDataResponse.
         BaseXmlResponse response = new LoadXmlDataResponse("LoadXmlData");
-        java.lang.System.@out.println(((object)response).ToString());
+        java.lang.System.@out.println(response.ToString());
         com.ms.vjsharp.util.Utilities.cleanupAfterMainReturns();
     }
 }
