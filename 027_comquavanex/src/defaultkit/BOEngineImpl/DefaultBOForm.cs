@@ -144,14 +144,14 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				CATXMLNode currentChildNode = _prototype;
 				// Only the direct children of the prototype are scanned, not deeper nodes. A child
 				// without a uid attribute is skipped.
-				Enumeration child = ((CATXmlDefaultNode) currentChildNode).getChildren();
+				Enumeration child = currentChildNode.getChildren();
 				CATXMLNode attrNode = null;
 				
 				while (child.hasMoreElements()) 
 				{
 					attrNode = (CATXMLNode) child.nextElement();
 					
-					System.String tmpUuid = ((CATXmlDefaultNode) attrNode).getAttributeValue("uid");
+					System.String tmpUuid = attrNode.getAttributeValue("uid");
 					if (tmpUuid != null)
 					{
 						
@@ -460,7 +460,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			CATXMLNode theNode = _prototype.getFirstChild();
 			
 			// An empty representation node yields an empty description instead of being walked.
-			if (((CATXmlDefaultNode) theNode).getChildren().hasMoreElements())
+			if (theNode.getChildren().hasMoreElements())
 				xmlString = convertNodeToString(theNode, xmlString);
 			
 			return xmlString.toString();
@@ -469,7 +469,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		[JavaFlags(4)]
 		public java.lang.StringBuffer convertNodeToString(CATXMLNode _nodeXML,java.lang.StringBuffer _xmlString)
 		{
-			Enumeration child = ((CATXmlDefaultNode) _nodeXML).getChildren();
+			Enumeration child = _nodeXML.getChildren();
 			CATXMLNode currentChildNode = null;
 			
 			while (child.hasMoreElements())
@@ -483,13 +483,13 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				{
 					System.String currentUUID = getAttributeValue(currentChildNode, "uid");
 					currentAttrDef = ((DefaultBOAttributeDefinition) attributes_definition.get(getAttributeValue(currentChildNode, "uid")));
-					Enumeration childAttributeNames = ((CATXmlDefaultNode) currentChildNode).getAttributeNames();
-					strBuffer.append(((CATXmlDefaultNode) currentChildNode).getTag());
+					Enumeration childAttributeNames = currentChildNode.getAttributeNames();
+					strBuffer.append(currentChildNode.getTag());
 					Hashtable newAttrTable = new Hashtable();
 					while (childAttributeNames.hasMoreElements())
 					{
 						System.String attrName = (System.String) childAttributeNames.nextElement();
-						System.String attrValue = ((CATXmlDefaultNode) currentChildNode).getAttributeValue(attrName);
+						System.String attrValue = currentChildNode.getAttributeValue(attrName);
 						// When a definition is cached for the child, its name, alias and datatype
 						// replace the values written in the XML. Any other attribute is copied as
 						// it stands.
@@ -542,7 +542,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					
 					try
 					{
-						boValue = (System.Object) getAttributeValue((BOuid) dummyValue);
+						boValue = getAttributeValue(dummyValue);
 					}
 					catch (BOException boe)
 					{
@@ -567,10 +567,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					{
 						// Recursion only happens when there is no value, so a node with a value
 						// never has its sub-nodes written.
-						if (((CATXmlDefaultNode) currentChildNode).getChildren().hasMoreElements())
+						if (currentChildNode.getChildren().hasMoreElements())
 							convertNodeToString(currentChildNode, _xmlString);
 					}
-					_xmlString.append("</" + ((CATXmlDefaultNode) currentChildNode).getTag() + ">\n");
+					_xmlString.append("</" + currentChildNode.getTag() + ">\n");
 				}
 			}
 			return _xmlString;

@@ -468,7 +468,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                     // steps never receive later inputs.
                     previousStep = i_object.getBOuid().getAsString();
                     if (r.getOutputs() != null)
-                        updateOutputAttributes(_next, (BOObject)r.getOutputs());
+                        updateOutputAttributes(_next, r.getOutputs());
                 }
                 else
                     r = new DefaultBOResult(i_object);
@@ -545,14 +545,14 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             // A nested BOProcess node is entered: it becomes _father and its first child is the
             // next step. Any other step moves to its sibling right after it inside the current
             // _father.
-            if (((CATXmlDefaultNode)next).getTag().Equals("BOProcess"))
+            if (next.getTag().Equals("BOProcess"))
             {
                 _father = next;
                 next = next.getFirstChild();
             }
             else
             {
-                Enumeration e = ((CATXmlDefaultNode)_father).getChildren();
+                Enumeration e = _father.getChildren();
                 while (e.hasMoreElements())
                 {
                     CATXMLNode n = (CATXMLNode)e.nextElement();
@@ -590,12 +590,12 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             if (current == null)
             	return true;
             
-            if(((CATXmlDefaultNode)current).getTag().Equals("BOProcess")) {
+            if(current.getTag().Equals("BOProcess")) {
                 _father = current;
                 current = current.getFirstChild();
             }
             else {
-                Enumeration e = ((CATXmlDefaultNode)_father).getChildren();
+                Enumeration e = _father.getChildren();
                 while (e.hasMoreElements()) {
                     CATXMLNode n = (CATXMLNode)e.nextElement();
                     if (n == current) {

@@ -55,12 +55,12 @@ DefaultBOObject, BOProcess
    _father=xml_def;
   CATXMLNode _inputs=XMLManipulator.getChildNode(getDescription(),"Inputs");
   if(_inputs!=null)
-   process_attributes=(CATXMLNode[])XMLManipulator.getElements(_inputs,"argument");
+   process_attributes=XMLManipulator.getElements(_inputs,"argument");
   CATXMLNode _outputs=XMLManipulator.getChildNode(getDescription(),"Outputs");
   showTrace("Process _outputsParameters="+_outputs+" on "+getBOName().getName()+" id="+this);
   if(_outputs!=null)
   {
-   oProcess_attributes=(CATXMLNode[])XMLManipulator.getElements(_outputs,"argument");
+   oProcess_attributes=XMLManipulator.getElements(_outputs,"argument");
    showTrace("Process oProcess_attributes="+oProcess_attributes);
   }
  }
@@ -143,7 +143,7 @@ DefaultBOObject, BOProcess
                         throw new BOException("Missing parameter ("+uid+") to start the process ("+bo_name+")");
      }
      else
-      setAttributeValue(_context,new StringBOuid((string)null,uid),attribut);
+      setAttributeValue(_context,new StringBOuid(null,uid),attribut);
     }
    }
    CATXMLNode _implemented=XMLManipulator.getChildNode(_p.getDescription(),"Implemented");
@@ -191,8 +191,8 @@ DefaultBOObject, BOProcess
       {
        if(BPTrace)showTrace("#DefaultBOProcessV11#     $$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$ BOarrayBasketElement");
        BOarrayBasketElement _baske=(BOarrayBasketElement)_att_value;
-       if(BPTrace)showTrace("#DefaultBOProcessV11#     $$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$ size BOarrayBasketElement="+((BOarrayBOObject)_baske).size());
-       for(int j=0;j<((BOarrayBOObject)_baske).size();j++)
+       if(BPTrace)showTrace("#DefaultBOProcessV11#     $$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$ size BOarrayBasketElement="+_baske.size());
+       for(int j=0;j<_baske.size();j++)
         _context.getBOBasket().putElement(_baske.getBasketElement(j));
       }
       else
@@ -225,7 +225,7 @@ DefaultBOObject, BOProcess
  {
   showTrace("#DefaultBOProcessV11#     [STEP ProcessV11 gotoPreviousStep] on uid="+getBOuid().getAsString());
   // Going back is handled by the innermost running sub-process, whose forms are the ones recorded.
-  if((object)stack_process.peek()!=(object)this)
+  if(stack_process.peek()!=this)
   {
    showTrace("#DefaultBOProcessV11#     gotoPreviousStep stack_process.peek()!=this");
    BOResult _r=((BOProcess)stack_process.peek()).gotoPreviousStep(_uid,inputs);
@@ -347,7 +347,7 @@ DefaultBOObject, BOProcess
    _father=ProcessManager.getProcessManager().getProcessObjectSource().deref(_context,getFather(_context));
   // While a sub-process is on top of the stack, every forward request goes to it; this process's
   // own steps wait until it reports status 2.
-  if((object)stack_process.peek()!=(object)this)
+  if(stack_process.peek()!=this)
   {
    _r=((BOProcess)stack_process.peek()).run(inputs);
    if(_r!=null && _r.getStatus()==BOResult.FINISH)
@@ -488,7 +488,7 @@ DefaultBOObject, BOProcess
      }
      else
       _uid.setUID(_idincomponent);
-     object _value=(object)getAttributeValue(_uid);
+     object _value=getAttributeValue(_uid);
      if(BPTrace)showTrace("#DefaultBOProcessV11#     ^^^^^^^^^^^^^^^^Method executeContextManagement UID="+XMLManipulator.getAttributeValue(_xml_atts[i],"IdinContext")+" value="+_value);
      if(_value!=null)
       _context.putValue(XMLManipulator.getAttributeValue(_xml_atts[i],"IdinContext"), _value);
@@ -504,7 +504,7 @@ DefaultBOObject, BOProcess
   }
   else
   {
-   CATXMLNode[] _xml_atts2=(CATXMLNode[])XMLManipulator.getElements(_next,"SetOutContext");
+   CATXMLNode[] _xml_atts2=XMLManipulator.getElements(_next,"SetOutContext");
    if(BPTrace)showTrace("#DefaultBOProcessV11#     ^^^^^^^^^^^^^^^^Method executeContextManagement OutContext="+_xml_atts2);
    if(_xml_atts2!=null && _xml_atts2.Length>0)
    {
@@ -563,7 +563,7 @@ DefaultBOObject, BOProcess
   int k=0,j=0;
   Vector v=new Vector();
   while(st.hasMoreTokens())
-   v.addElement(((string)(st.nextToken())).Trim());
+   v.addElement(st.nextToken().Trim());
    _key_tab[0]=(string)(v.elementAt(1))+"/"+(string)(v.elementAt(2));
    _key_tab[1]=(string)(v.elementAt(3));
 
@@ -586,7 +586,7 @@ DefaultBOObject, BOProcess
    CATXMLNode[] _out_map=XMLManipulator.getElements(_previous,"outelementmap");
    // For a BOProcessIF node, the mappings of the first BOProcessStep in its Sequence are used
    // instead of the node's own ones.
-   if(((CATXmlDefaultNode)_previous).getTag().Equals("BOProcessIF"))
+   if(_previous.getTag().Equals("BOProcessIF"))
    {
     CATXMLNode _seq=getChildNode(_previous,"Sequence");
     if(_seq!=null)
@@ -825,7 +825,7 @@ DefaultBOObject, BOProcess
  public CATXMLNode getPreviousStep()
  {
   CATXMLNode _s=getCurrentStep();
-  if(((CATXmlDefaultNode)_s).getTag().Equals("BPScript"))
+  if(_s.getTag().Equals("BPScript"))
    return _s;
 
   bool hc=false;
@@ -844,14 +844,14 @@ DefaultBOObject, BOProcess
    throw new BOException("The process is not started");
   // At the script root the first child is the first step, and the script node is kept in _father
   // so that later steps are found among its children.
-  if(((CATXmlDefaultNode)_s).getTag().Equals("BPScript"))
+  if(_s.getTag().Equals("BPScript"))
   {
    _father=_s;
    _s=_s.getFirstChild();
   }
   else
   {
-   Enumeration e=((CATXmlDefaultNode)_father).getChildren();
+   Enumeration e=_father.getChildren();
    CATXMLNode child=null;
    while(e.hasMoreElements())
    {
@@ -887,11 +887,11 @@ DefaultBOObject, BOProcess
      return true;
   // Unlike getNextStep, this checks the "BOProcess" tag; other nodes are looked up among the
   // children of _father.
-  if(((CATXmlDefaultNode)_s).getTag().Equals("BOProcess"))
+  if(_s.getTag().Equals("BOProcess"))
    _s=_s.getFirstChild();
   else
   {
-   Enumeration e=((CATXmlDefaultNode)_father).getChildren();
+   Enumeration e=_father.getChildren();
    CATXMLNode child=null;
    while(e.hasMoreElements())
    {
@@ -943,8 +943,8 @@ DefaultBOObject, BOProcess
    stack_process.removeAllElements();
   formList=null;
   _previousInstance=null;
-  process_attributes=(CATXMLNode[])null;
-  oProcess_attributes=(CATXMLNode[])null;
+  process_attributes=null;
+  oProcess_attributes=null;
  }
 
  /*********************/
@@ -971,7 +971,7 @@ DefaultBOObject, BOProcess
     for(int i=0;i<l;i=i+1)
     {
      string uid=XMLManipulator.getAttributeValue(_p.oProcess_attributes[i],"uid");
-     object _attr=getAttributeValue(new StringBOuid((string)null,uid));
+     object _attr=getAttributeValue(new StringBOuid(null,uid));
      if(BPTrace)showTrace("#DefaultBOProcessV11#\t\toutput["+uid+"]="+_attr);
      if(_attr!=null)
       _outputsdatas.put(uid,_attr);
@@ -1025,8 +1025,8 @@ public DefaultBOProcessV11(BOuid b_uid,string b_name)
 
  formList=null;
  _instanceInProcess=null;
- process_attributes=(CATXMLNode[])null;
- oProcess_attributes=(CATXMLNode[])null;
+ process_attributes=null;
+ oProcess_attributes=null;
  previousProcessInstance=null;
  _previousInstance=null;
  initializeProcess=false;

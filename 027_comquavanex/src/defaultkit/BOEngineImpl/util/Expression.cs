@@ -81,7 +81,7 @@ public class Expression: BOFilter {
         String a = "(";
         if (arg1 != null)
             a = a + arg1.ToString();
-        a = a + (opVals[oper] + (String)arg2.ToString() + ")");
+        a = a + (opVals[oper] + arg2.ToString() + ")");
         return a;
     }
 
@@ -108,7 +108,7 @@ public class Expression: BOFilter {
 
     public virtual String unparse() {
         if (arg1 == null)
-            return opVals[oper] + (String)arg2.unparse();
+            return opVals[oper] + arg2.unparse();
         else
             return "(" + arg1.unparse() + " " + opVals[oper] + " " + arg2.unparse() + ")";
     }
