@@ -30,7 +30,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			// value every time.
 			if (getAdapter() == null)
 			{
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) (new java.lang.Exception("LORDELORCriteriaWSModel.assertAdapter")), "PPRNUIQuery", "no_adapter_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(new java.lang.Exception("LORDELORCriteriaWSModel.assertAdapter"), "PPRNUIQuery", "no_adapter_error");
 				_trace.traceException("LORDELORCriteriaWSModel.assertAdapter", catpprAccessError);
 				throw catpprAccessError;
 			}
@@ -41,7 +41,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		{
 			if (env == null)
 			{
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) (new java.lang.Exception("LORDELORCriteriaWSModel.assertEnvironment")), "PPRNUIQuery", "no_env_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(new java.lang.Exception("LORDELORCriteriaWSModel.assertEnvironment"), "PPRNUIQuery", "no_env_error");
 				_trace.traceException("LORDELORCriteriaWSModel.assertEnvironment", catpprAccessError);
 				throw catpprAccessError;
 			}
@@ -52,7 +52,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 		{
 			if (type == null)
 			{
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) (new java.lang.Exception("LORDELORCriteriaWSModel.assertType")), "PPRNUIQuery", "no_type_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(new java.lang.Exception("LORDELORCriteriaWSModel.assertType"), "PPRNUIQuery", "no_type_error");
 				_trace.traceException("LORDELORCriteriaWSModel.assertType", catpprAccessError);
 				throw catpprAccessError;
 			}
@@ -73,7 +73,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			catch (CATPPRCtrlError catpprCtrlError)
 			{
 				_trace.traceException("LORDELORCriteriaWSModel.getEnvironmentList", catpprCtrlError);
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) catpprCtrlError, "PPRNUIQuery", "env_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(catpprCtrlError, "PPRNUIQuery", "env_error");
 				// The parameter indexes match placeholders in the "PPRNUIQuery" message catalog: 1
 				// is the adapter, 2 the environment, 3 the type.
 				catpprAccessError.setParameter(1, this.getAdapter());
@@ -96,7 +96,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			catch (CATPPRCtrlError catpprCtrlError)
 			{
 				_trace.traceException("LORDELORCriteriaWSModel.getTypeList(" + selectedEnvironment + ")", catpprCtrlError);
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) catpprCtrlError, "PPRNUIQuery", "types_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(catpprCtrlError, "PPRNUIQuery", "types_error");
 				catpprAccessError.setParameter(1, this.getAdapter());
 				catpprAccessError.setParameter(2, selectedEnvironment);
 				throw catpprAccessError;
@@ -123,7 +123,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			catch (CATPPRCtrlError catpprCtrlError)
 			{
 				_trace.traceException("LORDELORCriteriaWSModel.getAttributesDefinition(" + selectedEnvironment + "," + selectedType + ")", catpprCtrlError);
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) catpprCtrlError, "PPRNUIQuery", "attributes_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(catpprCtrlError, "PPRNUIQuery", "attributes_error");
 				catpprAccessError.setParameter(1, this.getAdapter());
 				catpprAccessError.setParameter(2, selectedEnvironment);
 				catpprAccessError.setParameter(3, selectedType);
@@ -164,7 +164,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			catch (CATPPRCtrlError catpprCtrlError)
 			{
 				_trace.traceException("LORDELORCriteriaWSModel.getQuickSearchTypeList", catpprCtrlError);
-				CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) catpprCtrlError, "PPRNUIQuery", "env_error");
+				CATPPRAccessError catpprAccessError = new CATPPRAccessError(catpprCtrlError, "PPRNUIQuery", "env_error");
 				catpprAccessError.setParameter(1, this.getAdapter());
 				throw catpprAccessError;
 			}
@@ -192,7 +192,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 							// A failure on any single environment aborts the whole list. Types
 							// already gathered are dropped.
 							_trace.traceException("LORDELORCriteriaWSModel.getQuickSearchTypeList env=" + environment, catpprCtrlError);
-							CATPPRAccessError catpprAccessError = new CATPPRAccessError((Throwable) catpprCtrlError, "PPRNUIQuery", "types_error");
+							CATPPRAccessError catpprAccessError = new CATPPRAccessError(catpprCtrlError, "PPRNUIQuery", "types_error");
 							catpprAccessError.setParameter(1, this.getAdapter());
 							catpprAccessError.setParameter(2, environment);
 							throw catpprAccessError;

@@ -187,7 +187,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			// The criteria are serialized to XML and sent as the selection expression, so a
 			// criteria object must also be an ICATXml or the cast fails.
 			SelectExpression selectionExpression = new SelectExpression(
-				LORDELORCriteria.getXmlApplication().getXml((ICATXml)criteria,false));
+				LORDELORCriteria.getXmlApplication().getXml(criteria,false));
 			return selectionExpression;
 		}
 

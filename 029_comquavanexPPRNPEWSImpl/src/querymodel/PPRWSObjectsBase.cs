@@ -46,7 +46,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 			if (_objects != null)
 			{
 				int indexObject;
-				indexObject = ((int)(numObject + _objectsOffset));
+				indexObject = numObject + _objectsOffset;
 				// Indexes at or past the count give null; no lower bound is checked, so numObject
 				// plus offset is assumed non-negative.
 				if (indexObject < _objects.getCount())
@@ -110,7 +110,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 					}
 					else
 					{
-						value = instance.getValue((int)indexAttribute);
+						value = instance.getValue(indexAttribute);
 					}
 				}
 			}

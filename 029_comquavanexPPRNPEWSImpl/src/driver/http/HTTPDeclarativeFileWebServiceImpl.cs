@@ -134,9 +134,9 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 			if (rootNode != null)
 			{
 				CATXMLNode typeNode = rootNode.getFirstChild();
-				if (typeNode != null && StringImpl.equals(((CATXmlDefaultNode)typeNode).getTag(), ("type")))
+				if (typeNode != null && StringImpl.equals(typeNode.getTag(), ("type")))
 				{
-					java.util.Enumeration nodeEnum = ((CATXmlDefaultNode)rootNode).getChildren();
+					java.util.Enumeration nodeEnum = rootNode.getChildren();
 					String valueSessionID = null;
 					String valueLogon = null;
 					if (nodeEnum != null)
@@ -144,10 +144,10 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 						while (nodeEnum.hasMoreElements())
 						{
 							CATXMLNode node = (CATXMLNode)nodeEnum.nextElement();
-							if (StringImpl.equals(((CATXmlDefaultNode)node).getTag(), ("sessionID")))
-								valueSessionID = ((CATXmlDefaultNode)node).getAttributeValue("value");
-							if (StringImpl.equals(((CATXmlDefaultNode)node).getTag(), ("logon")))
-								valueLogon = ((CATXmlDefaultNode)node).getAttributeValue("value");
+							if (StringImpl.equals(node.getTag(), ("sessionID")))
+								valueSessionID = node.getAttributeValue("value");
+							if (StringImpl.equals(node.getTag(), ("logon")))
+								valueLogon = node.getAttributeValue("value");
 						}
 						_trace.traceText("sessionID=" + (valueSessionID != null ? "<hidden>" : null) + " status=" + valueLogon);
 						if (valueLogon != null && StringImpl.equals(valueLogon, ("0")))
@@ -177,21 +177,21 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 			if (rootNode != null)
 			{
 				CATXMLNode typeNode = rootNode.getFirstChild();
-				if (typeNode != null && StringImpl.equals("type", ((CATXmlDefaultNode)typeNode).getTag()) && StringImpl.equals("ERROR", ((CATXmlDefaultNode)typeNode).getAttributeValue("value")))
+				if (typeNode != null && StringImpl.equals("type", typeNode.getTag()) && StringImpl.equals("ERROR", typeNode.getAttributeValue("value")))
 				{
 					CATXMLNode node = null;
 					String valueKey = null;
 					String valueMessage = null;
-					java.util.Enumeration nodeEnum = ((CATXmlDefaultNode)rootNode).getChildren();
+					java.util.Enumeration nodeEnum = rootNode.getChildren();
 					if (nodeEnum != null)
 						while (nodeEnum.hasMoreElements())
 						{
 							node = (CATXMLNode)nodeEnum.nextElement();
-							if (StringImpl.equals("key", ((CATXmlDefaultNode)node).getTag()))
-								valueKey = ((CATXmlDefaultNode)node).getAttributeValue("value");
+							if (StringImpl.equals("key", node.getTag()))
+								valueKey = node.getAttributeValue("value");
 							else
-								if (StringImpl.equals("message", ((CATXmlDefaultNode)node).getTag()))
-								valueMessage = ((CATXmlDefaultNode)node).getAttributeValue("value");
+								if (StringImpl.equals("message", node.getTag()))
+								valueMessage = node.getAttributeValue("value");
 						}
 					status = new Status("(" + valueKey + ") " + valueMessage);
 				}
@@ -221,17 +221,17 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 				{
 					CATXMLNode typeNode = rootNode.getFirstChild();
 					if (typeNode != null
-						&& StringImpl.equals(((CATXmlDefaultNode)typeNode).getTag(), ("type")))
+						&& StringImpl.equals(typeNode.getTag(), ("type")))
 					{
-						java.util.Enumeration nodeEnum = ((CATXmlDefaultNode)rootNode).getChildren();
+						java.util.Enumeration nodeEnum = rootNode.getChildren();
 						if (nodeEnum != null)
 						{
 							String valueLogout = null;
 							while (nodeEnum.hasMoreElements())
 							{
 								CATXMLNode node = (CATXMLNode)nodeEnum.nextElement();
-								if (StringImpl.equals(((CATXmlDefaultNode)node).getTag(), ("logout")))
-									valueLogout = ((CATXmlDefaultNode)node).getAttributeValue("value");
+								if (StringImpl.equals(node.getTag(), ("logout")))
+									valueLogout = node.getAttributeValue("value");
 							}
 							if (valueLogout != null && StringImpl.equals(valueLogout, "0"))
 								return new Status("sessionLogout OK");
@@ -490,8 +490,8 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 						String nickName = (String) parameters.@get("Nickname");
 						pathNode.setAttr("name", nickName);
 						pathNode.setAttr("uid", uid.ToString());
-						((CATXmlDefaultNode)pathListNode).addChild(pathNode);
-						((CATXmlDefaultNode)rootNode).addChild(pathListNode);
+						pathListNode.addChild(pathNode);
+						rootNode.addChild(pathListNode);
 					}
 					else
 					{
@@ -885,18 +885,18 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 			_trace.traceText("build_replicaFromXML pathList=" + pathList);
 			if(pathList!=null)
 			{
-				java.util.Enumeration nodeEnum = ((CATXmlDefaultNode)pathList).getChildren();
+				java.util.Enumeration nodeEnum = pathList.getChildren();
 				while (nodeEnum.hasMoreElements())
 				{
 					CATXMLNode pathNode = (CATXMLNode)nodeEnum.nextElement();
 					Instance ins=null;
-					int type=java.lang.Integer.parseInt(((CATXmlDefaultNode)pathNode).getAttributeValue("type"));
+					int type=java.lang.Integer.parseInt(pathNode.getAttributeValue("type"));
 					switch (type)
 					{
 						case 0:  //file
 							ins = clsDef.createInstance();
-							String name=((CATXmlDefaultNode)pathNode).getAttributeValue("name");
-							String dir=((CATXmlDefaultNode)pathNode).getAttributeValue("dir");
+							String name=pathNode.getAttributeValue("name");
+							String dir=pathNode.getAttributeValue("dir");
 							PortalUID uid=PortalUID.getPortalUID(getAdapterID(), maskID, dir+name, LORDELORDocumentServices.getDocumentExtension(name));
 							uid.addParameter("Nickname", name);
 							LORDELORReplicaServices.setInstanceValue(ins, "_WS_UID_", uid.ToString());
@@ -906,7 +906,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							{
 							try
 							{
-								String val=((CATXmlDefaultNode)pathNode).getAttributeValue("datem");
+								String val=pathNode.getAttributeValue("datem");
 								if(val != null)
 								{
 									Object attrVal=_dateFormat.parse(val);
@@ -917,13 +917,13 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							{
 								pe.printStackTrace();
 							}
-							LORDELORReplicaServices.setInstanceValue(ins, "Size", (Object) new java.lang.Integer(((CATXmlDefaultNode)pathNode).getAttributeValue("sizeo")));
+							LORDELORReplicaServices.setInstanceValue(ins, "Size", new java.lang.Integer(pathNode.getAttributeValue("sizeo")));
 							}
 							break;
 						case 1:   //directory
 							ins = clsDef.createInstance();
-							String dirName=((CATXmlDefaultNode)pathNode).getAttributeValue("name");
-							String dirPath=((CATXmlDefaultNode)pathNode).getAttributeValue("dir");
+							String dirName=pathNode.getAttributeValue("name");
+							String dirPath=pathNode.getAttributeValue("dir");
 							String dInfo=directory_type;
 							PortalUID duid=PortalUID.getPortalUID(getAdapterID(), maskID, dirPath+dirName, dInfo);
 							duid.addParameter("Nickname", dirName);
@@ -934,7 +934,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							{
 							try
 							{
-								String val=((CATXmlDefaultNode)pathNode).getAttributeValue("datem");
+								String val=pathNode.getAttributeValue("datem");
 								if(val != null)
 								{
 									Object attrVal=_dateFormat.parse(val);
@@ -949,8 +949,8 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							break;
 						case 3:  //alias directory (HUB.....DocumentsRoot, IC, IC2, "Outil de test")
 							ins = clsDef.createInstance();
-							String path = ((CATXmlDefaultNode)pathNode).getAttributeValue("dln");
-							String name2=((CATXmlDefaultNode)pathNode).getAttributeValue("name");
+							String path = pathNode.getAttributeValue("dln");
+							String name2=pathNode.getAttributeValue("name");
 							String aliasType=directory_type;
 							PortalUID aliasUid=PortalUID.getPortalUID(getAdapterID(), maskID, path+name2, aliasType);
 							aliasUid.addParameter("Nickname", name2);
@@ -961,7 +961,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							{
 							try
 							{
-								String val=((CATXmlDefaultNode)pathNode).getAttributeValue("datem");
+								String val=pathNode.getAttributeValue("datem");
 								if(val != null)
 								{
 									Object attrVal=_dateFormat.parse(val);
@@ -976,8 +976,8 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 							break;
 						case -1: //expand-root (that doesn't exist in XML, we exactly know its uid )
 							ins = clsDef.createInstance();
-							String nickName = ((CATXmlDefaultNode)pathNode).getAttributeValue("name");
-							String uidStr=((CATXmlDefaultNode)pathNode).getAttributeValue("uid");
+							String nickName = pathNode.getAttributeValue("name");
+							String uidStr=pathNode.getAttributeValue("uid");
 							LORDELORReplicaServices.setInstanceValue(ins, "_WS_UID_", uidStr);
 							LORDELORReplicaServices.setInstanceValue(ins, "Name", nickName);
 							break;
@@ -989,12 +989,12 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
     private static CATXMLNode findChild(CATXMLNode node, String tagID)
 		{    
       CATXMLNode ChildNode = null;
-			java.util.Enumeration nodeEnum = ((CATXmlDefaultNode)node).getChildren();
+			java.util.Enumeration nodeEnum = node.getChildren();
 			if (nodeEnum != null){
 				while (nodeEnum.hasMoreElements() && ChildNode == null)
 				{
 					CATXMLNode childNode = (CATXMLNode)nodeEnum.nextElement();
-					if (StringImpl.equals(((CATXmlDefaultNode)childNode).getTag(), (tagID)))
+					if (StringImpl.equals(childNode.getTag(), (tagID)))
 						ChildNode = childNode;
 				}
 			}

@@ -147,9 +147,9 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
             if (rootNode != null)
             {
                 CATXMLNode foundNode = rootNode.getFirstChild();
-                if (foundNode != null && StringImpl.equals(((CATXmlDefaultNode) foundNode).getTag(), "type"))
+                if (foundNode != null && StringImpl.equals(foundNode.getTag(), "type"))
                 {
-                    java.util.Enumeration children = ((CATXmlDefaultNode) rootNode).getChildren();
+                    java.util.Enumeration children = rootNode.getChildren();
                     String id = null;
                     String status = null;
                     if (children != null)
@@ -157,10 +157,10 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                         while (children.hasMoreElements())
                         {
                             CATXMLNode child = (CATXMLNode) children.nextElement();
-                            if (StringImpl.equals(((CATXmlDefaultNode) child).getTag(), "sessionID"))
-                                id = ((CATXmlDefaultNode) child).getAttributeValue("value");
-                            if (StringImpl.equals(((CATXmlDefaultNode) child).getTag(), "logon"))
-                                status = ((CATXmlDefaultNode) child).getAttributeValue("value");
+                            if (StringImpl.equals(child.getTag(), "sessionID"))
+                                id = child.getAttributeValue("value");
+                            if (StringImpl.equals(child.getTag(), "logon"))
+                                status = child.getAttributeValue("value");
                         }
                         if (_trace.isTracing(1))
                             _trace.traceText("sessionID=" + id + " status=" + status);
@@ -186,23 +186,23 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
             {
                 CATXMLNode foundNode = rootNode.getFirstChild();
                 if (foundNode != null &&
-                    StringImpl.equals("type", ((CATXmlDefaultNode) foundNode).getTag()) &&
-                    StringImpl.equals("ERROR", ((CATXmlDefaultNode) foundNode).getAttributeValue("value")))
+                    StringImpl.equals("type", foundNode.getTag()) &&
+                    StringImpl.equals("ERROR", foundNode.getAttributeValue("value")))
                 {
                     CATXMLNode child = null;
                     String key = null;
                     String error = null;
-                    java.util.Enumeration children = ((CATXmlDefaultNode) rootNode).getChildren();
+                    java.util.Enumeration children = rootNode.getChildren();
 
                     if (children != null)
 
                         while (children.hasMoreElements())
                         {
                             child = (CATXMLNode) children.nextElement();
-                            if (StringImpl.equals("key", ((CATXmlDefaultNode) child).getTag()))
-                                key = ((CATXmlDefaultNode) child).getAttributeValue("value");
-                            else if (StringImpl.equals("message", ((CATXmlDefaultNode) child).getTag()))
-                                error = ((CATXmlDefaultNode) child).getAttributeValue("value");
+                            if (StringImpl.equals("key", child.getTag()))
+                                key = child.getAttributeValue("value");
+                            else if (StringImpl.equals("message", child.getTag()))
+                                error = child.getAttributeValue("value");
                         }
                     err_status = new Status("(" + key + ") " + error);
                 }
@@ -231,17 +231,17 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                 if (rootNode != null)
                 {
                     CATXMLNode foundNode = rootNode.getFirstChild();
-                    if (foundNode != null && StringImpl.equals(((CATXmlDefaultNode) foundNode).getTag(), "type"))
+                    if (foundNode != null && StringImpl.equals(foundNode.getTag(), "type"))
                     {
-                        java.util.Enumeration children = ((CATXmlDefaultNode) rootNode).getChildren();
+                        java.util.Enumeration children = rootNode.getChildren();
                         if (children != null)
                         {
                             String status = null;
                             while (children.hasMoreElements())
                             {
                                 CATXMLNode child = (CATXMLNode) children.nextElement();
-                                if (StringImpl.equals(((CATXmlDefaultNode) child).getTag(), "logout"))
-                                    status = ((CATXmlDefaultNode) child).getAttributeValue("value");
+                                if (StringImpl.equals(child.getTag(), "logout"))
+                                    status = child.getAttributeValue("value");
                             }
                             if (status != null && StringImpl.equals(status, "0"))
                                 return new Status("sessionLogout OK");
@@ -404,7 +404,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                 PortalUID uid = PortalUIDServices.convertToUID(StringImpl.createString(iObjectIdentifier.getIdentifier()));
                 if (uid != null)
                 {
-                    String path = (String) uid.getID();
+                    String path = uid.getID();
 
                     CATXMLNode rootNode = null;
                     String mask_clause = getMaskFromSelectExpression(iSelectClause);
@@ -430,9 +430,9 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                                 String _name = (String) parameters.get("Nickname");
                                 rootObj.setAttr("name", _name);
                                 rootObj.setAttr("uid", uid.ToString());
-                                ((CATXmlDefaultNode) pathlist).addChild((ICATXml) rootObj);
+                                pathlist.addChild(rootObj);
                             }
-                            ((CATXmlDefaultNode) rootNode).addChild((ICATXml) pathlist);
+                            rootNode.addChild(pathlist);
                         }
 
                     }
@@ -507,58 +507,58 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
             _trace.traceText("build_replicaFromXML pathList=" + pathList);
             if (pathList != null)
             {
-                java.util.Enumeration children = ((CATXmlDefaultNode) pathList).getChildren();
+                java.util.Enumeration children = pathList.getChildren();
                 while (children.hasMoreElements())
                 {
                     CATXMLNode child = (CATXMLNode) children.nextElement();
 
                     Instance xmlInstance = null;
                     //va recevoir 0 -> document 1 -> directory -1 -> other 					
-                    int iType = java.lang.Integer.parseInt(((CATXmlDefaultNode) child).getAttributeValue("type"));
+                    int iType = java.lang.Integer.parseInt(child.getAttributeValue("type"));
                     //uid
                     //workaround to allow displaying columns headers according to the attribute names
                     switch (iType)
                     {
                         case 0:
                             xmlInstance = classDef.createInstance();
-                            String name = ((CATXmlDefaultNode) child).getAttributeValue("name");
-                            String dir = ((CATXmlDefaultNode) child).getAttributeValue("dir");
+                            String name = child.getAttributeValue("name");
+                            String dir = child.getAttributeValue("dir");
                             PortalUID purid = PortalUID.getPortalUID(getAdapterID(), maskID, dir + name, LORDELORDocumentServices.getDocumentExtension(name));
                             purid.addParameter("Nickname", name);
                             LORDELORReplicaServices.setInstanceValue(xmlInstance, "_WS_UID_", purid.ToString());
-                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", (Object) name);
-                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Path", (Object) dir);
+                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", name);
+                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Path", dir);
                             if (!light)
                             {
                                 try
                                 {
-                                    Object o = _dateFormat.parse(((CATXmlDefaultNode) child).getAttributeValue("datem"));
+                                    Object o = _dateFormat.parse(child.getAttributeValue("datem"));
                                     LORDELORReplicaServices.setInstanceValue(xmlInstance, "Modified", o);
                                 }
                                 catch (java.text.ParseException pe)
                                 {
                                     pe.printStackTrace();
                                 }
-                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Size", new java.lang.Integer(((CATXmlDefaultNode) child).getAttributeValue("sizeo")));
+                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Size", new java.lang.Integer(child.getAttributeValue("sizeo")));
                             }
                             break;
                         case 1:
                             {
                                 xmlInstance = classDef.createInstance();
-                                String dirName = ((CATXmlDefaultNode) child).getAttributeValue("name");
-                                String subDir = ((CATXmlDefaultNode) child).getAttributeValue("dir");
+                                String dirName = child.getAttributeValue("name");
+                                String subDir = child.getAttributeValue("dir");
                                 String type = directory_type;
                                 PortalUID subDirPurid = PortalUID.getPortalUID(getAdapterID(), maskID, subDir + dirName, type);
                                 subDirPurid.addParameter("Nickname", dirName);
                                 LORDELORReplicaServices.setInstanceValue(xmlInstance, "_WS_UID_", subDirPurid.ToString());
-                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", (Object) dirName);
-                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Path", (Object) subDir);
+                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", dirName);
+                                LORDELORReplicaServices.setInstanceValue(xmlInstance, "Path", subDir);
                                 if (!light)
                                 {
                                     try
                                     {
 
-                                        String datem = ((CATXmlDefaultNode) child).getAttributeValue("datem");
+                                        String datem = child.getAttributeValue("datem");
                                         if (datem != null)
                                         {
                                             Object o = _dateFormat.parse(datem);
@@ -576,10 +576,10 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                         case -1:
 
                             xmlInstance = classDef.createInstance();
-                            String trueName = ((CATXmlDefaultNode) child).getAttributeValue("name");
-                            String comesFrom = ((CATXmlDefaultNode) child).getAttributeValue("uid");
+                            String trueName = child.getAttributeValue("name");
+                            String comesFrom = child.getAttributeValue("uid");
                             LORDELORReplicaServices.setInstanceValue(xmlInstance, "_WS_UID_", comesFrom);
-                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", (Object) trueName);
+                            LORDELORReplicaServices.setInstanceValue(xmlInstance, "Name", trueName);
                             break;
                         default:
                             break;
@@ -591,12 +591,12 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         private static CATXMLNode findChild(CATXMLNode node, String tagID)
         {
             CATXMLNode foundNode = null;
-            java.util.Enumeration children = ((CATXmlDefaultNode) node).getChildren();
+            java.util.Enumeration children = node.getChildren();
             if (children != null)
                 while (children.hasMoreElements() && foundNode == null)
                 {
                     CATXMLNode child = (CATXMLNode) children.nextElement();
-                    if (StringImpl.equals(((CATXmlDefaultNode) child).getTag(), tagID))
+                    if (StringImpl.equals(child.getTag(), tagID))
                         foundNode = child;
                 }
             return foundNode;
@@ -923,7 +923,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                 PortalUID uid = PortalUIDServices.convertToUID(StringImpl.createString(iObjectIdentifier.getIdentifier()));
                 if (uid != null)
                 {
-                    String path = (String) uid.getID();
+                    String path = uid.getID();
                     String docName = getProtocol() + "://" + getServer() + ":" +
                        getPort() + "/Download?SessionID=" +
                        iSessionId.getSessionId() + "&Path=" +

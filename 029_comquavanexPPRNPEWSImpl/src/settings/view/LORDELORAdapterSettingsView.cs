@@ -36,7 +36,7 @@ public class LORDELORAdapterSettingsView
     // _param2widget stay null and no fields are built.
     try { _settingAdapter = LORDELORSettingAdapter.loadSettingAdapter(parent.getSession(), adapterId, model.getSettings()); }
     catch(CATPPRAccessError) { return; }
-    _catalogName = LORDELORAdapterServices.getMessageCatalogNameForAdapter(((CATDialog)parent).getSession(), adapterId);
+    _catalogName = LORDELORAdapterServices.getMessageCatalogNameForAdapter(parent.getSession(), adapterId);
     this.init();
   }
 
