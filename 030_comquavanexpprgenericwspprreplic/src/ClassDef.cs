@@ -120,7 +120,7 @@ namespace com.quavanex.pprgenericws.pprreplica
 		{
 			// A null flag means never set and reads as false here, yet marshall omits a null flag
 			// and writes an explicit one, so setting false differs from never setting.
-			return _isPersistent != null?(bool) _isPersistent.booleanValue():false;
+			return _isPersistent != null?_isPersistent.booleanValue():false;
 		}
 
 		/// <throws>  ClassDefLockException if the object has been locked. </throws>
@@ -148,7 +148,7 @@ namespace com.quavanex.pprgenericws.pprreplica
 		/// <summary>Gets the value of the LORDELOR "Abstract" extended attribute. </summary>
 		public virtual bool isAbstract()
 		{
-			return _isAbstract != null?(bool) _isAbstract.booleanValue():false;
+			return _isAbstract != null?_isAbstract.booleanValue():false;
 		}
 		
 		/// <throws>  ClassDefLockException if the object has been locked. </throws>
@@ -183,7 +183,7 @@ namespace com.quavanex.pprgenericws.pprreplica
 		/// <summary>Gets the value of the LORDELOR "Extensible" extended attribute. </summary>
 		public virtual bool isExtensible()
 		{
-			return _isExtensible != null?(bool) _isExtensible.booleanValue():false;
+			return _isExtensible != null?_isExtensible.booleanValue():false;
 		}
 		
 		/// <summary>Sets the value of the LORDELOR "Extensible" extended attribute. </summary>

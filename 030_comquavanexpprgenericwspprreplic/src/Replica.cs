@@ -67,7 +67,7 @@ namespace com.quavanex.pprgenericws.pprreplica
             }
             catch (IOException e)
             {
-                ((Throwable) e).printStackTrace();
+                e.printStackTrace();
             }
             return writer.ToString();
         }
@@ -156,7 +156,7 @@ namespace com.quavanex.pprgenericws.pprreplica
             }
             catch (IOException e)
             {
-                ((Throwable) e).printStackTrace();
+                e.printStackTrace();
             }
             return writer.ToString();
         }
