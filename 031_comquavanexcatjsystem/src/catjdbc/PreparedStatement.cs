@@ -29,7 +29,7 @@ namespace com.quavanex.catjsystem.catjdbc
 		[JavaThrownExceptions("1;java/sql/SQLException;")]
 		public virtual void setDate(int iIndex, java.sql.Date iValue)
 		{
-			setValue(iIndex, (iValue == null) ? null : (object) System.DateTimeOffset.FromUnixTimeMilliseconds(iValue.getTime()).LocalDateTime.Date);
+			setValue(iIndex, (iValue == null) ? null : System.DateTimeOffset.FromUnixTimeMilliseconds(iValue.getTime()).LocalDateTime.Date);
 		}
 
 		/// <summary>

@@ -118,7 +118,7 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 				for (; i < iLine.Length && !System.Char.IsWhiteSpace(iLine[i]); i++)
 					word.Append(iLine[i]);
 				System.String text = word.ToString();
-				words.addElement(text.StartsWith("$", StringComparison.Ordinal) ? (System.Object) new Variable(text.Substring(1)) : text);
+				words.addElement(text.StartsWith("$", StringComparison.Ordinal) ? new Variable(text.Substring(1)) : text);
 			}
 			return words;
 		}
