@@ -54,13 +54,12 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwswec.wec.impl
 						// A negative size from the streamer is rejected before allocation; zero
 						// yields an empty array, and the size read here also bounds the read
 						// below.
-						int tempAux = size;
-						if (tempAux >= 0)
+						if (size >= 0)
 						{
 						}
 						else
 							throw new java.lang.NegativeArraySizeException();
-						docData = new sbyte[tempAux];
+						docData = new sbyte[size];
 						dStreamer.read(docData, 0, size);
 						// The stream is closed only after a successful read; if openStream,
 						// getSize or read throws, closeStream is never reached.
