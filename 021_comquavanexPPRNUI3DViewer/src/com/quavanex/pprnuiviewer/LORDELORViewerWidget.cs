@@ -181,19 +181,19 @@ namespace com.quavanex.pprnuiviewer
 			public virtual void startElement(String uri, String localName, String qName, org.xml.sax.Attributes arg3) /*throws org.xml.sax.SAXException*/ 
             {
                 if ("BOOKMARKEDUIDS".Equals(qName)) {
-                    String s;
-                    int j;
+                    String number;
+                    int size;
 
-                    s = arg3.getValue("number");
-                    j = int.Parse(s);
-                    uidList = new PortalUID[j];
+                    number = arg3.getValue("number");
+                    size = int.Parse(number);
+                    uidList = new PortalUID[size];
                 } else if ("UID".Equals(qName)) {
-                    String s1;
+                    String value;
 
-                    s1 = arg3.getValue("value");
+                    value = arg3.getValue("value");
                     // A UID element before BOOKMARKEDUIDS, or more UID elements than "number",
                     // makes this assignment throw.
-                    uidList[count++] = PortalUIDServices.convertToUID(s1);
+                    uidList[count++] = PortalUIDServices.convertToUID(value);
                 }
             }
 			public virtual void setDocumentLocator(org.xml.sax.Locator arg0) {}
