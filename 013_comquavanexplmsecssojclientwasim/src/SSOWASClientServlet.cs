@@ -165,10 +165,10 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             user = this.getUserFromLtpa(ltpaTokenFromRequest);
             if (user != null)
             {
-                SecuritySSOIJClient sSOClient = this.getSSOClient();
+                SecuritySSOIJClient ssoClient = this.getSSOClient();
                 // isAuthorized runs on a fresh client, because getUserFromLtpa disposed the one it
                 // used; the request's LTPA token, which that call left in the session, decides.
-                authorized = sSOClient.isAuthorized(req._applicationName);
+                authorized = ssoClient.isAuthorized(req._applicationName);
                 this.disposeSSOClient();
             }
             else
@@ -197,18 +197,18 @@ namespace com.quavanex.plmsecssojclient.wasimpl
             }
             string appliInfo = "";
             string ltpaTokenFromRequest = this.getLtpaTokenFromRequest(req);
-            SecuritySSOIJClient sSOClient = this.getSSOClient();
+            SecuritySSOIJClient ssoClient = this.getSSOClient();
             // getUserFromLtpa disposes the client obtained on the line above and leaves _client
             // null, so the isAuthorized call below works on another newly created client.
             string userFromLtpa = this.getUserFromLtpa(ltpaTokenFromRequest);
             // Authorization is asked before the user check and whatever its result, so the client
             // is always created here and must be disposed on both exits below.
-            bool authorized = sSOClient.isAuthorized(req._applicationName);
+            bool authorized = ssoClient.isAuthorized(req._applicationName);
             if (userFromLtpa != null)
             {
                 if (authorized)
                 {
-                    SSOCredential[] allCredentialsForApplication = sSOClient.getAllCredentialsForApplication(req._applicationName, "");
+                    SSOCredential[] allCredentialsForApplication = ssoClient.getAllCredentialsForApplication(req._applicationName, "");
                     int i = 0;
                     // Takes the first credential whose name equals the requested info name; if
                     // none matches, status is still "0" but the message is the empty string.
@@ -275,9 +275,9 @@ namespace com.quavanex.plmsecssojclient.wasimpl
         /// </summary>
         private string getUserFromLtpa(string ltpa)
         {
-            SecuritySSOIJClient sSOClient = this.getSSOClient();
-            sSOClient.setAuthenticationCredential(this.buildSSOCredential(ltpa));
-            string authenticatedUsername = sSOClient.getAuthenticatedUsername();
+            SecuritySSOIJClient ssoClient = this.getSSOClient();
+            ssoClient.setAuthenticationCredential(this.buildSSOCredential(ltpa));
+            string authenticatedUsername = ssoClient.getAuthenticatedUsername();
             this.disposeSSOClient();
             return authenticatedUsername;
         }
