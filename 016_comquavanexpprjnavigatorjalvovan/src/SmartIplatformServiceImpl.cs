@@ -64,19 +64,19 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 
 		private Vector getDabataseList(LORDELORSettingAdapter iSettingAdapter) //throws CATServiceException
 		{
-			Vector vector = null;
+			Vector dbList = null;
 			String databases = iSettingAdapter.getParameterValue("Databases");
 			if(databases == null)
 				throw new CATServiceException(102, "Parameter Databases missing");
 
-			vector = new java.util.Vector();
+			dbList = new java.util.Vector();
 			// Databases is a comma-separated list; StringTokenizer drops empty tokens, so "A,,B"
 			// gives two entries and a value of only commas gives none.
 			StringTokenizer dbs = new StringTokenizer(databases, ",");
 			while(dbs.hasMoreTokens())
-				vector.addElement(dbs.nextToken());
+				dbList.addElement(dbs.nextToken());
 
-			return vector;
+			return dbList;
 		}
 
 		public virtual bool getLastRevisionMode(LORDELORSettingAdapter iSettingAdapter) //throws CATServiceException
@@ -93,17 +93,17 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 		{
 			// Settings are reloaded on every call; a load failure surfaces as error 105 and a
 			// missing Databases parameter as error 102.
-			Vector vector = getDabataseList(getSettingAdapter(getAdapterID()));
+			Vector dbList = getDabataseList(getSettingAdapter(getAdapterID()));
 			if(_trace.isTracing(1))
 			{
-				_trace.traceText("dbList : " + vector.size());
-				for(int i=0; i<vector.size(); i++)
-					_trace.traceText("dbList["+i+"]    "+vector.elementAt(i));
+				_trace.traceText("dbList : " + dbList.size());
+				for(int i=0; i<dbList.size(); i++)
+					_trace.traceText("dbList["+i+"]    "+dbList.elementAt(i));
 			}
 
 			// An empty database list is rejected with error 205 before any replica is attached to
 			// the holder.
-			if (vector.size() == 0)
+			if (dbList.size() == 0)
 				throw new CATServiceException(205);
 
 			Replica replica = new Replica("getUserInformationResult");
@@ -116,7 +116,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 			Instance instance = null;
 			// Each database name becomes one instance of the Databases class, in the order given
 			// in the setting.
-			for(Enumeration dbEnum=vector.elements(); dbEnum.hasMoreElements(); )
+			for(Enumeration dbEnum=dbList.elements(); dbEnum.hasMoreElements(); )
 			{
 				instance = replica.getClasses().getItem("Databases").createInstance();
 				LORDELORReplicaServices.setInstanceValue(instance, "DatabaseName", dbEnum.nextElement());
