@@ -486,10 +486,10 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
       com.quavanex.PPRNBbase.uid.PortalUID portalUidObj = null;
       if (iCriteria != null)
       {
-        int num;
-        num = iCriteria.getNumConditions();
+        int count;
+        count = iCriteria.getNumConditions();
         com.quavanex.PPRNBbase.query.LORDELORCriteriaCondition lordelorCondition = null;
-        for (int ctr = 0; ctr < num; ctr++)
+        for (int ctr = 0; ctr < count; ctr++)
         {
           lordelorCondition = iCriteria.getConditionAt(ctr);
           if ("Object".Equals(lordelorCondition.getAttributeName()))

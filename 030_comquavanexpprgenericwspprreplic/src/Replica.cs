@@ -591,10 +591,10 @@ namespace com.quavanex.pprgenericws.pprreplica
         {
             // The XSD number indexes _xmls. An out-of-range number counts as local.
             if (_xmls.Length == 0) return false;
-            int num = cls.getXsdNumber();
-            if (num < 0 || num >= _xmls.Length) return false;
+            int xsdNumber = cls.getXsdNumber();
+            if (xsdNumber < 0 || xsdNumber >= _xmls.Length) return false;
             // If not from Replica, then from LORDELORReplica, return false
-            return _xmls[num].getFile() != null;
+            return _xmls[xsdNumber].getFile() != null;
         }
 
         // to String
