@@ -177,11 +177,10 @@ namespace com.quavanex.pprgenericws.pprreplica
         public static Replica getReplicaFromBinary(sbyte[] input, bool bpack)
         {
             Replica replica = null;
-            sbyte[] bufferInput = input;
             try
             {
                 ByteArrayInputStream inflateIn =
-                    new ByteArrayInputStream(bufferInput);
+                    new ByteArrayInputStream(input);
                 ObjectInputStream objectIn =
                     new ObjectInputStream(inflateIn, bpack);
                 replica = (Replica) objectIn.readObject();
