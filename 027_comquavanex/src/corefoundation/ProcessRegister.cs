@@ -53,17 +53,9 @@ namespace com.quavanex.corefoundation
 		{
 			// Reads h_domain without locking, and returns null when no process has ever been
 			// registered.
-			System.Object tempCast_2;
-			tempCast_2 = h_domain;
-			System.Object tempObject;
-			tempObject = tempCast_2;
-			if (tempObject == null)
+			if (h_domain == null)
 				return null;
-			System.Object tempCast_3;
-			tempCast_3 = h_domain.get(_process.getAsString());
-			System.Object tempObject_2;
-			tempObject_2 = tempCast_3;
-			return (com.quavanex.BOInterfaces.BODataInterfaces.type.BOuid) tempObject_2;
+			return (com.quavanex.BOInterfaces.BODataInterfaces.type.BOuid) h_domain.get(_process.getAsString());
 		}
 		
 		// register a process
