@@ -112,6 +112,9 @@ namespace Enterprise.Tests
             string missing = new System.Uri(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(TempFile("a.xml", "<a/>")), "missing.xml")).AbsoluteUri;
             Assert.Throws<java.io.FileNotFoundException>(() => new SAXReader().parse(new org.xml.sax.InputSource(missing)));
             Assert.Throws<java.io.FileNotFoundException>(() => new XMLReader().parse(new org.xml.sax.InputSource(missing)));
+            var closed = new java.io.PipedInputStream();
+            closed.close();
+            Assert.Throws<java.io.IOException>(() => new V5DOMParser(new XMLReader()).parse(closed));
         }
 
         [Fact]

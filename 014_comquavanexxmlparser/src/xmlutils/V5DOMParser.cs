@@ -64,6 +64,9 @@ namespace com.quavanex.xmlparser.xmlutils
                 }
                 catch (InvocationTargetException e)
                 {
+                    // An I/O error is thrown on; parse errors are only printed.
+                    if (e.getTargetException() is java.io.IOException)
+                        throw (java.io.IOException) e.getTargetException();
                     e.printStackTrace();
                 }
             }
