@@ -728,11 +728,11 @@ namespace com.quavanex.pprgenericws.pprreplica
                         ReplicaParser.InstanceValues instanceValues = (ReplicaParser.InstanceValues)top;
                         com.quavanex.pprgenericws.pprreplica.Instance instance = instanceValues.getInstance();
                         java.util.Hashtable values = instanceValues.getInstanceValues();
-                        java.util.Enumeration names = values.keys();
-                        while (names.hasMoreElements())
+                        com.quavanex.pprgenericws.pprreplica.AttributeDefList attributeDefs = instance.getClassDef().getAttributes();
+                        for (int index = 0; index < attributeDefs.getCount(); index++)
                         {
-                            System.String attributeName = (System.String)names.nextElement();
-                            com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = instance.getClassDef().getAttributes().getItem(attributeName);
+                            com.quavanex.pprgenericws.pprreplica.AttributeDef attributeDef = attributeDefs.getItem(index);
+                            System.String attributeName = attributeDef.getAttributeName();
                             com.quavanex.pprgenericws.pprreplica.AttributeType attributeType = attributeDef.getAttributeType();
                             java.util.Vector valueList = (java.util.Vector)values.get(attributeName);
                             if (attributeDef.isMandatory())

@@ -152,6 +152,8 @@ namespace Enterprise.Tests
             Replica.setFeature(Replica.FASTPARSER, false);
             Replica.setFeature(Replica.VALIDATEXML, false);
             Parse(tooLong);
+            // a mandatory attribute left out is reported all the same
+            Assert.Contains("name", Assert.Throws<ParserException>(() => Parse(xml.Replace("<name>axle</name>", ""))).getMessage());
         }
 
         [Fact]
