@@ -186,7 +186,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 									com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType javaElementType = (com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType) componentType.getExtension("java.type");
 									// The Java name is the component's name with [] appended, for
 									// example "int" becomes "int[]". This needs the component to
-									// already carry a java.type extension.
+									// already carry a java.type extension; an array holding itself, directly
+									// or through other arrays, has none, and no Java type can name it.
+									if (javaElementType == null)
+										throw new com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException("WSDLFrontend error: The array type " + typeName + " holds itself");
 									arrayType.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType(javaElementType.getName() + "[]", "null", arrayType));
 									schemaType = arrayType;
 								}

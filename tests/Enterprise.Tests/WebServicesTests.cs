@@ -110,6 +110,12 @@ namespace Enterprise.Tests
             Assert.Contains("field id : java.lang.String", text);
             Assert.Contains("field created : java.util.GregorianCalendar", text);
             Assert.Contains("{urn:example:catalog:types}PartArray array of {urn:example:catalog:types}Part", text);
+
+            // an array of itself has no Java type: it is named, not a null reference
+            string wsdl = WriteWsdl();
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(wsdl), "types.xsd"), Types.Replace("type='t:Part' maxOccurs", "type='t:PartArray' maxOccurs"));
+            var e = Assert.Throws<MsFrontendException>(() => new WSDLFrontendSpec().createFrontend().parse(new[] { wsdl }));
+            Assert.Contains("PartArray holds itself", e.getMessage());
         }
 
         [Fact]
