@@ -121,7 +121,8 @@ namespace Enterprise.Tests
             var pairs = new Hashtable();
             pairs.put("c1", "Open");
             pairs.put("c2", "Delete");
-            Assert.Single(Xml(new ObjectCommands_response(pairs)).SelectNodes("/Response/ObjectCommands/Command[@ID and @Label]"));
+            const string each = "[(@ID='c1' and @Label='Open') or (@ID='c2' and @Label='Delete')]";
+            Assert.Equal(2, Xml(new ObjectCommands_response(pairs)).SelectNodes("/Response/ObjectCommands/Command" + each).Count);
             Assert.Single(Xml(new ObjectLinks_response(pairs)).SelectNodes("/Response/ObjectLinks/LinkType[@ID and @Label]"));
             Assert.Equal(3, Xml(new ReloadNodes_response(puids)).SelectNodes("/Response/ReloadNodes/Object").Count);
 

@@ -21,21 +21,19 @@ public class ObjectCommands_response:BaseXmlResponse
 
     public ObjectCommands_response(Hashtable atts):base()
     {
-        // All command pairs go on a single Command element as attributes.
+        // Each command pair goes on a Command element of its own, as ID and Label attributes.
         _elem("ObjectCommands");
-        _elem("Command");
         Enumeration enum_ = atts.keys();
         string id,label;
         while (enum_.hasMoreElements())
         {
             id = (string)enum_.nextElement();
             label = (string)atts.get(id);
-            // Setting ID and Label again on each pass overwrites them, so only the last pair read
-            // survives.
+            _elem("Command");
             _attr_("ID",id);
             _attr_("Label",label);
+            elem_();
         }
-        elem_();
         elem_();
         root_();
     }
