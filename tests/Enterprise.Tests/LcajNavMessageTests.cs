@@ -123,7 +123,7 @@ namespace Enterprise.Tests
             pairs.put("c2", "Delete");
             const string each = "[(@ID='c1' and @Label='Open') or (@ID='c2' and @Label='Delete')]";
             Assert.Equal(2, Xml(new ObjectCommands_response(pairs)).SelectNodes("/Response/ObjectCommands/Command" + each).Count);
-            Assert.Single(Xml(new ObjectLinks_response(pairs)).SelectNodes("/Response/ObjectLinks/LinkType[@ID and @Label]"));
+            Assert.Equal(2, Xml(new ObjectLinks_response(pairs)).SelectNodes("/Response/ObjectLinks/LinkType" + each).Count);
             Assert.Equal(3, Xml(new ReloadNodes_response(puids)).SelectNodes("/Response/ReloadNodes/Object").Count);
 
             doc = Xml(new ObjectList_response("p1", pairs));

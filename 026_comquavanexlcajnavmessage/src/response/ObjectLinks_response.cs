@@ -22,20 +22,19 @@ public class ObjectLinks_response:BaseXmlResponse
 
     public ObjectLinks_response(Hashtable links):base()
     {
-        // All link pairs go on a single LinkType element as attributes.
+        // Each link pair goes on a LinkType element of its own, as ID and Label attributes.
         _elem("ObjectLinks");
-        _elem("LinkType");
         Enumeration enum_ = links.keys();
         string id,label;
         while (enum_.hasMoreElements())
         {
             id = (string)enum_.nextElement();
             label = (string)links.get(id);
-            // ID and Label are set again on each pass, so only the last pair read remains.
+            _elem("LinkType");
             _attr_("ID",id);
             _attr_("Label",label);
+            elem_();
         }
-        elem_();
         elem_();
         root_();
     }
