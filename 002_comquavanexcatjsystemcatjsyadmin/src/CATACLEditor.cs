@@ -152,6 +152,13 @@ public class CATACLEditor: CATUserDialog
 				String token = st.nextToken();
 
 				CATSecurityID id = _po.getUserFromID(sid);
+				// A row that is not a user's is a group's, as add gives it.
+				for (Enumeration e = _po.getGroups(); id == null && e.hasMoreElements(); )
+				{
+					CATIGroup g = (CATIGroup) e.nextElement();
+					if (String.CompareOrdinal(g.getID(), sid) == 0)
+						id = g;
+				}
 		        
 		        for(int t=0; t< vector.size(); t++){
 		        	// Only a command matching a listed privilege name for a known identity changes
@@ -514,6 +521,13 @@ public class CATACLEditor: CATUserDialog
             String sid = st.nextToken();
             String token = st.nextToken();
             CATSecurityID id = editor._po.getUserFromID(sid);
+            // A row that is not a user's is a group's, as add gives it.
+            for (Enumeration e = editor._po.getGroups(); id == null && e.hasMoreElements(); )
+            {
+                CATIGroup g = (CATIGroup) e.nextElement();
+                if (String.CompareOrdinal(g.getID(), sid) == 0)
+                    id = g;
+            }
             if (id != null)
             {
                 CATSecurityToken st2 = CATSecurityToken.get(token);

@@ -95,6 +95,18 @@ namespace Enterprise.Tests
             page = portal.Post(Main, A + "/_sid", "nobody", "_action", A + "/_Add|Activate");
             Assert.Contains("User [nobody] not found", page);
             Assert.Equal("John Doe|Write Access", Cells(page));
+            page = portal.Post(Main, A + "/_sid", "Designers", A + "/_st", "Read Access", "_action", A + "/_Add|Activate");
+            Assert.Equal("John Doe|Write Access| Designers|Read Access", Cells(page));
+            CATSession session = portal.Session();
+            lock (session)
+                ((com.quavanex.catjsystem.catjsyadmin.CATACLEditor) com.quavanex.catjdialog.CATSessionManager.getSessionManager(session).getMainWindow().getCurrentDocument())
+                    .setTokens(new[] { CATSecurityToken.get("Read Access"), CATSecurityToken.get("Write Access") });
+            portal.Post(Main, "_action", A + "/_list|select|1|0");
+            page = portal.Post(Main, "_action", A + "/_list|menu|1|0|Write Access");
+            Assert.Equal("John Doe|Write Access| Designers|Write Access", Cells(page));
+            portal.Post(Main, "_action", A + "/_list|select|1|0");
+            page = portal.Post(Main, "_action", A + "/_list|toolbar|Remove");
+            Assert.Equal("John Doe|Write Access", Cells(page));
         }
 
         [Fact]
