@@ -29,6 +29,7 @@ namespace com.quavanex.catjsystem.catjsyadmin
             catch (CATEnvException aException)
             {
                 aException.printStackTrace();
+                throw;
             }
         }
         public void cancel(CATSession iSession, bool isAdmin) { }

@@ -58,6 +58,11 @@ namespace Enterprise.Tests
             page = portal.Post(Main, "_action", E + "/_Content|toolbar|Edit");
             Assert.Contains("name=\"" + E + "/_Value\" value=\"alpha\"", page);
             portal.Post(Main, E + "/_Value", "beta", "_action", E + "/_Set|Activate");
+            string envFile = System.IO.Path.Combine(portal.Root, "resources/env/Staging.CATEnv");
+            System.IO.File.Delete(envFile);
+            System.IO.Directory.CreateDirectory(envFile);
+            Assert.Contains("write the environment Staging", portal.Post(Main, "_action", "/main/CATJadEnvEditor/_DialogBox|OK"));
+            System.IO.Directory.Delete(envFile);
             portal.Post(Main, "_action", "/main/CATJadEnvEditor/_DialogBox|OK");
             Assert.Contains("HOST=beta", System.IO.File.ReadAllText(System.IO.Path.Combine(portal.Root, "resources/env/Staging.CATEnv")));
             page = portal.Post(Main, "_action", "/main/CATJadEnvEditor/_DialogBox|Cancel");
