@@ -136,6 +136,7 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       }
       catch (CATSettingException)
       {
+        new CATMessageBox(iDialog, "Save Failed");
       }
       this.sendNotification(CATJadOptions._aftersubmit);
     }
@@ -173,6 +174,9 @@ namespace com.quavanex.catjsystem.catjsyadmin {
       }
       catch (CATSettingException)
       {
+        // A failed save keeps the dialog and its changes as they are.
+        new CATMessageBox(iDialog, "Save Failed");
+        return;
       }
       this.sendNotification(CATJadOptions._aftersubmit);
       // Unlike Apply, OK in top-level mode also drops the current panel and resets state.

@@ -154,6 +154,11 @@ namespace Enterprise.Tests
             Assert.Contains("Options (administration)", page);
             const string F = O + "/_optionsFrame/SSOConfig/_Option";
             Assert.Contains("name=\"" + F + "/_CATLoginCookiePath\" value=\"\"", page);
+            string ssoFile = System.IO.Path.Combine(portal.Root, "resources/settings/SSOConfig.CATSettings");
+            System.IO.Directory.CreateDirectory(ssoFile);
+            portal.Post(Main, F + "/_CATLoginCookieDomain", "example.org");
+            Assert.Contains("Save Failed", portal.Post(Main, "_action", O + "|OK"));
+            System.IO.Directory.Delete(ssoFile);
             page = portal.Post(Main, F + "/_CATLoginCookieDomain", "example.com", F + "/_CATLoginCookieMaxAge", "3600");
             Assert.Contains(O + "|OK\">Save</button>", page);
             portal.Post(Main, "_action", O + "|OK");
