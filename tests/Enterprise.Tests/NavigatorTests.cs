@@ -310,6 +310,13 @@ namespace Enterprise.Tests
             Assert.Contains("name=\"" + port + "\" value=\"8123\"", page);
             Assert.Equal("8123", LORDELORSettingAdapter.loadSettingAdapter("RemoteFile").getValue("Port"));
             Assert.Equal("wonder", LORDELORSettingAdapter.loadSettingAdapter("RemoteFile").getValue("Password"));
+
+            // A repository file that can't be written (a folder in its place): the save says so.
+            string repo = Path.Combine(fx.Settings, "LORDELORAdapterSettings.CATSettings");
+            File.Delete(repo);
+            Directory.CreateDirectory(repo);
+            try { Assert.Contains("The settings of the adapter could not be saved.", Post(browser, port, "8125", "_action", adapters + "/_Save|Activate")); }
+            finally { Directory.Delete(repo); }
         }
 
         [Fact]

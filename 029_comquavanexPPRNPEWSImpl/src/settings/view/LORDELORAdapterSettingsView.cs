@@ -237,8 +237,7 @@ public class LORDELORAdapterSettingsView
         }
       }
     }
-    try { _settingAdapter.saveSettingAdapter(this.getSession(), _model.getSettings(), doCommit); }
-    catch(CATPPRAccessError) {}
+    _settingAdapter.saveSettingAdapter(this.getSession(), _model.getSettings(), doCommit);
   }
 
   public virtual void resetAdapterSettings()
