@@ -216,6 +216,8 @@ namespace Enterprise.Tests
                 </BOProcessStep>
                 <BOProcessStep ObjectUID=""{u}LR"" ObjectName=""Show"" ObjectType=""BOForm"">
                   <inelementmap linkstep=""{u}LM/1"" uidstep=""total"" uidelem=""total""/>
+                  <inelementmap uidelem=""note"" value=""checked""/>
+                  <inelementmap linkstep=""{u}LF/1"" uidelem=""asked""/>
                   <outelementmap uidelem=""total"" alias=""Sum""/>
                 </BOProcessStep>
               </BOProcess></BOProcess>");
@@ -233,6 +235,8 @@ namespace Enterprise.Tests
             r = ctx.run(uid, Inputs("qty", "4", "price", "5"));
             var show = Assert.IsType<DefaultBOForm>(r.getOutputs());
             Assert.Equal("20", Attr(show, "total"));
+            Assert.Equal("checked", Attr(show, "note"));
+            Assert.Equal(u + "LF/1", ((BOObject)Attr(show, "asked")).getBOuid().getAsString());
             Assert.True(ctx.isLastProcessStep(uid));
             Assert.Contains("<Attribute uid=\"total\" name=\"Total\" datatype=\"STRING\">\n<BOValue value=\"20\"/>", show.getRepresentation());
             Assert.Equal("Sum", show.getAttributeDefinition(new StringBOuid("XML", "total")).getAlias());

@@ -270,20 +270,20 @@ namespace com.quavanex.defaultkit.BOEngineImpl
                         }
                         else
                         {
-                            if (_instanceInProcess != null)
+                            if (link != null)
                             {
-                                if (link != null)
+                                if (_instanceInProcess != null)
                                 {
                                     // Any other linkstep names a step instance already run. If
-                                    // uidstep is empty, the whole instance is passed rather than
-                                    // one of its attributes.
+                                    // uidstep is empty or missing, the whole instance is passed
+                                    // rather than one of its attributes.
                                     DefaultBOObject _instance = (DefaultBOObject)_instanceInProcess.get(link);
                                     java.lang.System.@out.println(">>> _instanceInProcess.get=" + _instance);
                                     if (_instance != null)
                                     {
                                         String uidstep = getAttributeValue(inputs[i], "uidstep");
                                         object value = null;
-                                        if (uidstep.Length != 0)
+                                        if (uidstep != null && uidstep.Length != 0)
                                         {
                                             l_uid.setUID(getAttributeValue(inputs[i], "uidstep"));
                                             value = _instance.getAttributeValue(l_uid);
