@@ -109,6 +109,14 @@ namespace Enterprise.Tests
             Assert.Throws<VetoException>(() => list.addRecord());
             Assert.Equal(3, list.size());
             listener.VetoAdd = false;
+            var veto = new Listener { VetoAdd = true };
+            group.addRecordListChangeListener(veto);
+            Assert.Throws<VetoException>(() => group.addRecord());
+            group.removeRecordListChangeListener(veto);
+            readOnlyGroup.addRecordListChangeListener(veto);
+            Assert.Throws<VetoException>(() => list.addRecord());
+            readOnlyGroup.removeRecordListChangeListener(veto);
+            Assert.Equal(3, list.size());
             IMutableRecord added = list.addRecord();
             added.setValueAsInt(1, 7);
             Assert.Equal(new[] { "beforeAdd", "beforeAdd", "afterAdd", "change 1" }, listener.Seen.GetRange(listener.Seen.Count - 4, 4));

@@ -269,14 +269,17 @@ namespace  com.jalvovan.client.api.recordlist
 		
 		public virtual void beforeAdd(RecordListChangeEvent e)
 		{
-			this.fireBeforeAdd(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged())));
+			// A veto of a listener on the group list stops the source's event, so the add is refused.
+			if (!this.fireBeforeAdd(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged()))))
+				e.stop();
 		}
 
 
 		
 		public virtual void beforeRemove(RecordListChangeEvent e)
 		{
-			this.fireBeforeRemove(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged())));
+			if (!this.fireBeforeRemove(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged()))))
+				e.stop();
 		}
 
 

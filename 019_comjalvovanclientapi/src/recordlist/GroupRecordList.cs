@@ -245,19 +245,22 @@ namespace com.jalvovan.client.api.recordlist
 
 
 		/// <summary>
-		/// Before events are always passed on, whatever recordListEvents says.
+		/// Before events are always passed on, whatever recordListEvents says; a veto of a
+		/// listener here stops the source's event.
 		/// </summary>
 		public virtual void beforeAdd(RecordListChangeEvent e)
 		{
-			this.fireBeforeAdd(new RecordListChangeEvent(this, 
-				this.getRecordFromWR((IRecord) e.getRecordChanged())));
+			if (!this.fireBeforeAdd(new RecordListChangeEvent(this, 
+				this.getRecordFromWR((IRecord) e.getRecordChanged()))))
+				e.stop();
 		}
 
 
 		public virtual void beforeRemove(RecordListChangeEvent e)
 		{
-			this.fireBeforeRemove(new RecordListChangeEvent(this, 
-				this.getRecordFromWR((IRecord) e.getRecordChanged())));
+			if (!this.fireBeforeRemove(new RecordListChangeEvent(this, 
+				this.getRecordFromWR((IRecord) e.getRecordChanged()))))
+				e.stop();
 		}
 
 

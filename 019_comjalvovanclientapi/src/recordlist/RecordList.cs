@@ -144,13 +144,13 @@ namespace com.jalvovan.client.api.recordlist
 		{
 			// No null check here, unlike afterAdd: a null event would throw when the record is
 			// read.
-			if (recordListEvents)
-				fireBeforeAdd(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord()));
+			if (recordListEvents && !fireBeforeAdd(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord())))
+				e.stop();
 		}
 		public virtual void  beforeRemove(RecordListChangeEvent e)
 		{
-			if (recordListEvents)
-				fireBeforeRemove(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord()));
+			if (recordListEvents && !fireBeforeRemove(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord())))
+				e.stop();
 		}
 		public virtual void  afterChange(RecordListValueChangeEvent e)
 		{
