@@ -171,6 +171,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ARemovedRecordIsNotKeptByTheGroupLists()
+        {
+            IMutableRecordList list = NewList(new Listener(), 1, 2);
+            IMutableRecordList group = RecordListUtils.getRecordListByGroup(list, "addr.");
+            IRecordList readOnlyGroup = RecordListUtils.getRecordListByGroup(list.getRecordList(), "addr.");
+            System.WeakReference removed = RemoveFirst(list, group, readOnlyGroup);
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+            System.GC.Collect();
+            Assert.False(removed.IsAlive);
+            Assert.Equal(new[] { "zip2" }, Ids(group.iterator(), 1));
+            Assert.Equal(new[] { "zip2" }, Ids(readOnlyGroup.iterator(), 1));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static System.WeakReference RemoveFirst(IMutableRecordList list, IMutableRecordList group, IRecordList readOnlyGroup)
+        {
+            Ids(group.iterator(), 1);
+            Ids(readOnlyGroup.iterator(), 1);
+            java.util.Iterator it = list.getIterator(false);
+            var removed = new System.WeakReference(it.next());
+            it.remove();
+            return removed;
+        }
+
+        [Fact]
         public void AValueOfAnotherTypeThanItsColumnIsRefused()
         {
             IMutableRecordList list = NewList(new Listener(), 1);

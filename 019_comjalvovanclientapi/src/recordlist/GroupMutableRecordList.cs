@@ -92,7 +92,7 @@ namespace  com.jalvovan.client.api.recordlist
 		{
 			this.readOnly = null;
 			// Maps each source record to its group wrapper. Entries are added on first access and
-			// are never removed in this class.
+			// removed when the record is removed from the source.
 			this.wrs = new java.util.Hashtable();
 			this.group = "";
 			this.enableEventsMode = true;
@@ -263,6 +263,10 @@ namespace  com.jalvovan.client.api.recordlist
 		public virtual void afterRemove(RecordListChangeEvent e)
 		{
 			this.fireAfterRemove(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged())));
+			// The removed record's wrapper is dropped and stops listening to it, so removed records
+			// are not kept.
+			IMutableRecord c = (IMutableRecord)this.wrs.remove(e.getRecordChanged());
+			((IMutableRecord)e.getRecordChanged()).removeRecordChangeListener((RecordChangeListener)c);
 		}
 
 

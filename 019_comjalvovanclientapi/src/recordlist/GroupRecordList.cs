@@ -184,8 +184,8 @@ namespace com.jalvovan.client.api.recordlist
 
 
 		/// <summary>
-		/// Gives one cached wrapper per source record. Unlike the mutable list, it adds no listener
-		/// to the wrapper.
+		/// Gives one cached wrapper per source record, kept until the record is removed. Unlike the
+		/// mutable list, it adds no listener to the wrapper.
 		/// </summary>
 		private IRecord getRecordFromWR(IRecord record)
 		{
@@ -240,6 +240,14 @@ namespace com.jalvovan.client.api.recordlist
 			else
 			{
 				this.wasRecordChanged = true;	
+			}
+			// The removed record's wrapper is dropped and stops listening to it, so removed records
+			// are not kept.
+			if (e != null)
+			{
+				IRecord c = (IRecord) this.wrs.remove(e.getRecordChanged());
+				if (c != null)
+					((IRecord) e.getRecordChanged()).removeRecordChangeListener((RecordChangeListener) c);
 			}
 		}
 
