@@ -128,6 +128,11 @@ namespace Enterprise.Tests
             Assert.Contains("afterRemove", listener.Seen);
             Assert.Throws<java.lang.UnsupportedOperationException>(() => readOnly.iterator().remove());
 
+            list.enableMutableRecordListEvents(false);
+            list.addRecord().setValueAsInt(1, 0);
+            list.enableMutableRecordListEvents(true);
+            Assert.Equal(4, readOnlyGroup.size());
+
             list.getColumns().removeColumn(0);
             Assert.Equal("n", list.getColumns().get(0).getName());
             Assert.Equal(3, ((IMutableRecord)list.iterator().next()).getValueAsInt(0));

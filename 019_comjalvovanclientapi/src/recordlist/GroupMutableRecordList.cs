@@ -239,6 +239,9 @@ namespace  com.jalvovan.client.api.recordlist
 		private IMutableRecord getRecordFromWR(IMutableRecord record)
 		{
 			IMutableRecord c = null;
+			// A summary event with no record is passed on with none.
+			if (record == null)
+				return null;
 			c = (IMutableRecord)this.wrs.@get(record);
 			if (c == null)
 			{
@@ -265,8 +268,11 @@ namespace  com.jalvovan.client.api.recordlist
 			this.fireAfterRemove(new RecordListChangeEvent(this, this.getRecordFromWR((IMutableRecord)e.getRecordChanged())));
 			// The removed record's wrapper is dropped and stops listening to it, so removed records
 			// are not kept.
-			IMutableRecord c = (IMutableRecord)this.wrs.remove(e.getRecordChanged());
-			((IMutableRecord)e.getRecordChanged()).removeRecordChangeListener((RecordChangeListener)c);
+			if (e.getRecordChanged() != null)
+			{
+				IMutableRecord c = (IMutableRecord)this.wrs.remove(e.getRecordChanged());
+				((IMutableRecord)e.getRecordChanged()).removeRecordChangeListener((RecordChangeListener)c);
+			}
 		}
 
 

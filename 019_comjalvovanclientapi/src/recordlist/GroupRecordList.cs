@@ -190,6 +190,9 @@ namespace com.jalvovan.client.api.recordlist
 		private IRecord getRecordFromWR(IRecord record)
 		{
 			IRecord c = null;
+			// A summary event with no record is passed on with none.
+			if (record == null)
+				return null;
 			c = (IRecord)this.wrs.@get(record);
 			if (c == null)
 			{
@@ -243,7 +246,7 @@ namespace com.jalvovan.client.api.recordlist
 			}
 			// The removed record's wrapper is dropped and stops listening to it, so removed records
 			// are not kept.
-			if (e != null)
+			if (e != null && e.getRecordChanged() != null)
 			{
 				IRecord c = (IRecord) this.wrs.remove(e.getRecordChanged());
 				if (c != null)

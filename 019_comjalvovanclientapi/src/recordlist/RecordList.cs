@@ -120,13 +120,14 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual void  afterAdd(RecordListChangeEvent e)
 		{
 			// With notices enabled, the wrapped mutable record is swapped for its plain record and
-			// this view becomes the source; a null event is passed on as is. With notices off, the
-			// change is only noted in wasRecordChanged so it is not lost.
+			// this view becomes the source; a null event is passed on as is, and a summary event
+			// with no record keeps none. With notices off, the change is only noted in
+			// wasRecordChanged so it is not lost.
 			if (recordListEvents)
 				if (e == null)
 					fireAfterAdd(e);
 				else
-					fireAfterAdd(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord()));
+					fireAfterAdd(new RecordListChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord) e.getRecordChanged()).getRecord()));
 			else
 				wasRecordChanged = true;
 		}
@@ -136,7 +137,7 @@ namespace com.jalvovan.client.api.recordlist
 				if (e == null)
 					fireAfterRemove(e);
 				else
-					fireAfterRemove(new RecordListChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord()));
+					fireAfterRemove(new RecordListChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord) e.getRecordChanged()).getRecord()));
 			else
 				wasRecordChanged = true;
 		}
@@ -155,7 +156,7 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual void  afterChange(RecordListValueChangeEvent e)
 		{
 			if (recordListEvents)
-				fireAfterChange(new RecordListValueChangeEvent(this, ((IMutableRecord) e.getRecordChanged()).getRecord(), e.getIndex()));
+				fireAfterChange(new RecordListValueChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord) e.getRecordChanged()).getRecord(), e.getIndex()));
 			else
 				wasRecordValueChanged = true;
 		}
