@@ -29,13 +29,15 @@ namespace Enterprise.Tests
   {""id"": 2, ""name"": ""Items"", ""type"": 1, ""attributes"": [{""name"": ""TDM_NAME"", ""type"": 1}]},
   {""id"": 3, ""name"": ""Archive"", ""type"": 1, ""service"": true},
   {""id"": 60, ""name"": ""States"", ""type"": 5, ""lookup"": [{""id"": 1, ""name"": ""Draft""}, {""id"": 2, ""name"": ""Released""}]},
-  {""id"": 70, ""name"": ""Structure"", ""type"": 6}],
+  {""id"": 70, ""name"": ""Structure"", ""type"": 6},
+  {""id"": 80, ""name"": ""Notes"", ""type"": 3, ""attributes"": [{""name"": ""DSC_CLASS_ID"", ""type"": 3}, {""name"": ""DSC_OBJECT_ID"", ""type"": 3}, {""name"": ""SUBJECT"", ""type"": 1}]}],
  ""objects"": [
   {""class"": 11, ""id"": 10, ""values"": {""TDM_ID"": ""D-100"", ""TDM_NAME"": ""Bracket drawing"", ""FILE_NAME"": ""bracket.txt"", ""REVISION"": ""A"", ""STATE"": 2}},
   {""class"": 11, ""id"": 12, ""values"": {""TDM_ID"": ""D-100"", ""TDM_NAME"": ""Bracket drawing B"", ""REVISION"": ""B"", ""STATE"": 1}},
   {""class"": 11, ""id"": 11, ""values"": {""TDM_ID"": ""D-200"", ""TDM_NAME"": ""Housing drawing"", ""STATE"": 1}},
   {""class"": 12, ""id"": 20, ""values"": {""TDM_ID"": ""S-1"", ""TDM_NAME"": ""Bracket spec"", ""STATE"": 2}},
-  {""class"": 2, ""id"": 30, ""values"": {""TDM_NAME"": ""Bracket""}}],
+  {""class"": 2, ""id"": 30, ""values"": {""TDM_NAME"": ""Bracket""}},
+  {""class"": 80, ""id"": 1, ""values"": {""DSC_CLASS_ID"": 11, ""DSC_OBJECT_ID"": 12, ""SUBJECT"": ""Check holes""}}],
  ""links"": [{""class"": 70, ""from"": [2, 30], ""to"": [11, 10]}, {""class"": 70, ""from"": [2, 30], ""to"": [12, 20]}]}";
 
         private readonly string root, settings;
@@ -125,6 +127,13 @@ namespace Enterprise.Tests
             var children = new ReplicaHolder();
             ws.expandObject(token, Id("UID/TeamPDM/Items/2#30.Items"), "def#0#children", null, null, 1, children);
             Assert.Equal(new object[] { "Bracket drawing", "Bracket spec" }, Column(children.getValue(), "TDM_NAME"));
+            ws.expandObject(token, Id("UID/TeamPDM/Items/2#030.Items"), "070#011#Drawing", null, null, 1, children);
+            Assert.Equal(new object[] { "Bracket drawing" }, Column(children.getValue(), "TDM_NAME"));
+            var revisionB = new ReplicaHolder();
+            ws.getObject(token, Id("UID/TeamPDM/Documents/11#012.Drawing"), new SelectClause("<MaskName>READ</MaskName>"), revisionB);
+            Assert.Equal(new object[] { "B" }, Column(revisionB.getValue(), "REVISION"));
+            ws.queryObjects(token, Query("##LORDELORSmartNotes##", "Object", "=", "UID/TeamPDM/Documents/11#012.Drawing"), 0, -1, found);
+            Assert.Equal(new object[] { "Check holes" }, Column(found.getValue(), "SUBJECT"));
 
             var url = new StringHolder();
             ws.getDocumentURL(token, Id(drawing), url);
