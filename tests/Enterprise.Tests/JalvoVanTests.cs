@@ -286,6 +286,8 @@ namespace Enterprise.Tests
             Assert.Equal(stamp.Substring(11), time);
             Assert.Equal(time, DateTimeUtils.timeToISO8601String(DateTimeUtils.ISO8601StringToTime(time)));
             Assert.True(DateTimeUtils.isISO8601DateTimeString(stamp + "Z"));
+            Assert.True(DateTimeUtils.isISO8601DateTimeString(stamp + "+02:00"));
+            Assert.True(DateTimeUtils.isISO8601TimeString(time + "-05:30"));
             Assert.True(DateTimeUtils.isISO8601DateString(date));
         }
     }

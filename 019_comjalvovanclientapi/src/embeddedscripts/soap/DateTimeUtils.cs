@@ -235,9 +235,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			// "'Z'" pattern plus the offset pattern.
 			if( StringImpl.length(someString) <= StringImpl.length(ISO8601_TIME_PATTERN)+StringImpl.length(ISO8601_UTC_ZERO_PATTERN)+StringImpl.length(ISO8601_UTC_AHEAD_PATTERN) &&
 			StringImpl.length(someString) >=  StringImpl.length(ISO8601_TIME_PATTERN)-5 ) {
-				// A string without a leading sign or a trailing "Z" is always rejected, so a plain
-				// "HH:mm:ss.SSS" does not count as a time here.
-				if( StringImpl.startsWith(someString, "-") || StringImpl.startsWith(someString, "+") || StringImpl.endsWith(someString, "Z") ) {
+				// A string without a trailing "Z", "-HH:mm" or "+HH:mm" offset is always rejected, so a
+				// plain "HH:mm:ss.SSS" does not count as a time here.
+				if( !getExtendedPattern(someString).Equals("") ) {
 					i1 = StringImpl.indexOf(someString, ':');
 					if( i1 == 2 || i1 == 1) {
 						i2 = StringImpl.indexOf(someString, ':', i1+1);
@@ -260,7 +260,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		 */
 		public static bool isISO8601DateTimeString(String someString) {
 			// The date part is what precedes the first "T", and a "T" at index 0 or an absent "T"
-			// fails. The time part must then pass isISO8601TimeString, including its sign or "Z"
+			// fails. The time part must then pass isISO8601TimeString, including its offset or "Z"
 			// requirement.
 			int i = StringImpl.indexOf(someString, "T");
 
