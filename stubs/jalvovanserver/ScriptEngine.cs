@@ -64,16 +64,21 @@ namespace JalvoVan.Server
             return value.ToString();
         }
 
-        /// <summary>"Protocol=JalvoVan;Username=u;UserPassword=p;DatabaseName=d": the protocol and a user name are needed.</summary>
+        /// <summary>
+        /// "Protocol=JalvoVan;Username=u;UserPassword=p;DatabaseName=d": the protocol and a user name are needed. A value
+        /// in double quotes (its '"' doubled) may hold ';'.
+        /// </summary>
         private string CreateContext(string connectionString)
         {
             var connection = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string part in connectionString.Split(';', StringSplitOptions.RemoveEmptyEntries))
+            foreach (Match match in Regex.Matches(connectionString, "(?:[^;\"]|\"(?:[^\"]|\"\")*\"|\")+"))
             {
+                string part = match.Value;
                 int eq = part.IndexOf('=');
                 if (eq <= 0)
                     throw new SoapFaultException(SoapMessages.FaultClient, "Malformed connection string part '" + part + "'.");
-                connection[part.Substring(0, eq).Trim()] = part.Substring(eq + 1);
+                string value = part.Substring(eq + 1);
+                connection[part.Substring(0, eq).Trim()] = value.Length > 1 && value.StartsWith('"') && value.EndsWith('"') ? value[1..^1].Replace("\"\"", "\"") : value;
             }
             if (!"JalvoVan".Equals(connection.GetValueOrDefault("Protocol"), StringComparison.OrdinalIgnoreCase))
                 throw new SoapFaultException(SoapMessages.FaultClient, "The connection string names no JalvoVan protocol.");

@@ -240,6 +240,12 @@ namespace Enterprise.Tests
             Assert.Equal(DateTimeUtils.dateToISO8601String(today), DateTimeUtils.dateToISO8601String((java.util.Date)date));
             model.releaseContext();
             Assert.Throws<SOAPException>(() => model.execute("JavaScript", "1", null));
+            var connection = new JalvoVanConnectionString();
+            connection.setUserName("Smith; John");
+            connection.setUserPassword("pa;ss\"word");
+            connection.setDatabaseName("parts");
+            Assert.NotNull(model.createContext(connection.ToString()));
+            Assert.Equal("Smith; John:parts", model.execute("JavaScript", "session.Username + ':' + session.DatabaseName", null));
         }
 
         [Fact]

@@ -57,26 +57,33 @@ namespace com.jalvovan.client.api.embeddedscripts
         /// <summary>
         /// Example: user "u", password "p", database "d" gives
         /// "Protocol=JalvoVan;Username=u;UserPassword=p;DatabaseName=d". Unset optional parts are
-        /// left out, and values are not escaped.
+        /// left out; a value holding ';' or '"' is written in double quotes, its '"' doubled.
         /// </summary>
         public override string ToString() 
         {
             StringBuffer connectionString= new StringBuffer("Protocol=JalvoVan");
-            connectionString.append(";Username=" + userName);
-            connectionString.append(";UserPassword=" + userPassword);
+            connectionString.append(";Username=" + quote(userName));
+            connectionString.append(";UserPassword=" + quote(userPassword));
             if (dbName != null) 
             {
-                connectionString.append(";DatabaseName=" + dbName);
+                connectionString.append(";DatabaseName=" + quote(dbName));
             }
             if (dbID != null) 
             {
-                connectionString.append(";DatabaseID=" + dbID);
+                connectionString.append(";DatabaseID=" + quote(dbID));
             }
             if (replicaID != null) 
             {
-                connectionString.append(";ReplicaID=" + replicaID);
+                connectionString.append(";ReplicaID=" + quote(replicaID));
             }
             return connectionString.ToString();
+        }
+
+        private static string quote(string value)
+        {
+            if (value == null || (value.IndexOf(';') == -1 && value.IndexOf('"') == -1))
+                return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
         
 
