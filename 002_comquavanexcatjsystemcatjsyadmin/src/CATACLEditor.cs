@@ -151,14 +151,7 @@ public class CATACLEditor: CATUserDialog
 				String sid = st.nextToken();
 				String token = st.nextToken();
 
-				CATSecurityID id = _po.getUserFromID(sid);
-				// A row that is not a user's is a group's, as add gives it.
-				for (Enumeration e = _po.getGroups(); id == null && e.hasMoreElements(); )
-				{
-					CATIGroup g = (CATIGroup) e.nextElement();
-					if (String.CompareOrdinal(g.getID(), sid) == 0)
-						id = g;
-				}
+				CATSecurityID id = getIdentityFromID(sid);
 		        
 		        for(int t=0; t< vector.size(); t++){
 		        	// Only a command matching a listed privilege name for a known identity changes
@@ -186,6 +179,19 @@ public class CATACLEditor: CATUserDialog
       // The selection is cleared after every command because the keys of changed rows no longer
       // exist.
       _list.setSelectedKeys(null);
+   }
+
+   // The user of a row's ID, else the group of that ID, as add gives a group's row.
+   private CATSecurityID getIdentityFromID(String iID)
+   {
+      CATSecurityID id = _po.getUserFromID(iID);
+      for (Enumeration e = _po.getGroups(); id == null && e.hasMoreElements(); )
+      {
+         CATIGroup g = (CATIGroup) e.nextElement();
+         if (String.CompareOrdinal(g.getID(), iID) == 0)
+            id = g;
+      }
+      return id;
    }
    private class ModelContextuel: CATMenuModel
    {
@@ -520,14 +526,7 @@ public class CATACLEditor: CATUserDialog
             StringTokenizer st = new StringTokenizer(iKey, ";");
             String sid = st.nextToken();
             String token = st.nextToken();
-            CATSecurityID id = editor._po.getUserFromID(sid);
-            // A row that is not a user's is a group's, as add gives it.
-            for (Enumeration e = editor._po.getGroups(); id == null && e.hasMoreElements(); )
-            {
-                CATIGroup g = (CATIGroup) e.nextElement();
-                if (String.CompareOrdinal(g.getID(), sid) == 0)
-                    id = g;
-            }
+            CATSecurityID id = editor.getIdentityFromID(sid);
             if (id != null)
             {
                 CATSecurityToken st2 = CATSecurityToken.get(token);
