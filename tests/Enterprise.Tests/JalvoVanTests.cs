@@ -103,6 +103,11 @@ namespace Enterprise.Tests
             Assert.Equal("75001", ((IMutableRecord)list.iterator().next()).getValue(3));
             IRecordList readOnlyGroup = RecordListUtils.getRecordListByGroup(readOnly, "addr.");
             Assert.Equal(new[] { "75001", "zip3", "zip2" }, Ids(readOnlyGroup.iterator(), 1));
+            var inGroup = new Listener();
+            group.addRecordListValueChangeListener(inGroup);
+            readOnlyGroup.addRecordListValueChangeListener(inGroup);
+            ((IMutableRecord)list.iterator().next()).setValue(3, "75002");
+            Assert.Equal(new[] { "change 1", "change 1", "change 1" }, inGroup.Seen);
             Assert.Equal("addr", RecordListUtils.getGroupName(list, 0));
 
             listener.VetoAdd = true;

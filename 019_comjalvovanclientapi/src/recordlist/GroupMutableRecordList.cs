@@ -306,7 +306,8 @@ namespace  com.jalvovan.client.api.recordlist
 			if (this.enableEventsMode)
 			{
 				this.fireAfterChange(new RecordListValueChangeEvent(this, 
-					this.getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IMutableRecord)e.getRecordChanged()),
+					((IMutableColumnsManager)this.columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 			else
 			{
@@ -323,7 +324,8 @@ namespace  com.jalvovan.client.api.recordlist
 			if (this.enableEventsMode)
 			{
 				this.fireBeforeChange(new RecordListValueChangeEvent(this, 
-					this.getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IMutableRecord)e.getRecordChanged()),
+					((IMutableColumnsManager)this.columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 		}
 

@@ -283,7 +283,8 @@ namespace com.jalvovan.client.api.recordlist
 			if (this.recordListEvents)
 			{
 				this.fireAfterChange(new RecordListValueChangeEvent(this, 
-					this.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IRecord) e.getRecordChanged()),
+					((IMutableColumnsManager)this.columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 			else
 			{
@@ -297,7 +298,8 @@ namespace com.jalvovan.client.api.recordlist
 			if (this.recordListEvents)
 			{
 				this.fireBeforeChange(new RecordListValueChangeEvent(this, 
-					this.getRecordFromWR((IRecord) e.getRecordChanged()), e.getIndex()));
+					this.getRecordFromWR((IRecord) e.getRecordChanged()),
+					((IMutableColumnsManager)this.columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 		}
 	}
