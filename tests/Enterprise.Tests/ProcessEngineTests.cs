@@ -244,6 +244,21 @@ namespace Enterprise.Tests
             Assert.Equal(BOResult.FINISH, ctx.run(uid, new java.util.Hashtable()).getStatus());
         }
 
+        [Fact]
+        public void LegacyProcessStartedAgainWalksFromItsDescription()
+        {
+            Write("Tasks/{u}S.xml", @"<BOProcess name=""Again""><BOProcessStep ObjectUID=""{u}LF"" ObjectName=""Ask"" ObjectType=""BOForm""/>
+                <BOProcess><BOProcessStep ObjectUID=""{u}LR"" ObjectName=""Show"" ObjectType=""BOForm""/></BOProcess></BOProcess>");
+            Write("Tasks/{u}LF.xml", @"<BOForm><Form name=""Ask"" uid=""{u}LF"" rendererType=""XSL""/></BOForm>");
+            Write("Tasks/{u}LR.xml", @"<BOForm><Form name=""Show"" uid=""{u}LR"" rendererType=""XSL""/></BOForm>");
+            BOProcessContext ctx = ProcessManager.getProcessManager().getProcessUserContext(new java.util.Hashtable());
+            BOuid uid = ctx.initProcess(new DefaultBOuid(u + "S"), null);
+            Assert.Equal(u + "LR/1", ctx.run(uid, new java.util.Hashtable()).getOutputs().getBOuid().getAsString());
+            BOProcess process = ProcessRegister.getProcessRegister().getProcess(uid, new DefaultBOuid("BPProcessModeler"));
+            process.start(new java.util.Hashtable());
+            Assert.StartsWith(u + "LR/", ctx.run(uid, new java.util.Hashtable()).getOutputs().getBOuid().getAsString());
+        }
+
         private static Expression Parse(string text) =>
             ParseExpression.expression(new java.io.StreamTokenizer(new java.io.StringReader(text)));
 

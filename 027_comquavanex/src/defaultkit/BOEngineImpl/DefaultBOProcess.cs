@@ -146,8 +146,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl
             // sub-processes are discarded.
             stack_process = new Stack();
             stack_process.push(this);
-            // Starts from the first child of the description. runForward then works out the
+            // Starts from the first child of the description, walked from the description itself
+            // even after a run that entered a nested process. runForward then works out the
             // following step from it.
+            _father = _prototype;
             setCurrentStep(_prototype.getFirstChild());
             return runForward(inputs);
         }
